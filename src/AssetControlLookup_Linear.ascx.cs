@@ -1,0 +1,52 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.Core.Formats;
+using Welririx.UI.Web.Control;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Code-behind for the linear lookup markup; the field names must match control IDs in the
+    /// .ascx or they stay null.
+    /// </summary>
+    public abstract class AssetControlLookup_Linear : UserControl
+    {
+        protected Welririx.UI.Web.Controls.GroupBox GroupBox1;
+        protected Welririx.UI.Web.Controls.EditBox EditBox1;
+        protected Welririx.UI.Web.Controls.GridColumn gridColumn1;
+        protected Welririx.UI.Web.Controls.EditBox ebDescription;
+        protected Welririx.UI.Web.Controls.DropDownBox ddbStatus;
+        protected Welririx.UI.Web.Controls.Grid gdSearch;
+        protected Welririx.UI.Web.Controls.EditBox ebAsset1;
+        protected Welririx.UI.Web.Controls.MapDrawer MapDrawer1;
+
+        private void Page_Load(object sender, EventArgs e)
+        {
+        }
+        
+        /// <summary>
+        /// InitializeComponent runs before base.OnInit so the Load handler is wired before the page
+        /// raises Load.
+        /// </summary>
+        protected override void OnInit( EventArgs e )
+        {
+            InitializeComponent();
+            base.OnInit( e );
+        }
+
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+    }
+}

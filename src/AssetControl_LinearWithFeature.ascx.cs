@@ -1,0 +1,59 @@
+namespace Welririx.AssetManagement
+{
+	using System;
+	using Welririx.Core;
+	using Welririx.UI.Web;
+	using Welririx.UI.Web.Controls;
+
+	/// <summary>
+	/// Code-behind for a linear search control with from and to values, a unit for each, and a
+	/// feature drop-down.
+	/// </summary>
+	public abstract class AssetControl_LinearWithFeature : System.Web.UI.UserControl
+	{
+		/// <summary>
+		/// The from and to boxes carry the SearchEdit_ prefix, which may mark them as search input;
+		/// the unit drop-downs do not.
+		/// </summary>
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_ebRWFrom;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_ebRWTo;
+		protected Welririx.UI.Web.Controls.DropDownBox ddbFromUom;
+		protected Welririx.UI.Web.Controls.DropDownBox ddbToUom;
+		protected Welririx.UI.Web.Controls.DropDownItem dropDownItem1;
+		protected Welririx.UI.Web.Controls.DropDownItem dropDownItem2;
+		protected Welririx.UI.Web.Controls.DropDownItem dropDownItem3;
+		protected Welririx.UI.Web.Controls.DropDownItem dropDownItem4;
+		protected Welririx.UI.Web.Controls.EditBox ebFeatureType;
+		protected Welririx.UI.Web.Controls.EditBox ebFeatureValue;
+		protected Welririx.UI.Web.Controls.DropDownBox ddbFeature;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_ebID;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web Form Designer generated code
+		/// <summary>
+		/// InitializeComponent wires Page_Load and runs before base.OnInit so the handler is in
+		/// place first.
+		/// </summary>
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

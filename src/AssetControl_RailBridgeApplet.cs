@@ -1,0 +1,29 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Welririx.Core;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Rail bridge type, using the single-field layout.
+    /// </summary>
+    public class AssetControl_RailBridgeApplet : AssetControl_SingleFieldApplet
+    {
+        protected override string AssetTypeMoniker
+        {
+            get
+            {
+                return "Welririx.AssetManagement.Railway.RailBridge";
+            }
+        }
+
+        protected override string InfoViewerMoniker
+        {
+            get
+            {
+                return "Welririx.AssetManagement.Railway.RailBridgeInfoViewerApplet";
+            }
+        }
+    }   
+}

@@ -1,0 +1,29 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Welririx.Core;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Reservoir miscellaneous type, using the single-field layout.
+    /// </summary>
+    public class AssetControl_ReservoirMiscellaneousApplet : AssetControl_SingleFieldApplet
+    {
+        protected override string AssetTypeMoniker
+        {
+            get
+            {
+                return "Welririx.AssetManagement.Reservoir.ReservoirMiscellaneous";
+            }
+        }
+
+        protected override string InfoViewerMoniker
+        {
+            get
+            {
+                return "Welririx.AssetManagement.Reservoir.ReservoirMiscellaneousInfoViewerApplet";
+            }
+        }
+    }   
+}

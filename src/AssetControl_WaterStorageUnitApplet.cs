@@ -1,0 +1,26 @@
+using Welririx.AssetManagement;
+using Welririx.Core;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.Search;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Binds the storage unit asset type to a viewer whose moniker drops Unit from the name.
+    /// </summary>
+    public class AssetControl_WaterStorageUnitApplet : AssetControl_SingleFieldApplet
+    {
+        protected override string AssetTypeMoniker
+        {
+            get { return "Welririx.AssetManagement.Water.WaterStorageUnit"; }
+        }
+
+        protected override string InfoViewerMoniker
+        {
+            get { return "Welririx.AssetManagement.Water.WaterStorageInfoViewerApplet"; }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.UI.Web;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Applet class for the Asset Usage Area History collection applet.
+    /// Is a ChildVisualApplet which is intended to be used as a child applet
+    /// instead of being accessed directly from the desktop.
+    /// </summary>
+    public class AssetUsageAreaHistoryCollApplet : ChildVisualApplet
+    {
+    }
+}

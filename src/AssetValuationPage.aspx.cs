@@ -1,0 +1,51 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Welririx.UI.Web;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Page hosting the asset valuations grid.
+    /// </summary>
+    public class AssetValuationPage : Welririx.UI.Web.Controls.Page
+    {
+        protected Welririx.UI.Web.Controls.NavigationBar NavigationBar1;
+        protected Welririx.UI.Web.Controls.Button button1;
+        protected Welririx.UI.Web.Controls.Button button2;
+        /// <summary>
+        /// The applet finds this grid by the ID "gValuations" to set edit rights and to refresh it.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.Grid gValuations;
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// InitializeComponent runs before base.OnInit so the Load handler is attached before the
+        /// page lifecycle starts.
+        /// </summary>
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+		
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {    
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace Welririx.AssetManagement
+{
+    /// <summary>
+    /// Mass Inspection update user control
+    /// </summary>
+    public class BulkUpdateInspection_Info : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// Fields map by control ID to the markup; edit boxes bound with "ServiceInsp." are pointed
+        /// at the asset type's inspection moniker by the applet.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.GroupBox scheduleGroupBox;
+        protected Welririx.UI.Web.Controls.EditBox ebInitDate;
+        protected Welririx.UI.Web.Controls.EditBox ebInitBy;
+        protected Welririx.UI.Web.Controls.EditBox scheduledDateEditBox;
+        protected Welririx.UI.Web.Controls.EditBox expireDateEditBox;
+        protected Welririx.UI.Web.Controls.EditBox crewEditBox;
+        protected Welririx.UI.Web.Controls.EditBox crewLeaderEditBox;
+        protected Welririx.UI.Web.Controls.EditBox ebProject;
+        protected Welririx.UI.Web.Controls.EditBox ebSource;
+        protected Welririx.UI.Web.Controls.EditBox ebReferenceNum;
+        protected Welririx.UI.Web.Controls.EditBox ebPlanKey;
+        protected Welririx.UI.Web.Controls.Label lblBudgetNum;
+        protected Welririx.UI.Web.Controls.UserControlContainer uccSourceBudgetNum;
+        protected Welririx.UI.Web.Controls.EditBox ebPriority;
+        protected Welririx.UI.Web.Controls.EditBox ebProblem;
+
+        /// <summary>
+        /// Completion fields; a completed date entered here makes the applet reschedule after
+        /// saving.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.GroupBox GroupBox1;
+        protected Welririx.UI.Web.Controls.EditBox startDateEditBox;
+        protected Welririx.UI.Web.Controls.EditBox completedDateEditBox;
+        protected Welririx.UI.Web.Controls.EditBox completedByEditBox;
+
+        //*********************************************
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+
+using Welririx.Core;
+using Welririx.Core.Transactions;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+
+
+using Welririx.Security.Authentication;
+namespace Welririx.AssetManagement
+{
+	/// <summary>
+	/// Read-only viewer page for an address. The field names must match the control ids in the
+	/// markup.
+	/// </summary>
+	public class AssetLocationInfoPopup : Welririx.UI.Web.Controls.InfoViewerPage
+	{
+		protected Welririx.UI.Web.Controls.EditBox EBArea;
+		protected Welririx.UI.Web.Controls.EditBox EBSubArea;
+		protected Welririx.UI.Web.Controls.EditBox EBDistrict;
+		protected Welririx.UI.Web.Controls.EditBox EBLocation;
+		protected Welririx.UI.Web.Controls.EditBox EBMapNumber;
+		protected Welririx.UI.Web.Controls.EditBox EBParcel;
+		protected Welririx.UI.Web.Controls.EditBox EBXCoordinate;
+		protected Welririx.UI.Web.Controls.EditBox EBYCoordinate;
+		protected Welririx.UI.Web.Controls.EditBox EBZCoordinate;
+		protected Welririx.UI.Web.Controls.Label Label1;
+		protected Welririx.UI.Web.Controls.NavigationBar NavigationBar1;
+		protected override void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit (e);
+		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Welririx.Utility;
+using Welririx.UI.Web;
+using Welririx.Security.Authentication;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.AssetManagement
+{
+	///<summary>
+	///Param for StreetSupport
+	///</summary>
+	public abstract class StreetSupport_Params : System.Web.UI.UserControl
+	{
+		/// <summary>
+		/// Each field is filled from the control with the matching ID. If the names drift apart,
+		/// the field stays null with no parse error.
+		/// </summary>
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_SupportID;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_Description;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_SupportType;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_Area;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_District;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_Ownership;
+		protected Welririx.UI.Web.Controls.SearchRange SearchRange_1;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_MapNo;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_SubArea;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_Location;
+		protected Welririx.UI.Web.Controls.EditBox SearchEdit_ServiceStatus;
+		protected Welririx.UI.Web.Controls.UserControlContainer UserControlContainer2;
+		protected Welririx.UI.Web.Controls.Label lblAddress;
+
+		/// <summary>
+		/// This is empty but still subscribed to Load through InitializeComponent, so code added
+		/// here runs on every request.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web Form Designer generated code
+		/// <summary>
+		/// The class is abstract, so this wiring applies through the concrete control that inherits
+		/// it.
+		/// </summary>
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			// Keep this call after InitializeComponent so Load is subscribed before the Init event
+			// is raised.
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	
+	}
+}
