@@ -12,7 +12,7 @@ using Welririx.Core.Support;
 
 namespace Welririx.AssetManagement
 {
-	public class AssetInfoViewerApplet : Welririx.UI.Web.InfoViewerApplet
+	public partial class AssetInfoViewerApplet : Welririx.UI.Web.InfoViewerApplet
 	{
         #region Load the In/Out Main grids
         /// <summary>

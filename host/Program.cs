@@ -1,0 +1,103 @@
+// The start: does the platform host's part and no more. It loads the seed data and local strings,
+// opens applets by class name and feeds them the browser's events read from standard input, one a
+// line, then prints what each applet sent back:
+//   open <AppletClass> [args]   create the applet and call InitView(args)
+//   set <controlId> <value>     type a value into a control of the top window
+//   select <gridId> <row>...    select grid rows (from 0)
+//   call <Method> [args]        a button's command on the top window's applet
+//   show [controlId]            print the top window's control values
+//   close                       close the top window; its parent's callback runs
+// Arguments that parse as int, double or bool are passed as such; "..." keeps spaces.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Welririx.Core;
+using Welririx.Core.Data;
+using Welririx.Localization;
+using Welririx.Security;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.AssetManagement.Host
+{
+  public class Program
+  {
+    readonly AppletSession m_Session;
+    readonly TextWriter m_Out;
+
+    public Program(string root, IEnumerable<string> dataFiles, TextWriter output)
+    {
+      AppDomain.CurrentDomain.Load("Welririx.AssetManagement");
+      ViewLoader.WebRoot = Path.Combine(root, "web");
+      DataStore.Clear();
+      DataStore.LoadFile(Path.Combine(root, "data", "seed.txt"));
+      foreach (string f in dataFiles)
+        DataStore.LoadFile(f);
+      LocalStrings.LoadFile(Path.Combine(root, "data", "strings.txt"));
+      m_Session = new AppletSession(new User("host"));
+      m_Out = output;
+    }
+
+    public static int Main(string[] args)
+    {
+      var program = new Program(FindRoot(), args, Console.Out);
+      string line;
+      while ((line = Console.In.ReadLine()) != null)
+        program.Execute(line);
+      return 0;
+    }
+
+    /// <summary>The folder that holds web/ and data/: the current one or one above it.</summary>
+    static string FindRoot()
+    {
+      foreach (string start in new[] { Directory.GetCurrentDirectory(), AppDomain.CurrentDomain.BaseDirectory })
+        for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+          if (Directory.Exists(Path.Combine(d.FullName, "web")) && File.Exists(Path.Combine(d.FullName, "data", "seed.txt")))
+            return d.FullName;
+      throw new DirectoryNotFoundException("No folder with web/ and data/seed.txt above " + Directory.GetCurrentDirectory());
+    }
+
+    public void Execute(string line)
+    {
+      List<string> words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<Match>()
+        .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+      if (words.Count == 0 || words[0].StartsWith("#")) return;
+      m_Out.WriteLine("> " + line.Trim());
+      object[] rest = words.Skip(2).Select(Parse).ToArray();
+      Result result;
+      switch (words[0])
+      {
+        case "open": result = Need(words, 2) ?? m_Session.Open(words[1], rest); break;
+        case "set": result = Need(words, 3) ?? m_Session.Set(words[1], string.Join(" ", words.Skip(2))); break;
+        case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
+        case "call": result = Need(words, 2) ?? m_Session.Call(words[1], rest); break;
+        case "close": result = m_Session.CloseCurrent(); break;
+        case "show":
+          foreach (string s in m_Session.Show(words.Count > 1 ? words[1] : null))
+            m_Out.WriteLine(s);
+          return;
+        default: result = new Result(1, ResultSeverity.Error, "Unknown event " + words[0]); break;
+      }
+      m_Out.WriteLine("result: " + result);
+      foreach (string s in m_Session.TakeSent())
+        m_Out.WriteLine(s);
+    }
+
+    static Result Need(List<string> words, int count)
+    {
+      return words.Count >= count ? null : new Result(1, ResultSeverity.Error, words[0] + " needs " + (count - 1) + " argument(s)");
+    }
+
+    static object Parse(string word)
+    {
+      int i; double d; bool b;
+      if (int.TryParse(word, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+      if (double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+      if (bool.TryParse(word, out b)) return b;
+      return word;
+    }
+  }
+}

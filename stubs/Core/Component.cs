@@ -1,0 +1,186 @@
+// Stand-in for the web platform's business component base (Welririx.Core.Business): a component
+// keeps its values in a row and loads, inserts, updates and deletes that row in the in-memory
+// store (DataStore); collections load the rows that match a filter. Transactions go to the store.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Welririx.Core.Data;
+using Welririx.Security;
+
+namespace Welririx.Core.Business
+{
+  public interface IComponent
+  {
+    User CurrentUser { get; set; }
+    Result BeginTransaction();
+    Result BeginTransaction(string name);
+    Result CommitTransaction();
+    Result CommitTransaction(string name);
+    Result RollBackTransaction();
+    Result RollBackTransaction(string name);
+  }
+
+  /// <summary>A value of a code table, such as a manufacturer.</summary>
+  public interface IComponentCode
+  {
+    string Code { get; set; }
+    string Description { get; }
+  }
+
+  public interface IComponentCollection : IComponent, IEnumerable
+  {
+    int Count { get; }
+    Result Load();
+  }
+
+  /// <summary>What components and collections share: the user and the store's transactions.</summary>
+  public abstract class ComponentBase : IComponent
+  {
+    public User CurrentUser { get; set; }
+
+    public Result BeginTransaction() { return BeginTransaction(null); }
+    public Result BeginTransaction(string name) { DataStore.BeginTransaction(name); return Result.Success; }
+    public Result CommitTransaction() { return CommitTransaction(null); }
+    public Result CommitTransaction(string name) { return DataStore.Commit(name); }
+    public Result RollBackTransaction() { return RollBackTransaction(null); }
+    public Result RollBackTransaction(string name) { return DataStore.Rollback(name); }
+  }
+
+  public abstract class Component : ComponentBase
+  {
+    readonly string m_Table;
+    readonly string m_KeyField;
+    protected DataRow Values = new DataRow();
+
+    protected Component(string table, string keyField)
+    {
+      m_Table = table;
+      m_KeyField = keyField;
+    }
+
+    public string TableName { get { return m_Table; } }
+
+    protected int KeyValue
+    {
+      get { return Converter.CastToInt(GetValue(m_KeyField)); }
+      set { SetValue(m_KeyField, value); }
+    }
+
+    protected object GetValue(string field) { return DataStore.Get(Values, field); }
+    protected void SetValue(string field, object value) { Values[field] = value; }
+    protected T Get<T>(string field) { return (T) Converter.ConvertToType(GetValue(field), typeof(T)); }
+
+    /// <summary>Loads the row whose key the component holds; NoDataFound when there is none.</summary>
+    public virtual Result LoadByKey()
+    {
+      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      if (row == null)
+        return Result.NoDataFound;
+      Values = new DataRow(row);
+      OnLoaded();
+      return Result.Success;
+    }
+
+    /// <summary>Called after the values were loaded or copied, so dependent objects can reset.</summary>
+    protected virtual void OnLoaded() { }
+
+    /// <summary>Fills the component from a stored row, as a collection's load does.</summary>
+    public void LoadFrom(DataRow row)
+    {
+      Values = new DataRow(row);
+      OnLoaded();
+    }
+
+    /// <summary>Copies all values, the key included, from another component of the same kind.</summary>
+    public virtual Result CopyFrom(object other)
+    {
+      Component c = other as Component;
+      if (c == null || c.m_Table != m_Table)
+        return new Result(this, 1, ResultSeverity.Error, "Cannot copy from " + (other == null ? "null" : other.GetType().Name) + ".");
+      LoadFrom(c.Values);
+      return Result.Success;
+    }
+
+    protected Result Insert()
+    {
+      KeyValue = DataStore.NextKey(m_Table, m_KeyField);
+      DataStore.Table(m_Table).Add(new DataRow(Values));
+      return Result.Success;
+    }
+
+    protected Result Update()
+    {
+      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      if (row == null)
+        return Result.NoDataFound;
+      row.Clear();
+      foreach (var v in Values) row[v.Key] = v.Value;
+      return Result.Success;
+    }
+
+    protected Result Remove()
+    {
+      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      if (row == null)
+        return Result.NoDataFound;
+      DataStore.Table(m_Table).Remove(row);
+      return Result.Success;
+    }
+  }
+
+  /// <summary>A code held in one field of its owner's row; its description comes from the code table.</summary>
+  public class ComponentCode : IComponentCode
+  {
+    readonly Func<object> m_Get;
+    readonly Action<object> m_Set;
+    readonly string m_CodeTable;
+
+    public ComponentCode(string codeTable, Func<object> get, Action<object> set)
+    {
+      m_CodeTable = codeTable;
+      m_Get = get;
+      m_Set = set;
+    }
+
+    public string Code
+    {
+      get { return Converter.CastToString(m_Get()); }
+      set { m_Set(value); }
+    }
+
+    public string Description
+    {
+      get { return Converter.CastToString(DataStore.Get(DataStore.Find(m_CodeTable, "Code", Code), "Description")); }
+    }
+
+    public override string ToString() { return Code; }
+  }
+
+  /// <summary>A list of components of one kind, loaded from the rows that match a filter.</summary>
+  public abstract class ComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : Component, new()
+  {
+    protected readonly List<T> Items = new List<T>();
+    public int Count { get { return Items.Count; } }
+    public T this[int index] { get { return Items[index]; } }
+
+    public abstract Result Load();
+
+    protected Result LoadWhere(Func<DataRow, bool> filter)
+    {
+      Items.Clear();
+      var probe = new T();
+      foreach (DataRow row in DataStore.Table(probe.TableName).Where(filter).ToList())
+      {
+        var item = new T();
+        item.CurrentUser = CurrentUser;
+        item.LoadFrom(row);
+        Items.Add(item);
+      }
+      return Result.Success;
+    }
+
+    public IEnumerator<T> GetEnumerator() { return Items.GetEnumerator(); }
+    IEnumerator IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
+  }
+}

@@ -1,0 +1,130 @@
+// Stand-in for the product's database (Welririx.Core.Data): an in-memory store of named tables,
+// each a list of rows keyed by column name. The host fills it from the seed file in data/; the
+// components load, insert, update and delete their rows here. A transaction keeps a copy of every
+// table and puts it back on rollback.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace Welririx.Core.Data
+{
+  public class DataRow : Dictionary<string, object>
+  {
+    public DataRow() : base(StringComparer.OrdinalIgnoreCase) { }
+    public DataRow(IDictionary<string, object> values) : base(values, StringComparer.OrdinalIgnoreCase) { }
+  }
+
+  public static class DataStore
+  {
+    static Dictionary<string, List<DataRow>> s_Tables = new Dictionary<string, List<DataRow>>(StringComparer.OrdinalIgnoreCase);
+    static readonly Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>> s_Transactions =
+      new Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>>();
+
+    public static List<DataRow> Table(string name)
+    {
+      List<DataRow> rows;
+      if (!s_Tables.TryGetValue(name, out rows))
+        s_Tables[name] = rows = new List<DataRow>();
+      return rows;
+    }
+
+    public static DataRow Find(string table, string keyField, object key)
+    {
+      return Table(table).FirstOrDefault(r => Equals(Get(r, keyField), key) || (key != null && Converter.CastToString(Get(r, keyField)) == Converter.CastToString(key)));
+    }
+
+    /// <summary>The next free key of a table; keys start at 2, since 1 and below stand for "none".</summary>
+    public static int NextKey(string table, string keyField)
+    {
+      int max = 1;
+      foreach (DataRow r in Table(table))
+        max = Math.Max(max, Converter.CastToInt(Get(r, keyField)));
+      return max + 1;
+    }
+
+    public static object Get(DataRow row, string field)
+    {
+      object v;
+      return row != null && row.TryGetValue(field, out v) ? v : null;
+    }
+
+    public static void Clear()
+    {
+      s_Tables.Clear();
+      s_Transactions.Clear();
+    }
+
+    public static void BeginTransaction(string name)
+    {
+      s_Transactions.Push(new KeyValuePair<string, Dictionary<string, List<DataRow>>>(name ?? "", Copy(s_Tables)));
+    }
+
+    public static Result Commit(string name)
+    {
+      if (s_Transactions.Count == 0) return new Result(1, ResultSeverity.Error, "No transaction to commit.");
+      s_Transactions.Pop();
+      return Result.Success;
+    }
+
+    public static Result Rollback(string name)
+    {
+      if (s_Transactions.Count == 0) return new Result(1, ResultSeverity.Error, "No transaction to roll back.");
+      s_Tables = s_Transactions.Pop().Value;
+      return Result.Success;
+    }
+
+    static Dictionary<string, List<DataRow>> Copy(Dictionary<string, List<DataRow>> tables)
+    {
+      var copy = new Dictionary<string, List<DataRow>>(StringComparer.OrdinalIgnoreCase);
+      foreach (var t in tables)
+        copy[t.Key] = t.Value.Select(r => new DataRow(r)).ToList();
+      return copy;
+    }
+
+    /// <summary>
+    /// Reads a seed file: "table NAME", then a line of column names and one line a row, fields
+    /// split by '|'; a blank line ends the table and '#' starts a comment. Whole numbers, decimals,
+    /// true/false and yyyy-MM-dd dates are typed; an empty field is null.
+    /// </summary>
+    public static void LoadFile(string path)
+    {
+      string table = null;
+      string[] columns = null;
+      foreach (string raw in File.ReadAllLines(path))
+      {
+        string line = raw.Trim();
+        if (line.StartsWith("#")) continue;
+        if (line.Length == 0) { table = null; columns = null; continue; }
+        if (table == null)
+        {
+          if (!line.StartsWith("table ")) throw new FormatException(path + ": expected 'table NAME', got '" + line + "'");
+          table = line.Substring(6).Trim();
+          Table(table);
+        }
+        else if (columns == null)
+          columns = line.Split('|').Select(c => c.Trim()).ToArray();
+        else
+        {
+          string[] fields = line.Split('|');
+          var row = new DataRow();
+          for (int i = 0; i < columns.Length; i++)
+            row[columns[i]] = i < fields.Length ? Parse(fields[i].Trim()) : null;
+          Table(table).Add(row);
+        }
+      }
+    }
+
+    static object Parse(string s)
+    {
+      int i; double d; DateTime t;
+      if (s.Length == 0) return null;
+      if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+      if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+      if (s == "true" || s == "false") return s == "true";
+      if (DateTime.TryParseExact(s, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out t)) return t;
+      return s;
+    }
+  }
+}

@@ -1,0 +1,287 @@
+// Stand-in for the web platform's applet host: it creates applets by class name, drives their
+// lifecycle, loads the pages they open, posts the browser's control values to the bound component
+// properties, calls an applet's method for a button's command and records what goes back to the
+// browser (windows, message boxes, validation messages, changed control values).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Welririx.Core;
+using Welririx.Security;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.UI.Web
+{
+  public class AppletSession
+  {
+    readonly List<VisualApplet> m_Applets = new List<VisualApplet>();
+    readonly List<string> m_Sent = new List<string>();
+    readonly HashSet<ValueControl> m_Posted = new HashSet<ValueControl>();
+    int m_NextId = 1;
+
+    public AppletSession(User user)
+    {
+      Context = new AppletContext(user);
+    }
+
+    public AppletContext Context { get; private set; }
+
+    /// <summary>The applet whose window is on top, the one the browser's events go to.</summary>
+    public VisualApplet Current
+    {
+      get { return m_Applets.LastOrDefault(a => !a.IsClosed && a.ViewUrl != null); }
+    }
+
+    internal void Send(string line) { m_Sent.Add(line); }
+
+    /// <summary>What went back to the browser since the last call, and clears it.</summary>
+    public List<string> TakeSent()
+    {
+      var sent = new List<string>(m_Sent);
+      m_Sent.Clear();
+      return sent;
+    }
+
+    #region Browser events
+    /// <summary>Opens an applet from a menu: create, set defaults, InitView(args).</summary>
+    public Result Open(string className, params object[] args)
+    {
+      return Event(null, () => Start(className, null, null, args));
+    }
+
+    /// <summary>The user types a value into a control of the top window.</summary>
+    public Result Set(string controlId, object value)
+    {
+      var c = CurrentControl(controlId) as ValueControl;
+      if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId);
+      c.Value = value;
+      m_Posted.Add(c);
+      return Result.Success;
+    }
+
+    /// <summary>The user selects grid rows (by position, from 0) in the top window.</summary>
+    public Result Select(string gridId, params int[] rows)
+    {
+      var g = CurrentControl(gridId) as Grid;
+      if (g == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId);
+      if (rows.Any(r => r < 0 || r >= g.State.Rows.Count)) return new Result(this, 1, ResultSeverity.Error, "No such row");
+      g.State.SelectedRows.Clear();
+      g.State.SelectedRows.AddRange(rows.Select(r => g.State.Rows[r]));
+      return Result.Success;
+    }
+
+    /// <summary>A button's command: posts the control values, then calls the applet's method.</summary>
+    public Result Call(string method, params object[] args)
+    {
+      VisualApplet applet = Current;
+      if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      return Event(applet, () =>
+      {
+        Result posted = Post(applet);
+        return posted.IsSuccess ? Invoke(applet, method, args) : posted;
+      });
+    }
+
+    /// <summary>The user closes the top window; its parent's callback runs with no values.</summary>
+    public Result CloseCurrent()
+    {
+      VisualApplet applet = Current;
+      if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      return Event(null, () => Close(applet, new object[0]));
+    }
+
+    /// <summary>The controls of the top window, or one of them, as "id = value" lines.</summary>
+    public List<string> Show(string controlId)
+    {
+      VisualApplet applet = Current;
+      if (applet == null || applet.Page == null) return new List<string>();
+      return applet.Page.ValueControls().Where(c => controlId == null || c.ID == controlId).Select(Describe).ToList();
+    }
+    #endregion
+
+    #region Lifecycle
+    Result Event(VisualApplet target, Func<Result> body)
+    {
+      var before = Snapshot();
+      Result result;
+      try
+      {
+        if (target != null) target.DoRetrieveStateSettings();
+        result = body();
+        if (target != null && !target.IsClosed) target.DoSaveStateSettings(false);
+        result += LoadPages();
+      }
+      catch (TargetInvocationException e)
+      {
+        result = Failed(e.InnerException ?? e);
+      }
+      catch (Exception e)
+      {
+        result = Failed(e);
+      }
+      m_Posted.Clear();
+      foreach (var line in Snapshot())
+      {
+        string old;
+        if (!before.TryGetValue(line.Key, out old) || old != line.Value)
+          Send("value " + line.Value);
+      }
+      return result;
+    }
+
+    Result Failed(Exception e)
+    {
+      Send("error box: " + e.GetType().Name + ": " + e.Message);
+      return new Result(this, 1, ResultSeverity.Error, e.Message);
+    }
+
+    internal Result Start(string className, VisualApplet parent, EventDelegate callback, object[] args)
+    {
+      Type t = ViewLoader.FindType(className);
+      if (t == null || !typeof(VisualApplet).IsAssignableFrom(t))
+        return new Result(this, 1, ResultSeverity.Error, "No applet " + className);
+      var applet = (VisualApplet) Activator.CreateInstance(t);
+      applet.Session = this;
+      applet.Parent = parent;
+      applet.Callback = callback;
+      applet.AppletID = t.Name + "_" + m_NextId++;
+      if (parent != null) parent.Children.Add(applet);
+      m_Applets.Add(applet);
+      Result result = applet.DoSetDefaultValues();
+      result += Invoke(applet, "InitView", args ?? new object[0]);
+      if (!applet.IsClosed) applet.DoSaveStateSettings(false);
+      return result;
+    }
+
+    /// <summary>Loads the pages of the windows opened during the event and runs their InitialLoad.</summary>
+    Result LoadPages()
+    {
+      Result result = Result.Success;
+      foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.ViewUrl != null && a.Page == null).ToList())
+      {
+        Page page = ViewLoader.Load(a.ViewUrl);
+        foreach (Grid g in page.ValueControls().OfType<Grid>())
+        {
+          Grid grid = g;
+          grid.Source = () => a.GetComponentProperty(grid.Bind) as System.Collections.IEnumerable;
+        }
+        page.Start();
+        a.Page = page;
+        a.DoRetrieveStateSettings();
+        result += a.DoInitialLoad();
+        foreach (Grid g in page.ValueControls().OfType<Grid>())
+          result += g.State.Refresh(true);
+        if (!a.IsClosed) a.DoSaveStateSettings(false);
+      }
+      foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.Page != null))
+        Render(a);
+      return result;
+    }
+
+    /// <summary>Writes the posted control values to the components they are bound to.</summary>
+    Result Post(VisualApplet applet)
+    {
+      Result result = Result.Success;
+      foreach (ValueControl c in m_Posted.Where(c => !(c is Grid) && !string.IsNullOrEmpty(c.Bind)))
+        result += applet.SetComponentProperty(c.Bind, c.Value);
+      return result;
+    }
+
+    /// <summary>Shows the bound component values in the controls.</summary>
+    static void Render(VisualApplet applet)
+    {
+      foreach (ValueControl c in applet.Page.ValueControls().Where(c => !(c is Grid) && !string.IsNullOrEmpty(c.Bind)))
+        c.Value = applet.GetComponentProperty(c.Bind);
+    }
+
+    internal Result Close(VisualApplet applet, object[] values)
+    {
+      foreach (VisualApplet child in applet.Children.Where(c => !c.IsClosed).ToList())
+        Close(child, new object[0]);
+      applet.IsClosed = true;
+      applet.DoCleanUpStateSettings();
+      Send("closed " + (applet.ViewUrl ?? applet.GetType().Name));
+      Result result = Result.Success;
+      VisualApplet parent = applet.Parent;
+      if (applet.Callback != null && parent != null && !parent.IsClosed)
+      {
+        parent.DoRetrieveStateSettings();
+        result = applet.Callback(values);
+        parent.DoSaveStateSettings(false);
+      }
+      return result;
+    }
+    #endregion
+
+    #region Helpers
+    System.Web.UI.Control CurrentControl(string id)
+    {
+      VisualApplet applet = Current;
+      return applet == null ? null : applet.FindControl(id);
+    }
+
+    /// <summary>Calls a public method by name, choosing the overload that takes the arguments.</summary>
+    internal static Result Invoke(VisualApplet applet, string name, object[] args)
+    {
+      foreach (MethodInfo m in applet.GetType().GetMethods().Where(m => m.Name == name).OrderByDescending(m => m.DeclaringType == applet.GetType()))
+      {
+        object[] call;
+        if (Fit(m.GetParameters(), args, out call))
+        {
+          object r = m.Invoke(applet, call);
+          return r as Result ?? Result.Success;
+        }
+      }
+      return new Result(applet, 1, ResultSeverity.Error, applet.GetType().Name + " has no method " + name + " for " + args.Length + " argument(s)");
+    }
+
+    static bool Fit(ParameterInfo[] ps, object[] args, out object[] call)
+    {
+      call = null;
+      bool isParams = ps.Length > 0 && ps[ps.Length - 1].IsDefined(typeof(ParamArrayAttribute), false);
+      int fixedCount = isParams ? ps.Length - 1 : ps.Length;
+      if (args.Length < fixedCount || (!isParams && args.Length != fixedCount)) return false;
+      var list = new List<object>();
+      try
+      {
+        for (int i = 0; i < fixedCount; i++)
+        {
+          Type t = ps[i].ParameterType;
+          if (args[i] != null && t != typeof(object) && !t.IsInstanceOfType(args[i]) && !(args[i] is string || args[i] is IConvertible))
+            return false;
+          list.Add(t == typeof(object) ? args[i] : Converter.ConvertToType(args[i], t));
+        }
+      }
+      catch (Exception) { return false; }
+      if (isParams) list.Add(args.Skip(fixedCount).ToArray());
+      call = list.ToArray();
+      return true;
+    }
+
+    Dictionary<ValueControl, string> Snapshot()
+    {
+      var d = new Dictionary<ValueControl, string>();
+      foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.Page != null))
+        foreach (ValueControl c in a.Page.ValueControls())
+          d[c] = Describe(c);
+      return d;
+    }
+
+    public static string Describe(ValueControl c)
+    {
+      var g = c as Grid;
+      if (g == null) return c.ID + " = " + Format(c.Value);
+      var rows = g.State.Rows.Select((r, i) => "  [" + i + "]" + (g.State.SelectedRows.Contains(r) ? "*" : "")
+        + (r.Key == null ? "" : " key=" + Format(r.Key)) + string.Concat(r.Cells.Select(x => " " + x.ColumnID + "=" + Format(x.Value))));
+      return c.ID + " = " + g.State.Rows.Count + " row(s)" + string.Concat(rows.Select(r => Environment.NewLine + r));
+    }
+
+    static string Format(object v)
+    {
+      if (v is DateTime) return ((DateTime) v).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+      return Convert.ToString(v, CultureInfo.InvariantCulture);
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,92 @@
+// Stand-in for the web platform's page compiler: builds a page from its .aspx view under the web
+// root. The directive's Inherits names the code-behind class; each runat="server" element becomes
+// a control of the platform's control classes, its attributes set as properties, and the
+// code-behind's fields of the same ids are set as ASP.NET sets them.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Welririx.Core;
+
+namespace Welririx.UI.Web.Controls
+{
+  public static class ViewLoader
+  {
+    /// <summary>The folder that holds the views, as the site root.</summary>
+    public static string WebRoot { get; set; }
+
+    static readonly Regex s_Inherits = new Regex(@"<%@\s*(Page|Control)\b[^%]*\bInherits\s*=\s*""([^""]+)""", RegexOptions.IgnoreCase);
+    static readonly Regex s_Tag = new Regex(@"<(/?)(\w+):(\w+)((?:\s+[\w.]+\s*=\s*""[^""]*"")*)\s*(/?)>", RegexOptions.Singleline);
+    static readonly Regex s_Attr = new Regex(@"([\w.]+)\s*=\s*""([^""]*)""");
+
+    /// <summary>Maps a view url such as "/AssetManagementApplet/../X/Y.aspx" to its file.</summary>
+    public static string FileOf(string url)
+    {
+      string path = url.Split('?')[0].Replace('\\', '/').TrimStart('~');
+      var parts = new System.Collections.Generic.List<string>();
+      foreach (string p in path.Split('/'))
+      {
+        if (p.Length == 0 || p == ".") continue;
+        if (p == "..") { if (parts.Count > 0) parts.RemoveAt(parts.Count - 1); }
+        else parts.Add(p);
+      }
+      return Path.Combine(new[] { WebRoot ?? "web" }.Concat(parts).ToArray());
+    }
+
+    public static Page Load(string url)
+    {
+      string file = FileOf(url);
+      if (!File.Exists(file))
+        throw new FileNotFoundException("No view at " + url, file);
+      string text = File.ReadAllText(file);
+      Match m = s_Inherits.Match(text);
+      Type pageType = m.Success ? FindType(m.Groups[2].Value) : typeof(Page);
+      if (pageType == null || !typeof(Page).IsAssignableFrom(pageType))
+        throw new InvalidOperationException(url + ": " + (m.Success ? m.Groups[2].Value : "?") + " is not a page class");
+      var page = (Page) Activator.CreateInstance(pageType);
+      page.ViewPath = url;
+
+      var stack = new System.Collections.Generic.Stack<System.Web.UI.Control>();
+      stack.Push(page);
+      foreach (Match t in s_Tag.Matches(text))
+      {
+        if (t.Groups[1].Value == "/")
+        {
+          if (stack.Count > 1 && stack.Peek().GetType().Name == t.Groups[3].Value) stack.Pop();
+          continue;
+        }
+        Type ct = FindType("Welririx.UI.Web.Controls." + t.Groups[3].Value);
+        if (ct == null)
+          throw new InvalidOperationException(url + ": no control class " + t.Groups[3].Value);
+        var control = (System.Web.UI.Control) Activator.CreateInstance(ct);
+        foreach (Match a in s_Attr.Matches(t.Groups[4].Value))
+        {
+          string name = a.Groups[1].Value;
+          if (name.Equals("runat", StringComparison.OrdinalIgnoreCase)) continue;
+          if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { control.ID = a.Groups[2].Value; continue; }
+          PropertyInfo p = ct.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+          if (p == null)
+            throw new InvalidOperationException(url + ": " + ct.Name + " has no property " + name);
+          p.SetValue(control, Converter.ConvertToType(a.Groups[2].Value, p.PropertyType), null);
+        }
+        stack.Peek().Controls.Add(control);
+        if (t.Groups[5].Value != "/") stack.Push(control);
+        FieldInfo f = control.ID == null ? null : pageType.GetField(control.ID, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        if (f != null && f.FieldType.IsInstanceOfType(control))
+          f.SetValue(page, control);
+      }
+      return page;
+    }
+
+    public static Type FindType(string fullName)
+    {
+      foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+      {
+        Type t = a.GetType(fullName, false);
+        if (t != null) return t;
+      }
+      return null;
+    }
+  }
+}
