@@ -17,7 +17,7 @@ using System.Text.RegularExpressions;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.Localization;
-using Welririx.Security;
+using Welririx.Core.AccessControl;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 
@@ -37,7 +37,7 @@ namespace Welririx.AssetManagement.Host
       foreach (string f in dataFiles)
         DataStore.LoadFile(f);
       LocalStrings.LoadFile(Path.Combine(root, "data", "strings.txt"));
-      m_Session = new AppletSession(new User("host"));
+      m_Session = new AppletSession(new AccessUser("host"));
       m_Out = output;
     }
 

@@ -13,7 +13,7 @@ namespace Welririx.AssetManagement
     Result LoadByKey();
   }
 
-  public class Asset : Component, IAsset
+  public class Asset : DataComponent, IAsset
   {
     private AssetWarrantyCollection m_Warranties;
 

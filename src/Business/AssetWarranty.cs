@@ -32,7 +32,7 @@ namespace Welririx.AssetManagement
     Result Add(IAssetWarranty warranty);
   }
 
-  public class AssetWarranty : Component, IAssetWarranty
+  public class AssetWarranty : DataComponent, IAssetWarranty
   {
     private Asset m_Asset = new Asset();
 
@@ -118,7 +118,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetWarrantyCollection : ComponentCollection<AssetWarranty>, IAssetWarrantyCollection
+  public class AssetWarrantyCollection : DataComponentCollection<AssetWarranty>, IAssetWarrantyCollection
   {
     public int Asset { get; set; }
 

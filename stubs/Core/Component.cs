@@ -6,13 +6,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Welririx.Core.Data;
-using Welririx.Security;
+using Welririx.Core.AccessControl;
 
 namespace Welririx.Core.Business
 {
   public interface IComponent
   {
-    User CurrentUser { get; set; }
+    IAccessUser CurrentUser { get; set; }
     Result BeginTransaction();
     Result BeginTransaction(string name);
     Result CommitTransaction();
@@ -37,7 +37,7 @@ namespace Welririx.Core.Business
   /// <summary>What components and collections share: the user and the store's transactions.</summary>
   public abstract class ComponentBase : IComponent
   {
-    public User CurrentUser { get; set; }
+    public IAccessUser CurrentUser { get; set; }
 
     public Result BeginTransaction() { return BeginTransaction(null); }
     public Result BeginTransaction(string name) { DataStore.BeginTransaction(name); return Result.Success; }
@@ -47,13 +47,13 @@ namespace Welririx.Core.Business
     public Result RollBackTransaction(string name) { return DataStore.Rollback(name); }
   }
 
-  public abstract class Component : ComponentBase
+  public abstract class DataComponent : ComponentBase
   {
     readonly string m_Table;
     readonly string m_KeyField;
     protected DataRow Values = new DataRow();
 
-    protected Component(string table, string keyField)
+    protected DataComponent(string table, string keyField)
     {
       m_Table = table;
       m_KeyField = keyField;
@@ -95,7 +95,7 @@ namespace Welririx.Core.Business
     /// <summary>Copies all values, the key included, from another component of the same kind.</summary>
     public virtual Result CopyFrom(object other)
     {
-      Component c = other as Component;
+      DataComponent c = other as DataComponent;
       if (c == null || c.m_Table != m_Table)
         return new Result(this, 1, ResultSeverity.Error, "Cannot copy from " + (other == null ? "null" : other.GetType().Name) + ".");
       LoadFrom(c.Values);
@@ -158,7 +158,7 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>A list of components of one kind, loaded from the rows that match a filter.</summary>
-  public abstract class ComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : Component, new()
+  public abstract class DataComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : DataComponent, new()
   {
     protected readonly List<T> Items = new List<T>();
     public int Count { get { return Items.Count; } }

@@ -51,7 +51,7 @@ namespace Welririx.Core
       if (b == null) return a;
       Result worse = b.Severity > a.Severity || (b.Severity == a.Severity && b.Code != SuccessCode) ? b : a;
       string text = a.Description.Length == 0 ? b.Description
-        : b.Description.Length == 0 ? a.Description : a.Description + Environment.NewLine + b.Description;
+        : b.Description.Length == 0 ? a.Description : a.Description + System.Environment.NewLine + b.Description;
       return new Result(worse.Source, worse.Code, worse.Severity, text);
     }
 

@@ -8,7 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using Welririx.Core;
-using Welririx.Security;
+using Welririx.Core.AccessControl;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
@@ -20,7 +20,7 @@ namespace Welririx.UI.Web
     readonly HashSet<ValueControl> m_Posted = new HashSet<ValueControl>();
     int m_NextId = 1;
 
-    public AppletSession(User user)
+    public AppletSession(IAccessUser user)
     {
       Context = new AppletContext(user);
     }
@@ -63,7 +63,7 @@ namespace Welririx.UI.Web
     /// <summary>The user selects grid rows (by position, from 0) in the top window.</summary>
     public Result Select(string gridId, params int[] rows)
     {
-      var g = CurrentControl(gridId) as Grid;
+      var g = CurrentControl(gridId) as Controls.Grid;
       if (g == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId);
       if (rows.Any(r => r < 0 || r >= g.State.Rows.Count)) return new Result(this, 1, ResultSeverity.Error, "No such row");
       g.State.SelectedRows.Clear();
@@ -161,16 +161,16 @@ namespace Welririx.UI.Web
       foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.ViewUrl != null && a.Page == null).ToList())
       {
         Page page = ViewLoader.Load(a.ViewUrl);
-        foreach (Grid g in page.ValueControls().OfType<Grid>())
+        foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
         {
-          Grid grid = g;
+          Controls.Grid grid = g;
           grid.Source = () => a.GetComponentProperty(grid.Bind) as System.Collections.IEnumerable;
         }
         page.Start();
         a.Page = page;
         a.DoRetrieveStateSettings();
         result += a.DoInitialLoad();
-        foreach (Grid g in page.ValueControls().OfType<Grid>())
+        foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
           result += g.State.Refresh(true);
         if (!a.IsClosed) a.DoSaveStateSettings(false);
       }
@@ -183,7 +183,7 @@ namespace Welririx.UI.Web
     Result Post(VisualApplet applet)
     {
       Result result = Result.Success;
-      foreach (ValueControl c in m_Posted.Where(c => !(c is Grid) && !string.IsNullOrEmpty(c.Bind)))
+      foreach (ValueControl c in m_Posted.Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
         result += applet.SetComponentProperty(c.Bind, c.Value);
       return result;
     }
@@ -191,7 +191,7 @@ namespace Welririx.UI.Web
     /// <summary>Shows the bound component values in the controls.</summary>
     static void Render(VisualApplet applet)
     {
-      foreach (ValueControl c in applet.Page.ValueControls().Where(c => !(c is Grid) && !string.IsNullOrEmpty(c.Bind)))
+      foreach (ValueControl c in applet.Page.ValueControls().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
         c.Value = applet.GetComponentProperty(c.Bind);
     }
 
@@ -270,11 +270,11 @@ namespace Welririx.UI.Web
 
     public static string Describe(ValueControl c)
     {
-      var g = c as Grid;
+      var g = c as Controls.Grid;
       if (g == null) return c.ID + " = " + Format(c.Value);
       var rows = g.State.Rows.Select((r, i) => "  [" + i + "]" + (g.State.SelectedRows.Contains(r) ? "*" : "")
         + (r.Key == null ? "" : " key=" + Format(r.Key)) + string.Concat(r.Cells.Select(x => " " + x.ColumnID + "=" + Format(x.Value))));
-      return c.ID + " = " + g.State.Rows.Count + " row(s)" + string.Concat(rows.Select(r => Environment.NewLine + r));
+      return c.ID + " = " + g.State.Rows.Count + " row(s)" + string.Concat(rows.Select(r => System.Environment.NewLine + r));
     }
 
     static string Format(object v)

@@ -8,7 +8,7 @@ using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Localization;
-using Welririx.Security;
+using Welririx.Core.AccessControl;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
@@ -29,8 +29,8 @@ namespace Welririx.UI.Web
 
   public class AppletContext
   {
-    internal AppletContext(User user) { CurrentUser = user; }
-    public User CurrentUser { get; private set; }
+    internal AppletContext(IAccessUser user) { CurrentUser = user; }
+    public IAccessUser CurrentUser { get; private set; }
   }
 
   /// <summary>The components of an applet, by id.</summary>
@@ -72,7 +72,7 @@ namespace Welririx.UI.Web
     public string AppletID { get; internal set; }
     public ComponentList CompList { get; private set; }
     public AppletContext Context { get { return Session.Context; } }
-    public User CurrentUser { get { return Session.Context.CurrentUser; } }
+    public IAccessUser CurrentUser { get { return Session.Context.CurrentUser; } }
     public VisualDelegate ParentDelegate { get { return Parent == null ? null : Parent.Delegate; } }
     public Page Page { get; internal set; }
 
@@ -111,7 +111,7 @@ namespace Welririx.UI.Web
     #region Components
     public IComponent NewComponent(string moniker) { return NewComponent(moniker, CurrentUser); }
 
-    public IComponent NewComponent(string moniker, User user)
+    public IComponent NewComponent(string moniker, IAccessUser user)
     {
       Type t = ViewLoader.FindType(moniker);
       if (t == null)
