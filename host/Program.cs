@@ -4,7 +4,7 @@
 //   open <AppletClass> [args]   create the applet and call InitView(args)
 //   set <controlId> <value>     type a value into a control of the top window
 //   select <gridId> <row>...    select grid rows (from 0)
-//   call <Method> [args]        a button's command on the top window's applet
+//   call <Method>[@controlId] [args]  a command on the top window's applet, fired by the control
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
 // Arguments that parse as int, double or bool are passed as such; "..." keeps spaces.
@@ -73,7 +73,7 @@ namespace Welririx.AssetManagement.Host
         case "open": result = Need(words, 2) ?? m_Session.Open(words[1], rest); break;
         case "set": result = Need(words, 3) ?? m_Session.Set(words[1], string.Join(" ", words.Skip(2))); break;
         case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
-        case "call": result = Need(words, 2) ?? m_Session.Call(words[1], rest); break;
+        case "call": result = Need(words, 2) ?? Call(words[1], rest); break;
         case "close": result = m_Session.CloseCurrent(); break;
         case "show":
           foreach (string s in m_Session.Show(words.Count > 1 ? words[1] : null))
@@ -84,6 +84,13 @@ namespace Welririx.AssetManagement.Host
       m_Out.WriteLine("result: " + result);
       foreach (string s in m_Session.TakeSent())
         m_Out.WriteLine(s);
+    }
+
+    /// <summary>"Method@controlId" fires the method from that control, as a grid's row button does.</summary>
+    Result Call(string target, object[] args)
+    {
+      int at = target.IndexOf('@');
+      return at < 0 ? m_Session.Call(target, args) : m_Session.Call(target.Substring(at + 1), target.Substring(0, at), args);
     }
 
     static Result Need(List<string> words, int count)

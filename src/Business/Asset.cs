@@ -6,14 +6,14 @@ namespace Welririx.AssetManagement
   /// <summary>
   /// An asset of any type; its warranties and other detail records hang off its key.
   /// </summary>
-  public interface IAsset : IComponent
+  public partial interface IAsset : IComponent
   {
     int AssetKey { get; set; }
     IAssetWarrantyCollection Warranties { get; }
     Result LoadByKey();
   }
 
-  public class Asset : DataComponent, IAsset
+  public partial class Asset : DataComponent, IAsset
   {
     private AssetWarrantyCollection m_Warranties;
 

@@ -18,6 +18,7 @@ namespace Welririx.UI.Web
     readonly List<VisualApplet> m_Applets = new List<VisualApplet>();
     readonly List<string> m_Sent = new List<string>();
     readonly HashSet<ValueControl> m_Posted = new HashSet<ValueControl>();
+    readonly System.Collections.Hashtable m_SessionValues = new System.Collections.Hashtable();
     int m_NextId = 1;
 
     public AppletSession(IAccessUser user)
@@ -72,10 +73,14 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>A button's command: posts the control values, then calls the applet's method.</summary>
-    public Result Call(string method, params object[] args)
+    public Result Call(string method, params object[] args) { return Call(null, method, args); }
+
+    /// <summary>A command fired by a control (a grid row button, a drop-down), as its SourceID.</summary>
+    public Result Call(string sourceId, string method, params object[] args)
     {
       VisualApplet applet = Current;
       if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      applet.VContext.SourceID = sourceId;
       return Event(applet, () =>
       {
         Result posted = Post(applet);
@@ -146,6 +151,7 @@ namespace Welririx.UI.Web
       applet.Parent = parent;
       applet.Callback = callback;
       applet.AppletID = t.Name + "_" + m_NextId++;
+      applet.VContext = new VisualContext(applet.AppletID, m_SessionValues);
       if (parent != null) parent.Children.Add(applet);
       m_Applets.Add(applet);
       Result result = applet.DoSetDefaultValues();
@@ -172,10 +178,9 @@ namespace Welririx.UI.Web
         result += a.DoInitialLoad();
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
           result += g.State.Refresh(true);
+        Render(a);
         if (!a.IsClosed) a.DoSaveStateSettings(false);
       }
-      foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.Page != null))
-        Render(a);
       return result;
     }
 
@@ -183,12 +188,16 @@ namespace Welririx.UI.Web
     Result Post(VisualApplet applet)
     {
       Result result = Result.Success;
+      applet.VContext.ControlValues.Clear();
+      if (applet.Page != null)
+        foreach (ValueControl c in applet.Page.ValueControls().Where(c => c.ID != null))
+          applet.VContext.ControlValues[c.ID] = c.Value;
       foreach (ValueControl c in m_Posted.Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
         result += applet.SetComponentProperty(c.Bind, c.Value);
       return result;
     }
 
-    /// <summary>Shows the bound component values in the controls.</summary>
+    /// <summary>Shows the bound component values in the controls when the page loads.</summary>
     static void Render(VisualApplet applet)
     {
       foreach (ValueControl c in applet.Page.ValueControls().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))

@@ -27,6 +27,25 @@ namespace Welririx.UI.Web
     public string Bind { get; set; }
   }
 
+  /// <summary>The request an applet serves: the control that fired it and the posted control values.</summary>
+  public class VisualContext
+  {
+    internal VisualContext(string instanceId, System.Collections.Hashtable session)
+    {
+      InstanceId = instanceId;
+      Session = session;
+      ControlValues = new System.Collections.Hashtable();
+    }
+
+    public string InstanceId { get; private set; }
+    /// <summary>The id of the control whose event is being served.</summary>
+    public string SourceID { get; internal set; }
+    /// <summary>The values the browser posted, by control id.</summary>
+    public System.Collections.Hashtable ControlValues { get; private set; }
+    /// <summary>Values kept for the user's whole session.</summary>
+    public System.Collections.Hashtable Session { get; private set; }
+  }
+
   public class AppletContext
   {
     internal AppletContext(IAccessUser user) { CurrentUser = user; }
@@ -70,6 +89,7 @@ namespace Welririx.UI.Web
     internal bool IsClosed { get; set; }
 
     public string AppletID { get; internal set; }
+    public VisualContext VContext { get; internal set; }
     public ComponentList CompList { get; private set; }
     public AppletContext Context { get { return Session.Context; } }
     public IAccessUser CurrentUser { get { return Session.Context.CurrentUser; } }
@@ -81,7 +101,8 @@ namespace Welririx.UI.Web
 
     #region Lifecycle the platform drives
     protected virtual Result RetrieveStateSettings() { return Result.Success; }
-    protected virtual void SaveStateSettings(bool final) { }
+    protected virtual void SaveStateSettings(bool final) { SaveStateSettings(); }
+    protected virtual void SaveStateSettings() { }
     protected virtual void CleanUpStateSettings() { }
     protected virtual Result SetDefaultValues() { return Result.Success; }
     protected virtual Result InitialLoad() { return Result.Success; }
@@ -89,6 +110,9 @@ namespace Welririx.UI.Web
     protected virtual Result OnValidate() { return Result.Success; }
     public virtual Result InitView() { return Result.Success; }
     public virtual Result InitView(object arg) { return Result.Success; }
+
+    /// <summary>The view the applet opens by default.</summary>
+    protected virtual string PageUrl { get { return null; } }
 
     internal Result DoRetrieveStateSettings() { return RetrieveStateSettings(); }
     internal void DoSaveStateSettings(bool final) { SaveStateSettings(final); }
@@ -154,8 +178,15 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
+    /// <summary>Replaces the applet's view by another page.</summary>
+    public Result SetViewPage(string url) { return OpenView(url, "view", null); }
+
     /// <summary>Closes this applet's window and hands the values to the parent's callback.</summary>
     public Result CloseModalView(params object[] values) { return Session.Close(this, values); }
+    public Result CloseView(params object[] values) { return Session.Close(this, values); }
+
+    /// <summary>Opens another applet in a window of its own, with no callback.</summary>
+    public Result OpenApplet(string name, params object[] args) { return Session.Start(name, null, null, args); }
 
     public Result OpenErrorBox(Exception e)
     {
@@ -169,17 +200,17 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
-    public void SetValidationMessage(string controlId, string message)
+    public Result SetValidationMessage(string controlId, string message)
     {
       Session.Send("validation " + controlId + ": " + message);
+      return Result.Success;
     }
 
     /// <summary>Reads the local string of this applet, or the shared one, by key.</summary>
-    public Result LoadLocalString(ref string text, string key)
-    {
-      text = LocalStrings.Get(GetType(), key) ?? key;
-      return Result.Success;
-    }
+    public Result LoadLocalString(ref string text, string key) { return LoadLocalString(ref text, this, key); }
+    public string LoadLocalString(string key) { return LoadLocalString(key, this); }
+    public string LoadLocalString(string key, object owner) { return ServerApplication.Strings.LoadLocalString(key, owner); }
+    public Result LoadLocalString(ref string text, object owner, string key) { return ServerApplication.Strings.LoadLocalString(ref text, owner, key); }
     #endregion
 
     #region Controls
@@ -197,8 +228,56 @@ namespace Welririx.UI.Web
     /// <summary>The value of the first control whose id contains the text, as decorated ids do.</summary>
     public object GetControlValueContaining(string part)
     {
-      var c = Page == null ? null : Walk(Page).OfType<ValueControl>().FirstOrDefault(x => x.ID != null && x.ID.Contains(part));
+      ValueControl c = FindContaining(part);
       return c == null ? null : c.Value;
+    }
+
+    public T GetControlValueContaining<T>(string part) { return Cast<T>(GetControlValueContaining(part)); }
+    public object GetControlValContaining(string part) { return GetControlValueContaining(part); }
+    public T GetControlValContaining<T>(string part) { return Cast<T>(GetControlValueContaining(part)); }
+
+    static T Cast<T>(object value)
+    {
+      if (value == null) return default(T);
+      return value is T ? (T) value : (T) Converter.ConvertToType(value, typeof(T));
+    }
+
+    ValueControl FindContaining(string part)
+    {
+      return Page == null ? null : Walk(Page).OfType<ValueControl>().FirstOrDefault(x => x.ID != null && x.ID.Contains(part));
+    }
+
+    /// <summary>The id a control of this applet's view has on the page; the view's own controls keep theirs.</summary>
+    public string GetDecoratedName(string name) { return name; }
+
+    /// <summary>Shows a value in a control of the view.</summary>
+    public Result SetControlValue(string id, object value) { return SetValue(FindControl(id) as ValueControl, id, value); }
+    public Result SetControlValueContaining(string part, object value) { return SetValue(FindContaining(part), part, value); }
+
+    Result SetValue(ValueControl c, string id, object value)
+    {
+      if (c == null)
+        return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      c.Value = value;
+      return Result.Success;
+    }
+
+    public Result EnableControl(string id, bool enable)
+    {
+      System.Web.UI.Control c = FindControl(id);
+      if (c == null)
+        return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      Session.Send((enable ? "enable " : "disable ") + id);
+      return Result.Success;
+    }
+
+    /// <summary>Sets a browser attribute of a control, such as "disabled" or "readonly".</summary>
+    public Result SetControlAttribute(string id, string attribute, bool value)
+    {
+      if (FindControl(id) == null)
+        return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      Session.Send("attribute " + id + " " + attribute + "=" + value.ToString().ToLowerInvariant());
+      return Result.Success;
     }
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)

@@ -1,0 +1,52 @@
+// Stand-in for the platform's application object (its type sits in Welririx.UI.Web.Controls, the
+// namespace its users share): the site's folder, today's date, component creation by moniker and
+// the local strings.
+using System;
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Localization;
+
+namespace Welririx.UI.Web.Controls
+{
+  public static class ServerApplication
+  {
+    /// <summary>The site's folder, where the module's settings files are.</summary>
+    public static string Path { get { return ViewLoader.WebRoot; } }
+
+    public static DateTime GetDateToday() { return DateTime.Today; }
+    public static DateTime GetDateNow() { return DateTime.Now; }
+
+    public static IComponent NewComponent(string moniker, IAccessUser user)
+    {
+      Type t = ViewLoader.FindType(moniker);
+      if (t == null || !typeof(IComponent).IsAssignableFrom(t))
+        throw new TypeLoadException("No component " + moniker);
+      var c = (IComponent) Activator.CreateInstance(t);
+      c.CurrentUser = user;
+      return c;
+    }
+
+    public static readonly StringTable Strings = new StringTable();
+
+    /// <summary>The local strings, looked up for the owner's class.</summary>
+    public class StringTable
+    {
+      public string LoadLocalString(string key, object owner)
+      {
+        return LocalStrings.Get(OwnerType(owner), key) ?? key;
+      }
+
+      public Result LoadLocalString(ref string text, object owner, string key)
+      {
+        text = LoadLocalString(key, owner);
+        return Result.Success;
+      }
+
+      static Type OwnerType(object owner)
+      {
+        return owner as Type ?? (owner == null ? null : owner.GetType());
+      }
+    }
+  }
+}
