@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement
 {
@@ -9,13 +12,12 @@ namespace Welririx.AssetManagement
   public partial interface IAsset : IComponent
   {
     int AssetKey { get; set; }
-    IAssetWarrantyCollection Warranties { get; }
     Result LoadByKey();
   }
 
   public partial class Asset : DataComponent, IAsset
   {
-    private AssetWarrantyCollection m_Warranties;
+    private readonly Dictionary<System.Type, IAssetDetails> m_Details = new Dictionary<System.Type, IAssetDetails>();
 
     public Asset() : base("Asset", "AssetKey")
     {
@@ -28,26 +30,55 @@ namespace Welririx.AssetManagement
     }
 
     /// <summary>
-    /// The warranties stored for the asset, loaded when first asked for after a key change.
+    /// The detail records of one kind stored for the asset, loaded when first asked for after a
+    /// key change.
     /// </summary>
-    public IAssetWarrantyCollection Warranties
+    private T Details<T>() where T : class, IAssetDetails, new()
     {
-      get
+      IAssetDetails details;
+      if (!m_Details.TryGetValue(typeof(T), out details) || details.Asset != AssetKey)
       {
-        if (m_Warranties == null || m_Warranties.Asset != AssetKey)
-        {
-          m_Warranties = new AssetWarrantyCollection();
-          m_Warranties.CurrentUser = CurrentUser;
-          m_Warranties.Asset = AssetKey;
-          m_Warranties.Load();
-        }
-        return m_Warranties;
+        details = new T();
+        details.CurrentUser = CurrentUser;
+        details.Asset = AssetKey;
+        details.Load();
+        m_Details[typeof(T)] = details;
       }
+      return (T) details;
     }
 
     protected override void OnLoaded()
     {
-      m_Warranties = null;
+      m_Details.Clear();
+    }
+  }
+
+  /// <summary>
+  /// The records of one kind that belong to an asset, such as its warranties or contacts.
+  /// </summary>
+  public interface IAssetDetails : IComponentCollection
+  {
+    /// <summary>The key of the asset whose records the collection loads.</summary>
+    int Asset { get; set; }
+  }
+
+  public abstract class AssetDetailCollection<T> : DataComponentCollection<T>, IAssetDetails where T : DataComponent, new()
+  {
+    public int Asset { get; set; }
+
+    public override Result Load()
+    {
+      int asset = Asset;
+      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset);
+    }
+
+    /// <summary>
+    /// Adds the record to the list only; it is stored when its owner saves.
+    /// </summary>
+    protected Result AddItem(T item)
+    {
+      Items.Add(item);
+      return Result.Success;
     }
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement
 {
@@ -25,17 +24,26 @@ namespace Welririx.AssetManagement
     Result UpdateWarranty();
   }
 
-  public interface IAssetWarrantyCollection : IComponentCollection
+  public interface IAssetWarrantyCollection : IAssetDetails
   {
-    /// <summary>The key of the asset whose warranties the collection loads.</summary>
-    int Asset { get; set; }
     Result Add(IAssetWarranty warranty);
+  }
+
+  public partial interface IAsset
+  {
+    IAssetWarrantyCollection Warranties { get; }
+  }
+
+  public partial class Asset
+  {
+    public IAssetWarrantyCollection Warranties
+    {
+      get { return Details<AssetWarrantyCollection>(); }
+    }
   }
 
   public class AssetWarranty : DataComponent, IAssetWarranty
   {
-    private Asset m_Asset = new Asset();
-
     public AssetWarranty() : base("AssetWarranty", "Warranty")
     {
     }
@@ -48,11 +56,7 @@ namespace Welririx.AssetManagement
 
     public IAsset Asset
     {
-      get
-      {
-        m_Asset.CurrentUser = CurrentUser;
-        return m_Asset;
-      }
+      get { return Ref<Asset>("Asset"); }
     }
 
     public string WarrantyNumber
@@ -101,40 +105,20 @@ namespace Welririx.AssetManagement
     /// </summary>
     public Result AddWarranty()
     {
-      SetValue("AssetKey", m_Asset.AssetKey);
       return Insert();
     }
 
     public Result UpdateWarranty()
     {
-      SetValue("AssetKey", m_Asset.AssetKey);
       return Update();
-    }
-
-    protected override void OnLoaded()
-    {
-      m_Asset = new Asset();
-      m_Asset.AssetKey = Get<int>("AssetKey");
     }
   }
 
-  public class AssetWarrantyCollection : DataComponentCollection<AssetWarranty>, IAssetWarrantyCollection
+  public class AssetWarrantyCollection : AssetDetailCollection<AssetWarranty>, IAssetWarrantyCollection
   {
-    public int Asset { get; set; }
-
-    public override Result Load()
-    {
-      int asset = Asset;
-      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "AssetKey")) == asset);
-    }
-
-    /// <summary>
-    /// Adds the warranty to the list only; it is stored when its owner saves.
-    /// </summary>
     public Result Add(IAssetWarranty warranty)
     {
-      Items.Add((AssetWarranty) warranty);
-      return Result.Success;
+      return AddItem((AssetWarranty) warranty);
     }
   }
 }

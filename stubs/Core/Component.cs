@@ -13,6 +13,8 @@ namespace Welririx.Core.Business
   public interface IComponent
   {
     IAccessUser CurrentUser { get; set; }
+    object GetProperty(string path);
+    void SetProperty(string path, object value);
     Result BeginTransaction();
     Result BeginTransaction(string name);
     Result CommitTransaction();
@@ -39,6 +41,18 @@ namespace Welririx.Core.Business
   {
     public IAccessUser CurrentUser { get; set; }
 
+    /// <summary>Reads a dotted property path; it may start with the component's own name.</summary>
+    public object GetProperty(string path) { return PropertyPath.Get(this, OwnPath(path)); }
+    public void SetProperty(string path, object value) { PropertyPath.Set(this, OwnPath(path), value); }
+
+    string OwnPath(string path)
+    {
+      int dot = path.IndexOf('.');
+      if (dot < 0 || GetType().GetProperty(path.Substring(0, dot)) != null) return path;
+      string head = path.Substring(0, dot);
+      return head == GetType().Name ? path.Substring(dot + 1) : path;
+    }
+
     public Result BeginTransaction() { return BeginTransaction(null); }
     public Result BeginTransaction(string name) { DataStore.BeginTransaction(name); return Result.Success; }
     public Result CommitTransaction() { return CommitTransaction(null); }
@@ -51,6 +65,7 @@ namespace Welririx.Core.Business
   {
     readonly string m_Table;
     readonly string m_KeyField;
+    readonly Dictionary<string, DataComponent> m_Refs = new Dictionary<string, DataComponent>(StringComparer.OrdinalIgnoreCase);
     protected DataRow Values = new DataRow();
 
     protected DataComponent(string table, string keyField)
@@ -71,14 +86,30 @@ namespace Welririx.Core.Business
     protected void SetValue(string field, object value) { Values[field] = value; }
     protected T Get<T>(string field) { return (T) Converter.ConvertToType(GetValue(field), typeof(T)); }
 
+    /// <summary>
+    /// The component that a column refers to by key. A key set on it goes into the column when
+    /// the component is stored.
+    /// </summary>
+    protected T Ref<T>(string column) where T : DataComponent, new()
+    {
+      DataComponent r;
+      if (!m_Refs.TryGetValue(column, out r))
+      {
+        r = new T();
+        r.KeyValue = Converter.CastToInt(GetValue(column));
+        m_Refs[column] = r;
+      }
+      r.CurrentUser = CurrentUser;
+      return (T) r;
+    }
+
     /// <summary>Loads the row whose key the component holds; NoDataFound when there is none.</summary>
     public virtual Result LoadByKey()
     {
       DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
-      Values = new DataRow(row);
-      OnLoaded();
+      LoadFrom(row);
       return Result.Success;
     }
 
@@ -89,6 +120,7 @@ namespace Welririx.Core.Business
     public void LoadFrom(DataRow row)
     {
       Values = new DataRow(row);
+      m_Refs.Clear();
       OnLoaded();
     }
 
@@ -102,8 +134,15 @@ namespace Welririx.Core.Business
       return Result.Success;
     }
 
+    void StoreRefs()
+    {
+      foreach (var r in m_Refs)
+        Values[r.Key] = r.Value.KeyValue;
+    }
+
     protected Result Insert()
     {
+      StoreRefs();
       KeyValue = DataStore.NextKey(m_Table, m_KeyField);
       DataStore.Table(m_Table).Add(new DataRow(Values));
       return Result.Success;
@@ -111,6 +150,7 @@ namespace Welririx.Core.Business
 
     protected Result Update()
     {
+      StoreRefs();
       DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
@@ -126,6 +166,33 @@ namespace Welririx.Core.Business
         return Result.NoDataFound;
       DataStore.Table(m_Table).Remove(row);
       return Result.Success;
+    }
+  }
+
+  /// <summary>Reads and writes dotted property paths of objects, converting the value set.</summary>
+  public static class PropertyPath
+  {
+    public static object Get(object target, string path)
+    {
+      foreach (string part in path.Split('.'))
+      {
+        if (target == null) return null;
+        var p = target.GetType().GetProperty(part);
+        if (p == null) throw new ArgumentException("No property " + part + " on " + target.GetType().Name);
+        target = p.GetValue(target, null);
+      }
+      return target;
+    }
+
+    public static void Set(object target, string path, object value)
+    {
+      int dot = path.LastIndexOf('.');
+      if (dot >= 0) target = Get(target, path.Substring(0, dot));
+      string name = path.Substring(dot + 1);
+      if (target == null) throw new ArgumentException("Nothing to set " + path + " on");
+      var p = target.GetType().GetProperty(name);
+      if (p == null) throw new ArgumentException("No property " + name + " on " + target.GetType().Name);
+      p.SetValue(target, Converter.ConvertToType(value, p.PropertyType), null);
     }
   }
 

@@ -141,7 +141,7 @@ namespace Welririx.UI.Web
       return new Result(this, 1, ResultSeverity.Error, e.Message);
     }
 
-    internal Result Start(string className, VisualApplet parent, EventDelegate callback, object[] args)
+    internal Result Start(string className, VisualApplet parent, EventDelegate callback, object[] args, string containerId = null, string bind = null)
     {
       Type t = ViewLoader.FindType(className);
       if (t == null || !typeof(VisualApplet).IsAssignableFrom(t))
@@ -153,6 +153,12 @@ namespace Welririx.UI.Web
       applet.AppletID = t.Name + "_" + m_NextId++;
       applet.VContext = new VisualContext(applet.AppletID, m_SessionValues);
       if (parent != null) parent.Children.Add(applet);
+      if (containerId != null)
+      {
+        applet.ContainerId = containerId;
+        applet.Delegate.Bind = bind;
+        applet.Page = parent.Page;
+      }
       m_Applets.Add(applet);
       Result result = applet.DoSetDefaultValues();
       result += Invoke(applet, "InitView", args ?? new object[0]);

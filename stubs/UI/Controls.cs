@@ -59,7 +59,15 @@ namespace Welririx.UI.Web.Controls
   }
 
   public class GroupBox : System.Web.UI.Control { }
-  public class UserControlContainer : System.Web.UI.Control { }
+  /// <summary>Holds the controls of a child applet's view inside a page.</summary>
+  public class UserControlContainer : System.Web.UI.Control
+  {
+    /// <summary>Empties the container before a child applet loads its view into it.</summary>
+    public void PreLoad(VisualContext context)
+    {
+      Controls.Clear();
+    }
+  }
   public class NavigationBar : System.Web.UI.Control { }
 
   public class GridColumn : System.Web.UI.Control

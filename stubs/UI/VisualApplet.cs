@@ -87,6 +87,8 @@ namespace Welririx.UI.Web
     /// <summary>The view the applet opened; the session loads its page after the event.</summary>
     internal string ViewUrl { get; set; }
     internal bool IsClosed { get; set; }
+    /// <summary>The container of the parent's view that a contained child lives in.</summary>
+    internal string ContainerId { get; set; }
 
     public string AppletID { get; internal set; }
     public VisualContext VContext { get; internal set; }
@@ -107,7 +109,7 @@ namespace Welririx.UI.Web
     protected virtual Result SetDefaultValues() { return Result.Success; }
     protected virtual Result InitialLoad() { return Result.Success; }
     protected virtual Result CheckContinue() { return Result.Success; }
-    protected virtual Result OnValidate() { return Result.Success; }
+    public virtual Result OnValidate() { return Result.Success; }
     public virtual Result InitView() { return Result.Success; }
     public virtual Result InitView(object arg) { return Result.Success; }
 
@@ -119,6 +121,7 @@ namespace Welririx.UI.Web
     internal void DoCleanUpStateSettings() { CleanUpStateSettings(); }
     internal Result DoSetDefaultValues() { return SetDefaultValues(); }
     internal Result DoInitialLoad() { return InitialLoad(); }
+    internal Result DoValidate() { return OnValidate(); }
     #endregion
 
     #region State values
@@ -248,7 +251,7 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>The id a control of this applet's view has on the page; the view's own controls keep theirs.</summary>
-    public string GetDecoratedName(string name) { return name; }
+    public string GetDecoratedName(string name) { return ContainerId == null ? name : ContainerId + "_" + name; }
 
     /// <summary>Shows a value in a control of the view.</summary>
     public Result SetControlValue(string id, object value) { return SetValue(FindControl(id) as ValueControl, id, value); }
@@ -318,9 +321,26 @@ namespace Welririx.UI.Web
     public Result ValidateChildApplets()
     {
       Result result = Result.Success;
-      foreach (VisualApplet child in Children.Where(c => !c.IsClosed && c.ViewUrl == null))
-        result += child.OnValidate();
+      foreach (VisualApplet child in Children.Where(c => !c.IsClosed && c.ContainerId != null))
+        result += child.DoValidate();
       return result;
+    }
+
+    /// <summary>Hosts a child applet in a container of this applet's view, bound to a component property.</summary>
+    public Result AddChildAppletEx(object context, string moniker, string containerId, string bind, object[] args)
+    {
+      return Session.Start(moniker, this, null, args ?? new object[0], containerId, bind);
+    }
+
+    public Result RemoveChild(string appletId)
+    {
+      VisualApplet child = Children.FirstOrDefault(c => c.AppletID == appletId);
+      if (child == null)
+        return new Result(this, 1, ResultSeverity.Error, "No child " + appletId);
+      child.IsClosed = true;
+      child.DoCleanUpStateSettings();
+      Children.Remove(child);
+      return Result.Success;
     }
 
     public VisualDelegate FindChild(string moniker)

@@ -1,0 +1,32 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  public class AssetDetails
+  {
+    [Fact]
+    public void ContactsAddRefuseDuplicateAndUnknownContactThenUpdate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetContactsApplet 2",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 2",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 2",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "set uccInformation_ebContactKey 9",
+        "call OnSaveContact",
+        "close",
+        "call OnContactUpd 2",
+        "set ebCapacity OPER",
+        "call OnSaveContact");
+      Assert.Contains("validation ebCapacity: The asset already has this contact in this capacity.", output);
+      Assert.Contains("validation uccInformation_ebContactKey: No contact has this key.", output);
+      Assert.Contains("[0] key=2 Contact=2 Capacity=OPER", output);
+      Assert.DoesNotContain("[1]", output);
+    }
+  }
+}

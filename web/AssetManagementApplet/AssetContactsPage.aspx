@@ -1,0 +1,7 @@
+<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<wx:Grid id="gContact" Bind="AssetContacts" KeyField="AssetContactKey" runat="server">
+  <wx:GridColumn id="Contact" Bind="Contact.ContactKey" runat="server" />
+  <wx:GridColumn id="Capacity" Bind="Capacity.Code" runat="server" />
+  <wx:GridColumn id="From" Bind="CapacityFromDateTime" runat="server" />
+  <wx:GridColumn id="To" Bind="CapacityToDateTime" runat="server" />
+</wx:Grid>
