@@ -154,12 +154,11 @@ namespace Welririx.AssetManagement
 				LIB.StreetLight.AssetKey = m_AssetKey ;
 				result = LIB.StreetLight.LoadByKey () ;
 
-				// Every bracket already on the street light is compared, including the one being
-				// edited, so an update that keeps its own bracket number is also reported as a
-				// duplicate.
+				// Every other bracket already on the street light is compared; in an update the
+				// bracket being edited is skipped, so keeping its own number is not a duplicate.
 				foreach (ILightBracket item in LIB.StreetLight.LightBrackets)
 				{
-					if (item.BracketNumber == LIB.BracketNumber)
+					if (item.BracketNumber == LIB.BracketNumber && (m_IsAdd || item.LightBracketKey != LIB.LightBracketKey))
 					{
 						validate = false;
 						string sMessage;

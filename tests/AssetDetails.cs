@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Welririx.AssetManagement.Tests
@@ -27,6 +28,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation uccInformation_ebContactKey: No contact has this key.", output);
       Assert.Contains("[0] key=2 Contact=2 Capacity=OPER", output);
       Assert.DoesNotContain("[1]", output);
+    }
+
+    [Fact]
+    public void LightBracketUpdateKeepsItsNumberButAnotherBracketsNumberIsRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LightBracketApplet 4",
+        "set ebBracket B1",
+        "call OnSaveLightBracket",
+        "open Welririx.AssetManagement.LightBracketApplet 4",
+        "set ebBracket B2",
+        "call OnSaveLightBracket",
+        "open Welririx.AssetManagement.LightBracketApplet 4 2",
+        "set ebMountingHeight 8",
+        "call OnSaveLightBracket",
+        "open Welririx.AssetManagement.LightBracketApplet 4 3",
+        "set ebBracket B1",
+        "call OnSaveLightBracket");
+      Assert.Equal(3, output.Split('\n').Count(l => l.StartsWith("closed /AssetManagementApplet/LightBracketSetup.aspx")));
+      Assert.EndsWith("validation ebBracket: The street light already has a bracket with this number.", output.Trim());
     }
   }
 }

@@ -9,10 +9,17 @@ namespace Welririx.AssetManagement
   /// <summary>
   /// An asset of any type; its warranties and other detail records hang off its key.
   /// </summary>
-  public partial interface IAsset : IComponent
+  /// <summary>
+  /// What every kind of asset has.
+  /// </summary>
+  public partial interface IAssetBase : IComponent
   {
     int AssetKey { get; set; }
     Result LoadByKey();
+  }
+
+  public partial interface IAsset : IAssetBase
+  {
   }
 
   public partial class Asset : DataComponent, IAsset
@@ -79,6 +86,14 @@ namespace Welririx.AssetManagement
     {
       Items.Add(item);
       return Result.Success;
+    }
+
+    /// <summary>
+    /// Takes the record out of the list only; the owner's save decides what is stored.
+    /// </summary>
+    public Result Remove(IComponent item)
+    {
+      return Items.Remove((T) item) ? Result.Success : Result.NoDataFound;
     }
   }
 }

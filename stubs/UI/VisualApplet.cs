@@ -27,17 +27,22 @@ namespace Welririx.UI.Web
     public string Bind { get; set; }
   }
 
-  /// <summary>The request an applet serves: the control that fired it and the posted control values.</summary>
-  public class VisualContext
+  /// <summary>What every applet context has: the id of the applet instance it belongs to.</summary>
+  public class Context
   {
-    internal VisualContext(string instanceId, System.Collections.Hashtable session)
+    internal Context(string instanceId) { InstanceId = instanceId; }
+    public string InstanceId { get; private set; }
+  }
+
+  /// <summary>The request an applet serves: the control that fired it and the posted control values.</summary>
+  public class VisualContext : Context
+  {
+    internal VisualContext(string instanceId, System.Collections.Hashtable session) : base(instanceId)
     {
-      InstanceId = instanceId;
       Session = session;
       ControlValues = new System.Collections.Hashtable();
     }
 
-    public string InstanceId { get; private set; }
     /// <summary>The id of the control whose event is being served.</summary>
     public string SourceID { get; internal set; }
     /// <summary>The values the browser posted, by control id.</summary>
