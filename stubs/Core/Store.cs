@@ -1,7 +1,10 @@
 // Stand-in for the product's database (Welririx.Core.Data): an in-memory store of named tables,
 // each a list of rows keyed by column name. The host fills it from the seed file in data/; the
 // components load, insert, update and delete their rows here. A transaction keeps a copy of every
-// table and puts it back on rollback.
+// table and puts it back on rollback. The first column of a table is its key: the seed loader
+// registers it, and a component registers the key field of the table it creates. A column named
+// like another table holds a key of that table (RegisterReference names the table where the
+// column's name differs); the queries in Data/ follow such columns along common ids.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +21,8 @@ namespace Welririx.Core.Data
 
   public static class DataStore
   {
+    static readonly Dictionary<string, string> s_Keys = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+    static readonly Dictionary<string, string> s_References = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     static Dictionary<string, List<DataRow>> s_Tables = new Dictionary<string, List<DataRow>>(StringComparer.OrdinalIgnoreCase);
     static readonly Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>> s_Transactions =
       new Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>>();
@@ -28,6 +33,46 @@ namespace Welririx.Core.Data
       if (!s_Tables.TryGetValue(name, out rows))
         s_Tables[name] = rows = new List<DataRow>();
       return rows;
+    }
+
+    /// <summary>Whether a table exists (has been created, filled or registered).</summary>
+    public static bool HasTable(string name)
+    {
+      return name != null && s_Tables.ContainsKey(name);
+    }
+
+    /// <summary>Registers the key field of a table, its first column; a component calls it for its table.</summary>
+    public static void Register(string table, string keyField)
+    {
+      s_Keys[table] = keyField;
+      Table(table);
+    }
+
+    /// <summary>
+    /// Registers that a column of a table holds keys of a table with another name (by default a
+    /// column holds keys of the table named like the column).
+    /// </summary>
+    public static void RegisterReference(string table, string column, string referencedTable)
+    {
+      s_References[table + "." + column] = referencedTable;
+    }
+
+    /// <summary>The key field of a table: the registered one, else the first column of its first row.</summary>
+    public static string KeyOf(string table)
+    {
+      string key;
+      if (table != null && s_Keys.TryGetValue(table, out key)) return key;
+      List<DataRow> rows;
+      if (table != null && s_Tables.TryGetValue(table, out rows) && rows.Count > 0)
+        return rows[0].Keys.FirstOrDefault();
+      return null;
+    }
+
+    /// <summary>The table whose keys a column holds: the registered one, else the table named like the column.</summary>
+    public static string ReferencedTable(string table, string column)
+    {
+      string target;
+      return s_References.TryGetValue(table + "." + column, out target) ? target : column;
     }
 
     public static DataRow Find(string table, string keyField, object key)
@@ -104,7 +149,10 @@ namespace Welririx.Core.Data
           Table(table);
         }
         else if (columns == null)
+        {
           columns = line.Split('|').Select(c => c.Trim()).ToArray();
+          Register(table, columns[0]);
+        }
         else
         {
           string[] fields = line.Split('|');
