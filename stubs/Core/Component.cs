@@ -66,12 +66,13 @@ namespace Welririx.Core.Business
     readonly string m_Table;
     readonly string m_KeyField;
     readonly Dictionary<string, DataComponent> m_Refs = new Dictionary<string, DataComponent>(StringComparer.OrdinalIgnoreCase);
-    protected DataRow Values = new DataRow();
+    protected StoreRow Values = new StoreRow();
 
     protected DataComponent(string table, string keyField)
     {
       m_Table = table;
       m_KeyField = keyField;
+      DataStore.Register(table, keyField);
     }
 
     public string TableName { get { return m_Table; } }
@@ -106,7 +107,7 @@ namespace Welririx.Core.Business
     /// <summary>Loads the row whose key the component holds; NoDataFound when there is none.</summary>
     public virtual Result LoadByKey()
     {
-      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
       LoadFrom(row);
@@ -117,9 +118,9 @@ namespace Welririx.Core.Business
     protected virtual void OnLoaded() { }
 
     /// <summary>Fills the component from a stored row, as a collection's load does.</summary>
-    public void LoadFrom(DataRow row)
+    public void LoadFrom(StoreRow row)
     {
-      Values = new DataRow(row);
+      Values = new StoreRow(row);
       m_Refs.Clear();
       OnLoaded();
     }
@@ -144,14 +145,14 @@ namespace Welririx.Core.Business
     {
       StoreRefs();
       KeyValue = DataStore.NextKey(m_Table, m_KeyField);
-      DataStore.Table(m_Table).Add(new DataRow(Values));
+      DataStore.Table(m_Table).Add(new StoreRow(Values));
       return Result.Success;
     }
 
     protected Result Update()
     {
       StoreRefs();
-      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
       row.Clear();
@@ -161,7 +162,7 @@ namespace Welririx.Core.Business
 
     protected Result Remove()
     {
-      DataRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
       DataStore.Table(m_Table).Remove(row);
@@ -233,18 +234,32 @@ namespace Welririx.Core.Business
 
     public abstract Result Load();
 
-    protected Result LoadWhere(Func<DataRow, bool> filter)
+    /// <summary>Loads the rows that match the operatives, in their order-by order.</summary>
+    public Result Load(DBOperativeCollection operatives)
+    {
+      var probe = new T();
+      List<StoreRow> rows = Data.Query.Select(probe.TableName, operatives);
+      LoadRows(rows);
+      return rows.Count == 0 ? Result.NoDataFound : Result.Success;
+    }
+
+    protected Result LoadWhere(Func<StoreRow, bool> filter)
+    {
+      var probe = new T();
+      LoadRows(DataStore.Table(probe.TableName).Where(filter).ToList());
+      return Result.Success;
+    }
+
+    void LoadRows(IEnumerable<StoreRow> rows)
     {
       Items.Clear();
-      var probe = new T();
-      foreach (DataRow row in DataStore.Table(probe.TableName).Where(filter).ToList())
+      foreach (StoreRow row in rows)
       {
         var item = new T();
         item.CurrentUser = CurrentUser;
         item.LoadFrom(row);
         Items.Add(item);
       }
-      return Result.Success;
     }
 
     public IEnumerator<T> GetEnumerator() { return Items.GetEnumerator(); }

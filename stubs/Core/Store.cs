@@ -13,25 +13,25 @@ using System.Linq;
 
 namespace Welririx.Core.Data
 {
-  public class DataRow : Dictionary<string, object>
+  public class StoreRow : Dictionary<string, object>
   {
-    public DataRow() : base(StringComparer.OrdinalIgnoreCase) { }
-    public DataRow(IDictionary<string, object> values) : base(values, StringComparer.OrdinalIgnoreCase) { }
+    public StoreRow() : base(StringComparer.OrdinalIgnoreCase) { }
+    public StoreRow(IDictionary<string, object> values) : base(values, StringComparer.OrdinalIgnoreCase) { }
   }
 
   public static class DataStore
   {
     static readonly Dictionary<string, string> s_Keys = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     static readonly Dictionary<string, string> s_References = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-    static Dictionary<string, List<DataRow>> s_Tables = new Dictionary<string, List<DataRow>>(StringComparer.OrdinalIgnoreCase);
-    static readonly Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>> s_Transactions =
-      new Stack<KeyValuePair<string, Dictionary<string, List<DataRow>>>>();
+    static Dictionary<string, List<StoreRow>> s_Tables = new Dictionary<string, List<StoreRow>>(StringComparer.OrdinalIgnoreCase);
+    static readonly Stack<KeyValuePair<string, Dictionary<string, List<StoreRow>>>> s_Transactions =
+      new Stack<KeyValuePair<string, Dictionary<string, List<StoreRow>>>>();
 
-    public static List<DataRow> Table(string name)
+    public static List<StoreRow> Table(string name)
     {
-      List<DataRow> rows;
+      List<StoreRow> rows;
       if (!s_Tables.TryGetValue(name, out rows))
-        s_Tables[name] = rows = new List<DataRow>();
+        s_Tables[name] = rows = new List<StoreRow>();
       return rows;
     }
 
@@ -62,7 +62,7 @@ namespace Welririx.Core.Data
     {
       string key;
       if (table != null && s_Keys.TryGetValue(table, out key)) return key;
-      List<DataRow> rows;
+      List<StoreRow> rows;
       if (table != null && s_Tables.TryGetValue(table, out rows) && rows.Count > 0)
         return rows[0].Keys.FirstOrDefault();
       return null;
@@ -75,7 +75,7 @@ namespace Welririx.Core.Data
       return s_References.TryGetValue(table + "." + column, out target) ? target : column;
     }
 
-    public static DataRow Find(string table, string keyField, object key)
+    public static StoreRow Find(string table, string keyField, object key)
     {
       return Table(table).FirstOrDefault(r => Equals(Get(r, keyField), key) || (key != null && Converter.CastToString(Get(r, keyField)) == Converter.CastToString(key)));
     }
@@ -84,12 +84,12 @@ namespace Welririx.Core.Data
     public static int NextKey(string table, string keyField)
     {
       int max = 1;
-      foreach (DataRow r in Table(table))
+      foreach (StoreRow r in Table(table))
         max = Math.Max(max, Converter.CastToInt(Get(r, keyField)));
       return max + 1;
     }
 
-    public static object Get(DataRow row, string field)
+    public static object Get(StoreRow row, string field)
     {
       object v;
       return row != null && row.TryGetValue(field, out v) ? v : null;
@@ -103,7 +103,7 @@ namespace Welririx.Core.Data
 
     public static void BeginTransaction(string name)
     {
-      s_Transactions.Push(new KeyValuePair<string, Dictionary<string, List<DataRow>>>(name ?? "", Copy(s_Tables)));
+      s_Transactions.Push(new KeyValuePair<string, Dictionary<string, List<StoreRow>>>(name ?? "", Copy(s_Tables)));
     }
 
     public static Result Commit(string name)
@@ -120,11 +120,11 @@ namespace Welririx.Core.Data
       return Result.Success;
     }
 
-    static Dictionary<string, List<DataRow>> Copy(Dictionary<string, List<DataRow>> tables)
+    static Dictionary<string, List<StoreRow>> Copy(Dictionary<string, List<StoreRow>> tables)
     {
-      var copy = new Dictionary<string, List<DataRow>>(StringComparer.OrdinalIgnoreCase);
+      var copy = new Dictionary<string, List<StoreRow>>(StringComparer.OrdinalIgnoreCase);
       foreach (var t in tables)
-        copy[t.Key] = t.Value.Select(r => new DataRow(r)).ToList();
+        copy[t.Key] = t.Value.Select(r => new StoreRow(r)).ToList();
       return copy;
     }
 
@@ -156,7 +156,7 @@ namespace Welririx.Core.Data
         else
         {
           string[] fields = line.Split('|');
-          var row = new DataRow();
+          var row = new StoreRow();
           for (int i = 0; i < columns.Length; i++)
             row[columns[i]] = i < fields.Length ? Parse(fields[i].Trim()) : null;
           Table(table).Add(row);

@@ -38,7 +38,7 @@ namespace Welririx.Core.Data
   public static class Query
   {
     /// <summary>The rows of a table that match the conditions, sorted by the sort orders among them.</summary>
-    public static List<DataRow> Select(string table, DBOperativeCollection ops)
+    public static List<StoreRow> Select(string table, DBOperativeCollection ops)
     {
       return Select(table, ops, null);
     }
@@ -47,11 +47,11 @@ namespace Welririx.Core.Data
     /// The rows of a table that match the conditions in <paramref name="where"/>, sorted by the
     /// sort orders in <paramref name="orderBy"/> and in <paramref name="where"/>. Either may be null.
     /// </summary>
-    public static List<DataRow> Select(string table, DBOperativeCollection where, DBOperativeCollection orderBy)
+    public static List<StoreRow> Select(string table, DBOperativeCollection where, DBOperativeCollection orderBy)
     {
       if (!DataStore.HasTable(table))
-        return new List<DataRow>();
-      List<DataRow> rows = DataStore.Table(table).Where(r => Matches(r, table, where)).ToList();
+        return new List<StoreRow>();
+      List<StoreRow> rows = DataStore.Table(table).Where(r => Matches(r, table, where)).ToList();
       var sorts = new List<IDOperative>();
       if (orderBy != null) sorts.AddRange(orderBy.Where(o => o.Direction != null));
       if (where != null) sorts.AddRange(where.Where(o => o.Direction != null && !(o is IDOpNestCollection)));
@@ -59,14 +59,14 @@ namespace Welririx.Core.Data
     }
 
     /// <summary>Sorts rows of a table by sort operatives, the first one first; nulls come first in ascending order.</summary>
-    public static List<DataRow> Sort(IEnumerable<DataRow> rows, string table, IEnumerable<IDOperative> sorts)
+    public static List<StoreRow> Sort(IEnumerable<StoreRow> rows, string table, IEnumerable<IDOperative> sorts)
     {
-      IOrderedEnumerable<DataRow> sorted = null;
+      IOrderedEnumerable<StoreRow> sorted = null;
       foreach (IDOperative s in sorts)
       {
         IDOperative sort = s;
         var comparer = Comparer<object>.Create((a, b) => CompareForSort(a, b, sort.IsCaseInsensitive));
-        Func<DataRow, object> key = r => Resolve(r, table, sort.QualifiedCommonID);
+        Func<StoreRow, object> key = r => Resolve(r, table, sort.QualifiedCommonID);
         bool desc = sort.Direction == OrderByDirection.Descending;
         if (sorted == null)
           sorted = desc ? rows.OrderByDescending(key, comparer) : rows.OrderBy(key, comparer);
@@ -77,13 +77,13 @@ namespace Welririx.Core.Data
     }
 
     /// <summary>Whether a row of a table meets the conditions (sort orders and selected columns are not conditions).</summary>
-    public static bool Matches(DataRow row, string table, DBOperativeCollection ops)
+    public static bool Matches(StoreRow row, string table, DBOperativeCollection ops)
     {
       if (ops == null || ops.Count == 0)
         return true;
       var joined = new List<string>();
       CollectTables(ops, table, joined);
-      var scope = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+      var scope = new Dictionary<string, StoreRow>(StringComparer.OrdinalIgnoreCase);
       scope[table] = row;
       return AnyBinding(scope, joined, 0, ops);
     }
@@ -94,9 +94,9 @@ namespace Welririx.Core.Data
     /// a link is missing. The first segment names the table and is skipped when it is the row's
     /// table; an id of another table cannot be resolved from the row and gives null.
     /// </summary>
-    public static object Resolve(DataRow row, string table, string commonId)
+    public static object Resolve(StoreRow row, string table, string commonId)
     {
-      var scope = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+      var scope = new Dictionary<string, StoreRow>(StringComparer.OrdinalIgnoreCase);
       scope[table] = row;
       return Resolve(scope, commonId);
     }
@@ -109,11 +109,11 @@ namespace Welririx.Core.Data
       return dot < 0 ? commonId : commonId.Substring(0, dot);
     }
 
-    static object Resolve(Dictionary<string, DataRow> scope, string commonId)
+    static object Resolve(Dictionary<string, StoreRow> scope, string commonId)
     {
       if (string.IsNullOrEmpty(commonId)) return null;
       string[] parts = commonId.Split('.');
-      DataRow row;
+      StoreRow row;
       if (parts.Length < 2 || !scope.TryGetValue(parts[0], out row))
         return null;
       string table = parts[0];
@@ -154,13 +154,13 @@ namespace Welririx.Core.Data
     }
 
     /// <summary>Tries every row of each joined table until one combination meets the conditions.</summary>
-    static bool AnyBinding(Dictionary<string, DataRow> scope, List<string> joined, int index, DBOperativeCollection ops)
+    static bool AnyBinding(Dictionary<string, StoreRow> scope, List<string> joined, int index, DBOperativeCollection ops)
     {
       if (index == joined.Count)
         return Evaluate(ops, Concatinator.And, scope);
       if (!DataStore.HasTable(joined[index]))
         return false;
-      foreach (DataRow r in DataStore.Table(joined[index]))
+      foreach (StoreRow r in DataStore.Table(joined[index]))
       {
         scope[joined[index]] = r;
         if (AnyBinding(scope, joined, index + 1, ops))
@@ -174,7 +174,7 @@ namespace Welririx.Core.Data
     /// Evaluates a list whose items join the ones before them with their own concatinator (plain
     /// operatives with <paramref name="join"/>); And binds closer than Or.
     /// </summary>
-    static bool Evaluate(IEnumerable<IDOperative> ops, Concatinator join, Dictionary<string, DataRow> scope)
+    static bool Evaluate(IEnumerable<IDOperative> ops, Concatinator join, Dictionary<string, StoreRow> scope)
     {
       bool any = false;      // some Or-group was true
       bool group = true;     // the current And-group so far
@@ -196,7 +196,7 @@ namespace Welririx.Core.Data
       return first || any || group;
     }
 
-    static bool Test(IDOperative op, Dictionary<string, DataRow> scope)
+    static bool Test(IDOperative op, Dictionary<string, StoreRow> scope)
     {
       if (op is IDOpFreeForm)
         throw new NotSupportedException("The in-memory store does not run raw SQL: " + ((IDOpFreeForm) op).Sql);

@@ -161,7 +161,7 @@ namespace Welririx.Core.Data
     /// </summary>
     public static DataSetPager Run(string table, DBOperativeCollection selects, DBOperativeCollection wheres, DBOperativeCollection orderBys)
     {
-      List<DataRow> rows = Query.Select(table, wheres, orderBys);
+      List<StoreRow> rows = Query.Select(table, wheres, orderBys);
       var columns = selects.Where(s => !(s is IDOpNestCollection) && !string.IsNullOrEmpty(s.QualifiedCommonID)).ToList();
       var values = rows.Select(r => columns.Select(c => Query.Resolve(r, table, c.QualifiedCommonID)).ToArray()).ToList();
 
