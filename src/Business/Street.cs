@@ -103,9 +103,6 @@ namespace Welririx.AssetManagement.Street
       set { SetValue("Project", value); }
     }
 
-    public Result Add() { return Insert(); }
-    public Result Update() { return base.Update(); }
-
     private IComponentCode Code(string column, string table)
     {
       return new ComponentCode(table, () => GetValue(column), v => SetValue(column, v));
@@ -175,9 +172,6 @@ namespace Welririx.AssetManagement.Street
       get { return Get<DateTime>("InstalledDate"); }
       set { SetValue("InstalledDate", value); }
     }
-
-    public Result Add() { return Insert(); }
-    public Result Update() { return base.Update(); }
 
     private IComponentCode Code(string column, string table)
     {

@@ -13,8 +13,20 @@ namespace Welririx.Core.Business
   public interface IComponent
   {
     IAccessUser CurrentUser { get; set; }
+    /// <summary>The component's class name, as NewComponent takes it.</summary>
+    string MonikerName { get; }
+    int PrimaryKey { get; set; }
     object GetProperty(string path);
+    T GetProperty<T>(string path);
     void SetProperty(string path, object value);
+    Result Load();
+    Result LoadByKey();
+    Result LoadByID();
+    Result Add();
+    Result Update();
+    Result Delete();
+    Result Clear();
+    Result CopyFrom(object source);
     Result BeginTransaction();
     Result BeginTransaction(string name);
     Result CommitTransaction();
@@ -33,16 +45,33 @@ namespace Welririx.Core.Business
   public interface IComponentCollection : IComponent, IEnumerable
   {
     int Count { get; }
-    Result Load();
+    Result Add(IComponent item);
   }
 
   /// <summary>What components and collections share: the user and the store's transactions.</summary>
   public abstract class ComponentBase : IComponent
   {
     public IAccessUser CurrentUser { get; set; }
+    public string MonikerName { get { return GetType().FullName; } }
+    public abstract int PrimaryKey { get; set; }
+
+    public abstract Result Load();
+    public abstract Result LoadByKey();
+    public Result LoadByID() { return LoadByKey(); }
+    public abstract Result Add();
+    public abstract Result Update();
+    public abstract Result Delete();
+    public abstract Result Clear();
+    public abstract Result CopyFrom(object source);
+
+    protected Result NotSupported(string operation)
+    {
+      return new Result(this, 1, ResultSeverity.Error, GetType().Name + " does not " + operation + ".");
+    }
 
     /// <summary>Reads a dotted property path; it may start with the component's own name.</summary>
     public object GetProperty(string path) { return PropertyPath.Get(this, OwnPath(path)); }
+    public T GetProperty<T>(string path) { return (T) GetProperty(path); }
     public void SetProperty(string path, object value) { PropertyPath.Set(this, OwnPath(path), value); }
 
     string OwnPath(string path)
@@ -77,6 +106,12 @@ namespace Welririx.Core.Business
 
     public string TableName { get { return m_Table; } }
 
+    public override int PrimaryKey
+    {
+      get { return KeyValue; }
+      set { KeyValue = value; }
+    }
+
     protected int KeyValue
     {
       get { return Converter.CastToInt(GetValue(m_KeyField)); }
@@ -104,8 +139,10 @@ namespace Welririx.Core.Business
       return (T) r;
     }
 
+    public override Result Load() { return LoadByKey(); }
+
     /// <summary>Loads the row whose key the component holds; NoDataFound when there is none.</summary>
-    public virtual Result LoadByKey()
+    public override Result LoadByKey()
     {
       StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
@@ -126,7 +163,7 @@ namespace Welririx.Core.Business
     }
 
     /// <summary>Copies all values, the key included, from another component of the same kind.</summary>
-    public virtual Result CopyFrom(object other)
+    public override Result CopyFrom(object other)
     {
       DataComponent c = other as DataComponent;
       if (c == null || c.m_Table != m_Table)
@@ -141,6 +178,16 @@ namespace Welririx.Core.Business
         Values[r.Key] = r.Value.KeyValue;
     }
 
+    /// <summary>Empties the values, the key included.</summary>
+    public override Result Clear()
+    {
+      LoadFrom(new StoreRow());
+      return Result.Success;
+    }
+
+    /// <summary>Stores the values as a new row under the next free key.</summary>
+    public override Result Add() { return Insert(); }
+
     protected Result Insert()
     {
       StoreRefs();
@@ -149,7 +196,8 @@ namespace Welririx.Core.Business
       return Result.Success;
     }
 
-    protected Result Update()
+    /// <summary>Stores the values over the row of the component's key.</summary>
+    public override Result Update()
     {
       StoreRefs();
       StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
@@ -160,7 +208,7 @@ namespace Welririx.Core.Business
       return Result.Success;
     }
 
-    protected Result Remove()
+    public override Result Delete()
     {
       StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
@@ -232,7 +280,29 @@ namespace Welririx.Core.Business
     public int Count { get { return Items.Count; } }
     public T this[int index] { get { return Items[index]; } }
 
-    public abstract Result Load();
+    /// <summary>A collection has no key of its own.</summary>
+    public override int PrimaryKey { get; set; }
+    public override Result LoadByKey() { return Load(); }
+    public override Result Update() { return NotSupported("update as a whole"); }
+    public override Result Delete() { return NotSupported("delete as a whole"); }
+    public override Result CopyFrom(object source) { return NotSupported("copy"); }
+
+    public override Result Add() { return NotSupported("add as a whole"); }
+
+    public override Result Clear()
+    {
+      Items.Clear();
+      return Result.Success;
+    }
+
+    public Result Add(IComponent item)
+    {
+      T t = item as T;
+      if (t == null)
+        return new Result(this, 1, ResultSeverity.Error, "Not a " + typeof(T).Name);
+      Items.Add(t);
+      return Result.Success;
+    }
 
     /// <summary>Loads the rows that match the operatives, in their order-by order.</summary>
     public Result Load(DBOperativeCollection operatives)

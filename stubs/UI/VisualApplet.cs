@@ -71,6 +71,8 @@ namespace Welririx.UI.Web
       IComponent c;
       return id != null && m_Items.TryGetValue(id, out c) ? c : null;
     }
+
+    public IComponent GetById(string id) { return GetByID(id); }
   }
 
   public abstract class VisualApplet
