@@ -11,10 +11,46 @@ namespace Welririx.UI.Web.Controls
 {
   public class Page : System.Web.UI.Page
   {
+    readonly CommandCollection m_Commands = new CommandCollection();
+
     public string HeaderTitle { get; set; }
 
     /// <summary>The view's path as the applet opened it.</summary>
     public string ViewPath { get; set; }
+
+    /// <summary>The view's file name, e.g. "AssetWarranty.aspx".</summary>
+    public string ViewPage
+    {
+      get
+      {
+        if (ViewPath == null) return null;
+        string path = ViewPath.Split('?')[0].Replace('\\', '/');
+        return path.Substring(path.LastIndexOf('/') + 1);
+      }
+    }
+
+    /// <summary>The folder of the site's images, with a trailing slash.</summary>
+    public string ImagePath { get { return "/Images/"; } }
+
+    /// <summary>The commands the applet sent to the browser with this page, in order.</summary>
+    public CommandCollection Commands { get { return m_Commands; } }
+
+    /// <summary>Queues a command for the browser; commands on this page's controls act on them at once.</summary>
+    public Result AddCommand(Command command)
+    {
+      if (command == null)
+        return new Result(this, 1, ResultSeverity.Error, "No command to send.");
+      m_Commands.Add(command);
+      return command.Apply(this);
+    }
+
+    /// <summary>Hands the queued commands over (to the host that prints them) and empties the queue.</summary>
+    public List<Command> TakeCommands()
+    {
+      var taken = m_Commands.Items.ToList();
+      m_Commands.Clear();
+      return taken;
+    }
 
     /// <summary>Runs the page's init and load, as the platform does when the browser asks for it.</summary>
     public void Start()
@@ -29,7 +65,13 @@ namespace Welririx.UI.Web.Controls
       return Walk(this).OfType<ValueControl>();
     }
 
-    static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
+    /// <summary>The page's control with the id, at any depth.</summary>
+    public System.Web.UI.Control FindById(string id)
+    {
+      return id == null ? null : Walk(this).FirstOrDefault(c => c.ID == id);
+    }
+
+    internal static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
     {
       foreach (System.Web.UI.Control child in c.Controls)
       {
@@ -42,118 +84,14 @@ namespace Welririx.UI.Web.Controls
   public class InfoViewerPage : Page { }
 
   /// <summary>A control that shows and posts a value, optionally bound to a component property.</summary>
-  public class ValueControl : System.Web.UI.Control
+  public class ValueControl : System.Web.UI.WebControls.WebControl
   {
     public string Bind { get; set; }
     public bool Required { get; set; }
     public virtual object Value { get; set; }
-  }
 
-  public class EditBox : ValueControl { }
-  public class HTMLComments : ValueControl { }
-
-  public class Button : System.Web.UI.Control
-  {
-    /// <summary>The applet method the button calls.</summary>
-    public string Command { get; set; }
-  }
-
-  public class GroupBox : System.Web.UI.Control { }
-  public class UserControlContainer : System.Web.UI.Control { }
-  public class NavigationBar : System.Web.UI.Control { }
-
-  public class GridColumn : System.Web.UI.Control
-  {
-    /// <summary>The property of a row's item that the column shows.</summary>
-    public string Bind { get; set; }
-  }
-
-  /// <summary>A grid bound to a component collection; its value is its GridState.</summary>
-  public class Grid : ValueControl
-  {
-    public Grid()
-    {
-      CanAdd = CanEdit = CanDelete = true;
-      State = new GridState(this);
-    }
-
-    public bool CanAdd { get; set; }
-    public bool CanEdit { get; set; }
-    public bool CanDelete { get; set; }
-
-    /// <summary>The item property that keys a row.</summary>
-    public string KeyField { get; set; }
-
-    public List<GridColumn> Columns { get { return Controls.OfType<GridColumn>().ToList(); } }
-    public GridState State { get; private set; }
-
-    public override object Value
-    {
-      get { return State; }
-      set { }
-    }
-
-    /// <summary>Finds the bound collection; the page's loader sets it.</summary>
-    public Func<IEnumerable> Source { get; set; }
-  }
-
-  /// <summary>The rows a grid shows and the ones the user selected.</summary>
-  public class GridState
-  {
-    readonly Grid m_Grid;
-
-    public GridState(Grid grid)
-    {
-      m_Grid = grid;
-      Rows = new GridRowCollection();
-      SelectedRows = new GridRowCollection();
-    }
-
-    public string ID { get { return m_Grid.ID; } }
-    public GridRowCollection Rows { get; private set; }
-    public GridRowCollection SelectedRows { get; private set; }
-
-    /// <summary>Reloads the rows from the bound collection; the selection is dropped when asked.</summary>
-    public Result Refresh(bool clearSelection)
-    {
-      if (m_Grid.Source == null)
-        return new Result(this, 1, ResultSeverity.Error, "Grid " + m_Grid.ID + " is bound to nothing.");
-      IEnumerable items = m_Grid.Source();
-      Rows.Clear();
-      if (clearSelection) SelectedRows.Clear();
-      if (items == null) return Result.NoDataFound;
-      foreach (object item in items)
-      {
-        var row = new GridRow { Item = item };
-        if (!string.IsNullOrEmpty(m_Grid.KeyField))
-          row.Key = Binding.GetPath(item, m_Grid.KeyField);
-        foreach (GridColumn col in m_Grid.Columns)
-          row.Cells.Add(new GridCell { ColumnID = col.ID, Value = Binding.GetPath(item, col.Bind) });
-        Rows.Add(row);
-      }
-      return Result.Success;
-    }
-
-    public class GridCell
-    {
-      public string ColumnID { get; set; }
-      public object Value { get; set; }
-    }
-
-    public class GridCellCollection : List<GridCell>
-    {
-      public GridCell this[string columnId] { get { return Find(c => c.ColumnID == columnId); } }
-    }
-
-    public class GridRow
-    {
-      public GridRow() { Cells = new GridCellCollection(); }
-      public object Item { get; set; }
-      public object Key { get; set; }
-      public GridCellCollection Cells { get; private set; }
-    }
-
-    public class GridRowCollection : List<GridRow> { }
+    /// <summary>Disabled for the user, yet its value can still be set and posted.</summary>
+    public bool DisabledCanEdit { get; set; }
   }
 
   /// <summary>Reads and writes dotted property paths, as the platform's binding does.</summary>

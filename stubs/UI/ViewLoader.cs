@@ -66,9 +66,16 @@ namespace Welririx.UI.Web.Controls
           if (name.Equals("runat", StringComparison.OrdinalIgnoreCase)) continue;
           if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { control.ID = a.Groups[2].Value; continue; }
           PropertyInfo p = ct.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+          var web = control as System.Web.UI.WebControls.WebControl;
+          if ((p == null || !p.CanWrite) && web != null)
+          {
+            // Plain attributes (style, css and the like) stay attributes, as ASP.NET keeps them.
+            web.Attributes[name] = a.Groups[2].Value;
+            continue;
+          }
           if (p == null)
             throw new InvalidOperationException(url + ": " + ct.Name + " has no property " + name);
-          p.SetValue(control, Converter.ConvertToType(a.Groups[2].Value, p.PropertyType), null);
+          p.SetValue(control, AttributeValue(a.Groups[2].Value, p.PropertyType), null);
         }
         stack.Peek().Controls.Add(control);
         if (t.Groups[5].Value != "/") stack.Push(control);
@@ -77,6 +84,14 @@ namespace Welririx.UI.Web.Controls
           f.SetValue(page, control);
       }
       return page;
+    }
+
+    /// <summary>An attribute's text as the property's type: units ("120px"), enums by name, the rest as the converter casts.</summary>
+    static object AttributeValue(string text, Type type)
+    {
+      if (type == typeof(System.Web.UI.WebControls.Unit)) return System.Web.UI.WebControls.Unit.Parse(text);
+      if (type.IsEnum) return Enum.Parse(type, text, true);
+      return Converter.ConvertToType(text, type);
     }
 
     public static Type FindType(string fullName)

@@ -1,0 +1,108 @@
+// Stand-in for the web platform's chart control and charts (Welririx.UI.Web.Controls and
+// .Controls.Charts): the chart a page shows, with its items, zones and labels.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Web.UI.WebControls;
+
+namespace Welririx.UI.Web.Controls
+{
+  public class ChartControl : WebControl
+  {
+    public Charts.Chart Chart { get; set; }
+    public int PixelWidth { get; set; }
+    public int PixelHeight { get; set; }
+  }
+}
+
+namespace Welririx.UI.Web.Controls.Charts
+{
+  public abstract class Chart
+  {
+    /// <summary>A band of values from Value up, drawn in the colour.</summary>
+    public class Zone
+    {
+      public Zone(string name, double value, Color color)
+      {
+        Name = name;
+        Value = value;
+        Color = color;
+      }
+
+      public string Name { get; private set; }
+      public double Value { get; private set; }
+      public Color Color { get; private set; }
+    }
+
+    protected Chart()
+    {
+      Zones = new List<Zone>();
+      XLabels = new List<string>();
+    }
+
+    public string Title { get; set; }
+    public string XLabel { get; set; }
+    public string YLabel { get; set; }
+    public List<Zone> Zones { get; private set; }
+    public List<string> XLabels { get; private set; }
+
+    /// <summary>Labels count months from the month and year on, every step months.</summary>
+    public void SetMonthXLabels(int month, int year, int step, int count, CultureInfo culture)
+    {
+      XLabels.Clear();
+      var date = new DateTime(year, month, 1);
+      for (int i = 0; i < count; i++, date = date.AddMonths(Math.Max(step, 1)))
+        XLabels.Add(date.ToString("MMMM yyyy", culture ?? CultureInfo.CurrentCulture));
+    }
+  }
+
+  public class LineChart : Chart
+  {
+    public enum XLabelFormatType { Number, Date, MonthName }
+
+    public class LineChartItem
+    {
+      public LineChartItem() { Points = new List<double[]>(); }
+      public string Name { get; set; }
+      /// <summary>The points as {x, y}.</summary>
+      public List<double[]> Points { get; private set; }
+    }
+
+    public LineChart() { Items = new List<LineChartItem>(); }
+    public XLabelFormatType XLabelFormat { get; set; }
+    public List<LineChartItem> Items { get; private set; }
+  }
+
+  public class BarChart : Chart
+  {
+    public class BarChartItem
+    {
+      public BarChartItem() { Values = new List<double>(); }
+      public string Name { get; set; }
+      /// <summary>One value per x label.</summary>
+      public List<double> Values { get; private set; }
+    }
+
+    public BarChart() { Items = new List<BarChartItem>(); }
+    public List<BarChartItem> Items { get; private set; }
+  }
+
+  public class PieChart : Chart
+  {
+    public class PieChartItem
+    {
+      public PieChartItem(string name, double value)
+      {
+        Name = name;
+        Value = value;
+      }
+
+      public string Name { get; private set; }
+      public double Value { get; private set; }
+    }
+
+    public PieChart() { Items = new List<PieChartItem>(); }
+    public List<PieChartItem> Items { get; private set; }
+  }
+}
