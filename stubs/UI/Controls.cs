@@ -83,14 +83,27 @@ namespace Welririx.UI.Web.Controls
 
   public class InfoViewerPage : Page { }
 
-  /// <summary>A control that shows and posts a value, optionally bound to a component property.</summary>
-  public class ValueControl : System.Web.UI.WebControls.WebControl
+  /// <summary>
+  /// A control that shows and posts a value, optionally bound to a component property. It is an
+  /// interface because the platform's text controls are ASP.NET text boxes (search ranges hold
+  /// them as such) while the others are plain web controls (ValueWebControl).
+  /// </summary>
+  public interface ValueControl
+  {
+    string ID { get; set; }
+    string Bind { get; set; }
+    bool Required { get; set; }
+    object Value { get; set; }
+    /// <summary>Disabled for the user, yet its value can still be set and posted.</summary>
+    bool DisabledCanEdit { get; set; }
+  }
+
+  /// <summary>The base of the value controls that are not text boxes.</summary>
+  public class ValueWebControl : System.Web.UI.WebControls.WebControl, ValueControl
   {
     public string Bind { get; set; }
     public bool Required { get; set; }
     public virtual object Value { get; set; }
-
-    /// <summary>Disabled for the user, yet its value can still be set and posted.</summary>
     public bool DisabledCanEdit { get; set; }
   }
 

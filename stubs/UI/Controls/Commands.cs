@@ -371,11 +371,15 @@ namespace Welririx.UI.Web.Controls
     {
       BrowserId = browserId;
       NodeId = nodeId;
+      Items = new System.Collections.ArrayList();
     }
+
+    /// <summary>The connections of the node to show.</summary>
+    public System.Collections.ArrayList Items { get; private set; }
 
     public string BrowserId { get; private set; }
     public string NodeId { get; private set; }
-    public override string ToString() { return "network browser " + BrowserId + ": populate " + NodeId; }
+    public override string ToString() { return "network browser " + BrowserId + ": populate " + NodeId + " with " + Items.Count + " connection(s)"; }
   }
 
   /// <summary>Puts new content (a view's controls) into a container of the page.</summary>

@@ -141,6 +141,8 @@ namespace Welririx.UI.Web.Controls
     public string OnSelectRule { get; set; }
     public string Moniker { get; set; }
     public string AppletId { get; set; }
+    /// <summary>The access right needed to see the tab; 0 for none.</summary>
+    public int AccessID { get; set; }
     /// <summary>The url of the user control the tab shows.</summary>
     public string ContentUrl { get; private set; }
 

@@ -20,6 +20,8 @@ namespace Welririx.UI.Web.Controls
   {
     public GridColumn() { }
 
+    public GridColumn(string id, string displayName) : this(id, displayName, null) { }
+
     public GridColumn(string id, string displayName, string bind)
     {
       ID = id;
@@ -50,6 +52,8 @@ namespace Welririx.UI.Web.Controls
     public string ZoomRule { get; set; }
     public bool HasPopup { get; set; }
     public string PopupRule { get; set; }
+    /// <summary>The user cannot edit the column's cells.</summary>
+    public bool ReadOnly { get; set; }
   }
 
   /// <summary>The columns of a grid, kept as the grid's child controls.</summary>
@@ -87,7 +91,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A grid bound to a component collection or filled with data; its value is its GridState.</summary>
-  public class Grid : ValueControl
+  public class Grid : ValueWebControl
   {
     public Grid()
     {

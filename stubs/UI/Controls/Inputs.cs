@@ -9,32 +9,36 @@ using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
-  /// <summary>A control that shows its value as text.</summary>
-  public class TextBox : ValueControl
+  /// <summary>A control that shows its value as text; an ASP.NET text box.</summary>
+  public class TextBox : System.Web.UI.WebControls.TextBox, ValueControl
   {
-    public string Text
+    object m_Value;
+
+    public string Bind { get; set; }
+    public bool Required { get; set; }
+    public bool DisabledCanEdit { get; set; }
+
+    public override string Text
     {
-      get { return Converter.CastToString(Value); }
+      get { return Converter.CastToString(Value) ?? ""; }
       set { Value = value; }
     }
 
-    public int MaxLength { get; set; }
-
     /// <summary>The value, cut to MaxLength when one is set.</summary>
-    public override object Value
+    public virtual object Value
     {
-      get { return base.Value; }
+      get { return m_Value; }
       set
       {
         string s = value as string;
-        base.Value = s != null && MaxLength > 0 && s.Length > MaxLength ? s.Substring(0, MaxLength) : value;
+        m_Value = s != null && MaxLength > 0 && s.Length > MaxLength ? s.Substring(0, MaxLength) : value;
       }
     }
   }
 
   public class EditBox : TextBox
   {
-    public enum TextFormats { None, Text, Integer, Number, Money, Percent, Date, Time, DateTime }
+    public enum TextFormats { None, Text, Integer, Number, Decimal, Money, Percent, Date, Time, DateTime }
 
     /// <summary>The component the box's popup searches.</summary>
     public string Moniker { get; set; }
@@ -61,7 +65,7 @@ namespace Welririx.UI.Web.Controls
   /// <summary>Rich text comments.</summary>
   public class HTMLComments : TextBox { }
 
-  public class Label : ValueControl
+  public class Label : ValueWebControl
   {
     public string Text
     {
@@ -74,7 +78,7 @@ namespace Welririx.UI.Web.Controls
     public bool InfoViewerEnabled { get; set; }
   }
 
-  public class CheckBox : ValueControl
+  public class CheckBox : ValueWebControl
   {
     public bool Checked { get; set; }
     public string Text { get; set; }
@@ -115,7 +119,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A drop-down list; its value is the selected item's value, or the default value.</summary>
-  public class DropDownBox : ValueControl
+  public class DropDownBox : ValueWebControl
   {
     public DropDownBox()
     {
@@ -125,6 +129,8 @@ namespace Welririx.UI.Web.Controls
 
     public DropDownItemCollection Items { get; private set; }
 
+    /// <summary>The component whose values the list offers.</summary>
+    public string Moniker { get; set; }
     /// <summary>The value posted when no item is selected.</summary>
     public string DefaultValue { get; set; }
     public bool IsVisible { get; set; }
@@ -173,20 +179,24 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  /// <summary>A from-to pair of text boxes for a search; its value is the range itself.</summary>
-  public class SearchRange : ValueControl
+  /// <summary>A from-to pair of edit boxes for a search (its child controls); its value is the range itself.</summary>
+  public class SearchRange : ValueWebControl
   {
-    public SearchRange()
+    /// <summary>The from box [0] and the to box [1]; missing ones are added.</summary>
+    public List<System.Web.UI.WebControls.TextBox> Items
     {
-      Items = new List<System.Web.UI.WebControls.TextBox>
+      get
       {
-        new System.Web.UI.WebControls.TextBox(),
-        new System.Web.UI.WebControls.TextBox()
-      };
+        var boxes = Controls.OfType<System.Web.UI.WebControls.TextBox>().ToList();
+        while (boxes.Count < 2)
+        {
+          var box = new EditBox { ID = (ID ?? "") + (boxes.Count == 0 ? "_From" : "_To") };
+          Controls.Add(box);
+          boxes.Add(box);
+        }
+        return boxes;
+      }
     }
-
-    /// <summary>The from box [0] and the to box [1].</summary>
-    public List<System.Web.UI.WebControls.TextBox> Items { get; private set; }
 
     public string From { get { return Items[0].Text; } set { Items[0].Text = value; } }
     public string To { get { return Items[1].Text; } set { Items[1].Text = value; } }
@@ -214,7 +224,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A set of radio buttons; its value is the chosen one's value.</summary>
-  public class RadioButtonArray : ValueControl
+  public class RadioButtonArray : ValueWebControl
   {
     public RadioButtonArray() { Choices = new List<RadioChoice>(); }
     public List<RadioChoice> Choices { get; private set; }

@@ -49,7 +49,7 @@ namespace Welririx.UI.Web.Controls
     public string SelectedNodeId { get; set; }
   }
 
-  public class Tree : ValueControl
+  public class Tree : ValueWebControl
   {
     public Tree()
     {
