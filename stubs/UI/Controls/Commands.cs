@@ -303,8 +303,17 @@ namespace Welririx.UI.Web.Controls
   /// <summary>Adds a node under the parent node.</summary>
   public class CmdAddTreeNode : TreeCommand
   {
-    public CmdAddTreeNode(string treeId, string parentNodeId, TreeNodeWeb node) : base(treeId, parentNodeId) { Node = node; }
+    public CmdAddTreeNode(string treeId, string parentNodeId, TreeNodeWeb node) : this(treeId, parentNodeId, node, false) { }
+
+    public CmdAddTreeNode(string treeId, string parentNodeId, TreeNodeWeb node, bool selectNode) : base(treeId, parentNodeId)
+    {
+      Node = node;
+      SelectNode = selectNode;
+    }
+
     public TreeNodeWeb Node { get; private set; }
+    /// <summary>The new node becomes the tree's selected node.</summary>
+    public bool SelectNode { get; private set; }
 
     protected override Result Apply(Tree tree)
     {
@@ -312,6 +321,7 @@ namespace Welririx.UI.Web.Controls
       if (Node == null) return Result.Success;
       if (parent == null) tree.Roots.Add(Node);
       else if (!parent.Children.Contains(Node)) parent.Children.Add(Node);
+      if (SelectNode) tree.State.SelectedNodeId = Node.NodeId;
       return Result.Success;
     }
 

@@ -106,22 +106,48 @@ namespace Welririx.UI.Web.Controls
     public string HeaderButtonStrings { get; set; }
   }
 
-  /// <summary>A text with placeholders {0}, {1}, ... filled from the labels of the given ids.</summary>
+  /// <summary>A label of a text template: the id of the page's label, or a text of its own.</summary>
+  public class TextTemplateLabel
+  {
+    public TextTemplateLabel(string id) { ID = id; }
+    public string ID { get; private set; }
+    /// <summary>The text shown; when null, the page's label of the id gives it.</summary>
+    public string Text { get; set; }
+  }
+
+  /// <summary>The labels of a text template; a string array of label ids converts to it.</summary>
+  public class TextTemplateLabelCollection : List<TextTemplateLabel>
+  {
+    public static implicit operator TextTemplateLabelCollection(string[] ids)
+    {
+      if (ids == null) return null;
+      var labels = new TextTemplateLabelCollection();
+      labels.AddRange(ids.Select(id => new TextTemplateLabel(id)));
+      return labels;
+    }
+  }
+
+  /// <summary>A text with placeholders {0}, {1}, ... filled from its labels.</summary>
   public class TextTemplate : WebControl, IWebControlBase
   {
     public string Template { get; set; }
-    public string[] Labels { get; set; }
+    public TextTemplateLabelCollection Labels { get; set; }
     public bool AllowInternalLineBreak { get; set; }
 
-    /// <summary>The template filled with the texts of its labels on the page.</summary>
+    /// <summary>The template filled with the texts of its labels ({img:...} marks dropped).</summary>
     public string Text
     {
       get
       {
         if (Template == null) return "";
         var page = Page as Page;
-        object[] texts = (Labels ?? new string[0])
-          .Select(id => { var l = page == null ? null : page.FindById(id) as Label; return (object) (l == null ? "" : l.Text); })
+        object[] texts = (Labels ?? new TextTemplateLabelCollection())
+          .Select(l =>
+          {
+            if (l.Text != null) return (object) l.Text;
+            var label = page == null ? null : page.FindById(l.ID) as Label;
+            return (object) (label == null ? "" : label.Text);
+          })
           .ToArray();
         string t = System.Text.RegularExpressions.Regex.Replace(Template, @"\{img:[^}]*\}", "");
         return string.Format(t, texts);
