@@ -106,23 +106,14 @@ namespace Welririx.UI.Web.Controls
     public string HeaderButtonStrings { get; set; }
   }
 
-  /// <summary>A label of a text template: the id of the page's label, or a text of its own.</summary>
-  public class TextTemplateLabel
-  {
-    public TextTemplateLabel(string id) { ID = id; }
-    public string ID { get; private set; }
-    /// <summary>The text shown; when null, the page's label of the id gives it.</summary>
-    public string Text { get; set; }
-  }
-
   /// <summary>The labels of a text template; a string array of label ids converts to it.</summary>
-  public class TextTemplateLabelCollection : List<TextTemplateLabel>
+  public class TextTemplateLabelCollection : List<Label>
   {
     public static implicit operator TextTemplateLabelCollection(string[] ids)
     {
       if (ids == null) return null;
       var labels = new TextTemplateLabelCollection();
-      labels.AddRange(ids.Select(id => new TextTemplateLabel(id)));
+      labels.AddRange(ids.Select(id => new Label { ID = id }));
       return labels;
     }
   }
@@ -130,7 +121,10 @@ namespace Welririx.UI.Web.Controls
   /// <summary>A text with placeholders {0}, {1}, ... filled from its labels.</summary>
   public class TextTemplate : WebControl, IWebControlBase
   {
+    public TextTemplate() { Labels = new TextTemplateLabelCollection(); }
+
     public string Template { get; set; }
+    /// <summary>The labels whose texts fill the placeholders.</summary>
     public TextTemplateLabelCollection Labels { get; set; }
     public bool AllowInternalLineBreak { get; set; }
 
@@ -144,9 +138,10 @@ namespace Welririx.UI.Web.Controls
         object[] texts = (Labels ?? new TextTemplateLabelCollection())
           .Select(l =>
           {
-            if (l.Text != null) return (object) l.Text;
-            var label = page == null ? null : page.FindById(l.ID) as Label;
-            return (object) (label == null ? "" : label.Text);
+            // A label of the template without a text of its own shows the page's label of its id.
+            if (!string.IsNullOrEmpty(l.Text) || page == null) return (object) l.Text;
+            var label = page.FindById(l.ID) as Label;
+            return (object) (label == null ? l.Text : label.Text);
           })
           .ToArray();
         string t = System.Text.RegularExpressions.Regex.Replace(Template, @"\{img:[^}]*\}", "");
