@@ -126,6 +126,9 @@ namespace Welririx.UI.Web
         result = Failed(e);
       }
       m_Posted.Clear();
+      foreach (VisualApplet a in m_Applets.Where(a => a.Page != null && a.ContainerId == null))
+        foreach (Command c in a.Page.TakeCommands())
+          Send(c.ToString());
       foreach (var line in Snapshot())
       {
         string old;
