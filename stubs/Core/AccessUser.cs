@@ -3,13 +3,13 @@
 // licence is ever held.
 namespace Welririx.Core.AccessControl
 {
-  public interface IAccessUser
+  public partial interface IAccessUser
   {
     string UserName { get; }
     bool HasPurchasedServerLicense(string product);
   }
 
-  public class AccessUser : IAccessUser
+  public partial class AccessUser : IAccessUser
   {
     public AccessUser(string userName)
     {

@@ -10,7 +10,7 @@ using Welririx.Core.AccessControl;
 
 namespace Welririx.Core.Business
 {
-  public interface IComponent
+  public partial interface IComponent
   {
     IAccessUser CurrentUser { get; set; }
     /// <summary>The component's class name, as NewComponent takes it.</summary>
@@ -36,20 +36,20 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>A value of a code table, such as a manufacturer.</summary>
-  public interface IComponentCode
+  public partial interface IComponentCode
   {
     string Code { get; set; }
     string Description { get; }
   }
 
-  public interface IComponentCollection : IComponent, IEnumerable
+  public partial interface IComponentCollection : IComponent, IEnumerable
   {
     int Count { get; }
     Result Add(IComponent item);
   }
 
   /// <summary>What components and collections share: the user and the store's transactions.</summary>
-  public abstract class ComponentBase : IComponent
+  public abstract partial class ComponentBase : IComponent
   {
     public IAccessUser CurrentUser { get; set; }
     public string MonikerName { get { return GetType().FullName; } }
@@ -90,7 +90,7 @@ namespace Welririx.Core.Business
     public Result RollBackTransaction(string name) { return DataStore.Rollback(name); }
   }
 
-  public abstract class DataComponent : ComponentBase
+  public abstract partial class DataComponent : ComponentBase
   {
     readonly string m_Table;
     readonly string m_KeyField;
@@ -219,7 +219,7 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>Reads and writes dotted property paths of objects, converting the value set.</summary>
-  public static class PropertyPath
+  public static partial class PropertyPath
   {
     public static object Get(object target, string path)
     {
@@ -246,7 +246,7 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>A code held in one field of its owner's row; its description comes from the code table.</summary>
-  public class ComponentCode : IComponentCode
+  public partial class ComponentCode : IComponentCode
   {
     readonly Func<object> m_Get;
     readonly Action<object> m_Set;
@@ -274,7 +274,7 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>A list of components of one kind, loaded from the rows that match a filter.</summary>
-  public abstract class DataComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : DataComponent, new()
+  public abstract partial class DataComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : DataComponent, new()
   {
     protected readonly List<T> Items = new List<T>();
     public int Count { get { return Items.Count; } }

@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace Welririx.Core
 {
-  public static class Converter
+  public static partial class Converter
   {
     public static int CastToInt(object value)
     {

@@ -4,7 +4,7 @@ using System;
 
 namespace Welririx.Core.Business
 {
-  public static class NullDefault
+  public static partial class NullDefault
   {
     public const int IntDefault = 1;
     public const double DoubleDefault = 0.0;

@@ -15,7 +15,7 @@ namespace Welririx.Core
     Fatal = 4
   }
 
-  public class Result
+  public partial class Result
   {
     public const long SuccessCode = 0;
     public const long NoDataFoundCode = 100;

@@ -13,13 +13,13 @@ using System.Linq;
 
 namespace Welririx.Core.Data
 {
-  public class StoreRow : Dictionary<string, object>
+  public partial class StoreRow : Dictionary<string, object>
   {
     public StoreRow() : base(StringComparer.OrdinalIgnoreCase) { }
     public StoreRow(IDictionary<string, object> values) : base(values, StringComparer.OrdinalIgnoreCase) { }
   }
 
-  public static class DataStore
+  public static partial class DataStore
   {
     static readonly Dictionary<string, string> s_Keys = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     static readonly Dictionary<string, string> s_References = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

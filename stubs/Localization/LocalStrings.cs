@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Welririx.Localization
 {
-  public static class LocalStrings
+  public static partial class LocalStrings
   {
     static readonly Dictionary<string, string> s_Texts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 

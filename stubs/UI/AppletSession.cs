@@ -13,7 +13,7 @@ using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
 {
-  public class AppletSession
+  public partial class AppletSession
   {
     readonly List<VisualApplet> m_Applets = new List<VisualApplet>();
     readonly List<string> m_Sent = new List<string>();

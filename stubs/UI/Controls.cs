@@ -9,7 +9,7 @@ using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
-  public class Page : System.Web.UI.Page
+  public partial class Page : System.Web.UI.Page
   {
     readonly CommandCollection m_Commands = new CommandCollection();
 
@@ -81,14 +81,14 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class InfoViewerPage : Page { }
+  public partial class InfoViewerPage : Page { }
 
   /// <summary>
   /// A control that shows and posts a value, optionally bound to a component property. It is an
   /// interface because the platform's text controls are ASP.NET text boxes (search ranges hold
   /// them as such) while the others are plain web controls (ValueWebControl).
   /// </summary>
-  public interface ValueControl
+  public partial interface ValueControl
   {
     string ID { get; set; }
     string Bind { get; set; }
@@ -99,7 +99,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The base of the value controls that are not text boxes.</summary>
-  public class ValueWebControl : System.Web.UI.WebControls.WebControl, ValueControl
+  public partial class ValueWebControl : System.Web.UI.WebControls.WebControl, ValueControl
   {
     public string Bind { get; set; }
     public bool Required { get; set; }
@@ -108,7 +108,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Reads and writes dotted property paths, as the platform's binding does.</summary>
-  public static class Binding
+  public static partial class Binding
   {
     public static object GetPath(object target, string path)
     {

@@ -9,7 +9,7 @@ using Welririx.Localization;
 
 namespace Welririx.UI.Web.Controls
 {
-  public static class ServerApplication
+  public static partial class ServerApplication
   {
     /// <summary>The site's folder, where the module's settings files are.</summary>
     public static string Path { get { return ViewLoader.WebRoot; } }
@@ -30,7 +30,7 @@ namespace Welririx.UI.Web.Controls
     public static readonly StringTable Strings = new StringTable();
 
     /// <summary>The local strings, looked up for the owner's class.</summary>
-    public class StringTable
+    public partial class StringTable
     {
       public string LoadLocalString(string key, object owner)
       {

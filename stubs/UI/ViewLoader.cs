@@ -11,7 +11,7 @@ using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
-  public static class ViewLoader
+  public static partial class ViewLoader
   {
     /// <summary>The folder that holds the views, as the site root.</summary>
     public static string WebRoot { get; set; }

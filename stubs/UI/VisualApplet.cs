@@ -17,7 +17,7 @@ namespace Welririx.UI.Web
   public delegate Result EventDelegate(params object[] args);
 
   /// <summary>A handle on another applet of the session.</summary>
-  public class VisualDelegate
+  public partial class VisualDelegate
   {
     internal VisualDelegate(VisualApplet applet) { Applet = applet; }
     internal VisualApplet Applet { get; private set; }
@@ -28,14 +28,14 @@ namespace Welririx.UI.Web
   }
 
   /// <summary>What every applet context has: the id of the applet instance it belongs to.</summary>
-  public class Context
+  public partial class Context
   {
     internal Context(string instanceId) { InstanceId = instanceId; }
     public string InstanceId { get; private set; }
   }
 
   /// <summary>The request an applet serves: the control that fired it and the posted control values.</summary>
-  public class VisualContext : Context
+  public partial class VisualContext : Context
   {
     internal VisualContext(string instanceId, System.Collections.Hashtable session) : base(instanceId)
     {
@@ -51,14 +51,14 @@ namespace Welririx.UI.Web
     public System.Collections.Hashtable Session { get; private set; }
   }
 
-  public class AppletContext
+  public partial class AppletContext
   {
     internal AppletContext(IAccessUser user) { CurrentUser = user; }
     public IAccessUser CurrentUser { get; private set; }
   }
 
   /// <summary>The components of an applet, by id.</summary>
-  public class ComponentList
+  public partial class ComponentList
   {
     readonly Dictionary<string, IComponent> m_Items = new Dictionary<string, IComponent>();
 
@@ -75,7 +75,7 @@ namespace Welririx.UI.Web
     public IComponent GetById(string id) { return GetByID(id); }
   }
 
-  public abstract class VisualApplet
+  public abstract partial class VisualApplet
   {
     readonly Dictionary<string, object> m_State = new Dictionary<string, object>();
 
@@ -365,10 +365,10 @@ namespace Welririx.UI.Web
     #endregion
   }
 
-  public class ChildVisualApplet : VisualApplet { }
+  public partial class ChildVisualApplet : VisualApplet { }
 
   /// <summary>An applet that shows one component's record in an info viewer window.</summary>
-  public class InfoViewerApplet : VisualApplet
+  public partial class InfoViewerApplet : VisualApplet
   {
     protected object InfoViewerKey { get; private set; }
     protected string InfoViewerComponent { get; private set; }

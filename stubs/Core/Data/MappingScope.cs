@@ -4,7 +4,7 @@
 
 namespace Welririx.Core.Data.Mapping
 {
-  public class MappingScope
+  public partial class MappingScope
   {
     public enum MappingScopeEnum
     {

@@ -65,7 +65,7 @@ namespace Welririx.Core.Data
   /// A condition or sort order on a column. This base form names the column as "Table.Column";
   /// the common-id form below is the one the module uses.
   /// </summary>
-  public class IDOperative
+  public partial class IDOperative
   {
     protected IDOperative() { IsCaseInsensitive = true; }
 
@@ -99,7 +99,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A column by common id: a condition, a sort order, or (with no operator) a selected column.</summary>
-  public class IDOperativeByCommonID : IDOperative
+  public partial class IDOperativeByCommonID : IDOperative
   {
     public IDOperativeByCommonID(string module, string commonId)
     {
@@ -135,7 +135,7 @@ namespace Welririx.Core.Data
   /// A group of operatives in parentheses. The callers give the two concatinators in either
   /// order (the group's own and the one to the operatives before it; see Query for how they are read).
   /// </summary>
-  public class IDOpNestCollection : IDOperative
+  public partial class IDOpNestCollection : IDOperative
   {
     public IDOpNestCollection(DBOperativeCollection collection, Concatinator first, Concatinator second)
     {
@@ -164,7 +164,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A raw SQL fragment. The in-memory store cannot evaluate it; Query refuses it.</summary>
-  public class IDOpFreeForm : IDOperative
+  public partial class IDOpFreeForm : IDOperative
   {
     public IDOpFreeForm(string sql)
     {
@@ -176,7 +176,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A database function on a column; BETWEEN: the column lies between the two values.</summary>
-  public class IDOpFunction : IDOperative
+  public partial class IDOpFunction : IDOperative
   {
     public IDOpFunction(FunctionType function, ComparisonOperator op, object low, IDOperativeByCommonID column, object high)
     {
@@ -197,7 +197,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A list of operatives; plain operatives join the ones before them with And.</summary>
-  public class DBOperativeCollection : List<IDOperative>
+  public partial class DBOperativeCollection : List<IDOperative>
   {
     /// <summary>
     /// Adds the condition a lambda on a component interface states, e.g.

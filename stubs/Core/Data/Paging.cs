@@ -5,7 +5,7 @@
 namespace Welririx.Core.Data.Paging
 {
   /// <summary>The result of a select: a data set whose first table holds the rows.</summary>
-  public class DataSetPager
+  public partial class DataSetPager
   {
     public DataSetPager(System.Data.DataSet dataSet)
     {
@@ -17,7 +17,7 @@ namespace Welririx.Core.Data.Paging
   }
 
   /// <summary>One table of rows, as a search hands it to a grid.</summary>
-  public class DataTablePager
+  public partial class DataTablePager
   {
     public DataTablePager(System.Data.DataTable table)
     {
@@ -30,7 +30,7 @@ namespace Welririx.Core.Data.Paging
   }
 
   /// <summary>The rows a grid shows (a grid's data source).</summary>
-  public class DataViewPager
+  public partial class DataViewPager
   {
     public DataViewPager(DataTablePager table)
     {

@@ -35,7 +35,7 @@ using System.Text.RegularExpressions;
 
 namespace Welririx.Core.Data
 {
-  public static class Query
+  public static partial class Query
   {
     /// <summary>The rows of a table that match the conditions, sorted by the sort orders among them.</summary>
     public static List<StoreRow> Select(string table, DBOperativeCollection ops)

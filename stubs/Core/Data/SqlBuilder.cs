@@ -16,7 +16,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A user's database connection; the stand-in has one store, on the SQL Server platform.</summary>
-  public class DBProvider
+  public partial class DBProvider
   {
     public DBProvider()
     {
@@ -27,7 +27,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>A named parameter of a SQL statement.</summary>
-  public class DBParameter
+  public partial class DBParameter
   {
     public DBParameter(string name, object value)
     {
@@ -39,10 +39,10 @@ namespace Welririx.Core.Data
     public object Value { get; set; }
   }
 
-  public class DBParameterCollection : List<DBParameter> { }
+  public partial class DBParameterCollection : List<DBParameter> { }
 
   /// <summary>Builds a select: columns, conditions and sort orders by common id.</summary>
-  public class SqlBuilder
+  public partial class SqlBuilder
   {
     public SqlBuilder(DBProvider provider)
     {
@@ -84,7 +84,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>The tables a select may read: the table of the first common id and the ones its paths join.</summary>
-  public class CDBSchema
+  public partial class CDBSchema
   {
     public CDBSchema(string rootTable)
     {
@@ -97,7 +97,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>Builds the schema a DataSource selects from.</summary>
-  public class SchemaLoader
+  public partial class SchemaLoader
   {
     public SchemaLoader(DBProvider provider)
     {
@@ -125,7 +125,7 @@ namespace Welririx.Core.Data
   }
 
   /// <summary>Selects from a schema as one table.</summary>
-  public class DataSource
+  public partial class DataSource
   {
     CDBSchema m_Schema;
 

@@ -8,7 +8,7 @@ using Welririx.UI.Web.Controls;
 
 namespace Welririx.Resources
 {
-  public class ContactControlApplet : ChildVisualApplet
+  public partial class ContactControlApplet : ChildVisualApplet
   {
     public ContactControlApplet()
     {

@@ -5,14 +5,14 @@ using Welririx.Core.Business;
 
 namespace Welririx.Resources
 {
-  public interface IContactIdentity : IComponent
+  public partial interface IContactIdentity : IComponent
   {
     int ContactKey { get; set; }
     string Name { get; set; }
     Result LoadByKey();
   }
 
-  public class ContactIdentity : DataComponent, IContactIdentity
+  public partial class ContactIdentity : DataComponent, IContactIdentity
   {
     public ContactIdentity() : base("ContactIdentity", "ContactKey") { }
 

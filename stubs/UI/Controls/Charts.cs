@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-  public class ChartControl : WebControl
+  public partial class ChartControl : WebControl
   {
     public Charts.Chart Chart { get; set; }
     public int PixelWidth { get; set; }
@@ -18,10 +18,10 @@ namespace Welririx.UI.Web.Controls
 
 namespace Welririx.UI.Web.Controls.Charts
 {
-  public abstract class Chart
+  public abstract partial class Chart
   {
     /// <summary>A band of values from Value up, drawn in the colour.</summary>
-    public class Zone
+    public partial class Zone
     {
       public Zone(string name, double value, Color color)
       {
@@ -57,11 +57,11 @@ namespace Welririx.UI.Web.Controls.Charts
     }
   }
 
-  public class LineChart : Chart
+  public partial class LineChart : Chart
   {
     public enum XLabelFormatType { Number, Date, MonthName }
 
-    public class LineChartItem
+    public partial class LineChartItem
     {
       public LineChartItem() { Points = new List<double[]>(); }
       public string Name { get; set; }
@@ -74,9 +74,9 @@ namespace Welririx.UI.Web.Controls.Charts
     public List<LineChartItem> Items { get; private set; }
   }
 
-  public class BarChart : Chart
+  public partial class BarChart : Chart
   {
-    public class BarChartItem
+    public partial class BarChartItem
     {
       public BarChartItem() { Values = new List<double>(); }
       public string Name { get; set; }
@@ -88,9 +88,9 @@ namespace Welririx.UI.Web.Controls.Charts
     public List<BarChartItem> Items { get; private set; }
   }
 
-  public class PieChart : Chart
+  public partial class PieChart : Chart
   {
-    public class PieChartItem
+    public partial class PieChartItem
     {
       public PieChartItem(string name, double value)
       {

@@ -9,7 +9,7 @@ using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
-  public abstract class Command
+  public abstract partial class Command
   {
     /// <summary>Acts on the page's controls as the browser would; most commands only show.</summary>
     protected internal virtual Result Apply(Page page) { return Result.Success; }
@@ -20,7 +20,7 @@ namespace Welririx.UI.Web.Controls
     internal static string Quote(object value) { return value == null ? "null" : "\"" + value + "\""; }
   }
 
-  public class CommandCollection
+  public partial class CommandCollection
   {
     readonly List<Command> m_Items = new List<Command>();
 
@@ -30,7 +30,7 @@ namespace Welririx.UI.Web.Controls
     public void Clear() { m_Items.Clear(); }
   }
 
-  public class CmdSetValidationMsg : Command
+  public partial class CmdSetValidationMsg : Command
   {
     public CmdSetValidationMsg(string controlId, string message)
     {
@@ -43,7 +43,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "validation " + ControlId + ": " + Message; }
   }
 
-  public class CmdSetPageLevelMsg : Command
+  public partial class CmdSetPageLevelMsg : Command
   {
     public CmdSetPageLevelMsg(string controlId, string message, bool replace)
     {
@@ -59,7 +59,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "page message" + (string.IsNullOrEmpty(ControlId) ? "" : " " + ControlId) + ": " + Message; }
   }
 
-  public class CmdShowMessageBox : Command
+  public partial class CmdShowMessageBox : Command
   {
     public enum MessageBoxType { OK, Ok, OKOnly, OkCancel, YesNo, Information, Warning, warn, Error }
 
@@ -93,7 +93,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Sets an attribute of a control: a property of the same name, or else a plain attribute.</summary>
-  public class CmdSetControlAttribute : Command
+  public partial class CmdSetControlAttribute : Command
   {
     public CmdSetControlAttribute(string controlId, string attribute, object value)
     {
@@ -124,7 +124,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "attribute " + ControlId + "." + Attribute + " = " + Quote(Value); }
   }
 
-  public class CmdSetControlValue : Command
+  public partial class CmdSetControlValue : Command
   {
     public CmdSetControlValue(string controlId, object value)
     {
@@ -145,7 +145,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "set " + ControlId + " = " + Quote(Value); }
   }
 
-  public class CmdSetFocus : Command
+  public partial class CmdSetFocus : Command
   {
     public CmdSetFocus(string controlId) { ControlId = controlId; }
     public string ControlId { get; private set; }
@@ -153,20 +153,20 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The record was saved: the browser marks the page clean.</summary>
-  public class CmdUpdateRecordSuccess : Command
+  public partial class CmdUpdateRecordSuccess : Command
   {
     public override string ToString() { return "record saved"; }
   }
 
   /// <summary>Marks the page changed (unsaved) or unchanged.</summary>
-  public class CmdSetPageState : Command
+  public partial class CmdSetPageState : Command
   {
     public CmdSetPageState(bool changed) { Changed = changed; }
     public bool Changed { get; private set; }
     public override string ToString() { return "page state " + (Changed ? "changed" : "unchanged"); }
   }
 
-  public class CmdRenderScript : Command
+  public partial class CmdRenderScript : Command
   {
     public CmdRenderScript(string script) { Script = script; }
     public string Script { get; private set; }
@@ -174,7 +174,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Disables or enables a button of a control (e.g. a grid's or a form's own buttons).</summary>
-  public class CmdSetInternalButtonDisabled : Command
+  public partial class CmdSetInternalButtonDisabled : Command
   {
     public CmdSetInternalButtonDisabled(string buttonId, bool disabled)
     {
@@ -187,7 +187,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "button " + ButtonId + (Disabled ? " disabled" : " enabled"); }
   }
 
-  public class CmdSetInternalButtonVisible : Command
+  public partial class CmdSetInternalButtonVisible : Command
   {
     public CmdSetInternalButtonVisible(string buttonId, bool visible)
     {
@@ -201,7 +201,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Shows or hides an action button and one of its menu commands.</summary>
-  public class CmdSetActionButtonCommandsVisibility : Command
+  public partial class CmdSetActionButtonCommandsVisibility : Command
   {
     public CmdSetActionButtonCommandsVisibility(string buttonId, bool buttonVisible, string commandId, bool commandVisible)
     {
@@ -222,7 +222,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class CmdSetTextTemplateVisibility : Command
+  public partial class CmdSetTextTemplateVisibility : Command
   {
     public CmdSetTextTemplateVisibility(string templateId, bool visible)
     {
@@ -243,7 +243,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "text template " + TemplateId + (Visible ? " shown" : " hidden"); }
   }
 
-  public class CmdRemoveTab : Command
+  public partial class CmdRemoveTab : Command
   {
     public CmdRemoveTab(string tabPaneId, string tabId)
     {
@@ -266,7 +266,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The base of the tree commands: they act on the page's tree of the id.</summary>
-  public abstract class TreeCommand : Command
+  public abstract partial class TreeCommand : Command
   {
     protected TreeCommand(string treeId, string nodeId)
     {
@@ -286,7 +286,7 @@ namespace Welririx.UI.Web.Controls
     protected abstract Result Apply(Tree tree);
   }
 
-  public class CmdAddRootTreeNode : TreeCommand
+  public partial class CmdAddRootTreeNode : TreeCommand
   {
     public CmdAddRootTreeNode(string treeId, TreeNodeWeb node) : base(treeId, node == null ? null : node.NodeId) { Node = node; }
     public TreeNodeWeb Node { get; private set; }
@@ -301,7 +301,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Adds a node under the parent node.</summary>
-  public class CmdAddTreeNode : TreeCommand
+  public partial class CmdAddTreeNode : TreeCommand
   {
     public CmdAddTreeNode(string treeId, string parentNodeId, TreeNodeWeb node) : this(treeId, parentNodeId, node, false) { }
 
@@ -329,7 +329,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The node's children are all sent.</summary>
-  public class CmdNoMoreTreeNodes : TreeCommand
+  public partial class CmdNoMoreTreeNodes : TreeCommand
   {
     public CmdNoMoreTreeNodes(string treeId, string nodeId) : base(treeId, nodeId) { }
 
@@ -344,7 +344,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Drops the node's children; the browser asks for them again.</summary>
-  public class CmdResetNode : TreeCommand
+  public partial class CmdResetNode : TreeCommand
   {
     public CmdResetNode(string treeId, string nodeId) : base(treeId, nodeId) { }
 
@@ -362,7 +362,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "tree " + TreeId + ": reset " + NodeId; }
   }
 
-  public class CmdTreeSelectNode : TreeCommand
+  public partial class CmdTreeSelectNode : TreeCommand
   {
     public CmdTreeSelectNode(string treeId, string nodeId) : base(treeId, nodeId) { }
 
@@ -375,7 +375,7 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return "tree " + TreeId + ": select " + NodeId; }
   }
 
-  public class CmdNetworkViewerPopulate : Command
+  public partial class CmdNetworkViewerPopulate : Command
   {
     public CmdNetworkViewerPopulate(string browserId, string nodeId)
     {
@@ -393,7 +393,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Puts new content (a view's controls) into a container of the page.</summary>
-  public abstract class CmdSwapContentBase : Command
+  public abstract partial class CmdSwapContentBase : Command
   {
     protected CmdSwapContentBase(string destination)
     {
@@ -407,7 +407,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Swaps a container's content for the view at the url.</summary>
-  public class CmdSwapView : CmdSwapContentBase
+  public partial class CmdSwapView : CmdSwapContentBase
   {
     public CmdSwapView(string destination, string url) : base(destination) { URL = url; }
     public string URL { get; private set; }

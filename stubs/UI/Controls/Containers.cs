@@ -10,14 +10,14 @@ using Welririx.Core;
 namespace Welririx.UI.Web.Controls
 {
   /// <summary>What every platform web control offers.</summary>
-  public interface IWebControlBase
+  public partial interface IWebControlBase
   {
     string ID { get; set; }
     bool Visible { get; set; }
   }
 
   /// <summary>An entry of a button's or a tree node's context menu.</summary>
-  public class MenuCommand
+  public partial class MenuCommand
   {
     public MenuCommand() { }
 
@@ -36,9 +36,9 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return DisplayText + " -> " + ServerRule + "(" + ServerRuleParameter + ")"; }
   }
 
-  public class MenuCommandCollection : List<MenuCommand> { }
+  public partial class MenuCommandCollection : List<MenuCommand> { }
 
-  public class Button : WebControl, IWebControlBase
+  public partial class Button : WebControl, IWebControlBase
   {
     public enum PredefinedButtons { None, OK, Cancel, Close, Save, Delete, Help, ContextMenu, EditDetails }
 
@@ -62,7 +62,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The buttons of a navigation bar, kept as the bar's child controls.</summary>
-  public class NavigationBarItems : IEnumerable<Button>
+  public partial class NavigationBarItems : IEnumerable<Button>
   {
     readonly NavigationBar m_Bar;
     internal NavigationBarItems(NavigationBar bar) { m_Bar = bar; }
@@ -77,20 +77,20 @@ namespace Welririx.UI.Web.Controls
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
 
-  public class NavigationBar : WebControl
+  public partial class NavigationBar : WebControl
   {
     public NavigationBar() { Items = new NavigationBarItems(this); }
     public NavigationBarItems Items { get; private set; }
   }
 
-  public class GroupBox : WebControl
+  public partial class GroupBox : WebControl
   {
     public string GroupBoxTitle { get; set; }
     public bool StartMaximized { get; set; }
   }
 
   /// <summary>An area of an info viewer that holds controls.</summary>
-  public class GroupArea : WebControl
+  public partial class GroupArea : WebControl
   {
     public string Title { get; set; }
     /// <summary>The area stretches to the right edge of the page.</summary>
@@ -98,7 +98,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A tile of an info viewer's panel.</summary>
-  public class ipsTilePanelItem : GroupArea
+  public partial class ipsTilePanelItem : GroupArea
   {
     public string IconUrl { get; set; }
     public ScrollBars ScrollBars { get; set; }
@@ -107,7 +107,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The labels of a text template; a string array of label ids converts to it.</summary>
-  public class TextTemplateLabelCollection : List<Label>
+  public partial class TextTemplateLabelCollection : List<Label>
   {
     public static implicit operator TextTemplateLabelCollection(string[] ids)
     {
@@ -119,7 +119,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A text with placeholders {0}, {1}, ... filled from its labels.</summary>
-  public class TextTemplate : WebControl, IWebControlBase
+  public partial class TextTemplate : WebControl, IWebControlBase
   {
     public TextTemplate() { Labels = new TextTemplateLabelCollection(); }
 
@@ -150,7 +150,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class TabPage : WebControl
+  public partial class TabPage : WebControl
   {
     public TabPage() { }
     public TabPage(string id) { ID = id; }
@@ -176,7 +176,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class TabPageCollection : IEnumerable<TabPage>
+  public partial class TabPageCollection : IEnumerable<TabPage>
   {
     readonly TabPane m_Pane;
     internal TabPageCollection(TabPane pane) { m_Pane = pane; }
@@ -191,7 +191,7 @@ namespace Welririx.UI.Web.Controls
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
 
-  public class TabPane : WebControl
+  public partial class TabPane : WebControl
   {
     public TabPane() { Pages = new TabPageCollection(this); }
     public TabPageCollection Pages { get; private set; }
@@ -199,10 +199,10 @@ namespace Welririx.UI.Web.Controls
     public object ReferenceValue { get; set; }
   }
 
-  public class TabControl : TabPane { }
+  public partial class TabControl : TabPane { }
 
   /// <summary>Holds a user control that an applet of its own runs.</summary>
-  public class UserControlContainer : WebControl, IWebControlBase
+  public partial class UserControlContainer : WebControl, IWebControlBase
   {
     public string Bind { get; set; }
     public string Moniker { get; set; }
@@ -220,12 +220,12 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class Splitter : WebControl { }
-  public class AttachmentsCtl : WebControl { }
-  public class SearchGridLayout : WebControl { }
-  public class MapDrawer : WebControl { }
+  public partial class Splitter : WebControl { }
+  public partial class AttachmentsCtl : WebControl { }
+  public partial class SearchGridLayout : WebControl { }
+  public partial class MapDrawer : WebControl { }
 
-  public static class Map
+  public static partial class Map
   {
     /// <summary>The map needs the server licence, which is never purchased here.</summary>
     public static bool HasLicense(Welririx.Core.AccessControl.IAccessUser user)
@@ -238,7 +238,7 @@ namespace Welririx.UI.Web.Controls
   public enum AssetControlRenderMode { Normal, Regular, Horizontal, Vertical, Sideways, Phillips }
 
   /// <summary>Picks an asset: the asset type, its id fields and, for linear assets, distances.</summary>
-  public class AssetControl : WebControl, IWebControlBase
+  public partial class AssetControl : WebControl, IWebControlBase
   {
     /// <summary>The width of the asset type drop-down, in pixels.</summary>
     public const int DropDownListWidth = 120;
@@ -290,7 +290,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class NetworkBrowser : WebControl
+  public partial class NetworkBrowser : WebControl
   {
     public string OriginalNodeId { get; set; }
     public string OriginalNodeType { get; set; }
@@ -299,7 +299,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>An applet that fills a to-do list grid of the home page.</summary>
-  public interface IToDoList
+  public partial interface IToDoList
   {
     Result InitializeToDoListGrid(Grid oGrid, Welririx.Core.AccessControl.IAccessUser oUser, System.Collections.Specialized.StringDictionary oParameters);
     Result UpdateToDoListGrid(string sGridId, GridState oGridState, Welririx.Core.AccessControl.IAccessUser oUser, System.Collections.Specialized.StringDictionary oParameters);

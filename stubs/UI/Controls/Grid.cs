@@ -16,7 +16,7 @@ namespace Welririx.UI.Web.Controls
   /// <summary>The kind of value a grid column shows and edits.</summary>
   public enum DataType { String, Text, Integer, Numeric, DateTime, Code, Combo, Boolean }
 
-  public class GridColumn : WebControl
+  public partial class GridColumn : WebControl
   {
     public GridColumn() { }
 
@@ -57,7 +57,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The columns of a grid, kept as the grid's child controls.</summary>
-  public class GridColumnCollection : IEnumerable<GridColumn>
+  public partial class GridColumnCollection : IEnumerable<GridColumn>
   {
     readonly Grid m_Grid;
     internal GridColumnCollection(Grid grid) { m_Grid = grid; }
@@ -91,7 +91,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A grid bound to a component collection or filled with data; its value is its GridState.</summary>
-  public class Grid : ValueWebControl
+  public partial class Grid : ValueWebControl
   {
     public Grid()
     {
@@ -155,7 +155,7 @@ namespace Welririx.UI.Web.Controls
   /// changed, and the keys of the rows deleted. The applet reads them and calls AcceptEdits when
   /// it has saved them.
   /// </summary>
-  public class GridState
+  public partial class GridState
   {
     /// <summary>The code of the row in the grid's editor (the row being added or edited).</summary>
     public const string EditorRecordCode = "_EDITOR_RECORD_";
@@ -507,7 +507,7 @@ namespace Welririx.UI.Web.Controls
     }
     #endregion
 
-    public class GridCell
+    public partial class GridCell
     {
       public string ColumnID { get; set; }
       public GridColumn Column { get; set; }
@@ -517,7 +517,7 @@ namespace Welririx.UI.Web.Controls
       public string Bind { get { return Column != null && !string.IsNullOrEmpty(Column.Bind) ? Column.Bind : ColumnID; } }
     }
 
-    public class GridCellCollection : List<GridCell>
+    public partial class GridCellCollection : List<GridCell>
     {
       public GridCell this[string columnId] { get { return Find(c => c.ColumnID == columnId); } }
 
@@ -534,7 +534,7 @@ namespace Welririx.UI.Web.Controls
       }
     }
 
-    public class GridRow
+    public partial class GridRow
     {
       public GridRow() { Cells = new GridCellCollection(); }
       /// <summary>The row's handle in the grid.</summary>
@@ -545,6 +545,6 @@ namespace Welririx.UI.Web.Controls
       public GridCellCollection Cells { get; private set; }
     }
 
-    public class GridRowCollection : List<GridRow> { }
+    public partial class GridRowCollection : List<GridRow> { }
   }
 }

@@ -10,7 +10,7 @@ using Welririx.Core;
 namespace Welririx.UI.Web.Controls
 {
   /// <summary>A control that shows its value as text; an ASP.NET text box.</summary>
-  public class TextBox : System.Web.UI.WebControls.TextBox, ValueControl
+  public partial class TextBox : System.Web.UI.WebControls.TextBox, ValueControl
   {
     object m_Value;
 
@@ -36,7 +36,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class EditBox : TextBox
+  public partial class EditBox : TextBox
   {
     public enum TextFormats { None, Text, Integer, Number, Decimal, Money, Percent, Date, Time, DateTime }
 
@@ -63,9 +63,9 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>Rich text comments.</summary>
-  public class HTMLComments : TextBox { }
+  public partial class HTMLComments : TextBox { }
 
-  public class Label : ValueWebControl
+  public partial class Label : ValueWebControl
   {
     public string Text
     {
@@ -78,7 +78,7 @@ namespace Welririx.UI.Web.Controls
     public bool InfoViewerEnabled { get; set; }
   }
 
-  public class CheckBox : ValueWebControl
+  public partial class CheckBox : ValueWebControl
   {
     public bool Checked { get; set; }
     public string Text { get; set; }
@@ -94,7 +94,7 @@ namespace Welririx.UI.Web.Controls
     }
   }
 
-  public class DropDownItem
+  public partial class DropDownItem
   {
     public DropDownItem() { }
     public DropDownItem(string text, string value) : this(text, value, null) { }
@@ -113,13 +113,13 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return Text + "=" + Value; }
   }
 
-  public class DropDownItemCollection : List<DropDownItem>
+  public partial class DropDownItemCollection : List<DropDownItem>
   {
     public DropDownItem FindByValue(string value) { return Find(i => i.Value == value); }
   }
 
   /// <summary>A drop-down list; its value is the selected item's value, or the default value.</summary>
-  public class DropDownBox : ValueWebControl
+  public partial class DropDownBox : ValueWebControl
   {
     public DropDownBox()
     {
@@ -180,7 +180,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A from-to pair of edit boxes for a search (its child controls); its value is the range itself.</summary>
-  public class SearchRange : ValueWebControl
+  public partial class SearchRange : ValueWebControl
   {
     /// <summary>The from box [0] and the to box [1]; missing ones are added.</summary>
     public List<System.Web.UI.WebControls.TextBox> Items
@@ -217,21 +217,21 @@ namespace Welririx.UI.Web.Controls
     public override string ToString() { return From + " - " + To; }
   }
 
-  public class RadioChoice
+  public partial class RadioChoice
   {
     public string Value { get; set; }
     public string DisplayText { get; set; }
   }
 
   /// <summary>A set of radio buttons; its value is the chosen one's value.</summary>
-  public class RadioButtonArray : ValueWebControl
+  public partial class RadioButtonArray : ValueWebControl
   {
     public RadioButtonArray() { Choices = new List<RadioChoice>(); }
     public List<RadioChoice> Choices { get; private set; }
   }
 
   /// <summary>A button that shows a text and calls an applet method.</summary>
-  public class TextButton : System.Web.UI.WebControls.WebControl
+  public partial class TextButton : System.Web.UI.WebControls.WebControl
   {
     public string Text { get; set; }
     public string Command { get; set; }

@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls.LinearAsset
 {
-  public class LinearAssetViewer : WebControl
+  public partial class LinearAssetViewer : WebControl
   {
     /// <summary>The lineage (distance along the asset) at the centre of the view.</summary>
     public double ScrollCenterLineage { get; set; }

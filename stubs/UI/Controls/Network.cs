@@ -3,7 +3,7 @@
 namespace Welririx.UI.Web.Controls
 {
   /// <summary>A connection of a network node to another: the node, the one it connects to, and the direction.</summary>
-  public class NetworkConnection
+  public partial class NetworkConnection
   {
     public NetworkConnection(string nodeKey, string text, object nodeType, string connectedNodeId, string connectedText,
       object connectedType, string iconUrl, bool upstream)
@@ -31,7 +31,7 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>A record the map drawer draws: the component and its key.</summary>
-  public class DirectMapDrawerCallItem
+  public partial class DirectMapDrawerCallItem
   {
     public object Key { get; set; }
     public string Moniker { get; set; }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Welririx.UI.Web.Controls
 {
-  public class TreeNodeWeb
+  public partial class TreeNodeWeb
   {
     public TreeNodeWeb(string nodeId, string text)
     {
@@ -43,13 +43,13 @@ namespace Welririx.UI.Web.Controls
   }
 
   /// <summary>The tree's posted value: the node the user selected or acted on.</summary>
-  public class TreeSelectionState
+  public partial class TreeSelectionState
   {
     public string ActionNodeId { get; set; }
     public string SelectedNodeId { get; set; }
   }
 
-  public class Tree : ValueWebControl
+  public partial class Tree : ValueWebControl
   {
     public Tree()
     {
