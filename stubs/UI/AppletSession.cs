@@ -164,7 +164,16 @@ namespace Welririx.UI.Web
       }
       m_Applets.Add(applet);
       Result result = applet.DoSetDefaultValues();
-      result += Invoke(applet, "InitView", args ?? new object[0]);
+      if (containerId != null && applet is ContainedVisualApplet)
+      {
+        // A contained applet gets the value its parent binds it to as its key.
+        object key = bind == null ? null : parent.GetComponentProperty(bind);
+        result += Invoke(applet, "InitViewEx", new object[] { key, containerId }.Concat(args ?? new object[0]).ToArray());
+      }
+      else
+        result += Invoke(applet, "InitView", args ?? new object[0]);
+      if (containerId != null)
+        result += LoadContained(applet);
       if (!applet.IsClosed) applet.DoSaveStateSettings(false);
       return result;
     }
@@ -190,7 +199,30 @@ namespace Welririx.UI.Web
         Render(a);
         if (!a.IsClosed) a.DoSaveStateSettings(false);
       }
+      foreach (VisualApplet c in m_Applets.Where(c => !c.IsClosed && c.NeedsLoad && c.Parent.Page != null).ToList())
+      {
+        result += LoadContained(c);
+        c.DoSaveStateSettings(false);
+      }
       return result;
+    }
+
+    /// <summary>Runs a contained child's InitialLoad once its parent's page is there.</summary>
+    Result LoadContained(VisualApplet child)
+    {
+      child.Page = child.Parent.Page;
+      child.NeedsLoad = child.Page == null;
+      if (child.NeedsLoad) return Result.Success;
+      var contained = child as ContainedVisualApplet;
+      if (contained != null && contained.ViewUrlPending != null)
+      {
+        System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
+        if (container == null) return new Result(this, 1, ResultSeverity.Error, "No container " + child.ContainerId);
+        ViewLoader.LoadInto(container, contained.ViewUrlPending, child.ControlDecorator);
+        contained.ViewUrlPending = null;
+      }
+      child.DoRetrieveStateSettings();
+      return child.DoInitialLoad();
     }
 
     /// <summary>Writes the posted control values to the components they are bound to.</summary>

@@ -36,19 +36,47 @@ namespace Welririx.UI.Web.Controls
 
     public static Page Load(string url)
     {
-      string file = FileOf(url);
-      if (!File.Exists(file))
-        throw new FileNotFoundException("No view at " + url, file);
-      string text = File.ReadAllText(file);
+      string text = ReadView(url);
       Match m = s_Inherits.Match(text);
       Type pageType = m.Success ? FindType(m.Groups[2].Value) : typeof(Page);
       if (pageType == null || !typeof(Page).IsAssignableFrom(pageType))
         throw new InvalidOperationException(url + ": " + (m.Success ? m.Groups[2].Value : "?") + " is not a page class");
       var page = (Page) Activator.CreateInstance(pageType);
       page.ViewPath = url;
+      Build(url, text, page, "");
+      return page;
+    }
 
+    /// <summary>
+    /// Loads a user control's view (.ascx) into a container of a page, as a contained applet's
+    /// view: its controls' ids get the prefix, the code-behind's fields get the controls.
+    /// </summary>
+    public static System.Web.UI.Control LoadInto(System.Web.UI.Control container, string url, string prefix)
+    {
+      string text = ReadView(url);
+      Match m = s_Inherits.Match(text);
+      Type type = m.Success ? FindType(m.Groups[2].Value) : null;
+      if (type == null || !typeof(System.Web.UI.Control).IsAssignableFrom(type))
+        type = typeof(System.Web.UI.Control);
+      var control = (System.Web.UI.Control) Activator.CreateInstance(type);
+      Build(url, text, control, prefix ?? "");
+      container.Controls.Add(control);
+      return control;
+    }
+
+    static string ReadView(string url)
+    {
+      string file = FileOf(url);
+      if (!File.Exists(file))
+        throw new FileNotFoundException("No view at " + url, file);
+      return File.ReadAllText(file);
+    }
+
+    static void Build(string url, string text, System.Web.UI.Control root, string prefix)
+    {
+      Type rootType = root.GetType();
       var stack = new System.Collections.Generic.Stack<System.Web.UI.Control>();
-      stack.Push(page);
+      stack.Push(root);
       foreach (Match t in s_Tag.Matches(text))
       {
         if (t.Groups[1].Value == "/")
@@ -60,11 +88,12 @@ namespace Welririx.UI.Web.Controls
         if (ct == null)
           throw new InvalidOperationException(url + ": no control class " + t.Groups[3].Value);
         var control = (System.Web.UI.Control) Activator.CreateInstance(ct);
+        string id = null;
         foreach (Match a in s_Attr.Matches(t.Groups[4].Value))
         {
           string name = a.Groups[1].Value;
           if (name.Equals("runat", StringComparison.OrdinalIgnoreCase)) continue;
-          if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { control.ID = a.Groups[2].Value; continue; }
+          if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { id = a.Groups[2].Value; control.ID = prefix + id; continue; }
           PropertyInfo p = ct.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
           var web = control as System.Web.UI.WebControls.WebControl;
           if ((p == null || !p.CanWrite) && web != null)
@@ -79,11 +108,10 @@ namespace Welririx.UI.Web.Controls
         }
         stack.Peek().Controls.Add(control);
         if (t.Groups[5].Value != "/") stack.Push(control);
-        FieldInfo f = control.ID == null ? null : pageType.GetField(control.ID, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        FieldInfo f = id == null ? null : rootType.GetField(id, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         if (f != null && f.FieldType.IsInstanceOfType(control))
-          f.SetValue(page, control);
+          f.SetValue(root, control);
       }
-      return page;
     }
 
     /// <summary>An attribute's text as the property's type: units ("120px"), enums by name, the rest as the converter casts.</summary>

@@ -129,6 +129,8 @@ namespace Welririx.UI.Web
     internal Result DoSetDefaultValues() { return SetDefaultValues(); }
     internal Result DoInitialLoad() { return InitialLoad(); }
     internal Result DoValidate() { return OnValidate(); }
+    /// <summary>A contained child whose view waits for its parent's page.</summary>
+    internal bool NeedsLoad { get; set; }
     #endregion
 
     #region State values
@@ -258,7 +260,25 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>The id a control of this applet's view has on the page; the view's own controls keep theirs.</summary>
-    public string GetDecoratedName(string name) { return ContainerId == null ? name : ContainerId + "_" + name; }
+    public string GetDecoratedName(string name) { return ControlDecorator + name; }
+
+    /// <summary>The prefix of the ids of this applet's controls on the page: its containers' ids.</summary>
+    public string ControlDecorator
+    {
+      get { return ContainerId == null ? "" : (Parent == null ? "" : Parent.ControlDecorator) + ContainerId + "_"; }
+    }
+
+    /// <summary>Loads a user control's view into a container of this applet's view, in place of what it held.</summary>
+    public Result SwapView(string containerId, string url)
+    {
+      System.Web.UI.Control container = FindControl(GetDecoratedName(containerId));
+      if (container == null)
+        return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
+      container.Controls.Clear();
+      ViewLoader.LoadInto(container, url, GetDecoratedName(containerId) + "_");
+      Session.Send("view " + containerId + " " + url);
+      return Result.Success;
+    }
 
     /// <summary>Shows a value in a control of the view.</summary>
     public Result SetControlValue(string id, object value) { return SetValue(FindControl(id) as ValueControl, id, value); }
@@ -334,7 +354,7 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>Hosts a child applet in a container of this applet's view, bound to a component property.</summary>
-    public Result AddChildAppletEx(object context, string moniker, string containerId, string bind, object[] args)
+    public Result AddChildAppletEx(object context, string moniker, string containerId, string bind, params object[] args)
     {
       return Session.Start(moniker, this, null, args ?? new object[0], containerId, bind);
     }

@@ -1,0 +1,155 @@
+// Stand-in for the platform's lookup applet (Welririx.Search): a search form whose controls name
+// common ids (their Moniker), a result grid ("sGrid" unless the applet names another) whose
+// columns name the common ids they show, a search that selects the matching rows of the store
+// into the grid, and a selection that goes back to the caller.
+using System;
+using System.Collections;
+using System.Data;
+using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Data;
+using Welririx.Core.Data.Paging;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.Search
+{
+  public partial class SearchApplet : ChildVisualApplet
+  {
+    protected const string DefaultGridName = "sGrid";
+    bool m_Modal;
+    bool m_InitialSearch;
+
+    /// <summary>The most rows a search keeps; 0 keeps all.</summary>
+    public int MaxRecords { get; set; }
+    public bool UseDistinctSelect { get; set; }
+    public string DefaultTitle { get; set; }
+    /// <summary>What the caller handed in to search within, if anything.</summary>
+    protected object DataSource { get; private set; }
+
+    public override Result InitView() { return InitView(true, false); }
+    public Result InitView(bool modal, bool initialSearch) { return InitView(modal, initialSearch, PageUrl); }
+    public Result InitView(bool modal, string pageUrl) { return InitView(modal, false, pageUrl); }
+
+    public Result InitView(bool modal, bool initialSearch, string pageUrl, object dataSource = null)
+    {
+      m_Modal = modal;
+      m_InitialSearch = initialSearch;
+      DataSource = dataSource;
+      if (pageUrl == null)
+        return new Result(this, 1, ResultSeverity.Error, GetType().Name + " has no search page.");
+      return modal ? OpenModalWindow(pageUrl, 800, 600, DefaultTitle) : OpenWindow(pageUrl, 800, 600);
+    }
+
+    protected override Result InitialLoad()
+    {
+      Result result = base.InitialLoad();
+      if (result.IsSuccess && m_InitialSearch)
+        result += PerformSearch();
+      return result;
+    }
+
+    protected virtual string GetGridName() { return DefaultGridName; }
+
+    protected Grid SearchGrid
+    {
+      get { return FindControl(GetDecoratedName(GetGridName())) as Grid ?? FindControl(GetGridName()) as Grid; }
+    }
+
+    public virtual Result PerformSearch() { return PerformSearch(new DBOperativeCollection(), false); }
+
+    public Result PerformSearchAddingWhereOps(DBOperativeCollection wheres) { return PerformSearch(wheres, false); }
+
+    /// <summary>
+    /// Selects the rows that match the form's criteria and the given operatives (only these when
+    /// substitute is set) into the grid.
+    /// </summary>
+    public virtual Result PerformSearch(DBOperativeCollection wheres, bool substitute)
+    {
+      Grid grid = SearchGrid;
+      if (grid == null)
+        return new Result(this, 1, ResultSeverity.Error, "No search grid " + GetGridName());
+      var select = new DBOperativeCollection();
+      var where = new DBOperativeCollection();
+      var order = new DBOperativeCollection();
+      Result result = GetSearchParams(select, where, order, false);
+      if (!result.IsSuccess) return result;
+      if (substitute) where.Clear();
+      if (wheres != null) where.AddRange(wheres);
+      if (select.Count == 0)
+        return new Result(this, 1, ResultSeverity.Error, "Grid " + grid.ID + " names no common ids to search.");
+      string table = Query.TableOf(select[0].QualifiedCommonID);
+
+      var data = new DataTable();
+      var columns = grid.Columns.Where(c => !string.IsNullOrEmpty(c.Moniker)).ToList();
+      foreach (GridColumn c in columns)
+        data.Columns.Add(c.ID, typeof(object));
+      var seen = new System.Collections.Generic.HashSet<string>();
+      foreach (StoreRow row in Query.Select(table, where, order))
+      {
+        object[] values = columns.Select(c => Query.Resolve(row, table, c.Moniker) ?? (object) DBNull.Value).ToArray();
+        if (UseDistinctSelect && !seen.Add(string.Join("|", values.Select(v => Convert.ToString(v)))))
+          continue;
+        data.Rows.Add(values);
+        if (MaxRecords > 0 && data.Rows.Count >= MaxRecords) break;
+      }
+      GridState state = grid.State;
+      state.ClearData();
+      result += LoadGridData(new DataTablePager(data), state);
+      return result.IsNoDataFound ? Result.Success : result;
+    }
+
+    /// <summary>
+    /// What to search: the grid columns' common ids to select, the filled form controls' common ids
+    /// and values as criteria (text starts with, other values equal), and the grid's sort.
+    /// </summary>
+    protected virtual Result GetSearchParams(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool keysOnly)
+    {
+      Grid grid = SearchGrid;
+      if (grid == null)
+        return new Result(this, 1, ResultSeverity.Error, "No search grid " + GetGridName());
+      foreach (GridColumn c in grid.Columns.Where(c => !string.IsNullOrEmpty(c.Moniker)))
+        select.Add(new IDOperativeByCommonID("", c.Moniker));
+      foreach (System.Web.UI.Control c in Page.ValueControls().Cast<System.Web.UI.Control>())
+      {
+        if (c is Grid) continue;
+        var moniker = c.GetType().GetProperty("Moniker");
+        string commonId = moniker == null ? null : moniker.GetValue(c, null) as string;
+        object value = ((ValueControl) c).Value;
+        if (string.IsNullOrEmpty(commonId) || value == null || Converter.CastToString(value).Length == 0)
+          continue;
+        where.Add(value is string
+          ? new IDOperativeByCommonID("", commonId, ComparisonOperator.Starts, value)
+          : new IDOperativeByCommonID("", commonId, ComparisonOperator.Equal, value));
+      }
+      return Result.Success;
+    }
+
+    protected virtual Result LoadGridData(DataTablePager table, GridState gridState)
+    {
+      return gridState.AddData(table);
+    }
+
+    /// <summary>Empties the form's criteria and the results.</summary>
+    public virtual Result ClearForm()
+    {
+      foreach (ValueControl c in Page.ValueControls())
+        if (!(c is Grid)) c.Value = null;
+      Grid grid = SearchGrid;
+      return grid == null ? Result.Success : grid.State.ClearData();
+    }
+
+    /// <summary>Hands the selected row's key back to the caller and closes.</summary>
+    public virtual Result SelectRecord()
+    {
+      Grid grid = SearchGrid;
+      if (grid == null || grid.State.SelectedRows.Count == 0)
+      {
+        string text = null;
+        LoadLocalString(ref text, "RecordNotSelected");
+        return OpenMessageBox(text);
+      }
+      return CloseModalView(grid.State.SelectedKey);
+    }
+  }
+}
