@@ -49,5 +49,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(3, output.Split('\n').Count(l => l.StartsWith("closed /AssetManagementApplet/LightBracketSetup.aspx")));
       Assert.EndsWith("validation ebBracket: The street light already has a bracket with this number.", output.Trim());
     }
+
+    [Fact]
+    public void TireAtATakenPositionIsRefusedAndAnUpdateShowsTheTiresOwnUsage()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetTiresApplet 5 12000",
+        "set ebPosition LF",
+        "set ebPreUsage 500",
+        "set ebInstUsage 10000",
+        "call OnSaveTires",
+        "open Welririx.AssetManagement.AssetTiresApplet 5 12000",
+        "set ebPosition LF",
+        "call OnSaveTires",
+        "close",
+        "open Welririx.AssetManagement.AssetTiresApplet 5 2 12000",
+        "show ebTotalUsg");
+      Assert.Contains("validation ebPosition: The asset already has a tire at this position.", output);
+      Assert.EndsWith("ebTotalUsg = 2500", output.Trim());
+    }
   }
 }

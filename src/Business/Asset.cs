@@ -61,6 +61,30 @@ namespace Welririx.AssetManagement
   }
 
   /// <summary>
+  /// A record that belongs to one asset (a warranty, a contact, a tire, ...), kept with the asset's
+  /// key in its Asset column.
+  /// </summary>
+  public abstract class AssetDetail : DataComponent
+  {
+    protected AssetDetail(string table, string keyField) : base(table, keyField)
+    {
+    }
+
+    public IAsset Asset
+    {
+      get { return Ref<Asset>("Asset"); }
+    }
+
+    /// <summary>
+    /// A code kept in a column, described by the code table of the same name unless another is given.
+    /// </summary>
+    protected IComponentCode Code(string column, string codeTable = null)
+    {
+      return new ComponentCode(codeTable ?? column, () => GetValue(column), v => SetValue(column, v));
+    }
+  }
+
+  /// <summary>
   /// The records of one kind that belong to an asset, such as its warranties or contacts.
   /// </summary>
   public interface IAssetDetails : IComponentCollection

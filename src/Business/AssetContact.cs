@@ -42,7 +42,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetContact : DataComponent, IAssetContact
+  public class AssetContact : AssetDetail, IAssetContact
   {
     public AssetContact() : base("AssetContact", "AssetContactKey")
     {
@@ -54,11 +54,6 @@ namespace Welririx.AssetManagement
       set { KeyValue = value; }
     }
 
-    public IAsset Asset
-    {
-      get { return Ref<Asset>("Asset"); }
-    }
-
     public IContactIdentity Contact
     {
       get { return Ref<ContactIdentity>("Contact"); }
@@ -66,7 +61,7 @@ namespace Welririx.AssetManagement
 
     public IComponentCode Capacity
     {
-      get { return new ComponentCode("Capacity", () => GetValue("Capacity"), v => SetValue("Capacity", v)); }
+      get { return Code("Capacity"); }
     }
 
     public DateTime CapacityFromDateTime

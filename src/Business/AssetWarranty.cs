@@ -42,7 +42,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetWarranty : DataComponent, IAssetWarranty
+  public class AssetWarranty : AssetDetail, IAssetWarranty
   {
     public AssetWarranty() : base("AssetWarranty", "Warranty")
     {
@@ -52,11 +52,6 @@ namespace Welririx.AssetManagement
     {
       get { return KeyValue; }
       set { KeyValue = value; }
-    }
-
-    public IAsset Asset
-    {
-      get { return Ref<Asset>("Asset"); }
     }
 
     public string WarrantyNumber
@@ -73,7 +68,7 @@ namespace Welririx.AssetManagement
 
     public IComponentCode Manufacturer
     {
-      get { return new ComponentCode("Manufacturer", () => GetValue("Manufacturer"), v => SetValue("Manufacturer", v)); }
+      get { return Code("Manufacturer"); }
     }
 
     public int Contact

@@ -62,7 +62,7 @@ namespace Welririx.AssetManagement.Street
     Result Remove(IComponent luminair);
   }
 
-  public class LightBracket : DataComponent, ILightBracket
+  public class LightBracket : AssetDetail, ILightBracket
   {
     public LightBracket() : base("LightBracket", "LightBracketKey")
     {
@@ -103,13 +103,9 @@ namespace Welririx.AssetManagement.Street
       set { SetValue("Project", value); }
     }
 
-    private IComponentCode Code(string column, string table)
-    {
-      return new ComponentCode(table, () => GetValue(column), v => SetValue(column, v));
-    }
   }
 
-  public class LightLuminair : DataComponent, ILightLuminair
+  public class LightLuminair : AssetDetail, ILightLuminair
   {
     public LightLuminair() : base("LightLuminair", "LuminairKey")
     {
@@ -129,13 +125,13 @@ namespace Welririx.AssetManagement.Street
       set { SetValue("LuminairNumber", value); }
     }
 
-    public IComponentCode Manufacturer { get { return Code("Manufacturer", "Manufacturer"); } }
-    public IComponentCode LuminairType { get { return Code("LuminairType", "LuminairType"); } }
-    public IComponentCode LampType { get { return Code("LampType", "LampType"); } }
+    public IComponentCode Manufacturer { get { return Code("Manufacturer"); } }
+    public IComponentCode LuminairType { get { return Code("LuminairType"); } }
+    public IComponentCode LampType { get { return Code("LampType"); } }
     public IComponentCode LampManufacturer { get { return Code("LampManufacturer", "Manufacturer"); } }
-    public IComponentCode HolderType { get { return Code("HolderType", "HolderType"); } }
-    public IComponentCode DistributionType { get { return Code("DistributionType", "DistributionType"); } }
-    public IComponentCode BallastType { get { return Code("BallastType", "BallastType"); } }
+    public IComponentCode HolderType { get { return Code("HolderType"); } }
+    public IComponentCode DistributionType { get { return Code("DistributionType"); } }
+    public IComponentCode BallastType { get { return Code("BallastType"); } }
 
     public string LuminairModel
     {
@@ -173,10 +169,6 @@ namespace Welririx.AssetManagement.Street
       set { SetValue("InstalledDate", value); }
     }
 
-    private IComponentCode Code(string column, string table)
-    {
-      return new ComponentCode(table, () => GetValue(column), v => SetValue(column, v));
-    }
   }
 
   public class LightBracketCollection : AssetDetailCollection<LightBracket>, ILightBracketCollection
