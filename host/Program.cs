@@ -4,6 +4,7 @@
 //   open <AppletClass> [args]   create the applet and call InitView(args)
 //   set <controlId> <value>     type a value into a control of the top window
 //   select <gridId> <row>...    select grid rows (from 0)
+//   delete <gridId> <row>       delete a grid row (from 0); its key goes to the grid's deleted keys
 //   call <Method>[@controlId] [args]  a command on the top window's applet, fired by the control
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
@@ -72,6 +73,7 @@ namespace Welririx.AssetManagement.Host
       {
         case "open": result = Need(words, 2) ?? m_Session.Open(words[1], rest); break;
         case "set": result = Need(words, 3) ?? m_Session.Set(words[1], string.Join(" ", words.Skip(2))); break;
+        case "delete": result = Need(words, 3) ?? m_Session.DeleteRow(words[1], Converter.CastToInt(rest[0])); break;
         case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
         case "call": result = Need(words, 2) ?? Call(words[1], rest); break;
         case "close": result = m_Session.CloseCurrent(); break;

@@ -2016,7 +2016,7 @@ namespace Welririx.AssetManagement
 
                     if (newSUCol.Count > 0)
                     {
-                        IAssetInspection oAssetIndexInsp = (IAssetInspection)Welririx.Core.ServerApplication.NewComponent(
+                        IAssetInspection oAssetIndexInsp = (IAssetInspection)ServerApplication.NewComponent(
                             "Welririx.AssetManagement.AssetInspection", CurrentUser);
                         if (oAssetIndexInsp != null && res.IsSuccess)
                         {

@@ -41,7 +41,7 @@ namespace Welririx.AssetManagement
 
             // This blank asset is used only as the lookup context for localized strings; it is
             // never loaded, and the same pattern repeats in each loader below.
-            IAsset life = Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser) as IAsset;
+            IAsset life = ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser) as IAsset;
             IServiceRequestCollection oSRCollection = (IServiceRequestCollection)NewComponent("Welririx.CRM.ServiceRequestCollection");
 
             // ********** Service Request Count **********
@@ -120,7 +120,7 @@ namespace Welririx.AssetManagement
             // Fills three use-permit counts and two "most recent" summaries, drawing on the
             // primary asset's records and on associated assets with and without activity.
             Result result = Result.Success;
-            IAsset life = Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser) as IAsset;
+            IAsset life = ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser) as IAsset;
 
  			DataTable dtPrimaryAssetCDRInfo = new DataTable();
             DataTable dtAssocAssetCDRInfo = new DataTable();
@@ -207,7 +207,7 @@ namespace Welririx.AssetManagement
 
             int nTotalGroups = 0;
 
-            IAsset life = Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", this.CurrentUser) as IAsset;
+            IAsset life = ServerApplication.NewComponent("Welririx.AssetManagement.Asset", this.CurrentUser) as IAsset;
 
             DataSet Dset = new DataSet();
             DBParameterCollection paramsSRTYPAttr = new DBParameterCollection();
@@ -250,7 +250,7 @@ namespace Welririx.AssetManagement
             Result result = Result.Success;
             string strLabel = "";
             int nTotalRiskEvts = 0;
-            IAsset life = Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", this.CurrentUser) as IAsset;
+            IAsset life = ServerApplication.NewComponent("Welririx.AssetManagement.Asset", this.CurrentUser) as IAsset;
             DBParameterCollection paramsSRTYPAttr = new DBParameterCollection();
             DataSet Dset = new DataSet();
             // DISTINCT applies to the single count value that is returned, not to the FailKey

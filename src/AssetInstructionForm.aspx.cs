@@ -24,7 +24,7 @@ namespace Welririx.AssetManagement
             string Title = "";
             // The tab title is looked up as a localized string against an Asset component for the
             // current user.
-            Welririx.Core.ServerApplication.Strings.LoadLocalString(ref Title, Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser), "AssetInspectionTypeApplet_TabTitle", null);
+            Welririx.Core.ServerApplication.Strings.LoadLocalString(ref Title, ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser), "AssetInspectionTypeApplet_TabTitle", null);
             HeaderTitle = Title;
 
         }

@@ -319,14 +319,14 @@ namespace Welririx.AssetManagement
 					res = res + this.LoadLocalString(ref setMsg, "Install Date Req");
 					SetValidationMessage("EBInstalled", setMsg);
 				}
-				else if (installedDate > Welririx.Core.ServerApplication.GetDateToday().Date)
+				else if (installedDate > ServerApplication.GetDateToday().Date)
 				{
 					valid = false;
 					string setMsg = "Install Date Today Earlier";
 					res = res + this.LoadLocalString(ref setMsg, "Install Date Today Earlier");
 					SetValidationMessage("EBInstalled", setMsg);
 				}
-				else if (removedDate > Welririx.Core.ServerApplication.GetDateToday().Date)
+				else if (removedDate > ServerApplication.GetDateToday().Date)
 				{
 					valid = false;
 					string setMsg = "Remove Date Today Earlier";

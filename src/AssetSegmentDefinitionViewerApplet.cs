@@ -309,7 +309,7 @@ namespace Welririx.AssetManagement
 				}
 
 				// add purchased asset types
-				IAssetTypeCollection oCol = Welririx.Core.ServerApplication.NewComponent<IAssetTypeCollection>();
+				IAssetTypeCollection oCol = ServerApplication.NewComponent<IAssetTypeCollection>();
 				result += oCol.Load();
 				if (result.IsSuccess)
 				{
@@ -1103,7 +1103,7 @@ namespace Welririx.AssetManagement
 		{
 			int iAssetType = 0;
 			DBOperativeCollection oCriteria;
-			IAssetTypeCollection colAssetType = (IAssetTypeCollection)Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.AssetTypeCollection", CurrentUser);
+			IAssetTypeCollection colAssetType = (IAssetTypeCollection)ServerApplication.NewComponent("Welririx.AssetManagement.AssetTypeCollection", CurrentUser);
 			oCriteria = new DBOperativeCollection();
 			oCriteria.Add(new IDOperativeByCommonID("AssetManagement", "AssetType.Description", ComparisonOperator.Equals, sAssetTypeDesc));
 			colAssetType.Load(oCriteria);

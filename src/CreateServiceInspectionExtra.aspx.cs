@@ -29,7 +29,7 @@ namespace Welririx.AssetManagement {
     private void Page_Load(object sender, System.EventArgs e) {
       // The title is a localized string. An Asset component is created only so it can be passed in
       // for the current user's lookup.
-      base.HeaderTitle = Welririx.Core.ServerApplication.Strings.LoadLocalString("CreateServiceInspApplet_TabTitle", Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser));
+      base.HeaderTitle = Welririx.Core.ServerApplication.Strings.LoadLocalString("CreateServiceInspApplet_TabTitle", ServerApplication.NewComponent("Welririx.AssetManagement.Asset", CurrentUser));
     }
 
     protected override void OnInit(EventArgs e) {

@@ -239,7 +239,7 @@ namespace Welririx.AssetManagement
 
                
 
-                IAddress oAddr = (IAddress)Welririx.Core.ServerApplication.NewComponent("Welririx.Property.Address", null, CurrentUser);
+                IAddress oAddr = (IAddress)ServerApplication.NewComponent("Welririx.Property.Address", null, CurrentUser);
 
                 // Appends the address fields to selectCols. Its result is overwritten by the
                 // schema step below, so a failure here is not reported on its own.

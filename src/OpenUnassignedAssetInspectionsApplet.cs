@@ -219,7 +219,7 @@ namespace Welririx.AssetManagement
                 selectCols.Add(new IDOperativeByCommonID("AssetManagement", "AssetInspection.Responsibility"));
                 selectCols.Add(new IDOperativeByCommonID("AssetManagement", "AssetInspection.CommonInspectionKey"));
 
-                IAddress oAddr = (IAddress)Welririx.Core.ServerApplication.NewComponent("Welririx.Property.Address", null, CurrentUser);
+                IAddress oAddr = (IAddress)ServerApplication.NewComponent("Welririx.Property.Address", null, CurrentUser);
 
                 // Adds the address fields to selectCols. Its result is overwritten by the schema
                 // steps, so a failure here is not reported on its own.

@@ -293,7 +293,7 @@ namespace Welririx.AssetManagement
 			// A missing or default start date falls back to the server's current date.
 			if(lObjStartDate == null || (System.DateTime)lObjStartDate == Welririx.Core.Business.NullDefault.DateTimeDefault)
 			{
-				lDteStartingDate = Welririx.Core.ServerApplication.GetDateNow();
+				lDteStartingDate = ServerApplication.GetDateNow();
 			}
 			else
 			{

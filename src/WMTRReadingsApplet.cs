@@ -213,7 +213,7 @@ namespace Welririx.AssetManagement
 			{
 				IWaterMeter myMeter;
 				// This cast throws if the factory returns something that is not an IWaterMeter.
-				myMeter = (IWaterMeter)Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Water.WaterMeter", null, CurrentUser);
+				myMeter = (IWaterMeter)ServerApplication.NewComponent("Welririx.AssetManagement.Water.WaterMeter", null, CurrentUser);
 				myMeter.AssetKey = this.m_AssetKey;
 				res += myMeter.LoadByKey();
 

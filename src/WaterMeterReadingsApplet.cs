@@ -265,7 +265,7 @@ namespace Welririx.AssetManagement
 				
 			// This cast throws if the factory returns something that is not an IWaterMeter or
 			// returns null.
-			IWaterMeter oMeter = (IWaterMeter)Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.Water.WaterMeter", null, CurrentUser);
+			IWaterMeter oMeter = (IWaterMeter)ServerApplication.NewComponent("Welririx.AssetManagement.Water.WaterMeter", null, CurrentUser);
 			oMeter.AssetKey = m_AssetKey;
 			result += oMeter.LoadByKey();
 

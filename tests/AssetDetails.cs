@@ -68,5 +68,30 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ebPosition: The asset already has a tire at this position.", output);
       Assert.EndsWith("ebTotalUsg = 2500", output.Trim());
     }
+
+    [Fact]
+    public void FuelUsageUpdateShowsAverageSincePreviousFillAndDeleteRemovesTheRow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetFuelUsagesApplet 5 MI",
+        "call OnFuelAdd",
+        "set ebDateFilled 2026-01-10",
+        "set ebUnits 20",
+        "set ebTotalUsage 1000",
+        "call OnSaveFuelUsage",
+        "call OnFuelAdd",
+        "set ebDateFilled 2026-01-20",
+        "set ebUnits 25",
+        "set ebTotalUsage 1500",
+        "call OnSaveFuelUsage",
+        "call OnFuelUpdate 3",
+        "show ebAveUsg",
+        "close",
+        "delete gFuelUsage 0",
+        "call OnFuelDelete",
+        "show gFuelUsage");
+      Assert.Contains("ebAveUsg = 20", output);
+      Assert.EndsWith("gFuelUsage = 1 row(s)" + System.Environment.NewLine + "  [0] key=3 Filled=2026-01-20 Units=25 TotalUsage=1500", output.Trim());
+    }
   }
 }

@@ -72,6 +72,15 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
+    /// <summary>The user deletes a grid row (by position) in the top window; its key goes to DeletedKeys.</summary>
+    public Result DeleteRow(string gridId, int row)
+    {
+      var g = CurrentControl(gridId) as Controls.Grid;
+      if (g == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId);
+      if (row < 0 || row >= g.State.Rows.Count) return new Result(this, 1, ResultSeverity.Error, "No such row");
+      return g.State.DeleteRow(row);
+    }
+
     /// <summary>A button's command: posts the control values, then calls the applet's method.</summary>
     public Result Call(string method, params object[] args) { return Call(null, method, args); }
 

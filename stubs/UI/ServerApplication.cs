@@ -37,9 +37,12 @@ namespace Welririx.UI.Web.Controls
         return LocalStrings.Get(OwnerType(owner), key) ?? key;
       }
 
-      public Result LoadLocalString(ref string text, object owner, string key)
+      /// <summary>The owner's text for the key, with {0}, {1}, ... filled from the arguments.</summary>
+      public Result LoadLocalString(ref string text, object owner, string key, params string[] args)
       {
         text = LoadLocalString(key, owner);
+        if (args != null && args.Length > 0)
+          text = string.Format(text, args);
         return Result.Success;
       }
 
@@ -47,6 +50,23 @@ namespace Welririx.UI.Web.Controls
       {
         return owner as Type ?? (owner == null ? null : owner.GetType());
       }
+    }
+  }
+}
+
+namespace Welririx.Core.ServerApplication
+{
+  /// <summary>The local strings as the platform's ServerApplication namespace serves them.</summary>
+  public static partial class Strings
+  {
+    public static string LoadLocalString(string key, object owner)
+    {
+      return Welririx.UI.Web.Controls.ServerApplication.Strings.LoadLocalString(key, owner);
+    }
+
+    public static Result LoadLocalString(ref string text, object owner, string key, params string[] args)
+    {
+      return Welririx.UI.Web.Controls.ServerApplication.Strings.LoadLocalString(ref text, owner, key, args);
     }
   }
 }

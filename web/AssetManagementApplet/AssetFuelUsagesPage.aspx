@@ -1,0 +1,6 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetFuelUsagesPage" %>
+<wx:Grid id="gFuelUsage" Bind="AssetFuelUsages" KeyField="FuelKey" runat="server">
+  <wx:GridColumn id="Filled" Bind="FilledDateTime" runat="server" />
+  <wx:GridColumn id="Units" Bind="Units" runat="server" />
+  <wx:GridColumn id="TotalUsage" Bind="TotalUsage" runat="server" />
+</wx:Grid>
