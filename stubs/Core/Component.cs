@@ -18,7 +18,7 @@ namespace Welririx.Core.Business
     int PrimaryKey { get; set; }
     object GetProperty(string path);
     T GetProperty<T>(string path);
-    void SetProperty(string path, object value);
+    Result SetProperty(string path, object value);
     Result Load();
     Result LoadByKey();
     Result LoadByID();
@@ -72,7 +72,11 @@ namespace Welririx.Core.Business
     /// <summary>Reads a dotted property path; it may start with the component's own name.</summary>
     public object GetProperty(string path) { return PropertyPath.Get(this, OwnPath(path)); }
     public T GetProperty<T>(string path) { return (T) GetProperty(path); }
-    public void SetProperty(string path, object value) { PropertyPath.Set(this, OwnPath(path), value); }
+    public Result SetProperty(string path, object value)
+    {
+      PropertyPath.Set(this, OwnPath(path), value);
+      return Result.Success;
+    }
 
     string OwnPath(string path)
     {

@@ -61,6 +61,12 @@ namespace Welririx.UI.Web
   public partial class ComponentList
   {
     readonly Dictionary<string, IComponent> m_Items = new Dictionary<string, IComponent>();
+    readonly Func<string, IComponent> m_Create;
+
+    internal ComponentList(Func<string, IComponent> create) { m_Create = create; }
+
+    /// <summary>Creates the component of the moniker and registers it under the id.</summary>
+    public void Add(string moniker, string id) { Add(m_Create(moniker), id); }
 
     public int Count { get { return m_Items.Count; } }
     public void Add(IComponent component, string id) { m_Items[id] = component; }
@@ -81,7 +87,7 @@ namespace Welririx.UI.Web
 
     protected VisualApplet()
     {
-      CompList = new ComponentList();
+      CompList = new ComponentList(moniker => NewComponent(moniker));
       Delegate = new VisualDelegate(this);
     }
 
