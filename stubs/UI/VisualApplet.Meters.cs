@@ -1,0 +1,67 @@
+// Stand-in for the web platform's applet classes (Welririx.UI.Web): the members the meter reading
+// and scheduled maintenance applets use: typed state values and message boxes with a type, whose
+// answer goes to a callback of the applet.
+using System;
+using System.Linq;
+using Welririx.Core;
+using Welririx.UI.Web.Controls;
+
+namespace Welririx.UI.Web
+{
+  public abstract partial class VisualApplet
+  {
+    /// <summary>A state value cast to the type; the type's empty value when there is none.</summary>
+    public T GetStateValue<T>(string key)
+    {
+      object v = GetStateValue(key);
+      if (v == null) return default(T);
+      return v is T ? (T) v : (T) Converter.ConvertToType(v, typeof(T));
+    }
+
+    /// <summary>Shows a message box of a type (OK, Yes/No, ...).</summary>
+    public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type)
+    {
+      Session.Send("message box (" + type + "): " + message);
+      return Result.Success;
+    }
+
+    /// <summary>
+    /// Shows a message box whose answer goes to the callback: the browser calls it with the
+    /// answer ("true" for Yes/OK, "false" otherwise) as its first argument.
+    /// </summary>
+    public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, EventDelegate callback, params CmdShowMessageBox.MessageBoxButton[] buttons)
+    {
+      string answer = callback == null ? "" : " -> " + callback.Method.Name;
+      string extra = buttons == null || buttons.Length == 0 ? "" : "; " + string.Join(", ", buttons.Select(b => b.ToString()));
+      Session.Send("message box (" + type + extra + answer + "): " + message);
+      return Result.Success;
+    }
+  }
+}
+
+namespace Welririx.UI.Web
+{
+  public partial class InfoViewerApplet
+  {
+    /// <summary>The viewer moves to the record of the key it is given: the component loads it.</summary>
+    public virtual Result InfoNextButtonClicked(object key, bool windowClosed)
+    {
+      return ShowRecord(key);
+    }
+
+    public virtual Result InfoPreviousButtonClicked(object key, bool windowClosed)
+    {
+      return ShowRecord(key);
+    }
+
+    Result ShowRecord(object key)
+    {
+      Core.Business.IComponent component = CompList.GetByID(InfoViewerComponent);
+      if (component == null || key == null)
+        return new Result(this, 1, ResultSeverity.Error, "No record to show.");
+      InfoViewerKey = key;
+      component.PrimaryKey = Converter.CastToInt(key);
+      return component.LoadByKey();
+    }
+  }
+}

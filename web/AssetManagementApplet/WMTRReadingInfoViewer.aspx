@@ -1,0 +1,11 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.WMTRReadingInfoViewer" %>
+<wx:EditBox id="ebReadingDateTime" Bind="MeterReading.ReadingDateTime" runat="server" />
+<wx:EditBox id="ebReading" Bind="MeterReading.Reading" runat="server" />
+<wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />
+<wx:EditBox id="ebBillableUsage" Bind="MeterReading.BillableUsage" runat="server" />
+<wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" runat="server" />
+<wx:EditBox id="ebFieldNotes" Bind="MeterReading.FieldNotes" runat="server" />
+<wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" runat="server" />
+<wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" runat="server" />
+<wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
+<wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
