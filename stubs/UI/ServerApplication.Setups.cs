@@ -1,0 +1,46 @@
+// Stand-in for the platform's application object (Welririx.UI.Web.Controls): the system
+// configuration's culture, and components created by interface type or with a context.
+using System;
+using System.Globalization;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+
+namespace Welririx.UI.Web.Controls
+{
+  public static partial class ServerApplication
+  {
+    public static readonly SystemConfiguration SysConfig = new SystemConfiguration();
+
+    public partial class SystemConfiguration
+    {
+      /// <summary>The site's culture: the culture the process runs in.</summary>
+      public CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }
+    }
+
+    public partial class StringTable
+    {
+      /// <summary>Reads the local string and puts the arguments into its {0}, {1}, ... places.</summary>
+      public Welririx.Core.Result LoadLocalString(ref string text, object owner, string key, string[] args)
+      {
+        Welririx.Core.Result result = LoadLocalString(ref text, owner, key);
+        if (args != null && args.Length > 0)
+          text = string.Format(text, args);
+        return result;
+      }
+    }
+
+    /// <summary>Creates a component by moniker; the context is not used by the stand-in.</summary>
+    public static IComponent NewComponent(string moniker, object context, IAccessUser user)
+    {
+      return NewComponent(moniker, user);
+    }
+
+    /// <summary>Creates the component class of an interface: "IName" is implemented by "Name" of its namespace.</summary>
+    public static T NewComponent<T>() where T : class
+    {
+      Type t = typeof(T);
+      string moniker = t.IsInterface && t.Name.StartsWith("I") ? t.Namespace + "." + t.Name.Substring(1) : t.FullName;
+      return (T) NewComponent(moniker, (IAccessUser) null);
+    }
+  }
+}

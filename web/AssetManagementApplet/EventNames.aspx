@@ -1,0 +1,7 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.EventNames" %>
+<wx:Grid id="calcGrid" runat="server">
+  <wx:GridColumn id="gridHandlerKey" runat="server" />
+  <wx:GridColumn id="gridHandlerName" runat="server" />
+</wx:Grid>
+<wx:Button id="selectButton" Command="SelectedCalculation" runat="server" />
+<wx:Button id="cancelButton" Command="CancelCalculation" runat="server" />
