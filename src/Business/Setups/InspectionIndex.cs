@@ -117,12 +117,21 @@ namespace Welririx.AssetManagement
 
     public Welririx.Core.IEventHandler EventHandler
     {
-      get { return Ref<Welririx.Core.EventHandler>("EventHandler"); }
+      get { return Handler("EventHandler"); }
     }
 
     public Welririx.Core.IEventHandler CurveFormular
     {
-      get { return Ref<Welririx.Core.EventHandler>("CurveFormular"); }
+      get { return Handler("CurveFormular"); }
+    }
+
+    /// <summary>The handler the column refers to, loaded the first time it is asked for.</summary>
+    Welririx.Core.EventHandler Handler(string column)
+    {
+      Welririx.Core.EventHandler handler = Ref<Welririx.Core.EventHandler>(column);
+      if (handler.HandlerKey > 1 && handler.HandlerDisplayName == null)
+        handler.LoadByKey();
+      return handler;
     }
 
     public new Result LoadByID()

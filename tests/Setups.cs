@@ -1,0 +1,104 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  public class Setups
+  {
+    [Fact]
+    public void PerformanceIndicatorAddRefusesDuplicateAndReopens()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 2",
+        "set ebStandardWorkOrder \"Flush main\"",
+        "set ebActivity FLUSH",
+        "set ebIndicator PRESS",
+        "set ebLowValue 40",
+        "set ebHighValue 120",
+        "set ebUOM PSI",
+        "call OnSavePerfInds",
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 2",
+        "set ebStandardWorkOrder \"Flush main\"",
+        "set ebActivity FLUSH",
+        "set ebIndicator PRESS",
+        "call OnSavePerfInds",
+        "close",
+        "open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2",
+        "show");
+      Assert.Contains("validation ebIndicator: The asset already has this performance indicator.", output);
+      Assert.Contains("ebIndicator = PRESS", output);
+      Assert.Contains("ebHighValue = 120", output);
+      Assert.Contains("ebActivity = FLUSH", output);
+    }
+
+    [Fact]
+    public void PerformanceIndicatorRangeAndStandardWorkOrderAreChecked()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 2",
+        "set ebIndicator FLOW",
+        "set ebActivity INSPECT",
+        "set ebStandardWorkOrder \"Flush main\"",
+        "call OnSavePerfInds",
+        "set ebActivity FLUSH",
+        "set ebStandardWorkOrder \"No such order\"",
+        "call OnSavePerfInds",
+        "set ebStandardWorkOrder \"Flush main\"",
+        "set ebLowValue 80",
+        "set ebHighValue 40",
+        "call OnSavePerfInds");
+      Assert.Contains("The standard work order is not valid for the activity.", output);
+      Assert.Contains("There is no standard work order of this name.", output);
+      Assert.Contains("validation ebHighValue: The high value must not be lower than the low value.", output);
+      Assert.DoesNotContain("closed", output);
+    }
+
+    [Fact]
+    public void ConditionIndexAddRefusesDuplicateAndBadRange()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 2",
+        "set conditionIndexEditBox Structural",
+        "set lowRangeEditBox 50",
+        "set highRangeEditBox 10",
+        "call SaveIndexButton",
+        "set highRangeEditBox 100",
+        "set eventNameEditBox \"Structural score\"",
+        "call SaveIndexButton",
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 2",
+        "set conditionIndexEditBox structural",
+        "call SaveIndexButton",
+        "close",
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 2 2",
+        "show");
+      Assert.Contains("validation lowRangeEditBox: The high range must be greater than the low range.", output);
+      Assert.Contains("validation conditionIndexEditBox: The asset type already has a condition index of this name.", output);
+      Assert.Contains("conditionIndexEditBox = Structural", output);
+      Assert.Contains("eventNameEditBox = Structural score", output);
+    }
+
+    [Fact]
+    public void EventNameCalculationAddEditAndPick()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 2",
+        "call GetEventHandler",
+        "call AddNewCalculation",
+        "set ebName \"Hydraulic score\"",
+        "set ebMethod HydraulicScore",
+        "call OnSave",
+        "call EditCalculation HydraulicScore",
+        "set ebName \"Hydraulic rating\"",
+        "call OnSave",
+        "select calcGrid 1",
+        "call SelectedCalculation",
+        "set conditionIndexEditBox Hydraulic",
+        "set highRangeEditBox 10",
+        "call SaveIndexButton",
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 2 2",
+        "show eventNameEditBox");
+      Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic score", output);
+      Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic rating", output);
+      Assert.EndsWith("eventNameEditBox = Hydraulic rating", output.Trim());
+    }
+  }
+}
