@@ -64,7 +64,7 @@ namespace Welririx.Search
     /// Selects the rows that match the form's criteria and the given operatives (only these when
     /// substitute is set) into the grid.
     /// </summary>
-    public virtual Result PerformSearch(DBOperativeCollection wheres, bool substitute)
+    protected virtual Result PerformSearch(DBOperativeCollection wheres, bool substitute)
     {
       Grid grid = SearchGrid;
       if (grid == null)
