@@ -126,11 +126,11 @@ namespace Welririx.AssetManagement{
 						case "Expired":
 							wheres.Add(new IDOperativeByCommonID("AssetManagement",
 								"Asset.ExpireDate",
-								ComparisonOperator.GreaterOrEqual,
+								ComparisonOperator.Less,
 								DateTime.Today));
 							break;
 						case "Active":
-						// Active means no expire date or an expire date before today, combined
+						// Active means no expire date or an expire date from today on, combined
 						// with OR inside one nested group.
 						default:
 							inList.Add(new IDOperativeByCommonID("AssetManagement",
@@ -139,7 +139,7 @@ namespace Welririx.AssetManagement{
 								"null"));
 							inList.Add(new IDOperativeByCommonID("AssetManagement",
 								"Asset.ExpireDate",
-								ComparisonOperator.Less,
+								ComparisonOperator.GreaterOrEqual,
 								DateTime.Today));
 							wheres.Add(new IDOpNestCollection(inList, Concatinator.OR, Concatinator.AND));
 							break;

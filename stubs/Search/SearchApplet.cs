@@ -51,9 +51,19 @@ namespace Welririx.Search
 
     protected virtual string GetGridName() { return DefaultGridName; }
 
+    /// <summary>
+    /// The result grid: the one GetGridName names, else the first grid of the view whose columns
+    /// name common ids (a lookup's view has one result grid, whatever its id).
+    /// </summary>
     protected Grid SearchGrid
     {
-      get { return FindControl(GetDecoratedName(GetGridName())) as Grid ?? FindControl(GetGridName()) as Grid; }
+      get
+      {
+        string name = GetGridName();
+        Grid grid = name == null ? null : FindControl(GetDecoratedName(name)) as Grid ?? FindControl(name) as Grid;
+        if (grid != null || Page == null) return grid;
+        return Page.ValueControls().OfType<Grid>().FirstOrDefault(g => g.Columns.Any(c => !string.IsNullOrEmpty(c.Moniker)));
+      }
     }
 
     public virtual Result PerformSearch() { return PerformSearch(new DBOperativeCollection(), false); }
@@ -68,7 +78,7 @@ namespace Welririx.Search
     {
       Grid grid = SearchGrid;
       if (grid == null)
-        return new Result(this, 1, ResultSeverity.Error, "No search grid " + GetGridName());
+        return new Result(this, 1, ResultSeverity.Error, "No search grid " + (GetGridName() ?? DefaultGridName));
       var select = new DBOperativeCollection();
       var where = new DBOperativeCollection();
       var order = new DBOperativeCollection();
@@ -107,7 +117,7 @@ namespace Welririx.Search
     {
       Grid grid = SearchGrid;
       if (grid == null)
-        return new Result(this, 1, ResultSeverity.Error, "No search grid " + GetGridName());
+        return new Result(this, 1, ResultSeverity.Error, "No search grid " + (GetGridName() ?? DefaultGridName));
       foreach (GridColumn c in grid.Columns.Where(c => !string.IsNullOrEmpty(c.Moniker)))
         select.Add(new IDOperativeByCommonID("", c.Moniker));
       foreach (System.Web.UI.Control c in Page.ValueControls().Cast<System.Web.UI.Control>())
@@ -127,7 +137,7 @@ namespace Welririx.Search
 
     protected virtual Result LoadGridData(DataTablePager table, GridState gridState)
     {
-      return gridState.AddData(table);
+      return gridState.AddData(table.DataTable);
     }
 
     /// <summary>Empties the form's criteria and the results.</summary>

@@ -1,0 +1,6 @@
+<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<wx:EditBox id="ebDescription" Moniker="AssetType.Description" runat="server" />
+<wx:Grid id="gAssetType" KeyField="AssetType.AssetType" runat="server">
+  <wx:GridColumn id="COMPTYPE" Moniker="AssetType.AssetType" runat="server" />
+  <wx:GridColumn id="COMPDESC" Moniker="AssetType.Description" runat="server" />
+</wx:Grid>
