@@ -17,19 +17,11 @@ namespace Welririx.UI.Web.Controls
       public CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }
     }
 
-
     /// <summary>Creates a component by moniker; the context is not used by the stand-in.</summary>
     public static IComponent NewComponent(string moniker, object context, IAccessUser user)
     {
       return NewComponent(moniker, user);
     }
 
-    /// <summary>Creates the component class of an interface: "IName" is implemented by "Name" of its namespace.</summary>
-    public static T NewComponent<T>() where T : class
-    {
-      Type t = typeof(T);
-      string moniker = t.IsInterface && t.Name.StartsWith("I") ? t.Namespace + "." + t.Name.Substring(1) : t.FullName;
-      return (T) NewComponent(moniker, (IAccessUser) null);
-    }
   }
 }

@@ -19,18 +19,9 @@ namespace Welririx.UI.Web
       return result;
     }
 
-
     public T FindControl<T>(string id) where T : class
     {
       return FindControl(id) as T;
-    }
-
-    /// <summary>Creates the component that implements the interface, for the applet's user.</summary>
-    public T NewComponent<T>() where T : class
-    {
-      T c = ServerApplication.NewComponent<T>();
-      ((IComponent) (object) c).CurrentUser = CurrentUser;
-      return c;
     }
 
     /// <summary>

@@ -16,25 +16,14 @@ namespace Welririx.AssetManagement
   }
 
   /// <summary>A kind of asset; its key is the asset type number.</summary>
-  public partial interface IAssetType : IComponent
+  public partial interface IAssetType
   {
-    int AssetType { get; set; }
     /// <summary>The name of the event whose handlers calculate the type's condition indexes.</summary>
     string IndexCalcEventName { get; }
   }
 
-  public partial class AssetType : DataComponent, IAssetType
+  public partial class AssetType
   {
-    public AssetType() : base("AssetType", "AssetType")
-    {
-    }
-
-    int IAssetType.AssetType
-    {
-      get { return KeyValue; }
-      set { KeyValue = value; }
-    }
-
     /// <summary>Read from the stored type each time, as callers set the key and read this at once.</summary>
     public string IndexCalcEventName
     {

@@ -91,7 +91,7 @@ namespace Welririx.AssetManagement
 
     public IComponentCode UnitOfMeasure
     {
-      get { return new ComponentCode("UnitOfMeasure", () => GetValue("UnitOfMeasure"), v => SetValue("UnitOfMeasure", v)); }
+      get { return new ComponentCode("PerformanceUnitOfMeasure", () => GetValue("UnitOfMeasure"), v => SetValue("UnitOfMeasure", v)); }
     }
 
     public double LowestValue
