@@ -1,0 +1,6 @@
+// Stand-in: more platform namespaces that the inspection files import but take no type from yet
+// (the resource manager's common objects). Each holds one internal marker.
+namespace Welririx.CommonObjects { internal static class NamespaceMarker { } }
+namespace Welririx.Objects.History { internal static class NamespaceMarker { } }
+namespace Welririx.Common.Resource { internal static class NamespaceMarker { } }
+namespace Welririx.Common.UserObjects { internal static class NamespaceMarker { } }
