@@ -1,0 +1,61 @@
+using System;
+using Welririx.Core;
+using Welririx.Core.Business;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>
+  /// What the inspection screens take from an asset type: the components and applets that hold
+  /// and show its inspections, and where its inspection access rights live.
+  /// (AssetType, its key and IAsset.AssetType are the Lookup area's; declared here the same way.)
+  /// </summary>
+  public partial interface IAssetType : IComponent
+  {
+    /// <summary>The type code, the key of the asset types table.</summary>
+    int AssetType { get; set; }
+    /// <summary>The class name of the component that holds the type's service inspections.</summary>
+    string InspectionComponentMoniker { get; }
+    /// <summary>The class name of the type's inspection type (code table) component.</summary>
+    string InspectionTypeMoniker { get; }
+    /// <summary>The applet that opens one of the type's service inspections.</summary>
+    string InspectionAppletMoniker { get; }
+    /// <summary>The access path under which the rights on the type's inspection types sit, ending in '/'.</summary>
+    string GetInspectionAccessPath();
+  }
+
+  public partial interface IAsset
+  {
+    IAssetType AssetType { get; }
+  }
+
+  public partial class Asset
+  {
+    public IAssetType AssetType { get { return Ref<AssetType>("AssetType"); } }
+  }
+
+  public partial class AssetType : DataComponent, IAssetType
+  {
+    public AssetType() : base("AssetType", "AssetType")
+    {
+    }
+
+    int IAssetType.AssetType
+    {
+      get { return KeyValue; }
+      set { KeyValue = value; }
+    }
+
+    public string InspectionComponentMoniker { get { return Get<string>("InspectionComponentMoniker"); } }
+    public string InspectionTypeMoniker { get { return Get<string>("InspectionTypeMoniker"); } }
+    public string InspectionAppletMoniker { get { return Get<string>("InspectionAppletMoniker"); } }
+
+    /// <summary>
+    /// "AssetManagement/Inspections/&lt;type code&gt;/": each inspection type's rights (View, Add,
+    /// Update, Delete) sit under it by the inspection type's code.
+    /// </summary>
+    public string GetInspectionAccessPath()
+    {
+      return "AssetManagement/Inspections/" + KeyValue + "/";
+    }
+  }
+}

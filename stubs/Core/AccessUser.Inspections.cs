@@ -1,0 +1,22 @@
+// Stand-in for the platform's signed-in user (Welririx.Core.AccessControl): the user's database
+// provider, which the data sources and schema loaders take.
+using Welririx.Core.Data;
+
+namespace Welririx.Core.AccessControl
+{
+  public partial interface IAccessUser
+  {
+    DBProvider GetProvider();
+  }
+
+  public partial class AccessUser
+  {
+    DBProvider m_Provider;
+
+    /// <summary>The provider of the user's connection; one per user.</summary>
+    public DBProvider GetProvider()
+    {
+      return m_Provider ?? (m_Provider = new DBProvider());
+    }
+  }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the platform's edit box (Welririx.UI.Web.Controls): a box with a number format
+// gives its value as a number (0 when empty) and a text box its text ("" when empty), as the
+// applets cast them.
+using Welririx.Core;
+
+namespace Welririx.UI.Web.Controls
+{
+  public partial class EditBox
+  {
+    public override object Value
+    {
+      get
+      {
+        object v = base.Value;
+        switch (Format)
+        {
+          case TextFormats.Integer:
+            return v is int ? v : Converter.CastToInt(v);
+          case TextFormats.Number:
+          case TextFormats.Decimal:
+          case TextFormats.Money:
+          case TextFormats.Percent:
+            return v is double ? v : Converter.CastToDouble(v);
+          case TextFormats.Text:
+            return v ?? "";
+          default:
+            return v;
+        }
+      }
+      set { base.Value = value; }
+    }
+  }
+}
