@@ -22,6 +22,17 @@ namespace Welririx.UI.Web
       return FindControl(id) as T;
     }
 
+    /// <summary>Reloads the rows of each grid of the view that is bound to a component from it.</summary>
+    public Result UpdateGridStates()
+    {
+      Result result = Result.Success;
+      if (Page == null) return result;
+      foreach (Controls.Grid grid in System.Linq.Enumerable.OfType<Controls.Grid>(Page.ValueControls()))
+        if (!string.IsNullOrEmpty(grid.Bind))
+          result += grid.State.Refresh(false);
+      return result;
+    }
+
     /// <summary>A control of the view by id.</summary>
     public System.Web.UI.Control GetByID(string id)
     {
