@@ -11,12 +11,10 @@ namespace Welririx.Core.AccessControl
 
   public partial class AccessUser
   {
-    DBProvider m_Provider;
-
     /// <summary>The user's database provider: the one in-memory store.</summary>
     public DBProvider UsersDefaultProvider
     {
-      get { return m_Provider ?? (m_Provider = new DBProvider()); }
+      get { return GetProvider(); }
     }
   }
 }

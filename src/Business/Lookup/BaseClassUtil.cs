@@ -11,7 +11,7 @@ namespace Welririx.AssetManagement
   /// "Welririx.AssetManagement.Water.WaterMain" names the product family (Water) and the table
   /// (WaterMain).
   /// </summary>
-  public static class BaseClassUtil
+  public static partial class BaseClassUtil
   {
     const string ModuleNamespace = "Welririx.AssetManagement.";
 
