@@ -1,0 +1,46 @@
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+
+namespace Welririx.AssetManagement.Roadway
+{
+  /// <summary>A roadway asset's versioned record: a row of Roadway keyed by the asset key.</summary>
+  public partial interface IRoadway : IComponent
+  {
+    int AssetKey { get; set; }
+    bool IsCurrent { get; }
+    int Version { get; }
+  }
+
+  public partial class Roadway : DataComponent, IRoadway
+  {
+    public Roadway() : base("Roadway", "AssetKey") { }
+
+    public int AssetKey { get { return KeyValue; } set { KeyValue = value; } }
+    public bool IsCurrent { get { return Get<bool>("IsCurrent"); } }
+    public int Version { get { return Get<int>("Version"); } }
+  }
+
+  /// <summary>An asset that lies along a roadway, between two distances in feet.</summary>
+  public partial class RoadwayAsset : DataComponent
+  {
+    public RoadwayAsset() : base("RoadwayAsset", "RoadwayAssetKey") { }
+
+    public double FeetFromEntity { get { return Get<double>("FeetFromEntity"); } }
+    public double FeetToEntity { get { return Get<double>("FeetToEntity"); } }
+    public Asset AssociatedAsset { get { return Ref<Asset>("AssociatedAsset"); } }
+  }
+
+  /// <summary>The assets along roadways, loaded by operatives.</summary>
+  public partial interface IRoadwayAssetCollection : IComponentCollection
+  {
+  }
+
+  public partial class RoadwayAssetCollection : DataComponentCollection<RoadwayAsset>, IRoadwayAssetCollection
+  {
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+}

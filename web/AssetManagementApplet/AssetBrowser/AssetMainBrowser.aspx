@@ -1,0 +1,18 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetMainBrowser" %>
+<wx:GroupBox id="gbAssetSearch" runat="server">
+  <wx:EditBox id="ACAssetParamtypecodeEB" runat="server" />
+  <wx:DropDownBox id="ACAssetParam_ddl" runat="server" />
+  <wx:EditBox id="ebDescription" Bind="Asset.UnitDesc" runat="server" />
+  <wx:EditBox id="ebArea" Bind="Asset.Area" runat="server" />
+  <wx:EditBox id="ebSubArea" Bind="Asset.SubArea" runat="server" />
+  <wx:EditBox id="ebDistrict" Bind="Asset.District" runat="server" />
+  <wx:EditBox id="ebLocation" Bind="Asset.Location" runat="server" />
+  <wx:DropDownBox id="ddbAssetStatus" runat="server" />
+  <wx:CheckBox id="cbViewWO" runat="server" />
+  <wx:SearchRange id="SRCompDate" runat="server" />
+  <wx:Button id="button1" Command="LoadTree" runat="server" />
+</wx:GroupBox>
+<wx:GroupBox id="GroupBox1" runat="server" />
+<wx:GroupBox id="gbAssetValuations" runat="server" />
+<wx:Tree id="InfoTree" runat="server" />
+<wx:UserControlContainer id="informationContainer" runat="server" />
