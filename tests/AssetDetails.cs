@@ -54,16 +54,16 @@ namespace Welririx.AssetManagement.Tests
     public void TireAtATakenPositionIsRefusedAndAnUpdateShowsTheTiresOwnUsage()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetTiresApplet 5 12000",
+        "open Welririx.AssetManagement.AssetTiresApplet 25 12000",
         "set ebPosition LF",
         "set ebPreUsage 500",
         "set ebInstUsage 10000",
         "call OnSaveTires",
-        "open Welririx.AssetManagement.AssetTiresApplet 5 12000",
+        "open Welririx.AssetManagement.AssetTiresApplet 25 12000",
         "set ebPosition LF",
         "call OnSaveTires",
         "close",
-        "open Welririx.AssetManagement.AssetTiresApplet 5 2 12000",
+        "open Welririx.AssetManagement.AssetTiresApplet 25 2 12000",
         "show ebTotalUsg");
       Assert.Contains("validation ebPosition: The asset already has a tire at this position.", output);
       Assert.EndsWith("ebTotalUsg = 2500", output.Trim());
@@ -73,7 +73,7 @@ namespace Welririx.AssetManagement.Tests
     public void FuelUsageUpdateShowsAverageSincePreviousFillAndDeleteRemovesTheRow()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetFuelUsagesApplet 5 MI",
+        "open Welririx.AssetManagement.AssetFuelUsagesApplet 25 MI",
         "call OnFuelAdd",
         "set ebDateFilled 2026-01-10",
         "set ebUnits 20",

@@ -7,7 +7,7 @@ namespace Welririx.AssetManagement.AssetValuation
   /// <summary>
   /// A valuation of an asset on a date; the effective ones count in the asset's life history.
   /// </summary>
-  public interface IAssetValuation : IComponent
+  public partial interface IAssetValuation : IComponent
   {
     int ValuationKey { get; set; }
     IAsset Asset { get; }

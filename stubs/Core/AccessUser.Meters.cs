@@ -1,23 +1,27 @@
-// Stand-in for the platform's signed-in user (Welririx.Core.AccessControl): access rights by
-// right id or by path. The host's user holds every right; licence checks stay answering false.
+// Stand-in for the platform's signed-in user (Welririx.Core.AccessControl): access rights by path.
+// A right is held unless a row of the store's DeniedRight table (User, Path) takes it away;
+// licence checks stay answering false.
+using System;
+using System.Linq;
+using Welririx.Core.Data;
+
 namespace Welririx.Core.AccessControl
 {
   public partial interface IAccessUser
   {
-    bool HasAccess(int rightId);
     bool HasAccess(params string[] path);
   }
 
   public partial class AccessUser
   {
-    public bool HasAccess(int rightId)
-    {
-      return true;
-    }
-
     public bool HasAccess(params string[] path)
     {
-      return path != null && path.Length > 0;
+      if (path == null || path.Length == 0)
+        return false;
+      string joined = string.Join("/", path);
+      return !DataStore.HasTable("DeniedRight") || !DataStore.Table("DeniedRight").Any(r =>
+        string.Equals(Converter.CastToString(DataStore.Get(r, "Path")), joined, StringComparison.OrdinalIgnoreCase)
+        && string.Equals(Converter.CastToString(DataStore.Get(r, "User")), UserName, StringComparison.OrdinalIgnoreCase));
     }
   }
 }

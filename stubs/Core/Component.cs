@@ -225,12 +225,21 @@ namespace Welririx.Core.Business
   /// <summary>Reads and writes dotted property paths of objects, converting the value set.</summary>
   public static partial class PropertyPath
   {
+    /// <summary>The public property of the name, or one its interfaces declare (an explicit implementation).</summary>
+    public static System.Reflection.PropertyInfo Find(Type type, string name)
+    {
+      System.Reflection.PropertyInfo p = null;
+      try { p = type.GetProperty(name); }
+      catch (System.Reflection.AmbiguousMatchException) { p = type.GetProperties().First(x => x.Name == name); }
+      return p ?? type.GetInterfaces().Select(i => i.GetProperty(name)).FirstOrDefault(x => x != null);
+    }
+
     public static object Get(object target, string path)
     {
       foreach (string part in path.Split('.'))
       {
         if (target == null) return null;
-        var p = target.GetType().GetProperty(part);
+        var p = Find(target.GetType(), part);
         if (p == null) throw new ArgumentException("No property " + part + " on " + target.GetType().Name);
         target = p.GetValue(target, null);
       }
@@ -243,7 +252,7 @@ namespace Welririx.Core.Business
       if (dot >= 0) target = Get(target, path.Substring(0, dot));
       string name = path.Substring(dot + 1);
       if (target == null) throw new ArgumentException("Nothing to set " + path + " on");
-      var p = target.GetType().GetProperty(name);
+      var p = Find(target.GetType(), name);
       if (p == null) throw new ArgumentException("No property " + name + " on " + target.GetType().Name);
       p.SetValue(target, Converter.ConvertToType(value, p.PropertyType), null);
     }

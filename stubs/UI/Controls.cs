@@ -115,7 +115,7 @@ namespace Welririx.UI.Web.Controls
       foreach (string part in path.Split('.'))
       {
         if (target == null) return null;
-        var p = target.GetType().GetProperty(part);
+        var p = Welririx.Core.Business.PropertyPath.Find(target.GetType(), part);
         if (p == null) throw new ArgumentException("No property " + part + " on " + target.GetType().Name);
         target = p.GetValue(target, null);
       }
@@ -128,7 +128,7 @@ namespace Welririx.UI.Web.Controls
       for (int i = 0; i < parts.Length - 1 && target != null; i++)
         target = GetPath(target, parts[i]);
       if (target == null) throw new ArgumentException("Nothing to set " + path + " on");
-      var p = target.GetType().GetProperty(parts[parts.Length - 1]);
+      var p = Welririx.Core.Business.PropertyPath.Find(target.GetType(), parts[parts.Length - 1]);
       if (p == null) throw new ArgumentException("No property " + parts[parts.Length - 1] + " on " + target.GetType().Name);
       p.SetValue(target, Converter.ConvertToType(value, p.PropertyType), null);
     }

@@ -9,9 +9,7 @@ namespace Welririx.UI.Web.Controls
 {
   public static partial class ServerApplication
   {
-    public static readonly SystemConfiguration SysConfig = new SystemConfiguration();
-
-    public partial class SystemConfiguration
+    public partial class SystemConfig
     {
       /// <summary>The site's culture: the culture the process runs in.</summary>
       public CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }

@@ -1,0 +1,44 @@
+using System;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>What the browsers read of an asset: its location fields.</summary>
+  public partial interface IAsset
+  {
+    string Area { get; set; }
+    string SubArea { get; set; }
+    string District { get; set; }
+    string Location { get; set; }
+  }
+
+  /// <summary>An asset as other modules hand it over.</summary>
+  public partial interface IBaseAsset : IComponent
+  {
+    int AssetKey { get; set; }
+  }
+
+  public partial class Asset
+  {
+    public string Area { get { return Get<string>("Area"); } set { SetValue("Area", value); } }
+    public string SubArea { get { return Get<string>("SubArea"); } set { SetValue("SubArea", value); } }
+    public string District { get { return Get<string>("District"); } set { SetValue("District", value); } }
+    public string Location { get { return Get<string>("Location"); } set { SetValue("Location", value); } }
+  }
+
+  /// <summary>Assets loaded by a filter, as the browser lists the children of a node.</summary>
+  public partial interface IAssetCollection : IComponentCollection
+  {
+  }
+
+  public partial class AssetCollection : DataComponentCollection<Asset>, IAssetCollection
+  {
+    /// <summary>With no filter, all assets.</summary>
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+}
