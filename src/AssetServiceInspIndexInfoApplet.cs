@@ -3,6 +3,7 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
+using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 
 

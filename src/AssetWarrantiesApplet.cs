@@ -2,6 +2,7 @@ using System;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
+using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Security;
 using Welririx.Localization;

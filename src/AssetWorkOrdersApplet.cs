@@ -2,6 +2,7 @@ using System;
 using Welririx.Core;
 using Welririx.Utilities;
 using Welririx.UI.Web;
+using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Core.Data;
 using Welririx.Security;

@@ -17,7 +17,6 @@ namespace Welririx.AssetManagement
 	using Welririx.Core.Resources;
 	using Welririx.Core.ServerApplication;
     using Welririx.UI.Web.Controls.Editor;
-    using Welririx.AssetManagement.Type;
     using Welririx.AssetManagement.Inspection;
     /// <summary>
     ///	Summary description for InspectionTypePopup.

@@ -19,7 +19,6 @@ namespace Welririx.AssetManagement
     using Welririx.Resources;
     using Welririx.Core.Resources;
     using Welririx.Core.ServerApplication;
-    using Welririx.AssetManagement.Type;
     using Welririx.AssetManagement.Inspection;
 
     /// <summary>

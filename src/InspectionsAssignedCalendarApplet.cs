@@ -6,7 +6,6 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.Core.Calendar;
 using Welririx.Core.Business;
-using Welririx.AssetManagement.Type;
 using Welririx.AssetManagement.Inspection;
 namespace Welririx.AssetManagement
 {

@@ -100,7 +100,7 @@ namespace Welririx.AssetManagement
                 string sTitle = string.Empty;
                 // A localised title replaces DefaultTitle only when one was found; an empty string
                 // keeps the existing default.
-                result += ServerApplication.Strings.LoadLocalString(out sTitle, this, "WindowTitle");
+                result += ServerApplication.Strings.LoadLocalString(ref sTitle, this, "WindowTitle");
                 if (!(string.IsNullOrEmpty(sTitle)))
                     DefaultTitle = sTitle;
 
@@ -310,9 +310,8 @@ namespace Welririx.AssetManagement
 
             Result result = Result.Success;
             string message = p_sMessageID;
-            // message starts as the ID but is overwritten by the out parameter, so the ID is never
-            // shown as a fallback.
-            result += ServerApplication.Strings.LoadLocalString(out message, this, p_sMessageID);
+            // message starts as the ID; the local string replaces it when one is found.
+            result += ServerApplication.Strings.LoadLocalString(ref message, this, p_sMessageID);
 
             if (result.IsSuccess)
             {

@@ -479,8 +479,8 @@ namespace Welririx.AssetManagement
             
             Result result = Result.Success;
             string message = p_sMessageID;
-            // The out parameter replaces message, so a failed lookup does not show the raw ID.
-            result += ServerApplication.Strings.LoadLocalString(out message, this, p_sMessageID);
+            // message starts as the ID; the local string replaces it when one is found.
+            result += ServerApplication.Strings.LoadLocalString(ref message, this, p_sMessageID);
 
             if (result.IsSuccess)
             {

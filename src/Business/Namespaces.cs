@@ -21,7 +21,6 @@ namespace Welririx.AssetManagement.Storm { internal static class NamespaceMarker
 namespace Welririx.AssetManagement.Street { internal static class NamespaceMarker { } }
 namespace Welririx.AssetManagement.Tool { internal static class NamespaceMarker { } }
 namespace Welririx.AssetManagement.Tracking { internal static class NamespaceMarker { } }
-namespace Welririx.AssetManagement.Type { internal static class NamespaceMarker { } }
 namespace Welririx.AssetManagement.UsageArea { internal static class NamespaceMarker { } }
 namespace Welririx.AssetManagement.WEBLib.PLANT { internal static class NamespaceMarker { } }
 namespace Welririx.AssetManagement.Water { internal static class NamespaceMarker { } }

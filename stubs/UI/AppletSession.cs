@@ -10,6 +10,7 @@ using System.Reflection;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web
 {

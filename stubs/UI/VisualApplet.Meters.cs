@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using Welririx.Core;
 using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web
 {

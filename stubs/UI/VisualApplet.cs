@@ -10,12 +10,10 @@ using Welririx.Core.Business;
 using Welririx.Localization;
 using Welririx.Core.AccessControl;
 using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web
 {
-  /// <summary>A parent's callback; it gets what the child handed back when it closed.</summary>
-  public delegate Result EventDelegate(params object[] args);
-
   /// <summary>A handle on another applet of the session.</summary>
   public partial class VisualDelegate
   {
@@ -70,7 +68,11 @@ namespace Welririx.UI.Web
 
     public int Count { get { return m_Items.Count; } }
     public void Add(IComponent component, string id) { m_Items[id] = component; }
-    public void Clear() { m_Items.Clear(); }
+    public Result Clear()
+    {
+      m_Items.Clear();
+      return Result.Success;
+    }
 
     public IComponent GetByID(string id)
     {
