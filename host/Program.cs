@@ -8,6 +8,7 @@
 //   call <Method>[@controlId] [args]  a command on the top window's applet, fired by the control
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
+//   answer <yes|no|ok|cancel>   answer the open message box; its callback gets true for yes/ok
 // Arguments that parse as int, double or bool are passed as such; "..." keeps spaces.
 using System;
 using System.Collections.Generic;
@@ -77,6 +78,7 @@ namespace Welririx.AssetManagement.Host
         case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
         case "call": result = Need(words, 2) ?? Call(words[1], rest); break;
         case "close": result = m_Session.CloseCurrent(); break;
+        case "answer": result = Need(words, 2) ?? m_Session.Answer(Regex.IsMatch(words[1], "^(yes|ok|true)$", RegexOptions.IgnoreCase)); break;
         case "show":
           foreach (string s in m_Session.Show(words.Count > 1 ? words[1] : null))
             m_Out.WriteLine(s);

@@ -73,6 +73,27 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
+    /// <summary>A message box waiting for the user's answer, and the callback the answer goes to.</summary>
+    internal void AwaitAnswer(VisualApplet applet, EventDelegate callback)
+    {
+      m_Asking = applet;
+      m_Answer = callback;
+    }
+
+    VisualApplet m_Asking;
+    EventDelegate m_Answer;
+
+    /// <summary>The user answers the open message box: Yes or OK is true, No or Cancel false.</summary>
+    public Result Answer(bool yes)
+    {
+      VisualApplet applet = m_Asking;
+      EventDelegate callback = m_Answer;
+      m_Asking = null;
+      m_Answer = null;
+      if (callback == null) return new Result(this, 1, ResultSeverity.Error, "No message box waits for an answer");
+      return Event(applet, () => callback(yes));
+    }
+
     /// <summary>The user deletes a grid row (by position) in the top window; its key goes to DeletedKeys.</summary>
     public Result DeleteRow(string gridId, int row)
     {
@@ -195,6 +216,7 @@ namespace Welririx.UI.Web
       foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.ViewUrl != null && a.Page == null).ToList())
       {
         Page page = ViewLoader.Load(a.ViewUrl);
+        page.CurrentUser = Context.CurrentUser;
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
         {
           Controls.Grid grid = g;
@@ -232,7 +254,9 @@ namespace Welririx.UI.Web
         contained.ViewUrlPending = null;
       }
       child.DoRetrieveStateSettings();
-      return child.DoInitialLoad();
+      Result result = child.DoInitialLoad();
+      RenderContained(child);
+      return result;
     }
 
     /// <summary>Writes the posted control values to the components they are bound to.</summary>
@@ -253,6 +277,25 @@ namespace Welririx.UI.Web
     {
       foreach (ValueControl c in applet.Page.ValueControls().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
         c.Value = applet.GetComponentProperty(c.Bind);
+    }
+
+    /// <summary>Shows a contained child's bound values in the controls of its container.</summary>
+    static void RenderContained(VisualApplet child)
+    {
+      System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
+      if (container == null) return;
+      foreach (ValueControl c in Walk(container).OfType<ValueControl>().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
+        if (child.CompList.GetByID(c.Bind.Split('.')[0]) != null)
+          c.Value = child.GetComponentProperty(c.Bind);
+    }
+
+    static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
+    {
+      foreach (System.Web.UI.Control child in c.Controls)
+      {
+        yield return child;
+        foreach (var d in Walk(child)) yield return d;
+      }
     }
 
     internal Result Close(VisualApplet applet, object[] values)

@@ -5,7 +5,7 @@ namespace Welririx.UI.Web.Controls
 {
   public partial class Page
   {
-    /// <summary>The user the page serves; the stand-in's pages are built before an applet holds them, so it is not known.</summary>
-    public IAccessUser CurrentUser { get { return null; } }
+    /// <summary>The user the page serves; the applet host sets it when it loads the page.</summary>
+    public IAccessUser CurrentUser { get; internal set; }
   }
 }

@@ -39,8 +39,15 @@ namespace Welririx.UI.Web.Controls
       string text = ReadView(url);
       Match m = s_Inherits.Match(text);
       Type pageType = m.Success ? FindType(m.Groups[2].Value) : typeof(Page);
-      if (pageType == null || !typeof(Page).IsAssignableFrom(pageType))
-        throw new InvalidOperationException(url + ": " + (m.Success ? m.Groups[2].Value : "?") + " is not a page class");
+      if (pageType == null)
+        throw new InvalidOperationException(url + ": no class " + m.Groups[2].Value);
+      if (!typeof(Page).IsAssignableFrom(pageType) || pageType.IsAbstract)
+      {
+        // A window that shows a user control: the control sits on a plain page.
+        var host = new Page { ViewPath = url };
+        LoadInto(host, url, "");
+        return host;
+      }
       var page = (Page) Activator.CreateInstance(pageType);
       page.ViewPath = url;
       Build(url, text, page, "");
@@ -56,7 +63,7 @@ namespace Welririx.UI.Web.Controls
       string text = ReadView(url);
       Match m = s_Inherits.Match(text);
       Type type = m.Success ? FindType(m.Groups[2].Value) : null;
-      if (type == null || !typeof(System.Web.UI.Control).IsAssignableFrom(type))
+      if (type == null || !typeof(System.Web.UI.Control).IsAssignableFrom(type) || type.IsAbstract || typeof(Page).IsAssignableFrom(type))
         type = typeof(System.Web.UI.Control);
       var control = (System.Web.UI.Control) Activator.CreateInstance(type);
       Build(url, text, control, prefix ?? "");
@@ -87,6 +94,12 @@ namespace Welririx.UI.Web.Controls
         Type ct = FindType("Welririx.UI.Web.Controls." + t.Groups[3].Value);
         if (ct == null)
           throw new InvalidOperationException(url + ": no control class " + t.Groups[3].Value);
+        if (!typeof(System.Web.UI.Control).IsAssignableFrom(ct))
+        {
+          // An item of its parent's list, such as a drop-down's items.
+          AddItem(url, stack.Peek(), ct, t.Groups[4].Value);
+          continue;
+        }
         var control = (System.Web.UI.Control) Activator.CreateInstance(ct);
         string id = null;
         foreach (Match a in s_Attr.Matches(t.Groups[4].Value))
@@ -112,6 +125,23 @@ namespace Welririx.UI.Web.Controls
         if (f != null && f.FieldType.IsInstanceOfType(control))
           f.SetValue(root, control);
       }
+    }
+
+    static void AddItem(string url, System.Web.UI.Control parent, Type type, string attributes)
+    {
+      object item = Activator.CreateInstance(type);
+      foreach (Match a in s_Attr.Matches(attributes))
+      {
+        PropertyInfo p = type.GetProperty(a.Groups[1].Value, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+        if (p == null)
+          throw new InvalidOperationException(url + ": " + type.Name + " has no property " + a.Groups[1].Value);
+        p.SetValue(item, AttributeValue(a.Groups[2].Value, p.PropertyType), null);
+      }
+      PropertyInfo items = parent.GetType().GetProperty("Items");
+      MethodInfo add = items == null ? null : items.PropertyType.GetMethod("Add", new[] { type });
+      if (add == null)
+        throw new InvalidOperationException(url + ": " + parent.GetType().Name + " takes no " + type.Name);
+      add.Invoke(items.GetValue(parent, null), new[] { item });
     }
 
     /// <summary>An attribute's text as the property's type: units ("120px"), enums by name, the rest as the converter casts.</summary>

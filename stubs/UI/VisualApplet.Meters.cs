@@ -35,6 +35,7 @@ namespace Welririx.UI.Web
       string answer = callback == null ? "" : " -> " + callback.Method.Name;
       string extra = buttons == null || buttons.Length == 0 ? "" : "; " + string.Join(", ", buttons.Select(b => b.ToString()));
       Session.Send("message box (" + type + extra + answer + "): " + message);
+      if (callback != null) Session.AwaitAnswer(this, callback);
       return Result.Success;
     }
   }
