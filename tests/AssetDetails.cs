@@ -93,5 +93,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("ebAveUsg = 20", output);
       Assert.EndsWith("gFuelUsage = 1 row(s)" + System.Environment.NewLine + "  [0] key=3 Filled=2026-01-20 Units=25 TotalUsage=1500", output.Trim());
     }
+
+    [Fact]
+    public void FailuresListOnlyFailureWorkOrdersAndWorkOrdersSearchByActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetFailuresApplet 600",
+        "open Welririx.AssetManagement.AssetWorkOrdersApplet 600",
+        "set ebActivity FL",
+        "call PerformSearch");
+      Assert.Contains("value gFailures = 2 row(s)", output);
+      Assert.DoesNotContain("gcWorkNum=602", output);
+      Assert.Contains("value EB10YrFailure = 2", output);
+      Assert.EndsWith("value gdSearch = 1 row(s)" + System.Environment.NewLine + "  [0] key=602 gcWorkOrderNumber=602 gcActivity=FLUSH gcInitiatedDateTime=2026-01-05 gcCompletedDateTime=2026-01-06", output.Trim());
+    }
   }
 }

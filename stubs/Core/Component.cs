@@ -16,6 +16,8 @@ namespace Welririx.Core.Business
     /// <summary>The component's class name, as NewComponent takes it.</summary>
     string MonikerName { get; }
     int PrimaryKey { get; set; }
+    /// <summary>When the component was first stored.</summary>
+    DateTime AddedDateTime { get; }
     object GetProperty(string path);
     T GetProperty<T>(string path);
     Result SetProperty(string path, object value);
@@ -54,6 +56,7 @@ namespace Welririx.Core.Business
     public IAccessUser CurrentUser { get; set; }
     public string MonikerName { get { return GetType().FullName; } }
     public abstract int PrimaryKey { get; set; }
+    public virtual DateTime AddedDateTime { get { return DateTime.MinValue; } }
 
     public abstract Result Load();
     public abstract Result LoadByKey();
@@ -127,8 +130,8 @@ namespace Welririx.Core.Business
     protected T Get<T>(string field) { return (T) Converter.ConvertToType(GetValue(field), typeof(T)); }
 
     /// <summary>
-    /// The component that a column refers to by key. A key set on it goes into the column when
-    /// the component is stored.
+    /// The component that a column refers to by key, loaded from its row when there is one. A key
+    /// set on it goes into the column when the component is stored.
     /// </summary>
     protected T Ref<T>(string column) where T : DataComponent, new()
     {
@@ -136,7 +139,12 @@ namespace Welririx.Core.Business
       if (!m_Refs.TryGetValue(column, out r))
       {
         r = new T();
-        r.KeyValue = Converter.CastToInt(GetValue(column));
+        int key = Converter.CastToInt(GetValue(column));
+        StoreRow row = key > 0 ? DataStore.Find(r.m_Table, r.m_KeyField, key) : null;
+        if (row != null)
+          r.LoadFrom(row);
+        else
+          r.KeyValue = key;
         m_Refs[column] = r;
       }
       r.CurrentUser = CurrentUser;
@@ -192,9 +200,13 @@ namespace Welririx.Core.Business
     /// <summary>Stores the values as a new row under the next free key.</summary>
     public override Result Add() { return Insert(); }
 
+    public override DateTime AddedDateTime { get { return Get<DateTime>("AddedDateTime"); } }
+
     protected Result Insert()
     {
       StoreRefs();
+      if (GetValue("AddedDateTime") == null)
+        SetValue("AddedDateTime", DateTime.Now);
       KeyValue = DataStore.NextKey(m_Table, m_KeyField);
       DataStore.Table(m_Table).Add(new StoreRow(Values));
       return Result.Success;

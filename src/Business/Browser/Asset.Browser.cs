@@ -31,14 +31,24 @@ namespace Welririx.AssetManagement
   /// <summary>Assets loaded by a filter, as the browser lists the children of a node.</summary>
   public partial interface IAssetCollection : IComponentCollection
   {
+    /// <summary>Loads only assets of this type, when set.</summary>
+    int AssetType { get; set; }
+    /// <summary>Loads only assets of this unit type, when set.</summary>
+    string UnitType { get; set; }
   }
 
   public partial class AssetCollection : DataComponentCollection<Asset>, IAssetCollection
   {
-    /// <summary>With no filter, all assets.</summary>
+    public int AssetType { get; set; }
+    public string UnitType { get; set; }
+
+    /// <summary>The assets of the type and unit type set; with no filter, all assets.</summary>
     public override Result Load()
     {
-      return LoadWhere(row => true);
+      int type = AssetType;
+      string unit = UnitType;
+      return LoadWhere(row => (type <= 0 || Converter.CastToInt(DataStore.Get(row, "AssetType")) == type)
+        && (string.IsNullOrEmpty(unit) || Converter.CastToString(DataStore.Get(row, "UnitType")).TrimEnd() == unit));
     }
   }
 }
