@@ -107,5 +107,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value EB10YrFailure = 2", output);
       Assert.EndsWith("value gdSearch = 1 row(s)" + System.Environment.NewLine + "  [0] key=602 gcWorkOrderNumber=602 gcActivity=FLUSH gcInitiatedDateTime=2026-01-05 gcCompletedDateTime=2026-01-06", output.Trim());
     }
+
+    [Fact]
+    public void NewLocationEndsTheCurrentStayAndAPositionBeyondTheAddressIsRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLocationHistoryApplet 600 17 Welririx.AssetManagement.Asset",
+        "call OnAddLocationHistory",
+        "set AddressControl1 600",
+        "set EBPosition 2",
+        "set EBInstalled 2020-01-01",
+        "call OnLocationHistoryClosed",
+        "call OnAddLocationHistory",
+        "set AddressControl1 600",
+        "set EBPosition 5",
+        "set EBInstalled 2022-01-01",
+        "call OnLocationHistoryClosed",
+        "set EBPosition 1",
+        "call OnLocationHistoryClosed");
+      Assert.Contains("validation EBPosition: The address has no such position.", output);
+      Assert.Contains("[0] key=2 Address=600 Position=2 Installed=2020-01-01 Removed=2022-01-01", output);
+      Assert.EndsWith("[1] key=3 Address=600 Position=1 Installed=2022-01-01 Removed=0001-01-01", output.Trim());
+    }
   }
 }

@@ -24,6 +24,7 @@ namespace Welririx.Core.Business
     Result Load();
     Result LoadByKey();
     Result LoadByID();
+    void SetDirty();
     Result Add();
     Result Update();
     Result Delete();
@@ -60,7 +61,12 @@ namespace Welririx.Core.Business
 
     public abstract Result Load();
     public abstract Result LoadByKey();
-    public Result LoadByID() { return LoadByKey(); }
+    /// <summary>Loads the component by what identifies it; its key unless the component says otherwise.</summary>
+    public virtual Result LoadByID() { return LoadByKey(); }
+
+    /// <summary>Marks the component as changed by its caller, so a store writes it.</summary>
+    public void SetDirty() { IsDirty = true; }
+    public bool IsDirty { get; private set; }
     public abstract Result Add();
     public abstract Result Update();
     public abstract Result Delete();

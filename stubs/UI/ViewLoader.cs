@@ -79,8 +79,15 @@ namespace Welririx.UI.Web.Controls
       return File.ReadAllText(file);
     }
 
+    static readonly Regex s_Register = new Regex(@"<%@\s*Register\b[^%]*\bTagPrefix\s*=\s*""(\w+)""[^%]*\bNamespace\s*=\s*""([\w.]+)""", RegexOptions.IgnoreCase);
+
     static void Build(string url, string text, System.Web.UI.Control root, string prefix)
     {
+      // Tag prefixes name the namespaces of the control classes, as the Register directive says;
+      // any prefix not registered names the platform's controls.
+      var namespaces = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+      foreach (Match r in s_Register.Matches(text))
+        namespaces[r.Groups[1].Value] = r.Groups[2].Value;
       Type rootType = root.GetType();
       var stack = new System.Collections.Generic.Stack<System.Web.UI.Control>();
       stack.Push(root);
@@ -91,7 +98,9 @@ namespace Welririx.UI.Web.Controls
           if (stack.Count > 1 && stack.Peek().GetType().Name == t.Groups[3].Value) stack.Pop();
           continue;
         }
-        Type ct = FindType("Welririx.UI.Web.Controls." + t.Groups[3].Value);
+        string ns;
+        if (!namespaces.TryGetValue(t.Groups[2].Value, out ns)) ns = "Welririx.UI.Web.Controls";
+        Type ct = FindType(ns + "." + t.Groups[3].Value);
         if (ct == null)
           throw new InvalidOperationException(url + ": no control class " + t.Groups[3].Value);
         if (!typeof(System.Web.UI.Control).IsAssignableFrom(ct))

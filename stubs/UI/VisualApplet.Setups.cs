@@ -30,7 +30,7 @@ namespace Welririx.UI.Web
     /// </summary>
     public Result CloseModalView(bool ok, params object[] values)
     {
-      return Session.Close(this, values ?? new object[0]);
+      return CloseModalView(values ?? new object[0]);
     }
   }
 }

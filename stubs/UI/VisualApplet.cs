@@ -190,8 +190,14 @@ namespace Welririx.UI.Web
     public Result OpenWindow(string url, int width, int height) { return OpenView(url, "window", null); }
     public Result OpenModalWindow(string url, int width, int height, string title) { return OpenView(url, "modal window", title); }
 
+    /// <summary>The windows the applet opened earlier that its modal popups cover, innermost last.</summary>
+    internal readonly List<KeyValuePair<string, Page>> CoveredWindows = new List<KeyValuePair<string, Page>>();
+
     Result OpenView(string url, string kind, string title)
     {
+      // A modal window over a page the applet already shows is a popup of its own.
+      if (kind == "modal window" && Page != null && ContainerId == null)
+        CoveredWindows.Add(new KeyValuePair<string, Page>(ViewUrl, Page));
       ViewUrl = url;
       Page = null;
       Session.Send(kind + " " + url + (string.IsNullOrEmpty(title) ? "" : " \"" + title + "\""));
@@ -202,7 +208,21 @@ namespace Welririx.UI.Web
     public Result SetViewPage(string url) { return OpenView(url, "view", null); }
 
     /// <summary>Closes this applet's window and hands the values to the parent's callback.</summary>
-    public Result CloseModalView(params object[] values) { return Session.Close(this, values); }
+    public Result CloseModalView(params object[] values)
+    {
+      if (CoveredWindows.Count == 0)
+        return Session.Close(this, values);
+      // The applet's own popup closes; the value names the method that refreshes the window below.
+      Session.Send("closed " + ViewUrl);
+      KeyValuePair<string, Page> below = CoveredWindows[CoveredWindows.Count - 1];
+      CoveredWindows.RemoveAt(CoveredWindows.Count - 1);
+      ViewUrl = below.Key;
+      Page = below.Value;
+      string rule = values != null && values.Length > 0 ? values[0] as string : null;
+      return rule != null && GetType().GetMethod(rule, Type.EmptyTypes) != null
+        ? AppletSession.Invoke(this, rule, new object[0])
+        : Result.Success;
+    }
     public Result CloseView(params object[] values) { return Session.Close(this, values); }
 
     /// <summary>Opens another applet in a window of its own, with no callback.</summary>

@@ -42,13 +42,15 @@ namespace Welririx.AssetManagement
     public int AssetType { get; set; }
     public string UnitType { get; set; }
 
-    /// <summary>The assets of the type and unit type set; with no filter, all assets.</summary>
+    /// <summary>The assets of the type, unit type and address set; with no filter, all assets.</summary>
     public override Result Load()
     {
       int type = AssetType;
       string unit = UnitType;
+      int address = Address;
       return LoadWhere(row => (type <= 0 || Converter.CastToInt(DataStore.Get(row, "AssetType")) == type)
-        && (string.IsNullOrEmpty(unit) || Converter.CastToString(DataStore.Get(row, "UnitType")).TrimEnd() == unit));
+        && (string.IsNullOrEmpty(unit) || Converter.CastToString(DataStore.Get(row, "UnitType")).TrimEnd() == unit)
+        && (address <= 0 || Converter.CastToInt(DataStore.Get(row, "Address")) == address));
     }
   }
 }
