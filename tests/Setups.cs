@@ -100,5 +100,37 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic rating", output);
       Assert.EndsWith("eventNameEditBox = Hydraulic rating", output.Trim());
     }
+  
+
+    [Fact]
+    public void AssetGroupViewerDetachesSelectedAndRemovesExpiredAssets()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupViewerApplet 500",
+        "select gridGroupAssets 2",
+        "call DetachAssets",
+        "call RemoveExpiredAssets",
+        "show gridGroupAssets");
+      string shown = output.Substring(output.LastIndexOf("> show gridGroupAssets"));
+      Assert.Contains("ebAssetGroupID = BIRCH", output);
+      Assert.Contains("gridGroupAssets = 1 row(s)", shown);
+      Assert.Contains("gcAssetID=PS-510", shown);
+      Assert.DoesNotContain("P-511", shown);
+      Assert.DoesNotContain("P-510", shown);
+    }
+
+    [Fact]
+    public void AssetGroupSaveRefusesEmptyGroupAndTakenId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupApplet",
+        "set ebAssetGroupID PINE",
+        "call SaveAssetGroupRule",
+        "set ebAssetGroupID birch",
+        "call SaveAssetGroupRule");
+      Assert.Contains("validation gridGroupAssets: No asset has been added to the asset group.", output);
+      Assert.Contains("validation ebAssetGroupID: birch already exists.", output);
+      Assert.DoesNotContain("CreateAssetGroupSaved", output);
+    }
   }
 }

@@ -9,3 +9,12 @@ namespace Welririx.UI.Web.Controls
     public IAccessUser CurrentUser { get; internal set; }
   }
 }
+
+namespace Welririx.UI.Web.Controls
+{
+  public partial class Page
+  {
+    /// <summary>The class name of the applet that serves the page, as the page names it.</summary>
+    public string Applet { get; set; }
+  }
+}

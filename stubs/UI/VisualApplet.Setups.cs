@@ -1,7 +1,10 @@
 // Stand-in for the platform's applet classes (Welririx.UI.Web): local strings with arguments,
 // typed state values and controls, components created by interface type or added by moniker, and
-// closing a window with a flag before the values handed to the parent.
+// closing a window with a flag before the values handed to the parent; the rows the user deleted
+// from a grid bound to a collection; the end of a grid's rearrange dialog; the request's page.
 using System;
+using System.Collections;
+using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
@@ -31,6 +34,49 @@ namespace Welririx.UI.Web
     public Result CloseModalView(bool ok, params object[] values)
     {
       return Session.Close(this, values ?? new object[0]);
+    }
+  
+    /// <summary>
+    /// Takes the items whose keys the user deleted from the grid out of the collection the grid is
+    /// bound to (they were not stored yet, or are stored by the owner's save), then reloads the grid.
+    /// </summary>
+    public Result HandleDeleteGridRowsEvent(GridState grid)
+    {
+      if (grid == null)
+        return new Result(this, 1, ResultSeverity.Error, "No grid state.");
+      Controls.Grid g = grid.Grid;
+      IEnumerable items = g == null || g.Source == null ? null : g.Source();
+      var remover = items as IItemListRemover;
+      if (remover == null || string.IsNullOrEmpty(g.KeyField))
+        return new Result(this, 1, ResultSeverity.Error, "Grid " + grid.ID + " is bound to no collection.");
+      var keys = grid.DeletedKeys.Select(k => Converter.CastToString(k)).ToList();
+      foreach (object item in items.Cast<object>().ToList())
+      {
+        if (keys.Contains(Converter.CastToString(Binding.GetPath(item, g.KeyField))))
+          remover.RemoveFromList(item);
+      }
+      grid.AcceptEdits();
+      return grid.Refresh(false);
+    }
+
+    /// <summary>The grid rearrange dialog closed: the view's bound grids show their rows in the new order.</summary>
+    public virtual Result GridRearrangeClosed(params object[] args)
+    {
+      Result result = Result.Success;
+      if (Page == null) return result;
+      foreach (Controls.Grid g in Page.ValueControls().OfType<Controls.Grid>().Where(x => !string.IsNullOrEmpty(x.Bind)))
+        result += g.State.Refresh(false);
+      return result;
+    }
+  }
+
+  public partial class VisualContext
+  {
+    /// <summary>The page the request came from (the applet host sets it when it loads the view).</summary>
+    public Page Page
+    {
+      get { return ViewPage; }
+      internal set { ViewPage = value; }
     }
   }
 }

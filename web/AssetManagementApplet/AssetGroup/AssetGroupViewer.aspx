@@ -1,0 +1,9 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetGroupViewerPage" %>
+<wx:EditBox id="ebAssetGroupID" Bind="AssetGroup.AssetGroupID" runat="server" />
+<wx:EditBox id="ebDescription" Bind="AssetGroup.Description" runat="server" />
+<wx:Grid id="gridGroupAssets" Bind="AssetGroup.GroupAssets" KeyField="GroupItemKey" MultiSelect="true" runat="server">
+  <wx:GridColumn id="gcComponentOrder" Bind="ComponentOrder" runat="server" />
+  <wx:GridColumn id="gcGroupItemKey" Bind="GroupItemKey" runat="server" />
+  <wx:GridColumn id="gcAssetID" Bind="AssetID" runat="server" />
+  <wx:GridColumn id="gcAssetType" Bind="AssetTypeDescription" runat="server" />
+</wx:Grid>
