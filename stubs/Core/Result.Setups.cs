@@ -17,6 +17,11 @@ namespace Welririx.Core
     {
     }
 
+    /// <summary>A result known by its code alone, without a description.</summary>
+    public Result(long code, ResultSeverity severity) : this(null, code, severity, "")
+    {
+    }
+
     /// <summary>The exception the result reports, if any.</summary>
     public Exception Error { get; private set; }
   }

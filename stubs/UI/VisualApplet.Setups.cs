@@ -22,6 +22,9 @@ namespace Welririx.UI.Web
       return result;
     }
 
+    /// <summary>The file extension of the site's pages.</summary>
+    protected const string ASPXExtension = ".aspx";
+
     public T FindControl<T>(string id) where T : class
     {
       return FindControl(id) as T;
