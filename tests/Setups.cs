@@ -132,5 +132,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ebAssetGroupID: birch already exists.", output);
       Assert.DoesNotContain("CreateAssetGroupSaved", output);
     }
+
+    [Fact]
+    public void LOSProjectLookupFindsProjectsByCodeAndDeletesTheDeletedRow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupLOSProjectApplet",
+        "set ebProjectCode BIRCH",
+        "call PerformSearch",
+        "delete gdSearch 0",
+        "call DeleteProject 0",
+        "call PerformSearch",
+        "show gdSearch");
+      string shown = output.Substring(output.LastIndexOf("> show gdSearch"));
+      Assert.Contains("gdSearch = 2 row(s)", output);
+      Assert.Contains("gdSearch = 1 row(s)", shown);
+      Assert.Contains("ProjectCode=BIRCH-LOS2", shown);
+      Assert.DoesNotContain("key=500", shown);
+    }
   }
 }
