@@ -100,5 +100,55 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic rating", output);
       Assert.EndsWith("eventNameEditBox = Hydraulic rating", output.Trim());
     }
+  
+
+    [Fact]
+    public void AssetGroupViewerDetachesSelectedAndRemovesExpiredAssets()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupViewerApplet 500",
+        "select gridGroupAssets 2",
+        "call DetachAssets",
+        "call RemoveExpiredAssets",
+        "show gridGroupAssets");
+      string shown = output.Substring(output.LastIndexOf("> show gridGroupAssets"));
+      Assert.Contains("ebAssetGroupID = BIRCH", output);
+      Assert.Contains("gridGroupAssets = 1 row(s)", shown);
+      Assert.Contains("gcAssetID=PS-510", shown);
+      Assert.DoesNotContain("P-511", shown);
+      Assert.DoesNotContain("P-510", shown);
+    }
+
+    [Fact]
+    public void AssetGroupSaveRefusesEmptyGroupAndTakenId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupApplet",
+        "set ebAssetGroupID PINE",
+        "call SaveAssetGroupRule",
+        "set ebAssetGroupID birch",
+        "call SaveAssetGroupRule");
+      Assert.Contains("validation gridGroupAssets: No asset has been added to the asset group.", output);
+      Assert.Contains("validation ebAssetGroupID: birch already exists.", output);
+      Assert.DoesNotContain("CreateAssetGroupSaved", output);
+    }
+
+    [Fact]
+    public void LOSProjectLookupFindsProjectsByCodeAndDeletesTheDeletedRow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupLOSProjectApplet",
+        "set ebProjectCode BIRCH",
+        "call PerformSearch",
+        "delete gdSearch 0",
+        "call DeleteProject 0",
+        "call PerformSearch",
+        "show gdSearch");
+      string shown = output.Substring(output.LastIndexOf("> show gdSearch"));
+      Assert.Contains("gdSearch = 2 row(s)", output);
+      Assert.Contains("gdSearch = 1 row(s)", shown);
+      Assert.Contains("ProjectCode=BIRCH-LOS2", shown);
+      Assert.DoesNotContain("key=500", shown);
+    }
   }
 }
