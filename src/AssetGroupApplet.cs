@@ -743,7 +743,7 @@ namespace Welririx.AssetManagement
 
         private void InitializeComponent()
         {
-            this.Load += new System.EventHandler(Page_Load);
+            this.Load += new EventHandler(Page_Load);
         }
         #endregion
     }

@@ -106,9 +106,11 @@ namespace Welririx.Core
   {
   }
 
-  public partial class EventHandler : DataComponent, IEventHandler
+  /// <remarks>Named apart from System.EventHandler; the platform knows it as Welririx.Core.EventHandler.</remarks>
+  [Welririx.Core.MonikerResolution.ComponentMoniker("Welririx.Core.EventHandler")]
+  public partial class EventHandlerComponent : DataComponent, IEventHandler
   {
-    public EventHandler() : base("EventHandler", "HandlerKey")
+    public EventHandlerComponent() : base("EventHandler", "HandlerKey")
     {
       DataStore.RegisterReference("EventHandler", "Event", "WelririxEvent");
     }
@@ -154,7 +156,7 @@ namespace Welririx.Core
     }
   }
 
-  public partial class EventHandlerCollection : DataComponentCollection<EventHandler>, IEventHandlerCollection
+  public partial class EventHandlerCollection : DataComponentCollection<EventHandlerComponent>, IEventHandlerCollection
   {
     public int Event { get; set; }
 

@@ -22,8 +22,8 @@ namespace Welririx.Search
 
     /// <summary>The most rows a search keeps; 0 keeps all.</summary>
     public int MaxRecords { get; set; }
-    public bool UseDistinctSelect { get; set; }
-    public string DefaultTitle { get; set; }
+    protected virtual bool UseDistinctSelect { get; set; }
+    protected virtual string DefaultTitle { get; set; }
     /// <summary>What the caller handed in to search within, if anything.</summary>
     protected object DataSource { get; private set; }
 

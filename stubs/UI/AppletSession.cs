@@ -224,6 +224,7 @@ namespace Welririx.UI.Web
         }
         page.Start();
         a.Page = page;
+        a.VContext.Page = page;
         a.DoRetrieveStateSettings();
         result += a.DoInitialLoad();
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())

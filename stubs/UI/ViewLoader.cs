@@ -153,6 +153,12 @@ namespace Welririx.UI.Web.Controls
       add.Invoke(items.GetValue(parent, null), new[] { item });
     }
 
+    static Type[] LoadableTypes(Assembly a)
+    {
+      try { return a.GetTypes(); }
+      catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+    }
+
     /// <summary>An attribute's text as the property's type: units ("120px"), enums by name, the rest as the converter casts.</summary>
     static object AttributeValue(string text, Type type)
     {
@@ -168,6 +174,13 @@ namespace Welririx.UI.Web.Controls
         Type t = a.GetType(fullName, false);
         if (t != null) return t;
       }
+      // A class registered under another moniker.
+      foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+        foreach (Type t in LoadableTypes(a))
+        {
+          var m = (Welririx.Core.MonikerResolution.ComponentMonikerAttribute) Attribute.GetCustomAttribute(t, typeof(Welririx.Core.MonikerResolution.ComponentMonikerAttribute));
+          if (m != null && m.Moniker == fullName) return t;
+        }
       return null;
     }
   }

@@ -115,9 +115,9 @@ namespace Welririx.AssetManagement
     }
 
     /// <summary>The handler the column refers to, loaded the first time it is asked for.</summary>
-    Welririx.Core.EventHandler Handler(string column)
+    Welririx.Core.EventHandlerComponent Handler(string column)
     {
-      Welririx.Core.EventHandler handler = Ref<Welririx.Core.EventHandler>(column);
+      Welririx.Core.EventHandlerComponent handler = Ref<Welririx.Core.EventHandlerComponent>(column);
       if (handler.HandlerKey > 1 && handler.HandlerDisplayName == null)
         handler.LoadByKey();
       return handler;

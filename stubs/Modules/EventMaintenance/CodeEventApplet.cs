@@ -14,7 +14,7 @@ namespace Welririx.EventMaintenance
 
     protected override Result SetDefaultValues()
     {
-      CompList.Add(new EventHandler { CurrentUser = CurrentUser }, m_Handler);
+      CompList.Add(new EventHandlerComponent { CurrentUser = CurrentUser }, m_Handler);
       return Result.Success;
     }
 
@@ -39,7 +39,7 @@ namespace Welririx.EventMaintenance
       Result result = evt.Load();
       if (result.HasFailed)
         return result;
-      var handler = (EventHandler) CompList.GetByID(m_Handler);
+      var handler = (EventHandlerComponent) CompList.GetByID(m_Handler);
       if (methodName != null)
       {
         StoreRow row = DataStore.Table("EventHandler").FirstOrDefault(r =>
@@ -58,7 +58,7 @@ namespace Welririx.EventMaintenance
     {
       if (!ValidatePageControls())
         return Result.Success;
-      var handler = (EventHandler) CompList.GetByID(m_Handler);
+      var handler = (EventHandlerComponent) CompList.GetByID(m_Handler);
       Result result = handler.BeginTransaction();
       result += handler.HandlerKey > 1 ? handler.Update() : handler.Add();
       if (result.IsSuccess)
