@@ -68,7 +68,7 @@ namespace Welririx.AssetManagement
             var pixelsPerUnit = GetStateValue("PixelsPerUnit");
             if (pixelsPerUnit != null)
             {
-                ClearStateValue("pixelsPerUnit");
+                ClearStateValue("PixelsPerUnit");
                 viewer.PixelsPerUnit = (double)pixelsPerUnit;
             }
             return Result.Success;

@@ -1,6 +1,7 @@
 // Stand-in for the platform's signed-in user, for the asset browser: access rights (a right is
 // held unless the store's DeniedRight table takes it from the user), the user's settings and
-// assigned licences (none: licence checks stay in force).
+// assigned licences (none: licence checks stay in force); the employee the user is (the
+// Employee row whose EmployeeID is the user name).
 using System;
 using System.Linq;
 using Welririx.Core.Data;
@@ -12,6 +13,7 @@ namespace Welririx.Core.AccessControl
     bool HasAccess(int accessId);
     bool HasAssignedServerLicense(string product);
     UserInfo UserInfo { get; }
+    Welririx.Resources.IEmployee Employee { get; }
   }
 
   public partial class AccessUser
@@ -30,6 +32,17 @@ namespace Welririx.Core.AccessControl
     public bool HasAssignedServerLicense(string product)
     {
       return false;
+    }
+
+    /// <summary>The employee whose employee id is the user name; an empty one when there is none.</summary>
+    public Welririx.Resources.IEmployee Employee
+    {
+      get
+      {
+        var employee = new Welririx.Resources.Employee { CurrentUser = this };
+        employee.EmployeeID = UserName;
+        return employee;
+      }
     }
 
     UserInfo m_UserInfo;

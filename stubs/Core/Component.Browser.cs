@@ -1,6 +1,7 @@
 // Stand-in for the platform's business component base, for the asset browser: the product family
 // whose code tables a component's location fields use, setting a property from posted text with
-// a result, and loading a collection by operatives through its interface.
+// a result, and loading a collection by operatives through its interface; the provider whose
+// transactions a component's saves run in.
 using System;
 using Welririx.Core.Data;
 
@@ -12,6 +13,8 @@ namespace Welririx.Core.Business
     string TablesProductFamily { get; }
     /// <summary>Sets a property from text, as a tree node or a posted value gives it.</summary>
     Result SetProperty(string path, string value);
+    /// <summary>The database provider the component stores through (the user's).</summary>
+    DBProvider GetProvider();
   }
 
   public partial interface IComponentCollection
@@ -24,6 +27,13 @@ namespace Welririx.Core.Business
     public virtual string TablesProductFamily
     {
       get { return GetType().Namespace; }
+    }
+
+    static readonly DBProvider s_Provider = new DBProvider();
+
+    public DBProvider GetProvider()
+    {
+      return CurrentUser == null ? s_Provider : CurrentUser.GetProvider();
     }
 
     public Result SetProperty(string path, string value)

@@ -1,6 +1,8 @@
 // Stand-in for the web platform's applet classes, for the asset browsers: typed state values and
 // components, the contained children by delegate, searches that child applets add criteria to,
-// the select that fills a browser from common ids, access rights and the way back home.
+// the select that fills a browser from common ids, access rights and the way back home; for the
+// asset info viewer and its log entries: the load with a parameter, user controls loaded into
+// containers and tabs, windows opened with a position, the generic search of a code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +13,7 @@ using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
 using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web
 {
@@ -141,5 +144,109 @@ namespace Welririx.UI.Web
     public Hashtable Data { get { return Session; } }
     /// <summary>The id of the view the request came from.</summary>
     public string ViewID { get { return InstanceId; } }
+  }
+
+  public abstract partial class VisualApplet
+  {
+    /// <summary>The first load of the view with the parameter it was opened with (none here: null).</summary>
+    protected virtual Result InitialLoad(string parameter) { return Result.Success; }
+
+    /// <summary>Whether the applet's view page is loaded (it is not before its window opened).</summary>
+    public bool InViewPage { get { return Page != null; } }
+
+    /// <summary>Swaps a container's content for a view and hands back the swap that was made.</summary>
+    public Result SwapView(string containerId, string url, out CmdSwapView swap)
+    {
+      swap = new CmdSwapView(containerId, url);
+      return SwapView(containerId, url);
+    }
+
+    /// <summary>
+    /// Loads a user control's view into a container of the applet's view, in place of what it
+    /// held; its controls are the applet's own (they keep the applet's ids).
+    /// </summary>
+    public Result LoadUserContol(string containerId, string url)
+    {
+      System.Web.UI.Control container = FindControl(GetDecoratedName(containerId));
+      if (container == null)
+        return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
+      container.Controls.Clear();
+      ViewLoader.LoadInto(container, url, ControlDecorator);
+      Session.Send("view " + containerId + " " + url);
+      return Result.Success;
+    }
+
+    /// <summary>
+    /// Fills a tab of a tab pane with a user control's view (in place of what it held); the
+    /// controls keep their ids, as the tab's methods find them.
+    /// </summary>
+    public Result FillTab(string tabPaneId, string tabId, string url)
+    {
+      TabPane pane = (FindControl(tabPaneId) ?? FindControl(GetDecoratedName(tabPaneId ?? ""))) as TabPane;
+      if (pane == null)
+        pane = Page == null ? null : Controls.Page.Walk(Page).OfType<TabPane>().FirstOrDefault(p => p.Pages[tabId] != null);
+      TabPage tab = pane == null ? null : pane.Pages[tabId];
+      if (tab == null)
+        return new Result(this, 1, ResultSeverity.Error, "No tab " + tabId);
+      Result result = tab.LoadContent(url);
+      if (!result.IsSuccess)
+        return result;
+      tab.Controls.Clear();
+      ViewLoader.LoadInto(tab, url, "");
+      Session.Send("tab " + tabId + " " + url);
+      return Result.Success;
+    }
+
+    /// <summary>Opens a window at a position; the options (behaviours and states) only change its look.</summary>
+    public Result OpenWindow(string url, PagePosition position, int options)
+    {
+      return OpenWindow(url);
+    }
+
+    /// <summary>
+    /// Opens the search of the values of a common id (such as "AssetLog.LogType.Code", the codes
+    /// of the code table the column holds): the callback gets the grid state of the chosen row.
+    /// </summary>
+    public Result OpenGenericSearchWindow(EventDelegate callback, bool modal, bool singleSelect, string moniker, string commonId, string title)
+    {
+      return CallChildApplet("Welririx.Search.GenericSearchApplet", callback, moniker, commonId, title);
+    }
+  }
+
+  /// <summary>Where a window opens on the screen.</summary>
+  public enum PagePosition { Default, Center, TopLeft }
+
+  /// <summary>How a modal window behaves; flags combined with ModalWindowStates.</summary>
+  public static class ModalWindowBehaviours
+  {
+    public const int None = 0;
+    public const int CancelOnLostFocus = 1;
+    public const int CancelOnEscape = 2;
+    public const int CenterWindow = 4;
+  }
+
+  /// <summary>What a modal window shows; flags combined with ModalWindowBehaviours.</summary>
+  public static class ModalWindowStates
+  {
+    public const int None = 0;
+    public const int ShowHeader = 16;
+    public const int ShowStatus = 32;
+  }
+
+  public partial class ChildVisualApplet
+  {
+    /// <summary>A child's first load is its load with the parameter it was opened with.</summary>
+    protected override Result InitialLoad() { return InitialLoad((string) null); }
+  }
+
+  public partial class AppletContext
+  {
+    string m_InstanceId;
+
+    /// <summary>The id of the host instance the applets run in.</summary>
+    public string InstanceId
+    {
+      get { return m_InstanceId ?? (m_InstanceId = Guid.NewGuid().ToString("N")); }
+    }
   }
 }

@@ -1,0 +1,8 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.CreateLogEntry" %>
+<wx:EditBox id="ebLogTypeCode" Bind="AssetLog.LogType.Code" Required="true" runat="server" />
+<wx:EditBox id="ebFromDate" Bind="AssetLog.LogFromDateTime" Required="true" runat="server" />
+<wx:EditBox id="ebToDate" Bind="AssetLog.LogToDateTime" runat="server" />
+<wx:EditBox id="ebLoggedBy" Bind="AssetLog.LogBy.EmployeeID" runat="server" />
+<wx:UserControlContainer id="uccLogEntryTabContainer" runat="server" />
+<wx:Button id="button1" Command="LogSaveRule" runat="server" />
+<wx:Button id="button2" Command="OnLogClose" runat="server" />
