@@ -10,6 +10,7 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.CRM;
+using TextBox = System.Web.UI.WebControls.TextBox;
 
 namespace Welririx.AssetManagement
 {

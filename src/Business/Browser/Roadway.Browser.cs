@@ -10,6 +10,7 @@ namespace Welririx.AssetManagement.Roadway
     int AssetKey { get; set; }
     bool IsCurrent { get; }
     int Version { get; }
+    double RoadwayLengthInFeet { get; }
   }
 
   public partial class Roadway : DataComponent, IRoadway
@@ -19,6 +20,7 @@ namespace Welririx.AssetManagement.Roadway
     public int AssetKey { get { return KeyValue; } set { KeyValue = value; } }
     public bool IsCurrent { get { return Get<bool>("IsCurrent"); } }
     public int Version { get { return Get<int>("Version"); } }
+    public double RoadwayLengthInFeet { get { return Get<double>("RoadwayLengthInFeet"); } }
   }
 
   /// <summary>An asset that lies along a roadway, between two distances in feet.</summary>
