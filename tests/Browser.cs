@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Welririx.AssetManagement.Tests
@@ -31,6 +32,67 @@ namespace Welririx.AssetManagement.Tests
         "call GetDetailInfo");
       Assert.Contains("Enter at least one search criterion.", output);
       Assert.EndsWith("view informationContainer /AssetManagementApplet/AssetBrowser/AssetNoInfo.ascx", output.Trim());
+    }
+
+    /// <summary>J7: a log entry for an asset, its type picked from the generic search of log types, is stored.</summary>
+    [Fact]
+    public void AddLogEntry()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLogEntryApplet 2",
+        "call ebLogTypeCode_OnPopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set ebFromDate 2026-02-01",
+        "set uccLogEntryTabContainer_HTMLComments1 \"Main repaired\"",
+        "call LogSaveRule");
+      Assert.Contains("value ebLogTypeCode = REPR", output);
+      Assert.Contains("closed /AssetManagementApplet/CreateLogEntry.aspx", output);
+      var row = Welririx.Core.Data.DataStore.Table("AssetLog").Single(r => (string) r["Comments"] == "Main repaired");
+      Assert.Equal("REPR", row["LogType"]);
+      Assert.Equal("host", row["AddedBy"]);
+    }
+
+    /// <summary>A log entry needs its type: the window stays open with the message.</summary>
+    [Fact]
+    public void LogEntryWithoutType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLogEntryApplet 2",
+        "set ebFromDate 2026-02-01",
+        "call LogSaveRule");
+      Assert.Contains("validation ebLogTypeCode: A value is required.", output);
+      Assert.DoesNotContain("closed", output);
+    }
+
+    /// <summary>J7 life history: an asset joins a group once only and leaves it again; its service requests filter by type and date.</summary>
+    [Fact]
+    public void LifeHistoryGroupsAndServiceRequests()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LHAssetGroupsDetailsApplet 2",
+        "call AddAssetGroupsClosed 201",
+        "call AddAssetGroupsClosed 201",
+        "delete gridAssetGroups 0",
+        "call DeleteAssetGroups",
+        "show gridAssetGroups");
+      Assert.Contains("[1] key=201 gcGroupKey=201 gcGroupID=FLUSH-2026", output);
+      Assert.DoesNotContain("[2]", output);
+      Assert.EndsWith("[0] key=201 gcGroupKey=201 gcGroupID=FLUSH-2026 gcDescription=Flushing program 2026 gcOrder=1", output.Trim());
+
+      output = HostRun.Script(
+        "open Welririx.AssetManagement.LHServiceRequestDetailApplet 2",
+        "set ebRequestType LEAK",
+        "call OnSearch",
+        "set ebRequestType NOPE",
+        "call OnSearch",
+        "set ebRequestType \"\"",
+        "set srCalledDateRange \"2026-02-01|\"",
+        "call OnSearch");
+      Assert.Contains("[0] key=200 gcServiceRequestNumber=200 gcServiceRequestType=LEAK", output);
+      Assert.Contains("validation ebRequestType: InvalidRequestType", output);
+      Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
+      Assert.DoesNotContain("gcServiceRequestNumber=202", output);
     }
   }
 }

@@ -46,3 +46,50 @@ namespace Welririx.AssetManagement.Roadway
     }
   }
 }
+
+namespace Welririx.AssetManagement.Roadway
+{
+  /// <summary>A roadway type of the code table RoadwayType, as a roadway pane lists them.</summary>
+  public partial class RoadwayTypeCode : DataComponent
+  {
+    public RoadwayTypeCode() : base("RoadwayType", "Code") { }
+
+    public string Code { get { return Get<string>("Code"); } }
+    public string Description { get { return Get<string>("Description"); } }
+  }
+
+  public partial interface IRoadwayTypeCollection : IComponentCollection
+  {
+  }
+
+  /// <summary>All roadway types.</summary>
+  public partial class RoadwayTypeCollection : DataComponentCollection<RoadwayTypeCode>, IRoadwayTypeCollection
+  {
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+
+  /// <summary>A travel direction of the code table Direction.</summary>
+  public partial class DirectionCode : DataComponent
+  {
+    public DirectionCode() : base("Direction", "Code") { }
+
+    public string Code { get { return Get<string>("Code"); } }
+    public string Description { get { return Get<string>("Description"); } }
+  }
+
+  public partial interface IDirectionCollection : IComponentCollection
+  {
+  }
+
+  /// <summary>All travel directions.</summary>
+  public partial class DirectionCollection : DataComponentCollection<DirectionCode>, IDirectionCollection
+  {
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+}
