@@ -10,6 +10,7 @@ namespace Welririx.AssetManagement.Roadway
     int AssetKey { get; set; }
     bool IsCurrent { get; }
     int Version { get; }
+    double RoadwayLengthInFeet { get; }
   }
 
   public partial class Roadway : DataComponent, IRoadway
@@ -19,6 +20,7 @@ namespace Welririx.AssetManagement.Roadway
     public int AssetKey { get { return KeyValue; } set { KeyValue = value; } }
     public bool IsCurrent { get { return Get<bool>("IsCurrent"); } }
     public int Version { get { return Get<int>("Version"); } }
+    public double RoadwayLengthInFeet { get { return Get<double>("RoadwayLengthInFeet"); } }
   }
 
   /// <summary>An asset that lies along a roadway, between two distances in feet.</summary>
@@ -37,6 +39,53 @@ namespace Welririx.AssetManagement.Roadway
   }
 
   public partial class RoadwayAssetCollection : DataComponentCollection<RoadwayAsset>, IRoadwayAssetCollection
+  {
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+}
+
+namespace Welririx.AssetManagement.Roadway
+{
+  /// <summary>A roadway type of the code table RoadwayType, as a roadway pane lists them.</summary>
+  public partial class RoadwayTypeCode : DataComponent
+  {
+    public RoadwayTypeCode() : base("RoadwayType", "Code") { }
+
+    public string Code { get { return Get<string>("Code"); } }
+    public string Description { get { return Get<string>("Description"); } }
+  }
+
+  public partial interface IRoadwayTypeCollection : IComponentCollection
+  {
+  }
+
+  /// <summary>All roadway types.</summary>
+  public partial class RoadwayTypeCollection : DataComponentCollection<RoadwayTypeCode>, IRoadwayTypeCollection
+  {
+    public override Result Load()
+    {
+      return LoadWhere(row => true);
+    }
+  }
+
+  /// <summary>A travel direction of the code table Direction.</summary>
+  public partial class DirectionCode : DataComponent
+  {
+    public DirectionCode() : base("Direction", "Code") { }
+
+    public string Code { get { return Get<string>("Code"); } }
+    public string Description { get { return Get<string>("Description"); } }
+  }
+
+  public partial interface IDirectionCollection : IComponentCollection
+  {
+  }
+
+  /// <summary>All travel directions.</summary>
+  public partial class DirectionCollection : DataComponentCollection<DirectionCode>, IDirectionCollection
   {
     public override Result Load()
     {

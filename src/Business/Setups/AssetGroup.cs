@@ -20,7 +20,7 @@ namespace Welririx.AssetManagement
   /// <summary>
   /// A named group of assets (its id must be unique) with its items in order.
   /// </summary>
-  public interface IAssetGroup : IComponent
+  public partial interface IAssetGroup : IComponent
   {
     int GroupKey { get; set; }
     string AssetGroupID { get; set; }
@@ -35,7 +35,7 @@ namespace Welririx.AssetManagement
   }
 
   /// <summary>One asset of a group, with its order and, for a roadway, the span it covers.</summary>
-  public interface IAssetGroupItem : IComponent
+  public partial interface IAssetGroupItem : IComponent
   {
     int GroupItemKey { get; set; }
     /// <summary>When set, a key set on the item loads its stored row.</summary>
@@ -51,7 +51,7 @@ namespace Welririx.AssetManagement
   }
 
   /// <summary>The items of a group, or the groups an asset is in, in order.</summary>
-  public interface IAssetGroupItemCollection : IComponentCollection
+  public partial interface IAssetGroupItemCollection : IComponentCollection
   {
     /// <summary>The group whose items Load reads (when set).</summary>
     int AssetGroup { get; set; }
@@ -82,7 +82,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetGroup : DataComponent, IAssetGroup
+  public partial class AssetGroup : DataComponent, IAssetGroup
   {
     private AssetGroupItemCollection m_Items;
 
@@ -192,7 +192,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetGroupItem : DataComponent, IAssetGroupItem
+  public partial class AssetGroupItem : DataComponent, IAssetGroupItem
   {
     static AssetGroupItem()
     {
@@ -286,7 +286,7 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public class AssetGroupItemCollection : DataComponentCollection<AssetGroupItem>, IAssetGroupItemCollection
+  public partial class AssetGroupItemCollection : DataComponentCollection<AssetGroupItem>, IAssetGroupItemCollection
   {
     public int AssetGroup { get; set; }
     public int Asset { get; set; }
