@@ -3294,7 +3294,7 @@ namespace Welririx.AssetManagement
 			try
 			{
 				bind = "";
-				string configData = VContext.Data;
+				string configData = ((object) VContext.Data) as string;
 
 				if (configData == null || configData.Length == 0)
 				{

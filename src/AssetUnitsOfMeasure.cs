@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement
 	/// AssetUnitsOfMeasure contains static functions to access the units of measures globally defined (unitsofmeasure.cfg)
 	/// The Asset Management area will use the units of measure to calculate and converse values.
 	/// </summary>
-	public class AssetUnitsOfMeasure
+	public partial class AssetUnitsOfMeasure
 	{
 		#region Constants
 		/// <summary>

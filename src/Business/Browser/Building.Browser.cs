@@ -45,7 +45,7 @@ namespace Welririx.AssetManagement.Building
     int RoomDetailKey { get; set; }
     string RoomID { get; set; }
     int Building { get; set; }
-    int Floor { get; set; }
+    IBuildingFloor Floor { get; }
   }
 
   public partial class BuildingRoom : DataComponent, IBuildingRoom
@@ -55,7 +55,7 @@ namespace Welririx.AssetManagement.Building
     public int RoomDetailKey { get { return KeyValue; } set { KeyValue = value; } }
     public string RoomID { get { return Get<string>("RoomID"); } set { SetValue("RoomID", value); } }
     public int Building { get { return Get<int>("Building"); } set { SetValue("Building", value); } }
-    public int Floor { get { return Get<int>("BuildingFloor"); } set { SetValue("BuildingFloor", value); } }
+    public IBuildingFloor Floor { get { return Ref<BuildingFloor>("BuildingFloor"); } }
   }
 
   /// <summary>The rooms of one building on one floor; a floor key of 1 or less means rooms with no floor.</summary>
