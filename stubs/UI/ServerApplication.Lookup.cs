@@ -1,6 +1,6 @@
 // Stand-in for the platform application's creation of a component by its interface
 // (Welririx.UI.Web.Controls.ServerApplication): IAssetType gives the class AssetType of the same
-// namespace.
+// namespace; a database value read as a whole number.
 using System;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
@@ -9,6 +9,9 @@ namespace Welririx.UI.Web.Controls
 {
   public static partial class ServerApplication
   {
+    /// <summary>A value read from the database as a whole number; 0 for none.</summary>
+    public static int GetInt(object value) { return Welririx.Core.Converter.CastToInt(value); }
+
     public static T NewComponent<T>() where T : class { return NewComponent<T>(null); }
 
     public static T NewComponent<T>(IAccessUser user) where T : class

@@ -1,12 +1,14 @@
 // Stand-in for the web platform's applet members that the asset lookups use (Welririx.UI.Web):
 // components created by their interface, typed state values, controls found under a parent,
-// local strings with arguments, the applet's saved preferences, and components added to the
-// component list by class name.
+// local strings with arguments, the applet's saved preferences, components added to the
+// component list by class name, and what the asset controls ask of their parent: a rule of the
+// parent called by name, a state value given to the parent, a child replaced in a container.
 using System;
 using System.Collections;
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.Core.Data;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
@@ -50,6 +52,86 @@ namespace Welririx.UI.Web
         return Result.NoDataFound;
       text = args == null || args.Length == 0 ? found : string.Format(found, args);
       return Result.Success;
+    }
+
+    /// <summary>Calls a public method (a rule) of the parent applet by name with the arguments.</summary>
+    public Result CallParentDelegate(string rule, object[] args)
+    {
+      if (Parent == null)
+        return new Result(this, 1, ResultSeverity.Error, "No parent applet to call " + rule);
+      return AppletSession.Invoke(Parent, rule, args ?? new object[0]);
+    }
+
+    /// <summary>
+    /// Reads a component property by its bind path, "ComponentId.Property[.Property]", or of the
+    /// applet an "[appletId,moniker]" prefix names (the parent or another applet of the session).
+    /// </summary>
+    public object GetComponentProperty(object bind)
+    {
+      string path = Convert.ToString(bind);
+      if (string.IsNullOrEmpty(path)) return null;
+      VisualApplet owner = this;
+      if (path.StartsWith("["))
+      {
+        int close = path.IndexOf(']');
+        string appletId = path.Substring(1, close - 1).Split(',')[0];
+        path = path.Substring(close + 1);
+        owner = Session.Find(appletId);
+        if (owner == null) return null;
+      }
+      return owner.GetComponentProperty(path);
+    }
+
+    /// <summary>Keeps a value among the parent applet's state values, for the parent to read.</summary>
+    public Result SaveStateValueToParent(string key, object value)
+    {
+      if (Parent == null)
+        return new Result(this, 1, ResultSeverity.Error, "No parent applet to keep " + key);
+      Parent.SaveStateValue(key, value);
+      return Result.Success;
+    }
+
+    /// <summary>
+    /// Adds the applet's criteria to a search of another family, with the common ids below the
+    /// prefix (e.g. "WorkOrder" + ".Asset.ID"); the applet adds none unless it overrides this.
+    /// </summary>
+    public virtual Result GetSearchParams(string family, string prefix, DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection orderBy, bool keysOnly)
+    {
+      return Result.Success;
+    }
+
+    /// <summary>
+    /// Sends a control the applet changed on the server to the browser window; the stand-in's page
+    /// holds the control itself, so there is nothing more to send.
+    /// </summary>
+    public Result ToWindowObjects(System.Web.UI.Control control)
+    {
+      return control == null ? new Result(this, 1, ResultSeverity.Error, "No control to send") : Result.Success;
+    }
+
+    /// <summary>
+    /// Replaces the applet in a container of the view by a new applet of the moniker, bound to the
+    /// property and started with the arguments. The container may be this applet's own (the
+    /// parent then hosts the new one) or one of its children's.
+    /// </summary>
+    public Result ChangeContainerChild(string containerId, object context, string moniker, string bind, params object[] args)
+    {
+      VisualApplet owner = this;
+      VisualApplet old = Children.FirstOrDefault(c => !c.IsClosed && SameContainer(c, containerId));
+      if (old == null && Parent != null && SameContainer(this, containerId))
+      {
+        owner = Parent;
+        old = this;
+      }
+      if (old != null)
+        owner.RemoveChild(old.AppletID);
+      string id = old != null ? old.ContainerId : containerId;
+      return owner.AddChildAppletEx(context, moniker, id, bind, args);
+    }
+
+    static bool SameContainer(VisualApplet child, string containerId)
+    {
+      return child.ContainerId != null && (child.ContainerId == containerId || child.ControlDecorator == containerId + "_");
     }
 
     /// <summary>The user's saved settings of this applet class, kept for the session.</summary>

@@ -1,8 +1,11 @@
 using System;
+using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Resources;
+using Welririx.AssetManagement.Building;
+using Welririx.Property;
 
 namespace Welririx.AssetManagement
 {
@@ -26,6 +29,14 @@ namespace Welririx.AssetManagement
     IAsset UnitID2Asset { get; }
     /// <summary>The id as the asset is shown: "ID", or "ID - ID2" for an asset between two others.</summary>
     string GetFormattedAssetID();
+    /// <summary>The address the asset is at.</summary>
+    IAddress Address { get; }
+    /// <summary>The floors of a building asset.</summary>
+    IBuildingFloorCollection BuildingFloors { get; }
+    /// <summary>The rooms of a building asset, on all its floors.</summary>
+    IBuildingRoomCollection BuildingRooms { get; }
+    /// <summary>Loads the asset of the ID and asset type held; NoDataFound when none or several match.</summary>
+    Result LoadAssetByIDandType();
   }
 
   public partial class Asset
@@ -93,6 +104,41 @@ namespace Welririx.AssetManagement
     {
       string id = ID ?? "";
       return string.IsNullOrEmpty(ID2) ? id : id + " - " + ID2;
+    }
+  
+    public IAddress Address { get { return Ref<Welririx.Property.Address>("Address"); } }
+
+    public IBuildingFloorCollection BuildingFloors
+    {
+      get
+      {
+        var floors = new BuildingFloorCollection { CurrentUser = CurrentUser, Building = AssetKey };
+        floors.Load();
+        return floors;
+      }
+    }
+
+    public IBuildingRoomCollection BuildingRooms
+    {
+      get
+      {
+        var rooms = new BuildingRoomCollection { CurrentUser = CurrentUser, Building = AssetKey };
+        rooms.LoadAllOfBuilding();
+        return rooms;
+      }
+    }
+
+    public Result LoadAssetByIDandType()
+    {
+      string id = ID;
+      int type = AssetType.AssetType;
+      var rows = DataStore.Table(TableName).Where(r =>
+        string.Equals(Converter.CastToString(DataStore.Get(r, "ID")), id, StringComparison.OrdinalIgnoreCase)
+        && Converter.CastToInt(DataStore.Get(r, "AssetType")) == type).Take(2).ToList();
+      if (rows.Count != 1)
+        return Result.NoDataFound;
+      LoadFrom(rows[0]);
+      return Result.Success;
     }
   }
 }

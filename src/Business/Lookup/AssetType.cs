@@ -43,6 +43,8 @@ namespace Welririx.AssetManagement
     bool HasPurchasedLicenseFamily();
     /// <summary>The types whose parent type this one is.</summary>
     IAssetTypeCollection GetChildren();
+    /// <summary>Whether the user holds the right ("View", "Edit", ...) on assets of this type.</summary>
+    bool HasAccess(string right);
   }
 
   /// <summary>Settings of an asset type.</summary>
@@ -149,6 +151,12 @@ namespace Welririx.AssetManagement
       children.ParentType = KeyValue;
       children.Load();
       return children;
+    }
+
+    /// <summary>The right is held unless taken away under "AssetManagement/AssetType/&lt;code&gt;/&lt;right&gt;".</summary>
+    public bool HasAccess(string right)
+    {
+      return CurrentUser == null || CurrentUser.HasAccess("AssetManagement", "AssetType", KeyValue.ToString(), right);
     }
 
     public override string ToString() { return Description; }
