@@ -1,7 +1,8 @@
-// Stand-in for the Property module's addresses (Welririx.Property): an address, kept in the
-// store's Address table by its key, that assets and their location history name.
+// Stand-in for the Property module's address component (Welririx.Property): an address kept in the
+// store's Address table by its key.
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.Core.Data;
 
 namespace Welririx.Property
 {
@@ -12,9 +13,7 @@ namespace Welririx.Property
 
   public partial class Address : DataComponent, IAddress
   {
-    public Address() : base("Address", "AddressKey")
-    {
-    }
+    public Address() : base("Address", "AddressKey") { }
 
     public int AddressKey
     {
