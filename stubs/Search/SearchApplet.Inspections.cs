@@ -1,5 +1,6 @@
 // Stand-in for the platform's lookup applet (Welririx.Search): the system popup that lists the
-// rows of a code table, such as an asset type's inspection types, for the user to pick from.
+// rows of a code table, such as an asset type's inspection types, for the user to pick from; a
+// search of a code table whose rows expire.
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -27,5 +28,26 @@ namespace Welririx.Search
       Session.Send("popup " + component.TableName + ": " + string.Join("; ", rows.Select(r => Converter.CastToString(DataStore.Get(r, column)))));
       return rows.Count == 0 ? Result.NoDataFound : Result.Success;
     }
+
+    /// <summary>
+    /// Opens the search page; unless expired rows are asked for, the rows whose expire date
+    /// (the common id given, in the module given) lies before now are left out of the searches.
+    /// </summary>
+    public Result InitView(bool modal, bool initialSearch, string pageUrl, bool includeExpired, string module, string expireCommonId)
+    {
+      ExpiredFilter = null;
+      if (!includeExpired && !string.IsNullOrEmpty(expireCommonId))
+      {
+        var notExpired = new DBOperativeCollection();
+        notExpired.Add(new IDOperativeByCommonID(module, expireCommonId, ComparisonOperator.IsNull, null));
+        notExpired.Add(new IDOperativeByCommonID(module, expireCommonId, ComparisonOperator.GreaterThan, ServerApplication.GetDateNow()));
+        // Either of the two, and with the other criteria.
+        ExpiredFilter = new IDOpNestCollection(notExpired, Concatinator.Or, Concatinator.And);
+      }
+      return InitView(modal, initialSearch, pageUrl);
+    }
+
+    /// <summary>The condition that leaves expired rows out; null when they are all shown.</summary>
+    public IDOperative ExpiredFilter { get; private set; }
   }
 }
