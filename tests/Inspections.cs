@@ -51,5 +51,43 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script("open Welririx.AssetManagement.InspectionIndexPopupApplet 11");
       Assert.Contains("value gdResults = 0 row(s)", output);
     }
-  }
+  
+    [Fact]
+    public void LookupServiceInspectionsFiltersByCompletionAndDeletesTheSelectedOnYes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
+        "set ddbCompleted NO",
+        "call PerformSearch",
+        "select gLookupInsp 0",
+        "call OnDeleteInspections",
+        "answer yes",
+        "set ddbCompleted \"\"",
+        "call PerformSearch");
+      string filtered = output.Substring(output.IndexOf("> call PerformSearch"));
+      Assert.Contains("value gLookupInsp = 1 row(s)", filtered);
+      Assert.Contains("[0] key=3 ServiceInspection.InspectionNumber=3 ServiceInspection.InspectionType.InspectionType=VISUAL", filtered);
+      Assert.Contains("Delete the 1 selected inspection(s)?", output);
+      // After the deletion only the completed inspection is left.
+      string after = output.Substring(output.LastIndexOf("> call PerformSearch"));
+      Assert.Contains("value gLookupInsp = 1 row(s)", after);
+      Assert.Contains("[0] key=2 ", after);
+    }
+
+    [Fact]
+    public void LookupServiceInspectionsDeletesNothingWithoutSelectionOrOnNo()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
+        "call PerformSearch",
+        "call OnDeleteInspections",
+        "select gLookupInsp 1",
+        "call OnDeleteInspections",
+        "answer no",
+        "call PerformSearch");
+      Assert.DoesNotContain("message box (YesNo", output.Substring(0, output.IndexOf("> select")));
+      string after = output.Substring(output.LastIndexOf("> call PerformSearch"));
+      Assert.Contains("value gLookupInsp = 2 row(s)", after);
+    }
+}
 }

@@ -47,6 +47,9 @@ namespace Welririx.Search
       return InitView(modal, initialSearch, pageUrl);
     }
 
+    /// <summary>The session entry that says whether the search window is modal; none means modal.</summary>
+    protected const string SessionModal = "SearchModal";
+
     /// <summary>The condition that leaves expired rows out; null when they are all shown.</summary>
     public IDOperative ExpiredFilter { get; private set; }
   }

@@ -1,6 +1,7 @@
 // Stand-in for the web platform's applet classes (Welririx.UI.Web): the typed forms of the state,
 // control and component accessors that the inspection applets use; filling a grid's rows and the
-// end of a grid's row rearrangement, which applets extend; whether the view holds unsaved edits.
+// end of a grid's row rearrangement, which applets extend; whether the view holds unsaved edits;
+// running an applet's method by name; local strings of another class with their arguments.
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -19,6 +20,28 @@ namespace Welririx.UI.Web
         if (!string.IsNullOrEmpty(grid.Bind))
           result += grid.State.Refresh(false);
       return result;
+    }
+
+    /// <summary>True while the applet's view is being loaded for the first time.</summary>
+    protected bool m_InitialLoad;
+
+    /// <summary>Runs the applet's public method of the name with the arguments; its Result is answered.</summary>
+    public Result Execute(string method, params object[] args)
+    {
+      args = args ?? new object[0];
+      System.Reflection.MethodInfo m = System.Linq.Enumerable.FirstOrDefault(GetType().GetMethods(), x =>
+        x.Name == method && x.GetParameters().Length == args.Length);
+      if (m == null)
+        return new Result(this, 1, ResultSeverity.Error, GetType().Name + " has no method " + method + ".");
+      return m.Invoke(this, args) as Result ?? Result.Success;
+    }
+
+    /// <summary>The owner's local string of the key with {0}, {1}, ... filled from the arguments.</summary>
+    public string LoadLocalString(string key, object owner, params string[] args)
+    {
+      string text = null;
+      Controls.ServerApplication.Strings.LoadLocalString(ref text, owner, key, args);
+      return text;
     }
 
     /// <summary>True when the view holds no edits that are not saved.</summary>

@@ -19,6 +19,8 @@ namespace Welririx.AssetManagement
     string InspectionAppletMoniker { get; }
     /// <summary>The access path under which the rights on the type's inspection types sit, ending in '/'.</summary>
     string GetInspectionAccessPath();
+    /// <summary>The code of the type's component: the last part of its class name ("WaterMain").</summary>
+    string ComponentTypeCode { get; }
   }
 
   public partial class AssetType
@@ -27,6 +29,15 @@ namespace Welririx.AssetManagement
     public string InspectionComponentMoniker { get { return Get<string>("InspectionComponentMoniker"); } }
     public string InspectionTypeMoniker { get { return Get<string>("InspectionTypeMoniker"); } }
     public string InspectionAppletMoniker { get { return Get<string>("InspectionAppletMoniker"); } }
+
+    public string ComponentTypeCode
+    {
+      get
+      {
+        string moniker = ComponentMoniker ?? "";
+        return moniker.Substring(moniker.LastIndexOf('.') + 1);
+      }
+    }
 
     /// <summary>
     /// "AssetManagement/Inspections/&lt;type code&gt;/": each inspection type's rights (View, Add,
