@@ -1,5 +1,7 @@
 // Stand-in for the web platform's applet classes (Welririx.UI.Web): the typed forms of the state,
-// control and component accessors that the inspection applets use.
+// control and component accessors that the inspection applets use; filling a grid's rows and the
+// end of a grid's row rearrangement, which applets extend; whether the view holds unsaved edits;
+// running an applet's method by name; local strings of another class with their arguments.
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -18,6 +20,43 @@ namespace Welririx.UI.Web
         if (!string.IsNullOrEmpty(grid.Bind))
           result += grid.State.Refresh(false);
       return result;
+    }
+
+    /// <summary>True while the applet's view is being loaded for the first time.</summary>
+    protected bool m_InitialLoad;
+
+    /// <summary>Runs the applet's public method of the name with the arguments; its Result is answered.</summary>
+    public Result Execute(string method, params object[] args)
+    {
+      args = args ?? new object[0];
+      System.Reflection.MethodInfo m = System.Linq.Enumerable.FirstOrDefault(GetType().GetMethods(), x =>
+        x.Name == method && x.GetParameters().Length == args.Length);
+      if (m == null)
+        return new Result(this, 1, ResultSeverity.Error, GetType().Name + " has no method " + method + ".");
+      return m.Invoke(this, args) as Result ?? Result.Success;
+    }
+
+    /// <summary>The owner's local string of the key with {0}, {1}, ... filled from the arguments.</summary>
+    public string LoadLocalString(string key, object owner, params string[] args)
+    {
+      string text = null;
+      Controls.ServerApplication.Strings.LoadLocalString(ref text, owner, key, args);
+      return text;
+    }
+
+    /// <summary>True when the view holds no edits that are not saved.</summary>
+    public bool IsClean { get; set; }
+
+    /// <summary>Fills the grid's rows from the component it is bound to.</summary>
+    protected virtual Result AddGridRows(Controls.GridState grid)
+    {
+      return grid == null ? Result.Success : grid.Refresh(false);
+    }
+
+    /// <summary>After the user rearranged a grid's rows: the bound grids show their rows again.</summary>
+    public virtual Result GridRearrangeClosed(params object[] args)
+    {
+      return UpdateGridStates();
     }
 
     /// <summary>A control of the view by id.</summary>

@@ -62,15 +62,6 @@ namespace Welririx.UI.Web
       return grid.Refresh(false);
     }
 
-    /// <summary>The grid rearrange dialog closed: the view's bound grids show their rows in the new order.</summary>
-    public virtual Result GridRearrangeClosed(params object[] args)
-    {
-      Result result = Result.Success;
-      if (Page == null) return result;
-      foreach (Controls.Grid g in Page.ValueControls().OfType<Controls.Grid>().Where(x => !string.IsNullOrEmpty(x.Bind)))
-        result += g.State.Refresh(false);
-      return result;
-    }
   }
 
   public partial class VisualContext

@@ -23,7 +23,6 @@ namespace Welririx.AssetManagement
 
   public partial class AssetType
   {
-
     public string InspectionComponentMoniker { get { return Get<string>("InspectionComponentMoniker"); } }
     public string InspectionTypeMoniker { get { return Get<string>("InspectionTypeMoniker"); } }
     public string InspectionAppletMoniker { get { return Get<string>("InspectionAppletMoniker"); } }

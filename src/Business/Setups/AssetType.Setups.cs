@@ -5,7 +5,10 @@ namespace Welririx.AssetManagement
 {
   public partial interface IAssetType
   {
-    /// <summary>The short code of the kind of component the type's assets are (such as VEH or PEQ).</summary>
+    /// <summary>
+    /// The code of the kind of component the type's assets are: the stored one, else the last part
+    /// of the component's class name ("WaterMain").
+    /// </summary>
     string ComponentTypeCode { get; set; }
   }
 
@@ -13,7 +16,12 @@ namespace Welririx.AssetManagement
   {
     public string ComponentTypeCode
     {
-      get { return Get<string>("ComponentTypeCode"); }
+      get
+      {
+        string code = Get<string>("ComponentTypeCode");
+        string moniker = ComponentMoniker ?? "";
+        return !string.IsNullOrEmpty(code) ? code : moniker.Substring(moniker.LastIndexOf('.') + 1);
+      }
       set { SetValue("ComponentTypeCode", value); }
     }
   }
