@@ -8,6 +8,7 @@ namespace Welririx.AssetManagement
 	using Welririx.Core;
 	using Welririx.UI.Web;
 	using Welririx.UI.Web.Controls;
+	using CheckBox = Welririx.UI.Web.Controls.CheckBox;
 	using Welririx.WorkManagement;
 	using Welririx.AssetManagement.AgencyDefined;
 	using Welririx.Property;

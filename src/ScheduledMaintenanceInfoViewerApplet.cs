@@ -2,6 +2,7 @@ namespace Welririx.AssetManagement
 {
 	using System;
 	using Welririx.Core;
+	using Welririx.Core.Business;
 	using Welririx.WorkManagement;
 	using Welririx.UI.Web;
 	using Welririx.UI.Web.Events;

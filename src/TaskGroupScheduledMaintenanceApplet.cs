@@ -301,7 +301,7 @@ namespace Welririx.AssetManagement
 			// A missing or default start date falls back to the server's current date.
 			if(lObjStartDate == null || (System.DateTime)lObjStartDate == Welririx.Core.Business.NullDefault.DateTimeDefault)
 			{
-				lDteStartingDate = Welririx.Core.ServerApplication.GetDateNow();
+				lDteStartingDate = Welririx.UI.Web.Controls.ServerApplication.GetDateNow();
 			}
 			else
 			{

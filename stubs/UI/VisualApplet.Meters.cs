@@ -1,6 +1,6 @@
 // Stand-in for the web platform's applet classes (Welririx.UI.Web): the members the meter reading
 // and scheduled maintenance applets use: typed state values and message boxes with a type, whose
-// answer goes to a callback of the applet.
+// answer goes to a callback of the applet; the info viewer's moves and its save.
 using System;
 using System.Linq;
 using Welririx.Core;
@@ -54,6 +54,20 @@ namespace Welririx.UI.Web
     public virtual Result InfoPreviousButtonClicked(object key, bool windowClosed)
     {
       return ShowRecord(key);
+    }
+
+    /// <summary>
+    /// The viewer's save: checks the page's required fields and stores the shown component's
+    /// values over its record.
+    /// </summary>
+    public virtual Result DefaultUpdateRule()
+    {
+      if (!ValidatePageControls())
+        return new Result(this, 1, ResultSeverity.Error, "A required field is empty.");
+      Core.Business.IComponent component = CompList.GetByID(InfoViewerComponent);
+      if (component == null)
+        return new Result(this, 1, ResultSeverity.Error, "No record to save.");
+      return component.Update();
     }
 
     Result ShowRecord(object key)
