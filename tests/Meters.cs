@@ -63,5 +63,61 @@ namespace Welririx.AssetManagement.Tests
         "call OnClickCalculateUsage@lblCalculateUsage");
       Assert.Contains("Enter a reading, or mark it as a zero reading.", output);
     }
+
+    [Fact]
+    public void UnitScheduleIsSavedAndFoundForWorkOrders()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 10",
+        "set ebAsset 5",
+        "set ebActivity FLUSH",
+        "set ebInterval 7",
+        "set ddbResched SchedulerDate",
+        "set ebScheduledDate 2030-01-07",
+        "call OnSave",
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call GenerateWorkOrders");
+      Assert.Contains("value lbMessage = has been saved.", output);
+      Assert.Contains("COMPDESC=WM-500 UNITID=AssetKey=5 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2030-01-07", output);
+      Assert.Contains("modal window /AssetManagementApplet/ScheduledMaintenance/WorkOrderDue.aspx", output);
+    }
+
+    [Fact]
+    public void ScheduleNeedsAnIntervalAndUsageGoesByCompletion()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 10",
+        "set ebAsset 5",
+        "set ebActivity FLUSH",
+        "call OnSave",
+        "set ebReschedByUsageValue 100",
+        "set ddbResched SchedulerDate",
+        "call OnSave",
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "call GenerateWorkOrders");
+      Assert.Contains("validation ebInterval: Either time interval or usage schedule must be entered.", output);
+      Assert.Contains("A schedule with a usage interval is rescheduled by its completion date.", output);
+      Assert.DoesNotContain("has been saved", output);
+      Assert.Contains("Select one or more schedules.", output);
+    }
+
+    [Fact]
+    public void ReaderCodeInUseIsNotDeleted()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Water",
+        "delete sGrid 1",
+        "call OnDeleteMeterReaderCode",
+        "delete sGrid 0",
+        "call OnDeleteMeterReaderCode",
+        "show sGrid");
+      Assert.Contains("Meter readings use this code; it cannot be deleted.", output);
+      Assert.Contains("sGrid = 1 row(s)", output);
+      Assert.Contains("[0] key=RC1 Code=RC1", output);
+    }
   }
 }

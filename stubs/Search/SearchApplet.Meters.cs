@@ -1,5 +1,6 @@
 // Stand-in for the platform's lookup applet (Welririx.Search): the hook for a result grid column
-// whose common id the search cannot map; by default such a column adds nothing to the query.
+// whose common id the search cannot map (by default such a column adds nothing to the query); the
+// view of a lookup that names none of its own: the one named after its class.
 using System.Collections;
 using Welririx.Core;
 using Welririx.Core.Data;
@@ -9,6 +10,11 @@ namespace Welririx.Search
 {
   public partial class SearchApplet
   {
+    protected override string PageUrl
+    {
+      get { return PagePath + "/" + GetType().Name + ".aspx"; }
+    }
+
     protected virtual Result ValidateUnknownGridColumn(GridColumn column, ArrayList componentCollection, SqlBuilder builder)
     {
       return Result.Success;
