@@ -38,22 +38,9 @@ namespace Welririx.AssetManagement
     }
   }
 
-  public partial class GroupScheduledMaintenance : DataComponent
+  public partial class GroupScheduledMaintenanceCollection
   {
-    public GroupScheduledMaintenance() : base("GroupScheduledMaintenance", "GroupScheduledMaintenanceKey")
-    {
-    }
-  }
-
-  public partial class GroupScheduledMaintenanceCollection : DataComponentCollection<GroupScheduledMaintenance>, IGroupScheduledMaintenanceCollection
-  {
+    /// <summary>Loads only the schedules of this asset group, when set.</summary>
     public int AssetGroup { get; set; }
-
-    public override Result Load()
-    {
-      int group = AssetGroup;
-      Result result = LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "AssetGroup")) == group);
-      return Count == 0 ? Result.NoDataFound : result;
-    }
   }
 }

@@ -54,10 +54,14 @@ namespace Welririx.WorkManagement
   {
     public int Asset { get; set; }
 
+    /// <summary>The orders of the asset set, or else those the maintenance schedule set generated.</summary>
     public override Result Load()
     {
       int asset = Asset;
-      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset);
+      int schedule = GeneratingMaintenanceSchedule;
+      return LoadWhere(row => asset > 0
+        ? Converter.CastToInt(DataStore.Get(row, "Asset")) == asset
+        : Converter.CastToInt(DataStore.Get(row, "GeneratingMaintenanceSchedule")) == schedule);
     }
   }
 }
