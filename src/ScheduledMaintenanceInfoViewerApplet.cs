@@ -254,9 +254,9 @@ namespace Welririx.AssetManagement
                             Page.AddCommand(new CmdSetValidationMsg("ebInterval", "Either time interval or usage schedule must be entered."));
                         }                        
                         string l_resId;
-                        // A usage interval cannot be combined with rescheduling by completion
-                        // date.
-                        if (uSched.UsageInterval > 0 && uSched.RescheduleMethod == RescheduleBy.CompletionDate)
+                        // A usage interval cannot be combined with rescheduling by scheduler
+                        // date: usage-based schedules reschedule from completion.
+                        if (uSched.UsageInterval > 0 && uSched.RescheduleMethod == RescheduleBy.SchedulerDate)
                         {
                             bIsValidatePass = false;
                             l_resId = "UseCompletionWithUsage";

@@ -65,7 +65,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void UnitScheduleIsSavedAndFoundForWorkOrders()
+    public void UnitScheduleGeneratesWeeklyWorkOrdersUpToTheDueDate()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
@@ -79,10 +79,13 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
         "call PerformSearch",
         "select gdSearch 0",
-        "call GenerateWorkOrders");
+        "call GenerateWorkOrders",
+        "set theDateBox 2030-01-21",
+        "call OnClickOK");
       Assert.Contains("value lbMessage = has been saved.", output);
       Assert.Contains("COMPDESC=WM-500 UNITID=AssetKey=5 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2030-01-07", output);
-      Assert.Contains("modal window /AssetManagementApplet/ScheduledMaintenance/WorkOrderDue.aspx", output);
+      Assert.Contains("value Grid1 = 3 row(s)", output);
+      Assert.EndsWith("gcAssetID=WM-500 woDate=2030-01-21 woActivity=FLUSH", output.Trim());
     }
 
     [Fact]
