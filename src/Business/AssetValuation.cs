@@ -19,7 +19,7 @@ namespace Welririx.AssetManagement.AssetValuation
   {
   }
 
-  public class AssetValuation : AssetDetail, IAssetValuation
+  public partial class AssetValuation : AssetDetail, IAssetValuation
   {
     public AssetValuation() : base("AssetValuation", "ValuationKey")
     {

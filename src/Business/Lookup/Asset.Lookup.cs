@@ -22,7 +22,7 @@ namespace Welririx.AssetManagement
     string UnitDesc { get; set; }
     DateTime ExpireDate { get; set; }
     IEmployee ExpiredBy { get; }
-    int ParallelLineNumber { get; set; }
+    string ParallelLineNumber { get; set; }
     IAssetType UnitIDType { get; }
     IAsset UnitIDAsset { get; }
     IAssetType UnitID2Type { get; }

@@ -122,7 +122,7 @@ namespace Welririx.AssetManagement
 
     public IAssetTypeConfiguration AssetTypeConfiguration
     {
-      get { return new Configuration(Get<string>("AssetTypeList")); }
+      get { return new Configuration(Get<string>("AssetTypeList")) { Owner = this }; }
     }
 
     /// <summary>The product's own types; agency-defined types have a Simple, Network or Segment class.</summary>
@@ -161,7 +161,7 @@ namespace Welririx.AssetManagement
 
     public override string ToString() { return Description; }
 
-    class Configuration : IAssetTypeConfiguration
+    partial class Configuration : IAssetTypeConfiguration
     {
       public Configuration(string listId) { AssetTypeListId = listId; }
       public string AssetTypeListId { get; private set; }

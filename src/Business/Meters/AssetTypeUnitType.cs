@@ -9,7 +9,7 @@ namespace Welririx.AssetManagement.AgencyDefined
   public partial interface IAssetTypeUnitType : IComponent
   {
     IComponentCode UnitType { get; }
-    IAssetType AssetType { get; }
+    IAssetType AssetType { get; set; }
     IComponentCode UnitOfWork { get; }
   }
 
@@ -24,7 +24,11 @@ namespace Welririx.AssetManagement.AgencyDefined
       get { return new ComponentCode("AssetTypeUnitType", () => GetValue("UnitType"), v => SetValue("UnitType", v)); }
     }
 
-    public IAssetType AssetType { get { return Ref<Welririx.AssetManagement.AssetType>("AssetType"); } }
+    public IAssetType AssetType
+    {
+      get { return Ref<Welririx.AssetManagement.AssetType>("AssetType"); }
+      set { SetValue("AssetType", value == null ? null : (object) value.AssetType); }
+    }
 
     public IComponentCode UnitOfWork
     {

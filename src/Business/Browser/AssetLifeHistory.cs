@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.WorkManagement;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>One box of the info viewer's life history summary and its place in the order.</summary>
+  public class AssetLHPreferenceItem
+  {
+    public AssetLHPreferenceItem(string id, int order)
+    {
+      ID = id;
+      Order = order;
+    }
+
+    public string ID { get; private set; }
+    public int Order { get; set; }
+  }
+
+  /// <summary>
+  /// The boxes of the life history summary in their default order; the user's saved preferences
+  /// then change the order of the boxes they name.
+  /// </summary>
+  public class AssetLHPreferenceConfig
+  {
+    static readonly string[] s_Boxes =
+    {
+      "AssetIndexes", "AssociatedParts", "Contacts", "Failures", "FuelUsage", "Inspections",
+      "InspectionSchedules", "LocationHistory", "MaintenanceSchedules", "Usage", "UsageAreaHistory",
+      "Valuations", "Warranties", "WorkOrders", "ServiceRequests", "UsePermits", "AssetGroups",
+      "AssetRiskEvents"
+    };
+
+    public AssetLHPreferenceConfig()
+    {
+      Items = new List<AssetLHPreferenceItem>();
+    }
+
+    public List<AssetLHPreferenceItem> Items { get; private set; }
+
+    public Result Load()
+    {
+      Items.Clear();
+      for (int i = 0; i < s_Boxes.Length; i++)
+        Items.Add(new AssetLHPreferenceItem(s_Boxes[i], i + 1));
+      return Result.Success;
+    }
+  }
+
+  /// <summary>A value an inspection index took for an asset, by an inspection or a work order.</summary>
+  public interface IAssetIndexHistory : IComponent
+  {
+    int IndexHistoryKey { get; set; }
+    IAssetInspectionIndex Index { get; }
+    double IndexValue { get; set; }
+    DateTime InspectionDate { get; set; }
+    int Inspection { get; set; }
+    IWorkOrder WorkOrder { get; }
+    /// <summary>The prediction curve formula of the index, if it has one.</summary>
+    string Curve { get; }
+    /// <summary>The value the curve predicts for today, from the recorded value.</summary>
+    double DeterioratedValue { get; }
+  }
+
+  public class AssetIndexHistory : AssetDetail, IAssetIndexHistory
+  {
+    public AssetIndexHistory() : base("AssetIndexHistory", "IndexHistoryKey")
+    {
+    }
+
+    public int IndexHistoryKey { get { return KeyValue; } set { KeyValue = value; } }
+    public IAssetInspectionIndex Index { get { return Ref<AssetInspectionIndex>("Index"); } }
+    public double IndexValue { get { return Get<double>("IndexValue"); } set { SetValue("IndexValue", value); } }
+    public DateTime InspectionDate { get { return Get<DateTime>("InspectionDate"); } set { SetValue("InspectionDate", value); } }
+    public int Inspection { get { return Get<int>("Inspection"); } set { SetValue("Inspection", value); } }
+    public IWorkOrder WorkOrder { get { return Ref<WorkOrder>("WorkOrder"); } }
+
+    public string Curve
+    {
+      get
+      {
+        IEventHandler curve = Index.CurveFormular;
+        return curve == null || curve.HandlerKey <= 1 ? "" : Converter.CastToString(curve.HandlerKey);
+      }
+    }
+
+    /// <summary>With no curve evaluator here, the recorded value stands.</summary>
+    public double DeterioratedValue { get { return IndexValue; } }
+  }
+
+  public class AssetIndexHistoryCollection : AssetDetailCollection<AssetIndexHistory>
+  {
+  }
+
+  public partial interface IAssetInspectionIndex
+  {
+    /// <summary>Whether the life history summary shows the index.</summary>
+    bool ShowLifeHistory { get; set; }
+  }
+
+  public partial class AssetInspectionIndex
+  {
+    public bool ShowLifeHistory
+    {
+      get { return Get<bool>("ShowLifeHistory"); }
+      set { SetValue("ShowLifeHistory", value); }
+    }
+  }
+
+  public partial interface IAsset
+  {
+    /// <summary>The latest value of each index of the asset (all indexes, or only those the summary shows).</summary>
+    Result GetCurrentIndexes(bool all, ref IAssetIndexHistory[] indexes);
+  }
+
+  public partial class Asset
+  {
+    public Result GetCurrentIndexes(bool all, ref IAssetIndexHistory[] indexes)
+    {
+      var history = new AssetIndexHistoryCollection { Asset = AssetKey, CurrentUser = CurrentUser };
+      history.Load();
+      indexes = history
+        .Where(h => all || h.Index.ShowLifeHistory)
+        .GroupBy(h => h.Index.InspectionIndexKey)
+        .Select(g => (IAssetIndexHistory) g.OrderByDescending(h => h.InspectionDate).First())
+        .ToArray();
+      return Result.Success;
+    }
+  }
+}
