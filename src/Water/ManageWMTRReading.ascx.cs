@@ -7,6 +7,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Welririx.UI.Web.Controls;
+using CheckBox = Welririx.UI.Web.Controls.CheckBox;
+using Label = Welririx.UI.Web.Controls.Label;
 using Welririx.Core;
 using Welririx.Core.Foundation;
 using Welririx.AddressGeocoding;
