@@ -287,6 +287,8 @@ namespace Welririx.AssetManagement
 
   public partial interface IUnitMaintenanceScheduleCollection : IComponentCollection
   {
+    /// <summary>The asset whose schedules Load reads; all schedules while not set.</summary>
+    int Asset { get; set; }
     Result Load(DBOperativeCollection operatives);
   }
 
@@ -387,8 +389,18 @@ namespace Welririx.AssetManagement
 
   public partial class UnitMaintenanceScheduleCollection : DataComponentCollection<UnitMaintenanceSchedule>, IUnitMaintenanceScheduleCollection
   {
+    int m_Asset = NullDefault.IntDefault;
+
+    public int Asset { get { return m_Asset; } set { m_Asset = value; } }
+
     public override Result Load()
     {
+      int asset = Asset;
+      if (asset > NullDefault.IntDefault)
+      {
+        Result result = LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset);
+        return Count == 0 ? Result.NoDataFound : result;
+      }
       return Load(new DBOperativeCollection());
     }
   }
@@ -398,6 +410,8 @@ namespace Welririx.AssetManagement
   {
     int GroupScheduleKey { get; set; }
     IAssetGroup AssetGroup { get; }
+    /// <summary>The unit of the time interval (D, W, M or Y).</summary>
+    string IntervalUnitOfMeasure { get; }
   }
 
   public partial interface IGroupScheduledMaintenanceCollection : IComponentCollection
@@ -414,6 +428,7 @@ namespace Welririx.AssetManagement
     }
 
     public int GroupScheduleKey { get { return KeyValue; } set { KeyValue = value; } }
+    public string IntervalUnitOfMeasure { get { return TimeIntervalUnit; } }
 
     protected override void OnLoaded()
     {
