@@ -81,3 +81,49 @@ namespace Welririx.UI.Web
     }
   }
 }
+
+namespace Welririx.UI.Web
+{
+  public abstract partial class VisualApplet
+  {
+    /// <summary>
+    /// Stores the grid's changed rows: each updated row's cell values go into the component the
+    /// row shows (by the columns' bind paths) and the component is updated; then the edits are
+    /// accepted and the rows shown again.
+    /// </summary>
+    protected virtual Result UpdateGridRows(GridState grid)
+    {
+      if (grid == null)
+        return Result.Success;
+      Result result = Result.Success;
+      foreach (GridState.GridRow row in grid.UpdatedRows)
+      {
+        var item = row.Item as Core.Business.IComponent;
+        if (item == null)
+          continue;
+        foreach (GridState.GridCell cell in row.Cells)
+          if (cell.Column != null && !string.IsNullOrEmpty(cell.Column.Bind) && !cell.Column.ReadOnly)
+            result += item.SetProperty(cell.Column.Bind, cell.Value);
+        result += item.Update();
+      }
+      if (result.IsSuccess)
+      {
+        grid.AcceptEdits();
+        result += grid.Refresh(false);
+      }
+      return result;
+    }
+
+    /// <summary>UpdateGridRows of a grid bound to the component of the id.</summary>
+    protected virtual Result UpdateGridRows(GridState grid, string componentId)
+    {
+      return UpdateGridRows(grid);
+    }
+
+    /// <summary>AddGridRows of a grid bound to the component of the id.</summary>
+    protected virtual Result AddGridRows(GridState grid, string componentId)
+    {
+      return AddGridRows(grid);
+    }
+  }
+}
