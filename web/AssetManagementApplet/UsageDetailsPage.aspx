@@ -1,0 +1,2 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.UsageDetailsPage" %>
+<wx:UserControlContainer id="uccReadingsGrid" runat="server" />
