@@ -433,18 +433,18 @@ namespace Welririx.AssetManagement
             Result oResult = Result.Success;
             Boolean bIsRollover = NullDefault.BoolDefault;
 
-            oResult += p_objMeterReading.IsRollover(out bIsRollover);
+            oResult += p_objMeterReading.IsRollover(ref bIsRollover);
 
             if (oResult.IsSuccess)
             {
                 double dUsage = NullDefault.DoubleDefault;
                 if (bIsRollover)
                 {
-                    oResult += p_objMeterReading.CalculateUsageForRollover(out dUsage);
+                    oResult += p_objMeterReading.CalculateUsageForRollover(ref dUsage);
                 }
                 else
                 {
-                    oResult += p_objMeterReading.CalculateUsage(false, out dUsage);
+                    oResult += p_objMeterReading.CalculateUsage(false, ref dUsage);
                 }
 
                 p_objMeterReading.Usage = dUsage;
