@@ -22,7 +22,6 @@ namespace Welririx.AssetManagement
     IUnitMaintenanceScheduleCollection ActiveUnitMaintenanceSchedules { get; }
     IGroupScheduledMaintenanceCollection ActiveGroupMaintenanceSchedules { get; }
     IUsageReadingCollection UsageReadings { get; }
-    IUsageArea UsageArea { get; }
     AssetValuation.IAssetValuationCollection Valuations { get; }
   }
 
@@ -58,9 +57,16 @@ namespace Welririx.AssetManagement
 
     public IAssetAssocPartCollection AssociatedParts { get { return Details<AssetAssocPartCollection>(); } }
     public ILocationHistoryCollection LocationHistories { get { return Details<LocationHistoryCollection>(); } }
-    public IUsageReadingCollection UsageReadings { get { return Details<UsageReadingCollection>(); } }
+    public IUsageReadingCollection UsageReadings
+    {
+      get
+      {
+        var readings = new UsageReadingCollection { CurrentUser = CurrentUser, Asset = AssetKey };
+        readings.Load();
+        return readings;
+      }
+    }
     public AssetValuation.IAssetValuationCollection Valuations { get { return Details<AssetValuation.AssetValuationCollection>(); } }
-    public IUsageArea UsageArea { get { return Ref<AssetUsageArea>("UsageArea"); } }
 
     /// <summary>The asset's inspection schedules that have not expired.</summary>
     public IInspectionScheduleCollection ActiveInspectionSchedules
@@ -159,45 +165,6 @@ namespace Welririx.AssetManagement
   {
   }
 
-  /// <summary>A usage reading (hours, miles, ...) of an asset.</summary>
-  public interface IUsageReading : IComponent
-  {
-    DateTime ReadingDateTime { get; set; }
-    double Reading { get; set; }
-  }
-
-  public interface IUsageReadingCollection : IAssetDetails
-  {
-  }
-
-  public class UsageReading : AssetDetail, IUsageReading
-  {
-    public UsageReading() : base("UsageReading", "UsageReadingKey")
-    {
-    }
-
-    public DateTime ReadingDateTime { get { return Get<DateTime>("ReadingDateTime"); } set { SetValue("ReadingDateTime", value); } }
-    public double Reading { get { return Get<double>("Reading"); } set { SetValue("Reading", value); } }
-  }
-
-  public class UsageReadingCollection : AssetDetailCollection<UsageReading>, IUsageReadingCollection
-  {
-  }
-
-  /// <summary>The usage area an asset is assigned to.</summary>
-  public interface IUsageArea : IComponent
-  {
-    string ID { get; set; }
-  }
-
-  public class AssetUsageArea : DataComponent, IUsageArea
-  {
-    public AssetUsageArea() : base("UsageArea", "UsageAreaKey")
-    {
-    }
-
-    public string ID { get { return Get<string>("ID") ?? ""; } set { SetValue("ID", value); } }
-  }
 
   /// <summary>An inspection scheduled for an asset.</summary>
   public interface IInspectionSchedule : IComponent
