@@ -16,6 +16,7 @@ using Welririx.Util;
 using Welririx.BatchProcessing;
 using Welririx.AssetManagement;
 using Welririx.AddressApplet;
+using IComponent = Welririx.Core.Business.IComponent;
 
 namespace Welririx.AssetManagement
 {
