@@ -66,3 +66,27 @@ namespace Welririx.UI.Web
     }
   }
 }
+
+namespace Welririx.UI.Web
+{
+  public abstract partial class VisualApplet
+  {
+    /// <summary>The local string of the key with {0} filled from the argument.</summary>
+    public Result LoadLocalString(ref string text, string key, string arg0)
+    {
+      return LoadLocalString(ref text, key, new[] { arg0 });
+    }
+
+    /// <summary>The local string of the key with {0} and {1} filled from the arguments.</summary>
+    public Result LoadLocalString(ref string text, string key, string arg0, string arg1)
+    {
+      return LoadLocalString(ref text, key, new[] { arg0, arg1 });
+    }
+
+    /// <summary>Calls the parent applet's public method (a rule) of the name without arguments.</summary>
+    public Result CallParentDelegate(string rule)
+    {
+      return CallParentDelegate(rule, new object[0]);
+    }
+  }
+}

@@ -5,12 +5,8 @@ using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement
 {
-  /// <summary>Where an inspection was made: as a service inspection, or from mobile resources.</summary>
-  public enum AssetInspectionSource
-  {
-    Service = 'S',
-    MobileResources = 'M'
-  }
+  // AssetInspectionSource (where an inspection was made) is shared with the Resource Manager's
+  // schedules, so the stand-in of that module declares it.
 
   /// <summary>
   /// The common record of an inspection of any asset type: it points at the inspection that the

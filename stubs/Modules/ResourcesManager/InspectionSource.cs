@@ -1,0 +1,11 @@
+// Stand-in for the inspection source that the Resource Manager's schedules share with the asset
+// module (Welririx.AssetManagement): where an inspection was made, as a service inspection or from
+// mobile resources; stored by its first letter.
+namespace Welririx.AssetManagement
+{
+  public enum AssetInspectionSource
+  {
+    Service = 'S',
+    MobileResources = 'M'
+  }
+}
