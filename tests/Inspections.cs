@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Calendar;
+using Welririx.UI.Web;
 
 namespace Welririx.AssetManagement.Tests
 {
@@ -89,5 +95,82 @@ namespace Welririx.AssetManagement.Tests
       string after = output.Substring(output.LastIndexOf("> call PerformSearch"));
       Assert.Contains("value gLookupInsp = 2 row(s)", after);
     }
-}
+
+    [Fact]
+    public void IndexHistoryOfAnAssetSearchesByIndexAndDeletesARow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 true",
+        "call OnSearch",
+        "delete gdSearch 1",
+        "call OnDeleteIndex",
+        "set ebIndex STRUCT",
+        "call OnSearch",
+        "show gdSearch",
+        "set ebIndex OM",
+        "call OnSearch");
+      Assert.Contains("[1] key=301 gcIndexHistoryKey=301 gcDate=2026-07-14 gcIndex=OM gcValue=55 gcActivity= gcInspectionType=CCTV gcInspectionNum=2", output);
+      string structural = output.Substring(output.IndexOf("> set ebIndex STRUCT"), output.IndexOf("> set ebIndex OM") - output.IndexOf("> set ebIndex STRUCT"));
+      Assert.Contains("[0] key=300 gcIndexHistoryKey=300 gcDate=2026-07-14 gcIndex=STRUCT gcValue=72.5", structural);
+      // The deleted OM value is gone from the store.
+      string om = output.Substring(output.LastIndexOf("> call OnSearch"));
+      Assert.Contains("value gdSearch = 0 row(s)", om);
+    }
+
+    /// <summary>Opens a calendar applet in a session of the host user (the store freshly seeded).</summary>
+    static ICalendarPopulator Calendar(string className)
+    {
+      HostRun.Script();
+      var session = new AppletSession(new AccessUser("host"));
+      session.Open(className);
+      var applets = (List<VisualApplet>) typeof(AppletSession)
+        .GetField("m_Applets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+        .GetValue(session);
+      return (ICalendarPopulator) applets.Last();
+    }
+
+    [Fact]
+    public void AssignedCalendarCountsAndListsTheEmployeesInspections()
+    {
+      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsAssignedCalendarApplet");
+      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
+      Assert.True(calendar.GetSummaryCalendarItems(month, new[] { "host" }, false, false).IsSuccess);
+      Assert.Equal(1, month.Count);
+      Assert.Equal(new DateTime(2026, 7, 15), month[0].Day);
+      Assert.Equal("1 inspection(s)", month[0].Text);
+
+      var day = new DetailCalendarItemCollection(new DateTime(2026, 7, 15), new DateTime(2026, 7, 15));
+      Assert.True(calendar.GetDetailCalendarItems(day, new[] { "host" }, false, false).IsSuccess);
+      Assert.Equal(1, day.Count);
+      Assert.Equal("S_10_300", day[0].Key);
+      Assert.Equal("CCTV inspection of a Water Main", day[0].Description);
+      Assert.True(day[0].CanReschedule);
+    }
+
+    [Fact]
+    public void AssignedCalendarShowsNothingForOtherOrNoEmployees()
+    {
+      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsAssignedCalendarApplet");
+      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
+      calendar.GetSummaryCalendarItems(month, new[] { "E100" }, false, false);
+      calendar.GetSummaryCalendarItems(month, new string[0], true, true);
+      Assert.Equal(0, month.Count);
+    }
+
+    [Fact]
+    public void ResourceCalendarListsTheScheduledInspections()
+    {
+      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsCalendarApplet");
+      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
+      Assert.True(calendar.GetSummaryCalendarItems(month, new[] { "host" }, false, false).IsSuccess);
+      Assert.Equal(1, month.Count);
+      Assert.Equal("1 scheduled inspection(s)", month[0].Text);
+
+      var day = new DetailCalendarItemCollection(new DateTime(2026, 7, 15), new DateTime(2026, 7, 15));
+      calendar.GetDetailCalendarItems(day, new[] { "host" }, false, false);
+      Assert.Equal(1, day.Count);
+      Assert.Equal("S_10_300", day[0].Key);
+      Assert.Equal("host", day[0].EmployeeID);
+    }
+  }
 }

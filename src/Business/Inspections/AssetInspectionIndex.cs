@@ -18,6 +18,12 @@ namespace Welririx.AssetManagement
 
   public partial class AssetInspectionIndex
   {
+    /// <summary>Loads the index of the key when one is set, else the asset type's index of the name.</summary>
+    public override Result Load()
+    {
+      return InspectionIndexKey > 1 ? LoadByKey() : LoadByID();
+    }
+
     public string IndexDescription
     {
       get { return Get<string>("IndexDescription"); }
