@@ -166,45 +166,27 @@ namespace Welririx.AssetManagement
   }
 
 
-  /// <summary>An inspection scheduled for an asset.</summary>
-  public interface IInspectionSchedule : IComponent
+  /// <summary>What the info viewer adds to inspection schedules: their source and the next one.</summary>
+  public partial interface IInspectionSchedule
   {
-    int InspectionScheduleKey { get; set; }
-    IAsset Asset { get; }
-    int InspectionType { get; set; }
     string InspectionSource { get; set; }
-    DateTime ScheduledDateTime { get; set; }
   }
 
-  public interface IInspectionScheduleCollection : IComponentCollection
+  public partial interface IInspectionScheduleCollection
   {
     /// <summary>The key of the asset's next (earliest) active inspection schedule; NoDataFound when none.</summary>
     Result GetNextScheduledInspection(ref int scheduleKey, int assetKey);
   }
 
-  public class InspectionSchedule : AssetDetail, IInspectionSchedule
+  public partial class InspectionSchedule
   {
-    public InspectionSchedule() : base("InspectionSchedule", "InspectionScheduleKey")
-    {
-    }
-
-    public int InspectionScheduleKey { get { return KeyValue; } set { KeyValue = value; } }
-    public int InspectionType { get { return Get<int>("InspectionType"); } set { SetValue("InspectionType", value); } }
     public string InspectionSource { get { return Get<string>("InspectionSource") ?? ""; } set { SetValue("InspectionSource", value); } }
-    public DateTime ScheduledDateTime { get { return Get<DateTime>("ScheduledDateTime"); } set { SetValue("ScheduledDateTime", value); } }
   }
 
-  public class InspectionScheduleCollection : AssetDetailCollection<InspectionSchedule>, IInspectionScheduleCollection
+  public partial class InspectionScheduleCollection
   {
     /// <summary>Loads only the schedules that have not expired.</summary>
     public bool ActiveOnly { get; set; }
-
-    public override Result Load()
-    {
-      int asset = Asset;
-      bool active = ActiveOnly;
-      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset && (!active || Welririx.AssetManagement.Asset.IsActive(row)));
-    }
 
     public Result GetNextScheduledInspection(ref int scheduleKey, int assetKey)
     {

@@ -66,18 +66,9 @@ namespace Welririx.AssetManagement
     double DeterioratedValue { get; }
   }
 
-  public class AssetIndexHistory : AssetDetail, IAssetIndexHistory
+  public partial class AssetIndexHistory : IAssetIndexHistory
   {
-    public AssetIndexHistory() : base("AssetIndexHistory", "IndexHistoryKey")
-    {
-    }
-
-    public int IndexHistoryKey { get { return KeyValue; } set { KeyValue = value; } }
-    public IAssetInspectionIndex Index { get { return Ref<AssetInspectionIndex>("Index"); } }
-    public double IndexValue { get { return Get<double>("IndexValue"); } set { SetValue("IndexValue", value); } }
-    public DateTime InspectionDate { get { return Get<DateTime>("InspectionDate"); } set { SetValue("InspectionDate", value); } }
-    public int Inspection { get { return Get<int>("Inspection"); } set { SetValue("Inspection", value); } }
-    public IWorkOrder WorkOrder { get { return Ref<WorkOrder>("WorkOrder"); } }
+    IWorkOrder IAssetIndexHistory.WorkOrder { get { return Ref<WorkOrder>("WorkOrder"); } }
 
     public string Curve
     {
@@ -90,10 +81,6 @@ namespace Welririx.AssetManagement
 
     /// <summary>With no curve evaluator here, the recorded value stands.</summary>
     public double DeterioratedValue { get { return IndexValue; } }
-  }
-
-  public class AssetIndexHistoryCollection : AssetDetailCollection<AssetIndexHistory>
-  {
   }
 
   public partial interface IAssetInspectionIndex
