@@ -5,6 +5,126 @@ namespace Welririx.AssetManagement.Tests
   public class Meters
   {
     [Fact]
+    public void WaterReadingCalculatesUsageAndSaves()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime 2024-02-01",
+        "set ebReading 1250",
+        "call OnClickCalculateUsage@lblCalculateUsage",
+        "call OnClickMeterReadingSave@btnSave",
+        "open Welririx.AssetManagement.WMTRReadingInfoViewerApplet 4");
+      Assert.Contains("value ebPreviousReading = 1200", output);
+      Assert.Contains("value ebUsage = 50", output);
+      Assert.Contains("value lblDailyAverage = Daily average usage of 1 CCF for 31 days.", output);
+      Assert.Contains("closed /AssetManagementApplet/ManageWMTRReading.aspx", output);
+      Assert.Contains("value ebReading = 1250", output);
+    }
+
+    [Fact]
+    public void LowerReadingRollsOverAndDuplicateDateIsRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime 2024-02-01",
+        "set ebReading 1150",
+        "call OnClickCalculateUsage@lblCalculateUsage",
+        "call OnClickMeterReadingSave@btnSave",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime 2024-02-01",
+        "set ebReading 1300",
+        "call OnClickMeterReadingSave@btnSave");
+      // 4 dials: 10000 - 1200 + 1150
+      Assert.Contains("value ebUsage = 9950", output);
+      Assert.Contains("The meter already has a reading at this date and time.", output);
+    }
+
+    [Fact]
+    public void CompoundMeterUsesBothRegisters()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 51 1",
+        "set ebReadingDateTime 2024-02-01",
+        "set ebReading 520",
+        "set ebHighReading 45",
+        "call OnClickCalculateUsage@lblCalculateUsage");
+      Assert.Contains("value ebUsage = 20", output);
+      Assert.Contains("value ebHighUsage = 5", output);
+      // 20 + 5 x 10 over 31 days
+      Assert.Contains("Daily average usage of 2 CCF for 31 days.", output);
+    }
+
+    [Fact]
+    public void CalculateWithoutReadingAsksForOne()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime 2024-02-01",
+        "call OnClickCalculateUsage@lblCalculateUsage");
+      Assert.Contains("Enter a reading, or mark it as a zero reading.", output);
+    }
+
+    [Fact]
+    public void UnitScheduleGeneratesWeeklyWorkOrdersUpToTheDueDate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 10",
+        "set ebAsset 5",
+        "set ebActivity FLUSH",
+        "set ebInterval 7",
+        "set ddbResched SchedulerDate",
+        "set ebScheduledDate 2030-01-07",
+        "call OnSave",
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "set ebUSMKey 402",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call GenerateWorkOrders",
+        "set theDateBox 2030-01-21",
+        "call OnClickOK");
+      Assert.Contains("value lbMessage = has been saved.", output);
+      Assert.Contains("COMPDESC=WM-500 UNITID=AssetKey=5 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2030-01-07", output);
+      Assert.Contains("value Grid1 = 3 row(s)", output);
+      Assert.EndsWith("gcAssetID=WM-500 woDate=2030-01-21 woActivity=FLUSH", output.Trim());
+    }
+
+    [Fact]
+    public void ScheduleNeedsAnIntervalAndUsageGoesByCompletion()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 10",
+        "set ebAsset 5",
+        "set ebActivity FLUSH",
+        "call OnSave",
+        "set ebReschedByUsageValue 100",
+        "set ddbResched SchedulerDate",
+        "call OnSave",
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "call GenerateWorkOrders");
+      Assert.Contains("validation ebInterval: Either time interval or usage schedule must be entered.", output);
+      Assert.Contains("A schedule with a usage interval is rescheduled by its completion date.", output);
+      Assert.DoesNotContain("has been saved", output);
+      Assert.Contains("Select one or more schedules.", output);
+    }
+
+    [Fact]
+    public void ReaderCodeInUseIsNotDeleted()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Water",
+        "delete sGrid 1",
+        "call OnDeleteMeterReaderCode",
+        "delete sGrid 0",
+        "call OnDeleteMeterReaderCode",
+        "show sGrid");
+      Assert.Contains("Meter readings use this code; it cannot be deleted.", output);
+      Assert.Contains("sGrid = 1 row(s)", output);
+      Assert.Contains("[0] key=RC1 Code=RC1", output);
+    }
+
+    [Fact]
     public void MaintenanceSchedulesOfAnAssetAndItsGroups()
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetMaintenanceScheduleApplet 2 10 true");
