@@ -1,5 +1,6 @@
 // Stand-in for the platform's result type (Welririx.Core), for the asset controls: a result made
-// from an exception, and the platform's general error code.
+// from an exception, and the platform's general error code; for the asset lookup: a result that
+// must have succeeded.
 using System;
 
 namespace Welririx.Core
@@ -10,6 +11,14 @@ namespace Welririx.Core
     public Result(long code, ResultSeverity severity, Exception exception)
       : this(null, code, severity, exception == null ? "" : exception.Message)
     {
+    }
+
+    /// <summary>Throws a ResultException when the result failed; returns it otherwise.</summary>
+    public Result Assert()
+    {
+      if (!IsSuccess)
+        throw new ResultException(this);
+      return this;
     }
   }
 

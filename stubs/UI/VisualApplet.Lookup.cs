@@ -2,7 +2,9 @@
 // components created by their interface, typed state values, controls found under a parent,
 // local strings with arguments, the applet's saved preferences, components added to the
 // component list by class name, and what the asset controls ask of their parent: a rule of the
-// parent called by name, a state value given to the parent, a child replaced in a container.
+// parent called by name, a state value given to the parent, a child replaced in a container; for
+// the asset lookup: a child applet added by class name, a rule of a child (or of any applet of the
+// request) called through its delegate or context.
 using System;
 using System.Collections;
 using System.Linq;
@@ -145,6 +147,63 @@ namespace Welririx.UI.Web
           VContext.Session[key] = prefs = new AppletPreferences();
         return prefs;
       }
+    }
+  }
+
+  public abstract partial class VisualApplet
+  {
+    /// <summary>The open applet of the id, when one was registered; null otherwise.</summary>
+    internal static VisualApplet FindInstance(string appletId)
+    {
+      WeakReference r;
+      return appletId != null && s_Instances.TryGetValue(appletId, out r) ? r.Target as VisualApplet : null;
+    }
+
+    /// <summary>
+    /// Starts a child applet of the class, with the arguments given to its InitView; its id comes
+    /// back in appletId (empty when it could not start).
+    /// </summary>
+    public Result AddChildApplet(string moniker, ref string appletId, object context, object bind, params object[] args)
+    {
+      int before = Children.Count;
+      Result result = Session.Start(moniker, this, null, args ?? new object[0]);
+      VisualApplet child = Children.Count > before ? Children[Children.Count - 1] : null;
+      appletId = child == null ? "" : child.AppletID;
+      if (child != null) Register(child);
+      return result;
+    }
+
+    /// <summary>Calls a public rule of a child applet (the delegate names it) with the arguments.</summary>
+    public Result CallChildApplet(VisualDelegate child, string rule, params object[] args)
+    {
+      VisualApplet target = child == null ? null : child.Applet;
+      if (target == null || target.IsClosed || !Children.Contains(target))
+        return new Result(this, 1, ResultSeverity.Error, "No child applet to call " + rule);
+      return AppletSession.Invoke(target, rule, args ?? new object[0]);
+    }
+
+    /// <summary>
+    /// Calls a public rule of the applet the context serves. The arguments are an object[] (or
+    /// one value, or null for none); the last parameter is not used by the stand-in.
+    /// </summary>
+    public static Result CallEventProc(VisualContext context, string rule, object args, object unused)
+    {
+      VisualApplet target;
+      Result found = GetAppletInstance(out target, context);
+      if (!found.IsSuccess || target.IsClosed)
+        return new Result(null, 1, ResultSeverity.Error, "No applet to call " + rule);
+      object[] list = args == null ? new object[0] : args as object[] ?? new object[] { args };
+      return AppletSession.Invoke(target, rule, list);
+    }
+  }
+
+  public partial class VisualDelegate
+  {
+    /// <summary>A handle on the open applet of the id (its class name and bound property as given).</summary>
+    public VisualDelegate(string appletId, string moniker, string bind)
+      : this(VisualApplet.FindInstance(appletId))
+    {
+      Bind = bind;
     }
   }
 
