@@ -58,5 +58,88 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("closed /AssetManagementApplet/AssetTypePopupPage.ascx", output.Trim());
       Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(output, "closed ").Count);
     }
+
+    /// <summary>J5: the asset lookup searches all assets by description, then a type's assets, and hands the choice back.</summary>
+    [Fact]
+    public void AssetLookupSearchesAndSelects()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set _ctl0_uccSearchParams_SearchEdit_Description Fire%",
+        "call PerformSearch",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 1",
+        "call SelectRecord");
+      Assert.Contains("[1] key=111 gcAssetKey=111 gcAssetID=FH-111 gcAssetType=Fire Hydrant", output);
+      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/Water/WaterHydrant_Grid.ascx", output);
+      // Active hydrants only: the dry hydrant expired in 2021.
+      Assert.Contains("_ctl0_uccSearchGrid_gdSearch = 2 row(s)", output);
+      Assert.DoesNotContain("FH-112", output);
+      Assert.EndsWith("closed /AssetManagementApplet/AssetLookup/AssetLookup.ascx", output.Trim());
+    }
+
+    /// <summary>J5: an asset is expired from the lookup by a known employee, then activated again.</summary>
+    [Fact]
+    public void AssetLookupExpiresAndActivates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 1",
+        "call OnAssetExpire",
+        "set ebExpiredBy E100",
+        "set ebExpiredDate 2026-01-15",
+        "call OnExpireConfirmOK");
+      var asset = Welririx.Core.Data.DataStore.Find("Asset", "AssetKey", 111);
+      Assert.Equal(new System.DateTime(2026, 1, 15), System.Convert.ToDateTime(asset["ExpireDate"]));
+      Assert.Equal(2, Welririx.Core.Converter.CastToInt(asset["ExpiredBy"]));
+      Assert.Contains("closed /AssetManagementApplet/../AssetManagementApplet/AssetExpireConfirm.aspx", output);
+
+      output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchCombo_ddbStatus Expired",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0",
+        "call OnAssetActivate",
+        "call OnConfirmOK");
+      Assert.Contains("[0] key=112", output);
+      asset = Welririx.Core.Data.DataStore.Find("Asset", "AssetKey", 112);
+      Assert.Null(asset["ExpireDate"]);
+    }
+
+    /// <summary>An unknown employee cannot expire an asset: the dialog stays open with the message.</summary>
+    [Fact]
+    public void AssetLookupExpireRefusesUnknownEmployeeAndExpiredAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0",
+        "call OnAssetExpire",
+        "set ebExpiredBy NOBODY",
+        "call OnExpireConfirmOK");
+      Assert.Contains("validation ebExpiredBy:", output);
+      Assert.DoesNotContain("closed /AssetManagementApplet/../AssetManagementApplet/AssetExpireConfirm.aspx", output);
+      Assert.Null(Welririx.Core.Data.DataStore.Find("Asset", "AssetKey", 110)["ExpireDate"]);
+
+      output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchCombo_ddbStatus Expired",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0",
+        "call OnAssetExpire");
+      Assert.Contains("message box: Asset is already expired", output);
+      Assert.DoesNotContain("AssetExpireConfirm.aspx", output);
+    }
   }
 }

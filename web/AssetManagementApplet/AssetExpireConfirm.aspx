@@ -1,0 +1,6 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetExpireConfirm" %>
+<wx:EditBox id="ebExpiredBy" Required="true" runat="server" />
+<wx:EditBox id="ebExpiredDate" Format="Date" Required="true" runat="server" />
+<wx:Label id="lbInsp" runat="server" />
+<wx:Label id="lbWO" runat="server" />
+<wx:Label id="lbValuations" runat="server" />
