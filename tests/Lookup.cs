@@ -141,5 +141,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("message box: Asset is already expired", output);
       Assert.DoesNotContain("AssetExpireConfirm.aspx", output);
     }
+
+    /// <summary>J2 (associated parts): the part popup searches from the typed number and hands the chosen part back.</summary>
+    [Fact]
+    public void AssociatedPartPickedFromThePartPopup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 6 true",
+        "set ebPartNo HYD",
+        "call OpenPartPopup@ebPartNo",
+        "select sGrid 1",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 2 row(s)", output);
+      Assert.DoesNotContain("VLV-GT-08", output);
+      Assert.EndsWith("closed /Inventory/Setup/PartPopup.aspx", output.Trim());
+      Assert.DoesNotContain("error", output);
+    }
   }
 }
