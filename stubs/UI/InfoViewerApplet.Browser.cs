@@ -44,21 +44,6 @@ namespace Welririx.UI.Web
     /// <summary>When the page checks its required fields; None leaves it to the applet.</summary>
     public PageValidationMode PageValidationMode { get; set; }
 
-    /// <summary>Calls a public method of a child applet by name with the arguments.</summary>
-    public Result CallChildApplet(VisualDelegate child, string method, params object[] args)
-    {
-      if (child == null || child.Applet == null)
-        return new Result(this, 1, ResultSeverity.Error, "No child applet to call " + method + " on.");
-      args = args ?? new object[0];
-      MethodInfo m = child.Applet.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null,
-        System.Array.ConvertAll(args, a => a == null ? typeof(object) : a.GetType()), null)
-        ?? child.Applet.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
-      if (m == null)
-        return new Result(this, 1, ResultSeverity.Error, "The child applet has no method " + method + ".");
-      object value = m.Invoke(child.Applet, m.GetParameters().Length == 0 ? null : args);
-      return value as Result ?? Result.Success;
-    }
-
     /// <summary>A message box whose answer goes to the callback.</summary>
     public Result OpenMessageBox(string message, EventDelegate callback, object tag)
     {
