@@ -68,7 +68,7 @@ namespace Welririx.AssetManagement.Tests
         "set conditionIndexEditBox structural",
         "call SaveIndexButton",
         "close",
-        "open Welririx.AssetManagement.UpdateConditionIndexApplet 4 2",
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 501 2",
         "show");
       Assert.Contains("validation lowRangeEditBox: The high range must be greater than the low range.", output);
       Assert.Contains("validation conditionIndexEditBox: The asset type already has a condition index of this name.", output);
@@ -94,7 +94,7 @@ namespace Welririx.AssetManagement.Tests
         "set conditionIndexEditBox Hydraulic",
         "set highRangeEditBox 10",
         "call SaveIndexButton",
-        "open Welririx.AssetManagement.UpdateConditionIndexApplet 4 2",
+        "open Welririx.AssetManagement.UpdateConditionIndexApplet 501 2",
         "show eventNameEditBox");
       Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic score", output);
       Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic rating", output);

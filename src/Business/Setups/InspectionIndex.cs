@@ -51,6 +51,8 @@ namespace Welririx.AssetManagement
     Welririx.Core.IEventHandler CurveFormular { get; }
     /// <summary>Loads the index of the name for the asset type; NoDataFound when there is none.</summary>
     new Result LoadByID();
+    /// <summary>Loads the first index that matches the operatives; NoDataFound when none does.</summary>
+    Result Load(DBOperativeCollection operatives);
     Result CreateIndex();
     Result UpdateIndex();
   }
@@ -130,6 +132,15 @@ namespace Welririx.AssetManagement
       StoreRow row = DataStore.Table(TableName).FirstOrDefault(r =>
         Converter.CastToInt(DataStore.Get(r, "AssetType")) == type
         && string.Equals(Converter.CastToString(DataStore.Get(r, "InspectionIndex")), name, StringComparison.OrdinalIgnoreCase));
+      if (row == null)
+        return Result.NoDataFound;
+      LoadFrom(row);
+      return Result.Success;
+    }
+
+    public Result Load(DBOperativeCollection operatives)
+    {
+      StoreRow row = Query.Select(TableName, operatives).FirstOrDefault();
       if (row == null)
         return Result.NoDataFound;
       LoadFrom(row);

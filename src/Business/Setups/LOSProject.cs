@@ -40,6 +40,8 @@ namespace Welririx.Planning
     double RepairCost { get; set; }
     string Activity { get; set; }
     double DeteriorationRate { get; set; }
+    /// <summary>The name of the condition index; setting it picks the record's asset type's index of that name.</summary>
+    string IndexName { get; set; }
   }
 
   public interface ILOSAssetCollection : IComponentCollection
@@ -185,6 +187,18 @@ namespace Welririx.Planning
     {
       get { return Get<string>("Activity") ?? ""; }
       set { SetValue("Activity", value); }
+    }
+
+    public string IndexName
+    {
+      get { return AssetInspectionIndex.InspectionIndex ?? ""; }
+      set
+      {
+        var index = new AssetManagement.AssetInspectionIndex { CurrentUser = CurrentUser };
+        ((IAssetInspectionIndex) index).AssetType.AssetType = AssetType.AssetType;
+        index.InspectionIndex = value;
+        SetValue("AssetInspectionIndex", index.LoadByID().IsNoDataFound ? (object) null : index.InspectionIndexKey);
+      }
     }
 
     public double DeteriorationRate
