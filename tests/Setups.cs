@@ -150,5 +150,72 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("ProjectCode=BIRCH-LOS2", shown);
       Assert.DoesNotContain("key=500", shown);
     }
+
+    [Fact]
+    public void LOSCalculatorGivesGoalAndBudgetResultsForThePumps()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LOSCalculatorApplet 502",
+        "call CalculateLOSGoalAll",
+        "close",
+        "call CalculateBudgetAll");
+      Assert.Contains("gcLOSGoal=6 gcRequiredBudget=1000 gcBudgetedAmount=2500 gcBudgetDifference=1500 gcNumAssetsEffected=1 gcAssetsRemainingBelowGoal=25 %", output);
+      Assert.Contains("gcBudgetedAmount=2500 gcLOSGoal=6 gcExpectedLOS=9.12", output);
+      Assert.Contains("gcCurrentLOS=5.12", output);
+    }
+
+    [Fact]
+    public void LOSProjectCreateRefusesTakenCodeAndOpensTheNewProject()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateLOSProjectApplet",
+        "set ebProjectId PUMPS-LOS",
+        "call SaveLOSProject",
+        "set ebProjectId ELM-LOS",
+        "set ebCalculationDate 2026-09-01",
+        "call SaveLOSProject",
+        "call OpenLOSProject");
+      Assert.Contains("validation ebProjectId: A project with this code already exists.", output);
+      Assert.Contains("view /AssetManagementApplet/LOSCalculator/CreateLOSProjectFinish.aspx", output);
+      Assert.Contains("value ebProjectId = ELM-LOS", output);
+      Assert.Contains("value ebCalculationDate = 2026-09-01", output);
+    }
+
+    [Fact]
+    public void SegmentDefinitionLookupSearchesByNameAndDeletes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionLookupApplet",
+        "set EBName MAINS",
+        "call PerformSearch",
+        "set EBName \"\"",
+        "call PerformSearch",
+        "delete gAssetSegmentDefn 1",
+        "call OnDeleteSegmentDefn",
+        "close",
+        "open Welririx.AssetManagement.AssetSegmentDefinitionLookupApplet");
+      string reopened = output.Substring(output.LastIndexOf("> open"));
+      Assert.Contains("gAssetSegmentDefn = 1 row(s)\n  [0] key=500", output.Replace("\r", ""));
+      Assert.Contains("gAssetSegmentDefn = 1 row(s)", reopened);
+      Assert.DoesNotContain("PUMPS", reopened);
+    }
+
+    [Fact]
+    public void AssetGroupLookupSearchesAndDeletesTheSelectedGroup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "call DeleteAssetGroupsRule",
+        "set ebAssetGroupID BIRCH",
+        "call PerformSearch",
+        "select gdSearch 1",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmOKRule");
+      string after = output.Substring(output.LastIndexOf("> call DeleteConfirmOKRule"));
+      Assert.Contains("No item has been selected for this action.", output);
+      Assert.Contains("gdSearch = 2 row(s)", output);
+      Assert.Contains("gdSearch = 1 row(s)", after);
+      Assert.DoesNotContain("BIRCH-PUMPS", after);
+    }
   }
 }
