@@ -43,7 +43,7 @@ namespace Welririx.AssetManagement
             {
                 // When the charge spans days, the usage is scaled down to this slice's share of
                 // the span; with no days the full usage is charged to this one record.
-                result += ResourceUsageUtils.CalculateUsagePercentage(feqParams.Usage, days, percentageHours, out usage);
+                result += ResourceUsageUtils.CalculateUsagePercentage(feqParams.Usage, days, percentageHours, ref usage);
             }
             //Retrieve the asset from the database
             if (feqParams.EquipmentAssetID.Length > 0)
@@ -285,7 +285,7 @@ namespace Welririx.AssetManagement
             // at least part of a day.
             if (days > 0)
             {
-                result += ResourceUsageUtils.CalculateUsagePercentage(peqParams.Usage, days, percentageHours, out usage);
+                result += ResourceUsageUtils.CalculateUsagePercentage(peqParams.Usage, days, percentageHours, ref usage);
             }
             //Retrieve the asset from the database
             if (peqParams.EquipmentAssetID.Length > 0)

@@ -49,7 +49,7 @@ namespace Welririx.AssetManagement
 		{
 			// Prefixing with the context instance id keeps popup sources from separate open
 			// windows apart in session.
-			get { return ((Welririx.Core.Context)VContext).InstanceId + "_SOURCE"; }
+			get { return ((Context)VContext).InstanceId + "_SOURCE"; }
 		}
 
 		private int m_iCommonInspectionKey

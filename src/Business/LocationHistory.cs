@@ -40,7 +40,7 @@ namespace Welririx.AssetManagement
   /// <summary>
   /// An asset that stands at an address and position, such as plant or fleet equipment.
   /// </summary>
-  public interface IEquipmentAsset : IComponent
+  public partial interface IEquipmentAsset : IComponent
   {
     IAddress Address { get; }
     int Position { get; set; }

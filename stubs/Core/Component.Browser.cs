@@ -81,7 +81,7 @@ namespace Welririx.AssetManagement
   /// platform namespace Welririx.Component would hide a class of that name in any other namespace
   /// from the module's files, so the stand-in declares it where they look first.
   /// </summary>
-  public abstract class Component
+  public abstract partial class Component
   {
     /// <summary>Reads a dotted property path of the component.</summary>
     public object GetProperty(string path)

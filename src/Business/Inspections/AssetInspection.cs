@@ -9,7 +9,9 @@ namespace Welririx.AssetManagement
   public enum AssetInspectionSource
   {
     Service = 'S',
-    MobileResources = 'M'
+    MobileResources = 'M',
+    /// <summary>An inspection the module itself keeps: the same source as Service.</summary>
+    ASSET_INSPECTION = Service
   }
 
   /// <summary>

@@ -1,0 +1,77 @@
+// Stand-in for the platform's applet class (Welririx.UI.Web), for inspection costs: storing the
+// rows a user edited in a grid into the components the grid is bound to, and the system popup
+// of an edit box (the values of the column it is bound to) that puts the chosen value back.
+using System.Collections;
+using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web
+{
+  public partial class VisualApplet
+  {
+    const string SystemPopupSourceKey = "SystemPopupSource";
+
+    /// <summary>
+    /// Copies each updated row's cells into the bound item of the row's key (by the columns' bind
+    /// paths) and stores it; then the grid takes the edits and shows the stored rows.
+    /// </summary>
+    protected virtual Result UpdateGridRows(GridState grid)
+    {
+      Result result = Result.Success;
+      var items = (grid.DataSource as IEnumerable ?? new object[0]).OfType<IComponent>().ToList();
+      foreach (GridState.GridRow row in grid.UpdatedRows)
+      {
+        IComponent item = items.FirstOrDefault(c => Converter.CastToString(c.PrimaryKey) == Converter.CastToString(row.Key));
+        if (item == null)
+          continue;
+        foreach (GridState.GridCell cell in row.Cells)
+          if (cell.Column != null && !string.IsNullOrEmpty(cell.Column.Bind))
+            result += item.SetProperty(cell.Column.Bind, cell.Value == null ? null : cell.Value.ToString());
+        if (result.IsSuccess)
+          result += item.Update();
+        if (!result.IsSuccess)
+          return result;
+      }
+      result += grid.AcceptEdits();
+      result += grid.Refresh(false);
+      return result;
+    }
+
+    /// <summary>
+    /// Opens the popup of the values of a common id of a component class (moniker), for the
+    /// control that fired the event; SystemPopupClosed puts the chosen value into it.
+    /// </summary>
+    public Result SystemPopupSearch(string moniker, string commonId)
+    {
+      SaveStateValue(SystemPopupSourceKey, VContext.SourceID);
+      return OpenGenericSearchWindow(new EventDelegate(SystemPopupClosed), true, true, moniker, commonId, "");
+    }
+
+    /// <summary>The popup of the control that fired the event, over the component property it is bound to.</summary>
+    public Result SystemPopupSearch()
+    {
+      var box = FindControl(VContext.SourceID) as EditBox;
+      if (box == null || string.IsNullOrEmpty(box.Bind))
+        return Result.Success;
+      string componentId = box.Bind.Split('.')[0];
+      IComponent component = CompList.GetByID(componentId) as IComponent;
+      if (component == null)
+        return Result.Success;
+      return SystemPopupSearch(component.MonikerName, box.Bind);
+    }
+
+    /// <summary>Puts the first cell of the chosen row into the control that opened the popup.</summary>
+    public Result SystemPopupClosed(params object[] values)
+    {
+      string source = GetStateValue<string>(SystemPopupSourceKey);
+      ClearStateValue(SystemPopupSourceKey);
+      GridState grid = values != null && values.Length > 0 ? values[0] as GridState : null;
+      if (string.IsNullOrEmpty(source) || grid == null || grid.SelectedRows.Count == 0 || grid.SelectedRows[0].Cells.Count == 0)
+        return Result.Success;
+      return SetControlValue(source, grid.SelectedRows[0].Cells[0].Value);
+    }
+  }
+}
