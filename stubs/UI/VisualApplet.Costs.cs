@@ -1,6 +1,7 @@
 // Stand-in for the platform's applet class (Welririx.UI.Web), for inspection costs: storing the
 // rows a user edited in a grid into the components the grid is bound to, and the system popup
-// of an edit box (the values of the column it is bound to) that puts the chosen value back.
+// of an edit box (the values of the column it is bound to) that puts the chosen value back; the
+// grids of a view swapped into a container bound like the page's own.
 using System.Collections;
 using System.Linq;
 using Welririx.Core;
@@ -72,6 +73,33 @@ namespace Welririx.UI.Web
       if (string.IsNullOrEmpty(source) || grid == null || grid.SelectedRows.Count == 0 || grid.SelectedRows[0].Cells.Count == 0)
         return Result.Success;
       return SetControlValue(source, grid.SelectedRows[0].Cells[0].Value);
+    }
+  }
+}
+
+namespace Welririx.UI.Web
+{
+  public partial class VisualApplet
+  {
+    /// <summary>Binds the grids of a view swapped into a container to the applet's components, as the page's own grids are.</summary>
+    void BindGrids(System.Web.UI.Control container)
+    {
+      foreach (Controls.Grid grid in Descendants(container).OfType<Controls.Grid>())
+      {
+        Controls.Grid g = grid;
+        if (g.Source == null && !string.IsNullOrEmpty(g.Bind))
+          g.Source = () => GetComponentProperty(g.Bind) as IEnumerable;
+      }
+    }
+
+    static System.Collections.Generic.IEnumerable<System.Web.UI.Control> Descendants(System.Web.UI.Control c)
+    {
+      foreach (System.Web.UI.Control child in c.Controls)
+      {
+        yield return child;
+        foreach (System.Web.UI.Control d in Descendants(child))
+          yield return d;
+      }
     }
   }
 }

@@ -304,6 +304,7 @@ namespace Welririx.UI.Web
         return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
       container.Controls.Clear();
       ViewLoader.LoadInto(container, url, GetDecoratedName(containerId) + "_");
+      BindGrids(container);
       Session.Send("view " + containerId + " " + url);
       return Result.Success;
     }
