@@ -40,10 +40,8 @@ namespace Welririx.ResourcesManager.Scheduling
     }
   }
 
-  public partial class EmployeeSchedule : DataComponent, IEmployeeSchedule
+  public partial class EmployeeSchedule : IEmployeeSchedule
   {
-    public EmployeeSchedule() : base("EmployeeSchedule", "EmployeeScheduleKey") { }
-
     public int EmployeeScheduleKey
     {
       get { return KeyValue; }
@@ -84,13 +82,8 @@ namespace Welririx.ResourcesManager.Scheduling
     }
   }
 
-  public partial class EmployeeScheduleCollection : DataComponentCollection<EmployeeSchedule>, IEmployeeScheduleCollection
+  public partial class EmployeeScheduleCollection
   {
-    public override Result Load()
-    {
-      return LoadWhere(row => true);
-    }
-
     public void Remove(IEmployeeSchedule item)
     {
       Items.Remove(item as EmployeeSchedule);
