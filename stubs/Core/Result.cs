@@ -10,7 +10,7 @@ namespace Welririx.Core
   {
     Information = 0, None = 0, Success = 0, Info = 0, Informational = 0, Verbose = 0,
     Warning = 1,
-    Error = 2, Failure = 2,
+    Error = 2, Failure = 2, Failure_Server = 2,
     Critical = 3,
     Fatal = 4
   }

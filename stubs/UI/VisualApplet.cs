@@ -110,7 +110,14 @@ namespace Welririx.UI.Web
     public ComponentList CompList { get; private set; }
     public AppletContext Context { get { return Session.Context; } }
     public IAccessUser CurrentUser { get { return Session.Context.CurrentUser; } }
-    public VisualDelegate ParentDelegate { get { return Parent == null ? null : Parent.Delegate; } }
+    /// <summary>The applet a popup hands its result to: its parent, unless a delegate was set.</summary>
+    public VisualDelegate ParentDelegate
+    {
+      get { return m_ParentDelegate ?? (Parent == null ? null : Parent.Delegate); }
+      set { m_ParentDelegate = value; }
+    }
+
+    VisualDelegate m_ParentDelegate;
     public Page Page { get; internal set; }
 
     /// <summary>The module's page folder under the site root.</summary>

@@ -173,7 +173,7 @@ namespace Welririx.UI.Web.Controls
       SelectedRows = new GridRowCollection();
       AddedRows = new GridRowCollection();
       UpdatedRows = new GridRowCollection();
-      DeletedKeys = new List<object>();
+      DeletedKeys = new KeyList();
     }
 
     public string ID { get { return m_Grid.ID; } }
@@ -183,7 +183,13 @@ namespace Welririx.UI.Web.Controls
     public GridRowCollection SelectedRows { get; private set; }
     public GridRowCollection AddedRows { get; private set; }
     public GridRowCollection UpdatedRows { get; private set; }
-    public List<object> DeletedKeys { get; private set; }
+    public KeyList DeletedKeys { get; private set; }
+
+    /// <summary>The keys of deleted rows: a plain list that the applets also walk as objects.</summary>
+    public partial class KeyList : ArrayList, IEnumerable<object>
+    {
+      IEnumerator<object> IEnumerable<object>.GetEnumerator() { return this.Cast<object>().GetEnumerator(); }
+    }
 
     /// <summary>The row in the grid's editor, created when first asked for.</summary>
     public GridRow EditorRow { get; private set; }
