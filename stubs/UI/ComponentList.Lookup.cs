@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using Welririx.Core.Business;
 
-namespace Welririx.UI.Web
+namespace Welririx.Core.Business
 {
   public partial class ComponentList
   {

@@ -3,7 +3,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-namespace Welririx.UI.Web
+namespace Welririx.Core.Business
 {
   public partial class ComponentList : IEnumerable
   {
