@@ -36,7 +36,9 @@ namespace Welririx.UI.Web
   public enum PageValidationMode
   {
     None,
-    Always
+    Always,
+    /// <summary>The page's own validation group rules (the required fields).</summary>
+    Default
   }
 
   public partial class VisualApplet

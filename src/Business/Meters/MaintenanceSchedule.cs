@@ -15,7 +15,9 @@ namespace Welririx.AssetManagement
   public enum RescheduleBy
   {
     CompletionDate,
-    SchedulerDate
+    SchedulerDate,
+    /// <summary>The inspection schedules' name: the next date keeps to the cycle (counts from the scheduled date).</summary>
+    Cycle = SchedulerDate
   }
 
   /// <summary>

@@ -7,6 +7,8 @@ namespace Welririx.AssetManagement
   {
     Service = 'S',
     MobileResources = 'M',
+    /// <summary>The sample-unit record of an inspection, which its condition indexes are kept by.</summary>
+    SampleUnit = 'U',
     /// <summary>An inspection the module itself keeps: the same source as Service.</summary>
     ASSET_INSPECTION = Service
   }
