@@ -406,8 +406,8 @@ namespace Welririx.AssetManagement
                     res.Code,
                     res.Severity,
                     LoadLocalString("SRAssocTxNotCreatedHeader", typeof(AssetCreateServiceInspApplet), p_serviceRequest.ServiceRequestNumber.ToString()) +
-                        Environment.NewLine + Environment.NewLine +
-                        res.Description + Environment.NewLine + Environment.NewLine +
+                        System.Environment.NewLine + System.Environment.NewLine +
+                        res.Description + System.Environment.NewLine + System.Environment.NewLine +
                         LoadLocalString("SRAssocTxNotCreatedFooter", typeof(AssetCreateServiceInspApplet)),
                     res.Exception);
                 return res;

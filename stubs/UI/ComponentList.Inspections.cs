@@ -15,3 +15,17 @@ namespace Welririx.UI.Web
     }
   }
 }
+
+namespace Welririx.UI.Web
+{
+  // For inspection creation and bulk update: a component of the list in the type the caller
+  // works with.
+  public partial class ComponentList
+  {
+    /// <summary>The component of the id as T; null when there is none or it is not a T.</summary>
+    public T GetById<T>(string id) where T : class
+    {
+      return GetByID(id) as T;
+    }
+  }
+}

@@ -90,3 +90,57 @@ namespace Welririx.UI.Web
     }
   }
 }
+
+namespace Welririx.UI.Web
+{
+  using Welririx.Core.AccessControl;
+
+  // For inspection creation, inspection type setup and bulk update: components made with the
+  // user's settings, how often a detail pane was opened, and the component property a control's
+  // value is bound to.
+  public abstract partial class VisualApplet
+  {
+    /// <summary>A component of the moniker for the applet's user (the settings are the user's).</summary>
+    public IComponent NewComponent(string moniker, UserInfo userInfo)
+    {
+      return NewComponent(moniker, CurrentUser);
+    }
+  }
+
+  public partial class BrowserDetailApplet
+  {
+    /// <summary>How many times the pane was opened for a record.</summary>
+    public int ReferenceCount { get; set; }
+  }
+
+  public partial class VisualContext
+  {
+    /// <summary>
+    /// The common property a posted control is bound to: the short name of its moniker (or its
+    /// bound component's id) and the bound property path, e.g. "ServiceInspection.Comments";
+    /// bind is the bound component's id. Both null for a control that is not bound.
+    /// </summary>
+    public void GetCommonValue(string controlId, out string commonProperty, out string bind)
+    {
+      commonProperty = null;
+      bind = null;
+      System.Web.UI.Control control = ViewPage == null ? null : ViewPage.FindById(controlId);
+      if (control == null)
+        return;
+      string path = ReadText(control, "Bind");
+      if (string.IsNullOrEmpty(path))
+        return;
+      int dot = path.IndexOf('.');
+      bind = dot < 0 ? path : path.Substring(0, dot);
+      string moniker = ReadText(control, "Moniker");
+      string owner = string.IsNullOrEmpty(moniker) ? bind : moniker.Substring(moniker.LastIndexOf('.') + 1);
+      commonProperty = dot < 0 ? owner : owner + path.Substring(dot);
+    }
+
+    static string ReadText(object control, string property)
+    {
+      var p = control.GetType().GetProperty(property);
+      return p == null ? null : p.GetValue(control, null) as string;
+    }
+  }
+}

@@ -37,3 +37,46 @@ namespace Welririx.AssetManagement
     }
   }
 }
+
+namespace Welririx.AssetManagement
+{
+  using System.Linq;
+  using Welririx.Core.Data;
+
+  // Inspection creation and type setup: the applet that creates the type's inspections (table
+  // InspectionCreateApplet, by asset type) and the access group of its inspection type rights.
+  public partial interface IAssetType
+  {
+    string InspectionCreateAppletMoniker { get; }
+    /// <summary>The key of the access group at GetInspectionAccessPath(); an error result when there is none.</summary>
+    Result GetInspectionAccessGroup(ref int groupKey);
+  }
+
+  public partial class AssetType
+  {
+    public string InspectionCreateAppletMoniker
+    {
+      get
+      {
+        StoreRow row = DataStore.Find("InspectionCreateApplet", "AssetType", KeyValue);
+        return row == null ? "" : Converter.CastToString(DataStore.Get(row, "AppletMoniker"));
+      }
+    }
+
+    public Result GetInspectionAccessGroup(ref int groupKey)
+    {
+      Result result = Result.Success;
+      groupKey = CurrentUser == null ? 0 : CurrentUser.GetGroupId(GetInspectionAccessPath(), ref result);
+      return result;
+    }
+  }
+
+  public static partial class BaseClassUtil
+  {
+    /// <summary>The applet that creates the type's inspections of the source; "" when it has none.</summary>
+    public static string GetAssetCreateInspectionAppletMoniker(int assetType, string source)
+    {
+      return InspectionSetting(assetType, source, t => t.InspectionCreateAppletMoniker);
+    }
+  }
+}

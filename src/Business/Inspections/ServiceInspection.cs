@@ -21,8 +21,18 @@ namespace Welririx.AssetManagement
       set { KeyValue = value; }
     }
 
-    public ServiceInspectionType InspectionType { get { return Ref<ServiceInspectionType>("InspectionType"); } }
-    public Asset Asset { get { return Ref<Asset>("Asset"); } }
+    /// <summary>The inspection type; one set becomes the type the inspection refers to.</summary>
+    public ServiceInspectionType InspectionType
+    {
+      get { return Ref<ServiceInspectionType>("InspectionType"); }
+      set { SetRef("InspectionType", value); }
+    }
+
+    public Asset Asset
+    {
+      get { return Ref<Asset>("Asset"); }
+      set { SetRef("Asset", value); }
+    }
 
     public DateTime InitiatedDateTime
     {
@@ -45,9 +55,13 @@ namespace Welririx.AssetManagement
 
   public partial class ServiceInspectionCollection : DataComponentCollection<ServiceInspection>
   {
+    /// <summary>The group schedule whose inspections Load reads; 0 for all inspections.</summary>
+    public int GroupInspectionSchedule { get; set; }
+
     public override Result Load()
     {
-      return LoadWhere(row => true);
+      int schedule = GroupInspectionSchedule;
+      return LoadWhere(row => schedule <= 0 || Converter.CastToInt(DataStore.Get(row, "GroupInspectionSchedule")) == schedule);
     }
   }
 
@@ -80,5 +94,9 @@ namespace Welririx.AssetManagement
       get { return Get<string>("Description"); }
       set { SetValue("Description", value); }
     }
+  }
+
+  public partial class ServiceInspectionTypeCollection : DataComponentCollection<ServiceInspectionType>
+  {
   }
 }
