@@ -49,6 +49,8 @@ namespace Welririx.Core.Business
   {
     int Count { get; }
     Result Add(IComponent item);
+    /// <summary>Adds each component of the list that is of the collection's kind.</summary>
+    Result Add(ComponentList list);
   }
 
   /// <summary>What components and collections share: the user and the store's transactions.</summary>
@@ -332,6 +334,16 @@ namespace Welririx.Core.Business
       if (t == null)
         return new Result(this, 1, ResultSeverity.Error, "Not a " + typeof(T).Name);
       Items.Add(t);
+      return Result.Success;
+    }
+
+    public Result Add(ComponentList list)
+    {
+      foreach (System.Collections.DictionaryEntry entry in list)
+      {
+        T t = entry.Value as T;
+        if (t != null) Items.Add(t);
+      }
       return Result.Success;
     }
 

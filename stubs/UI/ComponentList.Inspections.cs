@@ -1,11 +1,11 @@
-// Stand-in for the platform's applet component list (Welririx.UI.Web): adding a component by its
-// class name. The list does not know its applet, so the component gets no user here.
+// Stand-in for the platform's child applets and component list (Welririx.UI.Web,
+// Welririx.Core.Business): a popup's default select rule; a component of the list as the type
+// the caller works with.
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
 {
-
   public partial class ChildVisualApplet
   {
     /// <summary>What a popup does when a row is picked (double click, OK); nothing by default.</summary>
@@ -16,7 +16,7 @@ namespace Welririx.UI.Web
   }
 }
 
-namespace Welririx.UI.Web
+namespace Welririx.Core.Business
 {
   // For inspection creation and bulk update: a component of the list in the type the caller
   // works with.
