@@ -40,3 +40,20 @@ namespace Welririx.AssetManagement
     }
   }
 }
+
+namespace Welririx.Core.Business
+{
+  public partial interface IComponentCollection
+  {
+    /// <summary>The load of the select, where and order-by lists with the mapping scope of the child objects (the store maps whole rows).</summary>
+    Result Load(Data.DBOperativeCollection select, Data.DBOperativeCollection where, Data.DBOperativeCollection orderBy, bool distinct, bool keysOnly, Data.Mapping.MappingScope scope);
+  }
+
+  public abstract partial class DataComponentCollection<T>
+  {
+    public Result Load(Data.DBOperativeCollection select, Data.DBOperativeCollection where, Data.DBOperativeCollection orderBy, bool distinct, bool keysOnly, Data.Mapping.MappingScope scope)
+    {
+      return Load(select, where, orderBy, distinct, keysOnly);
+    }
+  }
+}

@@ -5,7 +5,7 @@ using System.Linq;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 
-namespace Welririx.Core
+namespace Welririx.Core.Business
 {
   /// <summary>Reads the parts of a component moniker, "Welririx.Family.Component".</summary>
   public static partial class Moniker
@@ -23,7 +23,10 @@ namespace Welririx.Core
       return parts[parts.Length - 1];
     }
   }
+}
 
+namespace Welririx.Core
+{
   public partial interface IWelririxEvent : IComponent
   {
     int EventKey { get; set; }

@@ -77,3 +77,30 @@ namespace Welririx.UI.Web
     }
   }
 }
+
+namespace Welririx.UI.Web
+{
+  public partial class VisualApplet
+  {
+    /// <summary>Sets a browser attribute of a control by its name and value (such as "enabled" "False").</summary>
+    public Result SetControlAttribute(string id, string attribute, string name, string value)
+    {
+      if (FindControl(id) == null)
+        return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      Session.Send("attribute " + id + " " + name + "=" + (value ?? "").ToLowerInvariant());
+      return Result.Success;
+    }
+
+    /// <summary>The local string of the key with {0} to {3} filled from the arguments.</summary>
+    public Result LoadLocalString(ref string text, string key, string arg0, string arg1, string arg2, string arg3)
+    {
+      return Controls.ServerApplication.Strings.LoadLocalString(ref text, this, key, arg0, arg1, arg2, arg3);
+    }
+
+    /// <summary>Creates a component for the user whose settings these are: the applet's user.</summary>
+    public IComponent NewComponent(string moniker, Core.AccessControl.UserInfo userInfo)
+    {
+      return NewComponent(moniker);
+    }
+  }
+}

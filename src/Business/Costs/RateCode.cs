@@ -12,6 +12,10 @@ namespace Welririx.AssetManagement
   public partial interface IRateCode : IComponent, IComponentCode
   {
     decimal Rate { get; }
+    /// <summary>The unit the code is used and charged in (its UsageUnit column).</summary>
+    IComponentCode UsageUnit { get; }
+    /// <summary>The unit a vehicle or equipment type's work is counted in (its UnitOfWork column).</summary>
+    IComponentCode UnitOfWork { get; }
   }
 
   /// <summary>
@@ -55,6 +59,15 @@ namespace Welririx.AssetManagement
     public string Description { get { return Converter.CastToString(DataStore.Get(Row, "Description")) ?? ""; } }
 
     public decimal Rate { get { return (decimal) Converter.ConvertToType(DataStore.Get(Row, "Rate"), typeof(decimal)); } }
+
+    public IComponentCode UsageUnit { get { return UnitCode("UsageUnit"); } }
+    public IComponentCode UnitOfWork { get { return UnitCode("UnitOfWork"); } }
+
+    /// <summary>A unit of the code's row, read only (a code of the UsageUnit table).</summary>
+    IComponentCode UnitCode(string column)
+    {
+      return new ComponentCode("UsageUnit", () => DataStore.Get(Row, column), v => { });
+    }
 
     /// <summary>Finds the code in its table; NoDataFound when it is not there.</summary>
     public override Result LoadByKey()

@@ -15,7 +15,10 @@ namespace Welririx.AssetManagement
   public enum RescheduleBy
   {
     CompletionDate,
-    SchedulerDate
+    SchedulerDate,
+    /// <summary>The names inspection schedules use: from the completion, or keeping the cycle of scheduled dates.</summary>
+    Completion = CompletionDate,
+    Cycle = SchedulerDate
   }
 
   /// <summary>

@@ -85,7 +85,8 @@ namespace Welririx.Contract
     decimal ApprovedMaximumCost { get; }
     DateTime EffectiveDate { get; }
     DateTime ExpireDate { get; }
-    string UnitOfMeasure { get; }
+    /// <summary>The unit the rate is per (a code of the UsageUnit table).</summary>
+    IComponentCode UnitOfMeasure { get; }
   }
 
   public partial class ServiceContractRate : DataComponent, IServiceContractRate
@@ -104,7 +105,7 @@ namespace Welririx.Contract
     public decimal ApprovedMaximumCost { get { return Get<decimal>("ApprovedMaximumCost"); } }
     public DateTime EffectiveDate { get { return Date("EffectiveDate"); } }
     public DateTime ExpireDate { get { return Date("ExpireDate"); } }
-    public string UnitOfMeasure { get { return Get<string>("UnitOfMeasure"); } }
+    public IComponentCode UnitOfMeasure { get { return new ComponentCode("UsageUnit", () => GetValue("UnitOfMeasure"), v => SetValue("UnitOfMeasure", v)); } }
 
     DateTime Date(string column)
     {

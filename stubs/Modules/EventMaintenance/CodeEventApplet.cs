@@ -3,6 +3,7 @@
 // handler of a method name, and hands nothing back but its closing.
 using System.Linq;
 using Welririx.Core;
+using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
 

@@ -1,5 +1,5 @@
 // Stand-in for the Resources module's employee component (Welririx.Resources), for inspection
-// costs: the date an employee's employment ends (DateTimeDefault while it does not).
+// costs: the date an employment ends (DateTimeDefault while it does not) and the employee's name.
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -9,10 +9,14 @@ namespace Welririx.Resources
   public partial interface IEmployee
   {
     DateTime ExpireDate { get; set; }
+    /// <summary>The employee's name; empty for no employee.</summary>
+    string Name { get; }
   }
 
   public partial class Employee
   {
+    public string Name { get { return Get<string>("Name") ?? ""; } }
+
     public DateTime ExpireDate
     {
       get { return GetValue("ExpireDate") == null ? NullDefault.DateTimeDefault : Get<DateTime>("ExpireDate"); }
