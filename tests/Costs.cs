@@ -50,5 +50,41 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Error 3: The charge end is before the charge start.", output);
       Assert.EndsWith("gridResourceUsage = 0 row(s)", output.Trim());
     }
+
+    [Fact]
+    public void UpdateInspectionAndSummarizeItsCosts()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "set uccServiceViewer_ebComments \"Roots cut\"",
+        "call UpdateInspInfo",
+        "call AddResourceUsage",
+        "set DropDownBoxCostType Labor",
+        "set UserControlContainer1_editboxHoursWorked 4",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "set UserControlContainer1_editboxEmployee E100",
+        "set UserControlContainer1_ebRate 35",
+        "call RuleAddResource",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2");
+      Assert.Contains("record saved", output);
+      Assert.Contains("gcSummaryUsageType=Labor gcSummaryItemType= gcSummaryItem=E100", output);
+      Assert.Contains("gcSummaryUsage=4 gcSummaryUnits=Hours gcSummaryCost=140", output);
+      Assert.EndsWith("value uccServiceViewer_ebComments = Roots cut", output.Substring(0, output.IndexOf("value gResourceUsage", output.LastIndexOf("> open"))).Trim());
+    }
+
+    [Fact]
+    public void DeletedInspectionLogEntryLeavesTheLog()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call Rule_swpAssetInspectionLog@tpInspViewer tpAssetInspectionLog",
+        "delete gAssetInspectionLogs 0",
+        "call OnAssetInspectionLogDelete",
+        "show gAssetInspectionLogs");
+      Assert.Contains("[0] key=350 gcAssetInspectionLogType=NOTE gcAssetInspectionLogTypeDesc=Note", output);
+      Assert.EndsWith("gAssetInspectionLogs = 0 row(s)", output.Trim());
+    }
   }
 }

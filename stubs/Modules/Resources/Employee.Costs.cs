@@ -17,6 +17,9 @@ namespace Welririx.Resources
   {
     public string Name { get { return Get<string>("Name") ?? ""; } }
 
+    /// <summary>The employee as a list shows it: its id.</summary>
+    public override string ToString() { return EmployeeID ?? ""; }
+
     public DateTime ExpireDate
     {
       get { return GetValue("ExpireDate") == null ? NullDefault.DateTimeDefault : Get<DateTime>("ExpireDate"); }
