@@ -40,3 +40,14 @@ namespace Welririx.AssetManagement
     }
   }
 }
+
+namespace Welririx.Core.Business
+{
+  public partial interface IComponentCollection
+  {
+  }
+
+  public abstract partial class DataComponentCollection<T>
+  {
+  }
+}

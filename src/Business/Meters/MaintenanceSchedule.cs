@@ -16,7 +16,8 @@ namespace Welririx.AssetManagement
   {
     CompletionDate,
     SchedulerDate,
-    /// <summary>The inspection schedules' name: the next date keeps to the cycle (counts from the scheduled date).</summary>
+    /// <summary>The names inspection schedules use: from the completion, or keeping the cycle of scheduled dates.</summary>
+    Completion = CompletionDate,
     Cycle = SchedulerDate
   }
 

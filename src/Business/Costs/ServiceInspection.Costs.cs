@@ -1,0 +1,41 @@
+using System;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.Resources;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>
+  /// What the inspection update viewer reads and writes of a service inspection besides its
+  /// header: the units its measures are in, the schedules it was made for, its cancellation,
+  /// its assignee and scheduled date, and how its type records observations.
+  /// </summary>
+  public partial class ServiceInspection
+  {
+
+    public string AssetWidthUOM { get { return Text("AssetWidthUOM"); } set { SetValue("AssetWidthUOM", value); } }
+    public string SurveyedDiameterUOM { get { return Text("SurveyedDiameterUOM"); } set { SetValue("SurveyedDiameterUOM", value); } }
+    public string SurveyedHeightUOM { get { return Text("SurveyedHeightUOM"); } set { SetValue("SurveyedHeightUOM", value); } }
+
+    public DateTime ScheduledDateTime
+    {
+      get { return Date("ScheduledDateTime"); }
+      set { SetValue("ScheduledDateTime", value); }
+    }
+
+    public IEmployee AssignedTo { get { return Ref<Employee>("AssignedTo"); } }
+
+    string Text(string column) { return Converter.CastToString(GetValue(column)); }
+
+    DateTime Date(string column)
+    {
+      return Text(column).Length == 0 ? NullDefault.DateTimeDefault : Get<DateTime>(column);
+    }
+  }
+
+  public partial class ServiceInspectionType
+  {
+
+  }
+}
