@@ -5,6 +5,7 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.AssetManagement;
 using Welririx.Core;
+using Welririx.Core.Data;
 using Welririx.WorkManagement;
 using Welririx.CRM;
 using Unit = System.Web.UI.WebControls.Unit;

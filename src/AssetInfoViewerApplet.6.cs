@@ -16,6 +16,7 @@ namespace Welririx.AssetManagement
 	using Welririx.Core.Data;
 	using Welririx.Core.Groups;
 	using Welririx.Core.Business;
+	using IComponent = Welririx.Core.Business.IComponent;
 	using Welririx.Core.Routing;
 	using Welririx.Core.Rules;
 	using Welririx.Core.Search;
