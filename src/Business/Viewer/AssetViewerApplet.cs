@@ -1,0 +1,32 @@
+using Welririx.Core;
+using Welririx.Core.Business;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>
+  /// The info viewer of assets of the base type: opened with an asset's key (as the asset controls
+  /// open a type's viewer), it loads the asset, opens the asset viewer page and fills it.
+  /// </summary>
+  public class AssetViewerApplet : AssetInfoViewerApplet
+  {
+    public virtual Result InitView(int key)
+    {
+      Result result = InitView((object) key);
+      if (!result.IsSuccess)
+        return result;
+      IAsset asset = CompList.GetById<IAsset>(BO_Asset);
+      if (asset == null || asset.AssetKey <= 1)
+        return new Result(this, 1, ResultSeverity.Error, "No asset " + key + ".");
+      result += InitInfoViewer(key, BO_Asset);
+      m_AssetKey = asset.AssetKey;
+      m_AssetCode = asset.AssetType.AssetType;
+      return result + OpenWindow(PageUrl, Width, Height);
+    }
+
+    /// <summary>A page of the viewer is there (the viewer, a confirmation): it shows the asset loaded in InitView.</summary>
+    protected override Result InitialLoad()
+    {
+      return InitialLoad(m_AssetKey, m_AssetCode);
+    }
+  }
+}
