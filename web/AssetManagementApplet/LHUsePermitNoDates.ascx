@@ -1,0 +1,1 @@
+<%@ Control Language="c#" Inherits="AssetManagementApplet.LHUsePermitNoDates" %>
