@@ -19,6 +19,7 @@ namespace Welririx.Core.Business
 
     public int Count { get { return m_Items.Count; } }
     public void Add(IComponent component, string id) { m_Items[id] = component; }
+    public void Add(string id, IComponent component) { Add(component, id); }
     public Result Clear()
     {
       m_Items.Clear();

@@ -34,22 +34,11 @@ namespace Welririx.AssetManagement
     IComponent GetDefaultAsset();
   }
 
-  /// <summary>What the info viewer reads and saves of an asset: when it was changed, its use permits.</summary>
+  /// <summary>What the info viewer reads and saves of an asset: when it was changed.</summary>
   public partial interface IAsset
   {
     /// <summary>When the asset's record was last stored; a save over a newer record is refused.</summary>
     new DateTime LastModifiedDateTime { get; set; }
-    /// <summary>
-    /// The community development applications (use permits) raised on the asset, of the family
-    /// (all for "All" or "Cdrmodule"): ApplicationNumber, ApplicationType, ApplicationTypeDesc,
-    /// CDRModule, AddedDateTime, LastActivityDateTime.
-    /// </summary>
-    Result GetCDRInfoForPrimaryAsset(bool summary, string family, ref DataTable table);
-    /// <summary>
-    /// The applications of other assets that list this asset as an associated asset, those with
-    /// activity (withActivity) or those without; the same columns.
-    /// </summary>
-    Result GetCDRInfoForAssociatedAsset(bool summary, bool withActivity, string family, ref DataTable table);
   }
 
   public partial class Asset
@@ -77,74 +66,6 @@ namespace Welririx.AssetManagement
       DateTime now = DateTime.Now;
       SetValue("LastModifiedDateTime", now > LastModifiedDateTime ? now : LastModifiedDateTime.AddTicks(1));
       return base.Update();
-    }
-
-    public Result GetCDRInfoForPrimaryAsset(bool summary, string family, ref DataTable table)
-    {
-      int asset = AssetKey;
-      table = CDRApplications.Table(CDRApplications.Of(family).Where(r => Converter.CastToInt(DataStore.Get(r, "Asset")) == asset));
-      return Result.Success;
-    }
-
-    public Result GetCDRInfoForAssociatedAsset(bool summary, bool withActivity, string family, ref DataTable table)
-    {
-      int asset = AssetKey;
-      HashSet<int> linked = new HashSet<int>(DataStore.HasTable("CDRApplicationAsset")
-        ? DataStore.Table("CDRApplicationAsset").Where(r => Converter.CastToInt(DataStore.Get(r, "Asset")) == asset)
-            .Select(r => Converter.CastToInt(DataStore.Get(r, "CDRApplication")))
-        : Enumerable.Empty<int>());
-      table = CDRApplications.Table(CDRApplications.Of(family).Where(r =>
-        linked.Contains(Converter.CastToInt(DataStore.Get(r, "CDRApplicationKey")))
-        && Converter.CastToInt(DataStore.Get(r, "Asset")) != asset
-        && CDRApplications.HasActivity(r) == withActivity));
-      return Result.Success;
-    }
-  }
-
-  /// <summary>The community development applications raised on assets (rows of CDRApplication).</summary>
-  static class CDRApplications
-  {
-    static readonly string[] s_Columns = { "ApplicationNumber", "ApplicationType", "ApplicationTypeDesc", "CDRModule" };
-
-    internal static IEnumerable<StoreRow> Of(string family)
-    {
-      if (!DataStore.HasTable("CDRApplication"))
-        return Enumerable.Empty<StoreRow>();
-      bool all = string.IsNullOrEmpty(family) || family == "All" || family == "Cdrmodule";
-      return DataStore.Table("CDRApplication").Where(r => all
-        || string.Equals(Converter.CastToString(DataStore.Get(r, "CDRModule")), family, StringComparison.OrdinalIgnoreCase));
-    }
-
-    internal static bool HasActivity(StoreRow row)
-    {
-      return Date(row, "LastActivityDateTime") != null;
-    }
-
-    static object Date(StoreRow row, string column)
-    {
-      object v = DataStore.Get(row, column);
-      if (v == null || v is DBNull || Converter.CastToString(v) == "")
-        return null;
-      return Converter.ConvertToType(v, typeof(DateTime));
-    }
-
-    internal static DataTable Table(IEnumerable<StoreRow> rows)
-    {
-      var table = new DataTable("CDRApplication");
-      foreach (string c in s_Columns)
-        table.Columns.Add(c, typeof(string));
-      table.Columns.Add("AddedDateTime", typeof(DateTime));
-      table.Columns.Add("LastActivityDateTime", typeof(DateTime));
-      foreach (StoreRow row in rows)
-      {
-        DataRow r = table.NewRow();
-        foreach (string c in s_Columns)
-          r[c] = Converter.CastToString(DataStore.Get(row, c)) ?? "";
-        r["AddedDateTime"] = Date(row, "AddedDateTime") ?? DBNull.Value;
-        r["LastActivityDateTime"] = Date(row, "LastActivityDateTime") ?? DBNull.Value;
-        table.Rows.Add(r);
-      }
-      return table;
     }
   }
 
