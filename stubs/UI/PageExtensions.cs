@@ -18,7 +18,7 @@ namespace Welririx.UI.Web
     public string Title { get; set; }
     /// <summary>The id in the applet's component list of the component the extension hangs off.</summary>
     public string ParentCompListID { get; set; }
-    public IComponent ParentComponent { get; set; }
+    public object ParentComponent { get; set; }
   }
 
   /// <summary>The page extensions added to one page.</summary>
