@@ -531,7 +531,7 @@ namespace Welririx.AssetManagement
 
         // The Sample Units tab appears only for the SampleUnit observation setting. Observations
         // appears for any setting other than None.
-        if ((InspectionObservation)oServInsp.GetProperty("ObservationSetting") == InspectionObservation.SampleUnits)
+        if ((InspectionObservation)oServInsp.GetProperty("ObservationSetting") == InspectionObservation.SampleUnit)
         {
           tp = new TabPage();
           obsTitle = "SampleUnits";
@@ -1742,7 +1742,7 @@ namespace Welririx.AssetManagement
         // before the sample-unit check.
         if(Converter.CastToInt(serInsp.GetProperty("Asset.AssetType.AssetType")) == 100)
           res = base.FillTab(base.VContext.SourceID, (string)keys[0], this.PagePath + this.m_APPLETPATH + @"Inspections/AssetUpdateServiceInsp_ObservationNoComp.ascx");
-        else if((InspectionObservation)serInsp.GetProperty("ObservationSetting") == InspectionObservation.SampleUnits)
+        else if((InspectionObservation)serInsp.GetProperty("ObservationSetting") == InspectionObservation.SampleUnit)
           res = base.FillTab(base.VContext.SourceID, (string)keys[0], this.PagePath + this.m_APPLETPATH + @"Inspections/AssetUpdateServiceInsp_ObservationSampleUnit.ascx");
         else
           res = base.FillTab(base.VContext.SourceID, (string)keys[0], this.PagePath + this.m_APPLETPATH + @"Inspections/AssetUpdateServiceInsp_Observation.ascx");

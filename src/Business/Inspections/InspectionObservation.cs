@@ -12,6 +12,7 @@ namespace Welririx.AssetManagement
     Measured = 1,
     FreeForm = 2,
     SampleUnits = 3,
+    SampleUnit = 3,
     GeneralTreeObservations = 4,
     ObservationsPosition = 5,
     SampleUnitPosition = 6
