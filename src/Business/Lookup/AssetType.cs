@@ -28,7 +28,7 @@ namespace Welririx.AssetManagement
   {
     /// <summary>The type code, the key of the asset types table.</summary>
     int AssetType { get; set; }
-    string Description { get; }
+    string Description { get; set; }
     string FullDisplayName { get; }
     string ShortDisplayName { get; }
     /// <summary>The class name of the component that holds assets of this type.</summary>
@@ -83,7 +83,11 @@ namespace Welririx.AssetManagement
       set { KeyValue = value; }
     }
 
-    public string Description { get { return Get<string>("Description"); } }
+    public string Description
+    {
+      get { return Get<string>("Description"); }
+      set { SetValue("Description", value); }
+    }
 
     /// <summary>The full display name; the description when none is stored.</summary>
     public string FullDisplayName

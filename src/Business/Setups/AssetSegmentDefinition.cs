@@ -13,7 +13,9 @@ namespace Welririx.AssetManagement
     Attribute,
     Element,
     Lane,
-    Marking
+    Marking,
+    /// <summary>No roadway feature: the criterion picks by asset type and unit type.</summary>
+    None
   }
 
   /// <summary>
