@@ -35,3 +35,11 @@ namespace Welririx.AssetManagement
     }
   }
 }
+
+namespace Welririx.AssetManagement
+{
+  public partial interface IBaseAsset
+  {
+    string ID { get; set; }
+  }
+}
