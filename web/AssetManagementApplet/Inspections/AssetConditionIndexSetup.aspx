@@ -6,3 +6,5 @@
   <wx:GridColumn id="gcCalcOrder" Bind="CalculationOrder" runat="server" />
   <wx:GridColumn id="gridEventHandler" Bind="EventHandler.HandlerDisplayName" runat="server" />
 </wx:Grid>
+<wx:Button id="button1" Command="AddCondIndex" runat="server" />
+<wx:Button id="button2" Command="OnRecalculateIndexes" runat="server" />
