@@ -1,27 +1,36 @@
+using System.Linq;
 using Xunit;
+using Welririx.Core;
+using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement.Tests
 {
   public class InspectionCreate
   {
     [Fact]
-    public void CreatesAServiceInspectionOfAWaterMainThroughItsSteps()
+    public void CreatesAServiceInspectionOfAWaterMainWithAnObservation()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 60",
-        "set ServiceTree 2",
+        "set ServiceTree 800",
         "call Next0Button",
-        "set ebInitiated 2026-08-01",
-        "set ebComments \"New CCTV run\"",
+        "set ebInitiated 2026-08-03",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "set ebObservation LEAK",
+        "set ebSeverity MAJOR",
+        "call OnSaveServiceInspObsAndClose",
         "call OnFinishButton",
         "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4");
-      Assert.Contains("tree ServiceTree: add 2 \"CCTV\" under Root", output);
-      Assert.Contains("view /AssetManagementApplet/Inspections/WaterMainCreateServiceInsp.aspx", output);
+      Assert.Contains("tree ServiceTree: add 800 \"WALK\" under Root", output);
+      Assert.Contains("gridObs=LEAK gridDegree=MAJOR", output);
       Assert.Contains("value lbInspectionNo = 4", output);
       string viewer = output.Substring(output.LastIndexOf("> open"));
-      Assert.Contains("value uccServiceViewer_ebInspectionType = CCTV", viewer);
+      Assert.Contains("value uccServiceViewer_ebInspectionType = WALK", viewer);
       Assert.Contains("value uccServiceViewer_ebAssetID = WM-502", viewer);
-      Assert.Contains("value uccServiceViewer_ebComments = New CCTV run", viewer);
+      StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
+      Assert.Equal(4, Converter.CastToInt(DataStore.Get(obs, "InspectionKey")));
+      Assert.Equal(801, Converter.CastToInt(DataStore.Get(obs, "ObservationSeverity")));
     }
 
     [Fact]
