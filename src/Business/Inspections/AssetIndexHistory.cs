@@ -89,13 +89,16 @@ namespace Welririx.AssetManagement
 
   public partial class AssetIndexHistoryCollection : DataComponentCollection<AssetIndexHistory>
   {
-    /// <summary>Loads only the history of this asset, when set.</summary>
+    /// <summary>Loads only the history of this asset, and of this inspection and category, when set.</summary>
     public int Asset { get; set; }
 
     public override Result Load()
     {
-      int asset = Asset;
-      return LoadWhere(row => asset <= 0 || Converter.CastToInt(DataStore.Get(row, "Asset")) == asset);
+      int asset = Asset, inspection = Inspection;
+      string category = InspectionCategory ?? "";
+      return LoadWhere(row => (asset <= 0 || Converter.CastToInt(DataStore.Get(row, "Asset")) == asset)
+        && (inspection <= 0 || Converter.CastToInt(DataStore.Get(row, "Inspection")) == inspection)
+        && (category.Length == 0 || string.Equals(Converter.CastToString(DataStore.Get(row, "InspectionCategory")), category, StringComparison.OrdinalIgnoreCase)));
     }
   }
 
