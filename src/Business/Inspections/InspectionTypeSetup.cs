@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+
+namespace Welririx.AssetManagement
+{
+  /// <summary>
+  /// The plainest concrete inspection type setup: the module's setup applets are bases whose
+  /// per-asset-type subclasses (naming the type's inspection type components) are not in this
+  /// module. This one sets up the service inspection types of the asset type it is opened with.
+  /// </summary>
+  public class ServiceInspectionTypeSetupApplet : AssetInspectionTypeApplet
+  {
+    protected override int m_AssetType { get { return GetStateValue<int>("SetupAssetType"); } }
+    protected override string m_MON_SERVINSPTYPE { get { return "Welririx.AssetManagement.ServiceInspectionType"; } }
+    protected override string m_MON_SERVINSPTYPEOBS { get { return "Welririx.AssetManagement.ObservationDefinition"; } }
+    protected override string m_APP_SERVINSPINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeInfoApplet"; } }
+    protected override string m_APP_SERVINSPTYPEOBSINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsInfoApplet"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
+      CompList.Add(m_MON_SERVINSPTYPEOBS, m_CL_SERVINSPTYPEOBS);
+      return result;
+    }
+
+    /// <summary>Opens the setup of the asset type's inspection types.</summary>
+    public Result InitView(int assetType)
+    {
+      SaveStateValue("SetupAssetType", assetType);
+      return InitView();
+    }
+  }
+
+  /// <summary>The list of the asset type's service inspection types, and the add and update popup.</summary>
+  public class ServiceInspectionTypeInfoApplet : AssetServiceInspTypeInfoApplet
+  {
+    protected override string m_MON_SERVINSPTYPE { get { return "Welririx.AssetManagement.ServiceInspectionType"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add(m_MON_SERVINSPTYPE + "Collection", m_CL_SERVINSPTYPES);
+      CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
+      return result;
+    }
+
+    /// <summary>Shows the asset type's inspection types in a window of their own.</summary>
+    public Result InitView(int assetType)
+    {
+      Result result = InitViewEx(1, null, assetType, "S");
+      return result + SetViewPage(PageUrl);
+    }
+  }
+
+  /// <summary>The observation codes of an inspection type, and the add and update popup.</summary>
+  public class ServiceInspectionTypeObsInfoApplet : AssetServiceInspTypeObsInfoApplet
+  {
+    protected override string m_MON_SERVINSPTYPEOBS { get { return "Welririx.AssetManagement.ObservationDefinition"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add(m_MON_SERVINSPTYPEOBS + "Collection", m_CL_SERVINSPTYPEOBS);
+      CompList.Add(m_MON_SERVINSPTYPEOBS, m_CL_OBSERVATION);
+      return result;
+    }
+
+    /// <summary>Shows the inspection type's observation codes in a window of their own.</summary>
+    public Result InitView(int inspectionType)
+    {
+      Result result = InitViewEx(inspectionType, (string) null);
+      return result + SetViewPage(PageUrl);
+    }
+  }
+
+  /// <summary>The observation codes of an inspection type (InspectionType).</summary>
+  public partial class ObservationDefinitionCollection : DataComponentCollection<ObservationDefinition>
+  {
+    public int InspectionType { get; set; }
+
+    public override Result Load()
+    {
+      int type = InspectionType;
+      Result result = LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "InspectionType")) == type);
+      return Count == 0 ? Result.NoDataFound : result;
+    }
+
+    /// <summary>Fills the table with the codes of the inspection type's observations by key.</summary>
+    public Result GetObservationsByInspKey(int inspectionType, System.Collections.Hashtable codes)
+    {
+      InspectionType = inspectionType;
+      Result result = Load();
+      foreach (ObservationDefinition definition in this)
+        codes[definition.ObservationDefinitionKey] = definition.ObservationCode;
+      return result.IsNoDataFound ? Result.Success : result;
+    }
+  }
+}

@@ -1,0 +1,12 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAddServiceInspType" %>
+<wx:EditBox id="inspType" Bind="InspType.InspectionType" Required="true" runat="server" />
+<wx:EditBox id="description" Bind="InspType.Description" runat="server" />
+<wx:DropDownBox id="ddbObservations" Bind="InspType.ObservationSetting" runat="server">
+  <wx:DropDownItem Text="None" Value="None" />
+  <wx:DropDownItem Text="Free form" Value="FreeForm" />
+</wx:DropDownBox>
+<wx:CheckBox id="cbUseComponents" Bind="InspType.UsesComponents" runat="server" />
+<wx:EditBox id="ebUnitOfWork" Bind="InspType.UnitOfWork" runat="server" />
+<wx:DropDownBox id="ddbIndexSummary" runat="server" />
+<wx:EditBox id="ebFixedInterval" runat="server" />
+<wx:DropDownBox id="ddbUOM" runat="server" />

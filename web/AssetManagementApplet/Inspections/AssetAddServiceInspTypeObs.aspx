@@ -1,0 +1,3 @@
+<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<wx:EditBox id="obsCodeEditBox" Bind="Observation.ObservationCode" Required="true" runat="server" />
+<wx:EditBox id="obsDescEditBox" Bind="Observation.Description" runat="server" />
