@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  public class InspectionTypeSetup
+  {
+    /// <summary>J9: an asset type's inspection types in the setup tree; a type added with an observation code, the lists reloaded.</summary>
+    [Fact]
+    public void AddInspectionTypeWithAnObservation()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "close",
+        "open Welririx.AssetManagement.ServiceInspectionTypeInfoApplet 10",
+        "call OnAddInspectionType",
+        "set inspType SMOKE",
+        "set description \"Smoke test\"",
+        "set ddbObservations FreeForm",
+        "call SaveInspType",
+        "close",
+        "open Welririx.AssetManagement.ServiceInspectionTypeObsInfoApplet 4",
+        "call OnAddObservation",
+        "set obsCodeEditBox JOINT",
+        "call SaveInspTypeObs",
+        "close",
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 4_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Observation_4",
+        "call ExpandTreeNode");
+      Assert.Contains("[1] key=3 InspectionDetailContainer_gcInspType=VISUAL", output);
+      Assert.Contains("[2] key=4 gcInspType=SMOKE gcDescription=Smoke test", output);
+      Assert.Contains("tree condInspTree: add 4_SIT \"SMOKE\" under RootNode", output);
+      Assert.Contains("gcObsCode=JOINT", output);
+      Assert.Contains("tree condInspTree: add Observation_4 \"Observations\" under 4_SIT", output);
+      Assert.Contains("\"JOINT\" under Observation_4", output);
+    }
+
+    /// <summary>A second type with the same code, and one without a code, are refused; the popup stays open.</summary>
+    [Fact]
+    public void DuplicateOrEmptyTypeCodeIsRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeInfoApplet 10",
+        "call OnAddInspectionType",
+        "set inspType cctv",
+        "call SaveInspType",
+        "set inspType \"\"",
+        "call SaveInspType");
+      Assert.Contains("validation inspType: The asset type already has an inspection type with this code.", output);
+      Assert.Contains("validation inspType: A value is required.", output);
+      Assert.DoesNotContain("closed", output);
+      Assert.Equal(2, Welririx.Core.Data.DataStore.Table("InspectionType").Count());
+    }
+  }
+}
