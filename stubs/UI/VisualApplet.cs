@@ -334,7 +334,7 @@ namespace Welririx.UI.Web
       if (Page == null) return true;
       foreach (ValueControl c in Page.ValueControls())
       {
-        if (c.Required && string.IsNullOrEmpty(Converter.CastToString(c.Value)))
+        if (c.Required && (string.IsNullOrEmpty(Converter.CastToString(c.Value)) || Equals(c.Value, NullDefault.DateTimeDefault)))
         {
           string text = null;
           LoadLocalString(ref text, "RequiredField");
