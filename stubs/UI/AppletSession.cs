@@ -209,7 +209,7 @@ namespace Welririx.UI.Web
       return result;
     }
 
-    /// <summary>Loads the pages of the windows opened during the event and runs their InitialLoad.</summary>
+    /// <summary>Loads the pages of the windows opened during the event, runs their InitialLoad and starts their asset pickers.</summary>
     Result LoadPages()
     {
       Result result = Result.Success;
@@ -227,6 +227,7 @@ namespace Welririx.UI.Web
         a.VContext.Page = page;
         a.DoRetrieveStateSettings();
         result += a.DoInitialLoad();
+        result += StartAssetControls(a);
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
           result += g.State.Refresh(true);
         Render(a);
