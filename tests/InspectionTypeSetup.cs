@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
 {
   public class InspectionTypeSetup
   {
-    /// <summary>J9: an asset type's inspection types in the setup tree; a type added with an observation code, the lists reloaded.</summary>
+    /// <summary>J9: an asset type's inspection types in the setup tree; a type added with an observation code, the lists reloaded, all through the setup tree and its panes.</summary>
     [Fact]
     public void AddInspectionTypeWithAnObservation()
     {
@@ -14,30 +14,24 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
         "set condInspTree RootNode",
         "call GetNodeInformation",
-        "close",
-        "open Welririx.AssetManagement.ServiceInspectionTypeInfoApplet 10",
         "call OnAddInspectionType",
         "set inspType SMOKE",
         "set description \"Smoke test\"",
         "set ddbObservations FreeForm",
         "call SaveInspType",
-        "close",
-        "open Welririx.AssetManagement.ServiceInspectionTypeObsInfoApplet 801",
-        "call OnAddObservation",
-        "set obsCodeEditBox JOINT",
-        "call SaveInspTypeObs",
-        "close",
-        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
         "set condInspTree 801_SIT",
         "call ExpandTreeNode",
         "set condInspTree Observation_801",
+        "call GetNodeInformation",
+        "call OnAddObservation",
+        "set obsCodeEditBox JOINT",
+        "call SaveInspTypeObs",
         "call ExpandTreeNode");
-      Assert.Contains("[1] key=3 InspectionDetailContainer_gcInspType=VISUAL", output);
-      Assert.Contains("[3] key=801 gcInspType=SMOKE gcDescription=Smoke test", output);
+      Assert.Contains("[3] key=801 InspectionDetailContainer_gcInspType=SMOKE InspectionDetailContainer_gcDescription=Smoke test", output);
       Assert.Contains("tree condInspTree: add 801_SIT \"SMOKE\" under RootNode", output);
-      Assert.Contains("gcObsCode=JOINT", output);
       Assert.Contains("tree condInspTree: add Observation_801 \"Observations\" under 801_SIT", output);
-      Assert.Contains("\"JOINT\" under Observation_801", output);
+      Assert.Contains("[0] key=801 InspectionDetailContainer_gcObsCode=JOINT", output);
+      Assert.Contains("tree condInspTree: add 801_OBS \"JOINT\" under Observation_801", output);
     }
 
     /// <summary>A second type with the same code, and one without a code, are refused; the popup stays open.</summary>
@@ -45,7 +39,9 @@ namespace Welririx.AssetManagement.Tests
     public void DuplicateOrEmptyTypeCodeIsRefused()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.ServiceInspectionTypeInfoApplet 10",
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
         "call OnAddInspectionType",
         "set inspType cctv",
         "call SaveInspType",

@@ -111,12 +111,28 @@ namespace Welririx.UI.Web
     {
       VisualApplet applet = Current;
       if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      applet = Handler(applet, method, sourceId);
       applet.VContext.SourceID = sourceId;
       return Event(applet, () =>
       {
         Result posted = Post(applet);
         return posted.IsSuccess ? Invoke(applet, method, args) : posted;
       });
+    }
+
+    /// <summary>
+    /// The applet whose rule a command of the window fires: the window's own, else that of the pane
+    /// (a contained applet) that has it, the one holding the firing control first.
+    /// </summary>
+    static VisualApplet Handler(VisualApplet applet, string method, string sourceId)
+    {
+      if (applet.GetType().GetMethods().Any(m => m.Name == method))
+        return applet;
+      var panes = new List<VisualApplet>();
+      for (int i = -1; i < panes.Count; i++)
+        panes.AddRange((i < 0 ? applet : panes[i]).Children.Where(c => !c.IsClosed && c.ContainerId != null));
+      return panes.Where(p => p.GetType().GetMethods().Any(m => m.Name == method))
+        .OrderByDescending(p => sourceId != null && sourceId.StartsWith(p.ControlDecorator)).FirstOrDefault() ?? applet;
     }
 
     /// <summary>The user closes the top window; its parent's callback runs with no values.</summary>
@@ -203,6 +219,8 @@ namespace Welririx.UI.Web
       }
       else
         result += Invoke(applet, "InitView", args ?? new object[0]);
+      // What InitView set is kept before a contained applet's load reads its state back.
+      if (!applet.IsClosed) applet.DoSaveStateSettings(false);
       if (containerId != null)
         result += LoadContained(applet);
       if (!applet.IsClosed) applet.DoSaveStateSettings(false);

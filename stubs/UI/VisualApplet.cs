@@ -175,7 +175,7 @@ namespace Welririx.UI.Web
     Result OpenView(string url, string kind, string title)
     {
       // A modal window over a page the applet already shows is a popup of its own.
-      if (kind == "modal window" && Page != null && ContainerId == null)
+      if (kind == "modal window" && Page != null)
         CoveredWindows.Add(new KeyValuePair<string, Page>(ViewUrl, Page));
       ViewUrl = url;
       Page = null;

@@ -47,13 +47,6 @@ namespace Welririx.AssetManagement
       CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
       return result;
     }
-
-    /// <summary>Shows the asset type's inspection types in a window of their own.</summary>
-    public Result InitView(int assetType)
-    {
-      Result result = InitViewEx(1, null, assetType, "S");
-      return result + SetViewPage(PageUrl);
-    }
   }
 
   /// <summary>The observation codes of an inspection type, and the add and update popup.</summary>
@@ -67,13 +60,6 @@ namespace Welririx.AssetManagement
       CompList.Add(m_MON_SERVINSPTYPEOBS + "Collection", m_CL_SERVINSPTYPEOBS);
       CompList.Add(m_MON_SERVINSPTYPEOBS, m_CL_OBSERVATION);
       return result;
-    }
-
-    /// <summary>Shows the inspection type's observation codes in a window of their own.</summary>
-    public Result InitView(int inspectionType)
-    {
-      Result result = InitViewEx(inspectionType, (string) null);
-      return result + SetViewPage(PageUrl);
     }
   }
 
