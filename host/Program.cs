@@ -5,7 +5,7 @@
 //   set <controlId> <value>     type a value into a control of the top window
 //   select <gridId> <row>...    select grid rows (from 0)
 //   delete <gridId> <row>       delete a grid row (from 0); its key goes to the grid's deleted keys
-//   call <Method>[@controlId] [args]  a command on the top window's applet, fired by the control
+//   call <Method>[@controlId] [args]  a command on the top window's applet (or its pane that has it), fired by the control
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
 //   answer <yes|no|ok|cancel>   answer the open message box; its callback gets true for yes/ok
