@@ -54,14 +54,5 @@ namespace Welririx.Search
       }
       return base.InitialLoad();
     }
-
-    /// <summary>Hands the grid state with the chosen row back to the caller and closes.</summary>
-    public override Result SelectRecord()
-    {
-      Grid grid = SearchGrid;
-      if (grid == null || grid.State.SelectedRows.Count == 0)
-        return base.SelectRecord();
-      return CloseModalView(grid.State);
-    }
   }
 }

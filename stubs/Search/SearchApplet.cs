@@ -149,7 +149,7 @@ namespace Welririx.Search
       return grid == null ? Result.Success : grid.State.ClearData();
     }
 
-    /// <summary>Hands the selected row's key back to the caller and closes.</summary>
+    /// <summary>Hands the grid state with the selected row back to the caller and closes.</summary>
     public virtual Result SelectRecord()
     {
       Grid grid = SearchGrid;
@@ -159,7 +159,7 @@ namespace Welririx.Search
         LoadLocalString(ref text, "RecordNotSelected");
         return OpenMessageBox(text);
       }
-      return CloseModalView(grid.State.SelectedKey);
+      return CloseModalView(grid.State);
     }
   }
 }
