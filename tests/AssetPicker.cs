@@ -24,6 +24,25 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LookupPopupOfThePickerHandsTheChosenHydrantBack()
+    {
+      string output = HostRun.Script(
+        Viewer,
+        "call Rule_PopupSelected@" + Picker,
+        "select gdSearch 0",
+        "call SelectRecord",
+        "set CheckBox2 true",
+        "call DefaultUpdateRule",
+        "close",
+        Viewer,
+        "show ebAssetKey");
+      Assert.Contains("modal window /AssetManagementApplet/AssetControl/AssetControlLookup_SingleField.ascx", output);
+      Assert.Contains("[0] key=6 gcAssetKey=6 gcAssetID=HY-600", output);
+      Assert.Contains("value " + Picker + " = HY-600", output);
+      Assert.EndsWith("ebAssetKey = 6", output.Trim());
+    }
+
+    [Fact]
     public void UnknownIdIsRefusedAndTheAssetStays()
     {
       string output = HostRun.Script(

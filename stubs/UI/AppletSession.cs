@@ -163,6 +163,9 @@ namespace Welririx.UI.Web
         result = body();
         if (target != null && !target.IsClosed) target.DoSaveStateSettings(false);
         result += LoadPages();
+        // The panes show their components' values again, as a page renders after a postback.
+        foreach (VisualApplet pane in m_Applets.Where(a => !a.IsClosed && a.ContainerId != null && a.Parent.Page != null && a.Page == a.Parent.Page))
+          RenderContained(pane);
       }
       catch (TargetInvocationException e)
       {
@@ -184,10 +187,10 @@ namespace Welririx.UI.Web
       }
       return result;
     }
-
+      Send("error box: " + e.GetType().Name + ": " + e.Message);
     Result Failed(Exception e)
     {
-      Send("error box: " + e.GetType().Name + ": " + e.Message);
+      Send("error box: " + e.GetType().Name + ": " + e.Message); if (System.Environment.GetEnvironmentVariable("HOST_TRACE") != null) Send(e.StackTrace);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
     }
 

@@ -1,0 +1,12 @@
+<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<wx:EditBox id="SearchEdit_ebID" Moniker="Asset.ID" Format="Text" runat="server" />
+<wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
+  <wx:DropDownItem Text="Active" Value="Active" />
+  <wx:DropDownItem Text="Expired" Value="Expired" />
+  <wx:DropDownItem Text="All" Value="All" />
+</wx:DropDownBox>
+<wx:Grid id="gdSearch" KeyColumn="gcAssetKey" runat="server">
+  <wx:GridColumn id="gcAssetKey" Moniker="Asset.AssetKey" runat="server" />
+  <wx:GridColumn id="gcAssetID" Moniker="Asset.ID" runat="server" />
+  <wx:GridColumn id="gcDescription" Moniker="Asset.UnitDesc" runat="server" />
+</wx:Grid>
