@@ -187,10 +187,10 @@ namespace Welririx.UI.Web
       }
       return result;
     }
-      Send("error box: " + e.GetType().Name + ": " + e.Message);
+
     Result Failed(Exception e)
     {
-      Send("error box: " + e.GetType().Name + ": " + e.Message); if (System.Environment.GetEnvironmentVariable("HOST_TRACE") != null) Send(e.StackTrace);
+      Send("error box: " + e.GetType().Name + ": " + e.Message);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
     }
 
