@@ -52,5 +52,28 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("closed", output);
       Assert.Equal(3, Welririx.Core.Data.DataStore.Table("InspectionType").Count());
     }
+
+    /// <summary>J9: a condition index of the asset type attached to an inspection type from the picker of its index pane; the tree lists it and opens its detail.</summary>
+    [Fact]
+    public void AttachConditionIndexToInspectionType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree Index_2",
+        "call GetNodeInformation",
+        "call LinkServIndexToInspType",
+        "select sGrid 0",
+        "call SelectRecord",
+        "call LinkServIndexToInspType",
+        "select sGrid 0",
+        "call SelectRecord",
+        "call ExpandTreeNode",
+        "set condInspTree 2_SINDX_2",
+        "call GetNodeInformation");
+      Assert.Contains("[0] key=2 InspectionDetailContainer_gcIndex=STRUCT", output);
+      Assert.Contains("tree condInspTree: add 2_SINDX_2 \"STRUCT\" under Index_2", output);
+      Assert.Contains("value InspectionDetailContainer_lblIndex = STRUCT", output);
+      Assert.Single(Welririx.Core.Data.DataStore.Table("ServiceInspectionTypeIndex"));
+    }
   }
 }

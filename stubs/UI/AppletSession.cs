@@ -218,7 +218,12 @@ namespace Welririx.UI.Web
       {
         // A contained applet gets the value its parent binds it to as its key.
         object key = bind == null ? null : parent.GetComponentProperty(bind);
-        result += Invoke(applet, "InitViewEx", new object[] { key, containerId }.Concat(args ?? new object[0]).ToArray());
+        object[] initArgs = new object[] { key, containerId }.Concat(args ?? new object[0]).ToArray();
+        // One with no InitViewEx for the extra arguments starts with its key and container alone.
+        object[] call;
+        if (!applet.GetType().GetMethods().Any(m => m.Name == "InitViewEx" && Fit(m.GetParameters(), initArgs, out call)))
+          initArgs = new object[] { key, containerId };
+        result += Invoke(applet, "InitViewEx", initArgs);
       }
       else
         result += Invoke(applet, "InitView", args ?? new object[0]);

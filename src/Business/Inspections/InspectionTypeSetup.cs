@@ -18,6 +18,8 @@ namespace Welririx.AssetManagement
     protected override string m_MON_SERVINSPTYPEOBS { get { return "Welririx.AssetManagement.ObservationDefinition"; } }
     protected override string m_APP_SERVINSPINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeInfoApplet"; } }
     protected override string m_APP_SERVINSPTYPEOBSINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsInfoApplet"; } }
+    protected override string m_MON_SERVINSPTYPENDX { get { return "Welririx.AssetManagement.ServiceInspectionTypeIndex"; } }
+    protected override string m_APP_SERVINSPTYPENDXINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeIndexInfoApplet"; } }
 
     protected override Result SetDefaultValues()
     {
