@@ -20,12 +20,15 @@ namespace Welririx.AssetManagement
     protected override string m_APP_SERVINSPTYPEOBSINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsInfoApplet"; } }
     protected override string m_MON_SERVINSPTYPENDX { get { return "Welririx.AssetManagement.ServiceInspectionTypeIndex"; } }
     protected override string m_APP_SERVINSPTYPENDXINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeIndexInfoApplet"; } }
+    protected override string m_MON_SERVINSPTYPESEV { get { return "Welririx.AssetManagement.ObservationSeverityDegree"; } }
+    protected override string m_APP_SERVINSPTYPESEVINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsSevInfoApplet"; } }
 
     protected override Result SetDefaultValues()
     {
       Result result = base.SetDefaultValues();
       CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
       CompList.Add(m_MON_SERVINSPTYPEOBS, m_CL_SERVINSPTYPEOBS);
+      CompList.Add(m_MON_SERVINSPTYPESEV, m_CL_SERVINSPTYPESEV);
       return result;
     }
 
