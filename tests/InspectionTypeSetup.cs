@@ -27,10 +27,10 @@ namespace Welririx.AssetManagement.Tests
         "set obsCodeEditBox JOINT",
         "call SaveInspTypeObs",
         "call ExpandTreeNode");
-      Assert.Contains("[3] key=801 InspectionDetailContainer_gcInspType=SMOKE InspectionDetailContainer_gcDescription=Smoke test", output);
+      Assert.Contains("[3] key=801 gcInspType=SMOKE gcDescription=Smoke test", output);
       Assert.Contains("tree condInspTree: add 801_SIT \"SMOKE\" under RootNode", output);
       Assert.Contains("tree condInspTree: add Observation_801 \"Observations\" under 801_SIT", output);
-      Assert.Contains("[0] key=801 InspectionDetailContainer_gcObsCode=JOINT", output);
+      Assert.Contains("[0] key=801 gcObsCode=JOINT", output);
       Assert.Contains("tree condInspTree: add 801_OBS \"JOINT\" under Observation_801", output);
     }
 
@@ -70,7 +70,7 @@ namespace Welririx.AssetManagement.Tests
         "call ExpandTreeNode",
         "set condInspTree 2_SINDX_2",
         "call GetNodeInformation");
-      Assert.Contains("[0] key=2 InspectionDetailContainer_gcIndex=STRUCT", output);
+      Assert.Contains("[0] key=2 gcIndex=STRUCT", output);
       Assert.Contains("tree condInspTree: add 2_SINDX_2 \"STRUCT\" under Index_2", output);
       Assert.Contains("value InspectionDetailContainer_lblIndex = STRUCT", output);
       Assert.Single(Welririx.Core.Data.DataStore.Table("ServiceInspectionTypeIndex"));

@@ -140,7 +140,7 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
         "open Welririx.AssetManagement.AssetUsageAreaHistoryApplet 402 Welririx.AssetManagement.Asset true");
       Assert.Contains("uccReadingsGrid_gUsage = 2 row(s)", output);
-      Assert.Contains("[0] key=401 uccReadingsGrid_gcDate=2026-02-10 uccReadingsGrid_gcValue=1200", output);
+      Assert.Contains("[0] key=401 gcDate=2026-02-10 gcValue=1200", output);
       Assert.Contains("[0] key=401 gcAreaHistoryKey=401 gcUsageArea=UA-SOUTH gcInstalled=2025-06-30", output);
       Assert.Contains("[1] key=400 gcAreaHistoryKey=400 gcUsageArea=UA-NORTH gcInstalled=2025-01-01 gcRemoved=2025-06-30", output);
     }
@@ -151,9 +151,9 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.WaterMeterReadingsApplet 50 true",
         "open Welririx.AssetManagement.SewerMeterReadingsApplet 403 true");
-      Assert.Contains("[0] key=2 uccReadingsGrid_gcReadingKey=2 uccReadingsGrid_gcReadingDate=2024-01-01 uccReadingsGrid_gcReading=1200", output);
-      Assert.Contains("[0] key=401 uccReadingsGrid_gcReadingKey=401 uccReadingsGrid_gcReadingDate=2026-02-01 uccReadingsGrid_gcReading=9990", output);
-      Assert.Contains("[1] key=400 uccReadingsGrid_gcReadingKey=400", output);
+      Assert.Contains("[0] key=2 gcReadingKey=2 gcReadingDate=2024-01-01 gcReading=1200", output);
+      Assert.Contains("[0] key=401 gcReadingKey=401 gcReadingDate=2026-02-01 gcReading=9990", output);
+      Assert.Contains("[1] key=400 gcReadingKey=400", output);
     }
 
     [Fact]

@@ -20,10 +20,6 @@ namespace Welririx.UI.Web
       // Rows added before that a refresh has taken out of the grid are no longer pending.
       grid.State.AddedRows.RemoveAll(r => !grid.State.Rows.Contains(r));
       Controls.GridState.GridRow row = grid.State.AddNewRow();
-      // The row's cells go by the ids the view gives the columns, as the applet reads them.
-      foreach (Controls.GridState.GridCell c in row.Cells)
-        if (ControlDecorator.Length > 0 && c.ColumnID.StartsWith(ControlDecorator))
-          c.ColumnID = c.ColumnID.Substring(ControlDecorator.Length);
       Result result = Result.Success;
       foreach (object cell in cells)
       {

@@ -115,7 +115,7 @@ namespace Welririx.UI.Web.Controls
         {
           string name = a.Groups[1].Value;
           if (name.Equals("runat", StringComparison.OrdinalIgnoreCase)) continue;
-          if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { id = a.Groups[2].Value; control.ID = prefix + id; continue; }
+          if (name.Equals("id", StringComparison.OrdinalIgnoreCase)) { id = a.Groups[2].Value; control.ID = (control is GridColumn ? "" : prefix) + id; continue; }
           PropertyInfo p = ct.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
           var web = control as System.Web.UI.WebControls.WebControl;
           if ((p == null || !p.CanWrite) && web != null)
