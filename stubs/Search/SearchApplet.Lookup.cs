@@ -2,8 +2,7 @@
 // criterion that keeps only active (not expired) records; a lookup's control named by the end of
 // its id, as the search forms decorate them ("SearchCombo_ddbStatus" for "ddbStatus"); the
 // form's criteria as a SQL builder, with the grid's sort; a search by such a builder and more
-// operatives; the check of how many records a search found; a lookup's own popup (a confirmation)
-// that closes and calls the lookup's rule with arguments.
+// operatives; the check of how many records a search found.
 using System;
 using System.Collections;
 using System.Data;
@@ -143,25 +142,6 @@ namespace Welririx.Search
         return new Result(null, TooManyRecordsCode, ResultSeverity.Warning,
           "The search found " + count + " records, more than the " + max + " a lookup shows at once; narrow the search.");
       return Result.Success;
-    }
-
-    /// <summary>
-    /// Closes the window. When it is the lookup's own popup and the values are a rule's name and
-    /// its arguments (an object[]), the popup closes and the rule runs with them; otherwise as
-    /// for every applet.
-    /// </summary>
-    public new Result CloseModalView(params object[] values)
-    {
-      string rule = values != null && values.Length == 2 ? values[0] as string : null;
-      object[] args = rule == null ? null : values[1] as object[];
-      if (CoveredWindows.Count == 0 || args == null)
-        return base.CloseModalView(values);
-      Session.Send("closed " + ViewUrl);
-      var below = CoveredWindows[CoveredWindows.Count - 1];
-      CoveredWindows.RemoveAt(CoveredWindows.Count - 1);
-      ViewUrl = below.Key;
-      Page = below.Value;
-      return Welririx.UI.Web.AppletSession.Invoke(this, rule, args);
     }
   }
 }

@@ -186,21 +186,25 @@ namespace Welririx.UI.Web
     /// <summary>Replaces the applet's view by another page.</summary>
     public Result SetViewPage(string url) { return OpenView(url, "view", null); }
 
-    /// <summary>Closes this applet's window and hands the values to the parent's callback.</summary>
+    /// <summary>
+    /// Closes this applet's window and hands the values to the parent's callback. When the window
+    /// is the applet's own popup, the popup closes instead and the first value names the applet's
+    /// method that runs next, with the other values (or the array they come in) as its arguments.
+    /// </summary>
     public Result CloseModalView(params object[] values)
     {
       if (CoveredWindows.Count == 0)
         return Session.Close(this, values);
-      // The applet's own popup closes; the value names the method that refreshes the window below.
       Session.Send("closed " + ViewUrl);
       KeyValuePair<string, Page> below = CoveredWindows[CoveredWindows.Count - 1];
       CoveredWindows.RemoveAt(CoveredWindows.Count - 1);
       ViewUrl = below.Key;
       Page = below.Value;
       string rule = values != null && values.Length > 0 ? values[0] as string : null;
-      return rule != null && GetType().GetMethod(rule, Type.EmptyTypes) != null
-        ? AppletSession.Invoke(this, rule, new object[0])
-        : Result.Success;
+      if (rule == null || !GetType().GetMethods().Any(m => m.Name == rule))
+        return Result.Success;
+      object[] args = values.Length == 2 && values[1] is object[] ? (object[]) values[1] : values.Skip(1).ToArray();
+      return AppletSession.Invoke(this, rule, args);
     }
     public Result CloseView(params object[] values) { return Session.Close(this, values); }
 
