@@ -31,7 +31,5 @@ namespace Welririx.Core.Business
       IComponent c;
       return id != null && m_Items.TryGetValue(id, out c) ? c : null;
     }
-
-    public IComponent GetById(string id) { return GetByID(id); }
   }
 }

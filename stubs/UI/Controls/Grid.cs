@@ -471,17 +471,6 @@ namespace Welririx.UI.Web.Controls
       return list;
     }
 
-    /// <summary>The user changes a cell of a row; the row counts as updated (unless it is new).</summary>
-    public Result EditCell(int rowIndex, string columnId, object value)
-    {
-      if (rowIndex < 0 || rowIndex >= Rows.Count)
-        return new Result(this, 1, ResultSeverity.Error, "Grid " + ID + " has no row " + rowIndex + ".");
-      GridRow row = Rows[rowIndex];
-      Result r = SetCellData(row.Code, columnId, value);
-      if (r.IsSuccess && !AddedRows.Contains(row) && !UpdatedRows.Contains(row)) UpdatedRows.Add(row);
-      return r;
-    }
-
     /// <summary>The user adds a row; it gets the columns' default values and counts as added.</summary>
     public GridRow AddNewRow()
     {
