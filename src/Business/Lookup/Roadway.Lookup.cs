@@ -104,13 +104,17 @@ namespace Welririx.AssetManagement.Roadway
     public const string PREFIX = "DM:";
   }
 
+}
+
+namespace Welririx.AssetManagement
+{
   /// <summary>
   /// Distances along a roadway given from its distance markers: the store's DistanceMarker table
   /// (DistanceMarkerKey, Roadway (asset key), DistanceMarkerType, Name, Feet from the roadway's
   /// start). A distance "from a marker" is the offset in feet past the last marker of the same
   /// type at or before it.
   /// </summary>
-  public static partial class LinearAssetUtils
+  public static class LinearAssetUtils
   {
     const string Table = "DistanceMarker";
 

@@ -48,25 +48,3 @@ namespace Welririx.AssetManagement.Roadway
     public IRoadway Roadway { get { return Ref<Roadway>("Roadway"); } }
   }
 }
-
-namespace Welririx.AssetManagement
-{
-  /// <summary>Distances along roadways from their distance markers, for the module's applets (see Roadway.LinearAssetUtils).</summary>
-  public static partial class LinearAssetUtils
-  {
-    public static Result GetDistanceMarkerPointFromFeet(int roadwayAssetKey, int markerKey, double feet, Welririx.Core.AccessControl.IAccessUser user, out int locationCode, out double offset)
-    {
-      return Roadway.LinearAssetUtils.GetDistanceMarkerPointFromFeet(roadwayAssetKey, markerKey, feet, user, out locationCode, out offset);
-    }
-
-    public static Result GetFeetFromDistanceMarker(int roadwayAssetKey, int markerKey, double value, Welririx.Core.AccessControl.IAccessUser user, out double feet)
-    {
-      return Roadway.LinearAssetUtils.GetFeetFromDistanceMarker(roadwayAssetKey, markerKey, value, user, out feet);
-    }
-
-    public static Result LoadDistanceMarkIntoDropBox(Welririx.UI.Web.Controls.DropDownBox ddb)
-    {
-      return Roadway.LinearAssetUtils.LoadDistanceMarkIntoDropBox(ddb);
-    }
-  }
-}
