@@ -49,11 +49,9 @@ namespace Welririx.AssetManagement.Roadway
 
 namespace Welririx.AssetManagement.Roadway
 {
-  /// <summary>A roadway type of the code table RoadwayType, as a roadway pane lists them.</summary>
-  public partial class RoadwayTypeCode : DataComponent
+  /// <summary>A roadway type as a roadway pane lists them: its code and description.</summary>
+  public partial class RoadwayType
   {
-    public RoadwayTypeCode() : base("RoadwayType", "Code") { }
-
     public string Code { get { return Get<string>("Code"); } }
     public string Description { get { return Get<string>("Description"); } }
   }
@@ -63,7 +61,7 @@ namespace Welririx.AssetManagement.Roadway
   }
 
   /// <summary>All roadway types.</summary>
-  public partial class RoadwayTypeCollection : DataComponentCollection<RoadwayTypeCode>, IRoadwayTypeCollection
+  public partial class RoadwayTypeCollection : DataComponentCollection<RoadwayType>, IRoadwayTypeCollection
   {
     public override Result Load()
     {
