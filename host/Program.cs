@@ -5,6 +5,8 @@
 //   set <controlId> <value>     type a value into a control of the top window
 //   select <gridId> <row>...    select grid rows (from 0)
 //   delete <gridId> <row>       delete a grid row (from 0); its key goes to the grid's deleted keys
+//   add <gridId> <col>=<value>...         add a grid row with its cells; the grid's add event runs
+//   change <gridId> <row> <col>=<value>... change cells of a grid row (from 0); the grid's change event runs
 //   call <Method>[@controlId] [args]  a command on the top window's applet (or its pane that has it), fired by the control
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
@@ -75,6 +77,8 @@ namespace Welririx.AssetManagement.Host
         case "open": result = Need(words, 2) ?? m_Session.Open(words[1], rest); break;
         case "set": result = Need(words, 3) ?? m_Session.Set(words[1], string.Join(" ", words.Skip(2))); break;
         case "delete": result = Need(words, 3) ?? m_Session.DeleteRow(words[1], Converter.CastToInt(rest[0])); break;
+        case "add": result = Need(words, 2) ?? m_Session.AddRow(words[1], words.Skip(2).ToArray()); break;
+        case "change": result = Need(words, 3) ?? m_Session.ChangeRow(words[1], Converter.CastToInt(rest[0]), words.Skip(3).ToArray()); break;
         case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
         case "call": result = Need(words, 2) ?? Call(words[1], rest); break;
         case "close": result = m_Session.CloseCurrent(); break;

@@ -1,5 +1,5 @@
 // Stand-in for the web platform's applet classes (Welririx.UI.Web): the typed forms of the state,
-// control and component accessors that the inspection applets use; filling a grid's rows and the
+// control and component accessors that the inspection applets use; storing a grid's added rows and the
 // end of a grid's row rearrangement, which applets extend; whether the view holds unsaved edits;
 // running an applet's method by name; local strings of another class with their arguments.
 using System;
@@ -47,10 +47,31 @@ namespace Welririx.UI.Web
     /// <summary>True when the view holds no edits that are not saved.</summary>
     public bool IsClean { get; set; }
 
-    /// <summary>Fills the grid's rows from the component it is bound to.</summary>
+    /// <summary>
+    /// Stores the rows the user added to the grid: each becomes a new item of the collection the
+    /// grid is bound to, its properties set from the cells, and is added to the store; then the
+    /// edits are accepted and the rows shown again.
+    /// </summary>
     protected virtual Result AddGridRows(Controls.GridState grid)
     {
-      return grid == null ? Result.Success : grid.Refresh(false);
+      if (grid == null)
+        return Result.Success;
+      var items = grid.DataSource as IItemListAdder;
+      Result result = Result.Success;
+      foreach (Controls.GridState.GridRow row in items == null ? new Controls.GridState.GridRowCollection() : grid.AddedRows)
+      {
+        IComponent item = items.NewListItem();
+        item.CurrentUser = CurrentUser;
+        result += GridItems.WriteCells(item, row);
+        if (result.HasFailed) return result;
+        result += item.BeginTransaction();
+        result += item.Add();
+        result += result.IsSuccess ? item.CommitTransaction() : item.RollBackTransaction();
+        if (result.HasFailed) return result;
+        items.AddToList(item);
+      }
+      grid.AcceptEdits();
+      return result + grid.Refresh(false);
     }
 
     /// <summary>After the user rearranged a grid's rows: the bound grids show their rows again.</summary>

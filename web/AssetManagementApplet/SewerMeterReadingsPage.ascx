@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.SewerMeterReadingsPage" %>
-<wx:Grid id="grdReading" Bind="MeterReadings" KeyField="ReadingKey" runat="server">
+<wx:Grid id="grdReading" Bind="MeterReadings" KeyField="ReadingKey" OnRowAddRuleId="OnAddMeterReading" OnRowChangeRuleId="OnModifyMeterReading" OnRowDeleteRuleId="OnDeleteMeterReading" runat="server">
   <wx:GridColumn id="gcReadingKey" Bind="ReadingKey" HideAlways="true" runat="server" />
   <wx:GridColumn id="gcReadingDate" Bind="ReadingDateTime" runat="server" />
   <wx:GridColumn id="gcReading" Bind="Reading" runat="server" />
