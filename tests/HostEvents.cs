@@ -18,5 +18,32 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=401 gcAreaHistoryKey=401 gcUsageArea=UA-SOUTH gcInstalled=2025-06-30 gcRemoved=2026-03-01", output);
       Assert.Equal(3, DataStore.Table("UsageAreaHistory").Count(r => DataStore.Get(r, "Asset").ToString() == "402"));
     }
+
+    /// <summary>The top window shows its components again after an event: the viewer moved to the next reading shows that reading.</summary>
+    [Fact]
+    public void TopWindowShowsItsControlsAgainAfterAnEvent()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.WMTRReadingInfoViewerApplet 2",
+        "call InfoNextButtonClicked 3 false",
+        "show ebReading");
+      Assert.EndsWith("ebReading = 500", output.Trim());
+    }
+
+    /// <summary>A value the applet puts into a bound control is posted like a typed one: Bill Zero stores a billable usage of 0.</summary>
+    [Fact]
+    public void ValueSetByTheAppletIsPosted()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
+        "set ebReadingDateTime 2024-02-05",
+        "set ebReading 1342",
+        "call OnClickCalculateUsage@lblCalculateUsage",
+        "call OnClickMeterReadingBillZero@lblBillZeroUsage",
+        "call OnClickMeterReadingSave@btnSave",
+        "answer yes");
+      Assert.Contains("closed /AssetManagementApplet/ManageWMTRReading.aspx", output);
+      Assert.Equal("0", DataStore.Get(DataStore.Find("WaterMeterReading", "ReadingKey", 4), "BillableUsage").ToString());
+    }
   }
 }

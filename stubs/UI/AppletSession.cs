@@ -163,6 +163,7 @@ namespace Welririx.UI.Web
         result = body();
         if (target != null && !target.IsClosed) target.DoSaveStateSettings(false);
         result += LoadPages();
+        RenderTop(before);
         // The panes show their components' values again, as a page renders after a postback.
         foreach (VisualApplet pane in m_Applets.Where(a => !a.IsClosed && a.ContainerId != null && a.Parent.Page != null && a.Page == a.Parent.Page))
           RenderContained(pane);
@@ -297,7 +298,48 @@ namespace Welririx.UI.Web
           applet.VContext.ControlValues[c.ID] = c.Value;
       foreach (ValueControl c in m_Posted.Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
         result += applet.SetComponentProperty(c.Bind, c.Value);
+      // The values the applet put into its bound controls are posted as the browser shows them.
+      foreach (ValueControl c in m_SetByApplet.Where(c => !m_Posted.Contains(c) && Binds(applet, c)).ToList())
+      {
+        result += applet.SetComponentProperty(c.Bind, c.Value);
+        m_SetByApplet.Remove(c);
+      }
       return result;
+    }
+
+    readonly HashSet<ValueControl> m_SetByApplet = new HashSet<ValueControl>();
+
+    /// <summary>True when the control is on the applet's page and bound to one of its components.</summary>
+    static bool Binds(VisualApplet applet, ValueControl c)
+    {
+      return !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind) && applet.Page != null
+        && applet.Page.ValueControls().Contains(c) && applet.CompList.GetByID(c.Bind.Split('.')[0]) != null;
+    }
+
+    /// <summary>
+    /// The top window shows its components' values again after an event, as its page renders after
+    /// a postback: its bound controls (but those the user typed into, or the applet set, until they
+    /// are posted) and its bound grids with no edits pending.
+    /// </summary>
+    void RenderTop(Dictionary<ValueControl, string> before)
+    {
+      VisualApplet top = Current;
+      if (top == null || top.Page == null) return;
+      foreach (ValueControl c in top.Page.ValueControls().Where(c => Binds(top, c) || c is Controls.Grid).ToList())
+      {
+        var g = c as Controls.Grid;
+        string old;
+        if (g != null)
+        {
+          if (g.Source != null && !string.IsNullOrEmpty(g.Bind) && top.CompList.GetByID(g.Bind.Split('.')[0]) != null
+            && g.State.AddedRows.Count == 0 && g.State.UpdatedRows.Count == 0)
+            g.State.Refresh(false);
+        }
+        else if (before.TryGetValue(c, out old) && old != Describe(c))
+          m_SetByApplet.Add(c);
+        else if (!m_Posted.Contains(c) && !m_SetByApplet.Contains(c))
+          c.Value = top.GetComponentProperty(c.Bind);
+      }
     }
 
     /// <summary>Shows the bound component values in the controls when the page loads.</summary>
