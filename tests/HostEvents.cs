@@ -45,5 +45,15 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("closed /AssetManagementApplet/ManageWMTRReading.aspx", output);
       Assert.Equal("0", DataStore.Get(DataStore.Find("WaterMeterReading", "ReadingKey", 4), "BillableUsage").ToString());
     }
+  
+    /// <summary>The InitView overload whose parameters fit the arguments' types is taken: a schedule key opens that schedule, not a new one for an asset type.</summary>
+    [Fact]
+    public void InitViewOverloadFitsTheArgumentTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet 400",
+        "show ebAsset");
+      Assert.EndsWith("ebAsset = 2", output.Trim());
+    }
   }
 }

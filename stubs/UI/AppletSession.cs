@@ -394,19 +394,41 @@ namespace Welririx.UI.Web
       return applet == null ? null : applet.FindControl(id);
     }
 
-    /// <summary>Calls a public method by name, choosing the overload that takes the arguments.</summary>
+    /// <summary>
+    /// Calls a public method by name, choosing the overload whose parameters fit the arguments'
+    /// types best, as the compiler would: a parameter of the argument's own type before one of type
+    /// object, and that before one the argument converts to.
+    /// </summary>
     internal static Result Invoke(VisualApplet applet, string name, object[] args)
     {
+      MethodInfo best = null;
+      object[] bestCall = null;
+      int bestRank = -1;
       foreach (MethodInfo m in applet.GetType().GetMethods().Where(m => m.Name == name).OrderByDescending(m => m.DeclaringType == applet.GetType()))
       {
         object[] call;
-        if (Fit(m.GetParameters(), args, out call))
+        if (Fit(m.GetParameters(), args, out call) && Rank(m.GetParameters(), args) > bestRank)
         {
-          object r = m.Invoke(applet, call);
-          return r as Result ?? Result.Success;
+          best = m;
+          bestCall = call;
+          bestRank = Rank(m.GetParameters(), args);
         }
       }
+      if (best != null)
+        return best.Invoke(applet, bestCall) as Result ?? Result.Success;
       return new Result(applet, 1, ResultSeverity.Error, applet.GetType().Name + " has no method " + name + " for " + args.Length + " argument(s)");
+    }
+
+    static int Rank(ParameterInfo[] ps, object[] args)
+    {
+      int rank = 0;
+      for (int i = 0; i < ps.Length && i < args.Length; i++)
+      {
+        Type t = ps[i].ParameterType;
+        if (ps[i].IsDefined(typeof(ParamArrayAttribute), false)) break;
+        rank += t == typeof(object) ? 1 : args[i] != null && t.IsInstanceOfType(args[i]) ? 2 : 0;
+      }
+      return rank;
     }
 
     static bool Fit(ParameterInfo[] ps, object[] args, out object[] call)
