@@ -1,7 +1,7 @@
 // Stand-in for the platform's business component base, for the asset browser: the product family
 // whose code tables a component's location fields use, setting a property from posted text with
 // a result, and loading a collection by operatives through its interface; the provider whose
-// transactions a component's saves run in; references whose row is read when first used.
+// transactions a component's saves run in.
 using System;
 using Welririx.Core.Data;
 
@@ -53,21 +53,6 @@ namespace Welririx.Core.Business
 
 namespace Welririx.Core.Business
 {
-  public abstract partial class DataComponent
-  {
-    /// <summary>
-    /// The component a column refers to by key (see Ref), with its row read from the store the
-    /// first time it is used while it holds only its key.
-    /// </summary>
-    protected T LoadedRef<T>(string column) where T : DataComponent, new()
-    {
-      T r = Ref<T>(column);
-      if (r.KeyValue > 1 && r.Values.Count <= 1)
-        r.LoadByKey();
-      return r;
-    }
-  }
-
   /// <summary>Every component is a platform Component (see Welririx.AssetManagement.Component).</summary>
   public abstract partial class ComponentBase : Welririx.AssetManagement.Component
   {

@@ -111,6 +111,11 @@ namespace Welririx.Core.Business
     readonly string m_KeyField;
     readonly Dictionary<string, DataComponent> m_Refs = new Dictionary<string, DataComponent>(StringComparer.OrdinalIgnoreCase);
     protected StoreRow Values = new StoreRow();
+    // A reference of another component (see Ref); its values are those of the record its key names.
+    bool m_IsRef;
+    // The key was set on a component that held nothing else, or changed on a reference: the row of
+    // the key is read when a value is first asked for (values set since stay).
+    bool m_ByKey;
 
     protected DataComponent(string table, string keyField)
     {
@@ -129,11 +134,39 @@ namespace Welririx.Core.Business
 
     protected int KeyValue
     {
-      get { return Converter.CastToInt(GetValue(m_KeyField)); }
-      set { SetValue(m_KeyField, value); }
+      get { return Converter.CastToInt(DataStore.Get(Values, m_KeyField)); }
+      set
+      {
+        if (m_IsRef && KeyValue > 0 && value != KeyValue || Values.Keys.All(k => string.Equals(k, m_KeyField, StringComparison.OrdinalIgnoreCase)))
+        {
+          Values = new StoreRow();
+          m_Refs.Clear();
+          m_ByKey = true;
+        }
+        SetValue(m_KeyField, value);
+      }
     }
 
-    protected object GetValue(string field) { return DataStore.Get(Values, field); }
+    protected object GetValue(string field)
+    {
+      if (!string.Equals(field, m_KeyField, StringComparison.OrdinalIgnoreCase))
+        ReadByKey();
+      return DataStore.Get(Values, field);
+    }
+
+    /// <summary>Reads the row of a key set alone (see m_ByKey), keeping the values set since.</summary>
+    void ReadByKey()
+    {
+      if (!m_ByKey)
+        return;
+      m_ByKey = false;
+      StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
+      if (row == null)
+        return;
+      StoreRow set = Values;
+      LoadFrom(row);
+      foreach (var v in set) Values[v.Key] = v.Value;
+    }
     protected void SetValue(string field, object value) { Values[field] = value; }
     protected T Get<T>(string field) { return (T) Converter.ConvertToType(GetValue(field), typeof(T)); }
 
@@ -153,6 +186,7 @@ namespace Welririx.Core.Business
           r.LoadFrom(row);
         else
           r.KeyValue = key;
+        r.m_IsRef = true;
         m_Refs[column] = r;
       }
       r.CurrentUser = CurrentUser;
@@ -177,6 +211,7 @@ namespace Welririx.Core.Business
     /// <summary>Fills the component from a stored row, as a collection's load does.</summary>
     public void LoadFrom(StoreRow row)
     {
+      m_ByKey = false;
       Values = new StoreRow(row);
       m_Refs.Clear();
       OnLoaded();
@@ -188,6 +223,7 @@ namespace Welririx.Core.Business
       DataComponent c = other as DataComponent;
       if (c == null || c.m_Table != m_Table)
         return new Result(this, 1, ResultSeverity.Error, "Cannot copy from " + (other == null ? "null" : other.GetType().Name) + ".");
+      c.ReadByKey();
       LoadFrom(c.Values);
       return Result.Success;
     }
@@ -215,7 +251,7 @@ namespace Welririx.Core.Business
       StoreRefs();
       if (GetValue("AddedDateTime") == null)
         SetValue("AddedDateTime", DateTime.Now);
-      KeyValue = DataStore.NextKey(m_Table, m_KeyField);
+      SetValue(m_KeyField, DataStore.NextKey(m_Table, m_KeyField));
       DataStore.Table(m_Table).Add(new StoreRow(Values));
       return Result.Success;
     }
@@ -223,6 +259,7 @@ namespace Welririx.Core.Business
     /// <summary>Stores the values over the row of the component's key.</summary>
     public override Result Update()
     {
+      ReadByKey();
       StoreRefs();
       StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)

@@ -64,7 +64,7 @@ namespace Welririx.AssetManagement
     public int AssetLogKey { get { return KeyValue; } set { KeyValue = value; } }
     public IAsset AssetKey { get { return Ref<Asset>("AssetKey"); } }
     public ILoadableCode LogType { get { return new LoadableCode("AssetLogType", () => GetValue("LogType"), v => SetValue("LogType", v)); } }
-    public IEmployee LogBy { get { return LoadedRef<Employee>("LogBy"); } }
+    public IEmployee LogBy { get { return Ref<Employee>("LogBy"); } }
     public DateTime LogFromDateTime { get { return Get<DateTime>("LogFromDateTime"); } set { SetValue("LogFromDateTime", value); } }
     public DateTime LogToDateTime { get { return Get<DateTime>("LogToDateTime"); } set { SetValue("LogToDateTime", value); } }
     public string Comments { get { return Get<string>("Comments"); } set { SetValue("Comments", value); } }

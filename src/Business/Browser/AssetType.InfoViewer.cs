@@ -25,14 +25,14 @@ namespace Welririx.AssetManagement
 
   public partial class AssetType
   {
-    public string ViewerMoniker { get { return Converter.CastToString(StoredValue("ViewerMoniker")); } }
-    public string KeyProperty { get { return Converter.CastToString(StoredValue("KeyProperty")); } }
+    public string ViewerMoniker { get { return Converter.CastToString(GetValue("ViewerMoniker")); } }
+    public string KeyProperty { get { return Converter.CastToString(GetValue("KeyProperty")); } }
 
     public IEnumerable<IAssetTypeAttribute> Attributes
     {
       get
       {
-        return Converter.CastToString(StoredValue("Attributes")).Split(',')
+        return Converter.CastToString(GetValue("Attributes")).Split(',')
           .Select(a => a.Trim()).Where(a => a.Length > 0)
           .Select(a => (IAssetTypeAttribute) new AssetTypeAttribute(a)).ToList();
       }

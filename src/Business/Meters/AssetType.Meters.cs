@@ -19,30 +19,21 @@ namespace Welririx.AssetManagement
 
   public partial class AssetType
   {
-    /// <summary>A value of the type's stored record, also when only its key was set.</summary>
-    object StoredValue(string column)
-    {
-      object value = GetValue(column);
-      if (value == null)
-        value = DataStore.Get(DataStore.Find(TableName, "AssetType", KeyValue), column);
-      return value;
-    }
-
     public bool DoesSupportUsage()
     {
-      return Converter.StringToBoolean(Converter.CastToString(StoredValue("SupportsUsage")));
+      return Converter.StringToBoolean(Converter.CastToString(GetValue("SupportsUsage")));
     }
 
     /// <summary>The type's attributes are stored as a comma-separated list.</summary>
     public bool HasAttribute(string name)
     {
-      return Converter.CastToString(StoredValue("Attributes")).Split(',')
+      return Converter.CastToString(GetValue("Attributes")).Split(',')
         .Any(a => string.Equals(a.Trim(), name, StringComparison.OrdinalIgnoreCase));
     }
 
     public string UnitTypeComponentMoniker
     {
-      get { return Converter.CastToString(StoredValue("UnitTypeMoniker")); }
+      get { return Converter.CastToString(GetValue("UnitTypeMoniker")); }
     }
   }
 }

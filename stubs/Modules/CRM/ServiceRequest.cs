@@ -84,7 +84,7 @@ namespace Welririx.CRM
     public ServiceRequest() : base("ServiceRequest", "ServiceRequestNumber") { }
 
     public int ServiceRequestNumber { get { return KeyValue; } set { KeyValue = value; } }
-    public IRequestType RequestType { get { return LoadedRef<RequestType>("RequestType"); } }
+    public IRequestType RequestType { get { return Ref<RequestType>("RequestType"); } }
     public DateTime InitiatedDateTime { get { return Get<DateTime>("InitiatedDateTime"); } set { SetValue("InitiatedDateTime", value); } }
     public DateTime ResolvedDateTime { get { return Get<DateTime>("ResolvedDateTime"); } set { SetValue("ResolvedDateTime", value); } }
     public ServiceRequestAsset Asset { get { return Ref<ServiceRequestAsset>("Asset"); } }
