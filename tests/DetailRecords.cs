@@ -1,0 +1,21 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  /// <summary>An asset's detail records (J2), through the host.</summary>
+  public class DetailRecords
+  {
+    [Fact]
+    public void AssetTypeSetByKeyAnswersItsRecord()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageAreaHistoryApplet 402 Welririx.AssetManagement.Asset true",
+        "call OnUsageAreaPopup@gcUsageArea",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
+        "set uccTask_ddAssetType 16",
+        "call OnUnitTypePopup");
+      Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
+      Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
+    }
+  }
+}
