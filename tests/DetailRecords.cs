@@ -17,5 +17,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
       Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
     }
+
+    [Fact]
+    public void GeneratedWorkOrderListedWithItsActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "set ebUSMKey 400",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call GenerateWorkOrders",
+        "set theDateBox 2026-02-01",
+        "call OnClickOK",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetWorkOrdersApplet 2",
+        "call PerformSearch");
+      Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
+    }
   }
 }

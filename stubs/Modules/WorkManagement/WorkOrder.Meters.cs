@@ -34,7 +34,8 @@ namespace Welririx.WorkManagement
     }
 
     protected override void OnLoaded() { m_Asset = null; }
-    public string ActivityCode { get { return Get<string>("ActivityCode"); } set { SetValue("ActivityCode", value); } }
+    /// <summary>The code of the order's activity; one set is found by its code when the order is added.</summary>
+    public string ActivityCode { get { return Activity.ActivityCode; } set { Activity.ActivityCode = value; } }
     public DateTime ScheduledDate { get { return Get<DateTime>("ScheduledDate"); } set { SetValue("ScheduledDate", value); } }
     public int GeneratingMaintenanceSchedule { get { return Get<int>("GeneratingMaintenanceSchedule"); } set { SetValue("GeneratingMaintenanceSchedule", value); } }
   }

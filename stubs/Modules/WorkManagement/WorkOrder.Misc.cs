@@ -1,6 +1,6 @@
 // Stand-in for the Work Management module's work orders (Welririx.WorkManagement): the group
 // project an order belongs to, the type of its asset, and adding an order from a standard work
-// order. An activity given by its code is stored by its key.
+// order. An activity given by its code (ActivityCode) is stored by its key.
 using Welririx.Core;
 using Welririx.Core.Business;
 
@@ -43,7 +43,6 @@ namespace Welririx.WorkManagement
         Result found = activity.Load();
         if (!found.IsSuccess || found.IsNoDataFound)
           return new Result(this, 1, ResultSeverity.Error, "No activity " + code + ".");
-        SetValue("ActivityCode", code);
       }
       return base.Add();
     }
