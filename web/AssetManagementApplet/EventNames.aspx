@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.EventNames" %>
-<wx:Grid id="calcGrid" runat="server">
+<wx:Grid id="calcGrid" KeyField="gridHandlerKey" runat="server">
   <wx:GridColumn id="gridHandlerKey" runat="server" />
   <wx:GridColumn id="gridHandlerName" runat="server" />
 </wx:Grid>

@@ -104,7 +104,7 @@ namespace Welririx.UI.Web.Controls
     public bool CanEdit { get; set; }
     public bool CanDelete { get; set; }
 
-    /// <summary>The item property that keys a row.</summary>
+    /// <summary>The item property, or the column, that keys a row.</summary>
     public string KeyField { get; set; }
     /// <summary>The column whose values key the rows, when the rows come as data.</summary>
     public string KeyColumn { get; set; }
@@ -143,7 +143,7 @@ namespace Welririx.UI.Web.Controls
     public Func<IEnumerable> Source { get; set; }
 
     public Result AddData(object data) { return State.AddData(data); }
-    public Result AddData(object data, bool markAdded) { return State.AddData(data, markAdded); }
+    public Result AddData(object data, bool append) { return State.AddData(data, append); }
     public Result ClearData() { return State.ClearData(); }
     public string AddRow(object key) { return State.AddRow(key); }
     public Result SetCellData(string rowCode, string columnId, object value) { return State.SetCellData(rowCode, columnId, value); }
@@ -188,7 +188,7 @@ namespace Welririx.UI.Web.Controls
     /// <summary>The keys of deleted rows: a plain list that the applets also walk as objects.</summary>
     public partial class KeyList : ArrayList, IEnumerable<object>
     {
-      IEnumerator<object> IEnumerable<object>.GetEnumerator() { return this.Cast<object>().GetEnumerator(); }
+      IEnumerator<object> IEnumerable<object>.GetEnumerator() { foreach (object key in (IEnumerable) this) yield return key; }
     }
 
     /// <summary>The row in the grid's editor, created when first asked for.</summary>
@@ -292,15 +292,20 @@ namespace Welririx.UI.Web.Controls
     public Result AddData(object data) { return AddData(data, false); }
 
     /// <summary>
-    /// Adds rows after the present ones: a DataTable, DataView, DataSet (its first table), DataRow
-    /// array, or a collection of items read through the columns' bind paths. Cells are keyed by the
-    /// data's column names (the grid's column ids); the row key comes from the KeyColumn (or the
-    /// KeyField). With markAdded the rows also count as added by the user.
+    /// Shows the rows of a DataTable, DataView, DataSet (its first table), DataRow array, or a
+    /// collection of items read through the columns' bind paths: in place of the present rows, or
+    /// after them when appending. Cells are keyed by the data's column names (the grid's column
+    /// ids); the row key comes from the KeyColumn (or the KeyField).
     /// </summary>
-    public Result AddData(object data, bool markAdded)
+    public Result AddData(object data, bool append)
     {
       if (data == null)
         return new Result(this, 1, ResultSeverity.Error, "No data to add to grid " + ID + ".");
+      if (!append)
+      {
+        Rows.Clear();
+        SelectedRows.Clear();
+      }
       m_DataSource = data;
       IEnumerable<DataRow> dataRows = AsDataRows(data);
       int before = Rows.Count;
@@ -330,7 +335,6 @@ namespace Welririx.UI.Web.Controls
       }
       else
         return new Result(this, 1, ResultSeverity.Error, "Grid " + ID + " cannot show a " + data.GetType().Name + ".");
-      if (markAdded) AddedRows.AddRange(Rows.Skip(before));
       return Rows.Count == before ? Result.NoDataFound : Result.Success;
     }
 
@@ -373,7 +377,7 @@ namespace Welririx.UI.Web.Controls
     {
       GridCell cell = null;
       if (!string.IsNullOrEmpty(m_Grid.KeyColumn)) cell = row.Cells[m_Grid.KeyColumn];
-      if (cell == null && !string.IsNullOrEmpty(m_Grid.KeyField)) cell = row.Cells.GetByBindName(b => b == m_Grid.KeyField || b.EndsWith("." + m_Grid.KeyField));
+      if (cell == null && !string.IsNullOrEmpty(m_Grid.KeyField)) cell = row.Cells[m_Grid.KeyField] ?? row.Cells.GetByBindName(b => b == m_Grid.KeyField || b.EndsWith("." + m_Grid.KeyField));
       return cell == null ? null : cell.Value;
     }
 
@@ -510,16 +514,19 @@ namespace Welririx.UI.Web.Controls
 
       /// <summary>The bind path of the cell's column, or its id.</summary>
       public string Bind { get { return Column != null && !string.IsNullOrEmpty(Column.Bind) ? Column.Bind : ColumnID; } }
+      /// <summary>The common id of the cell's column, or empty.</summary>
+      public string Moniker { get { return Column == null ? "" : Column.Moniker ?? ""; } }
     }
 
     public partial class GridCellCollection : List<GridCell>
     {
-      public GridCell this[string columnId] { get { return Find(c => c.ColumnID == columnId); } }
+      /// <summary>The cell of the column with the id, or else of the column with the common id.</summary>
+      public GridCell this[string columnId] { get { return Find(c => c.ColumnID == columnId) ?? Find(c => c.Moniker == columnId); } }
 
-      /// <summary>The cell of the column with the id, or whose bind path ends in it.</summary>
+      /// <summary>The cell of the column with the id, or whose common id or bind path ends in it.</summary>
       public GridCell GetByInternalColumnID(string id)
       {
-        return this[id] ?? Find(c => c.Bind == id || c.Bind.EndsWith("." + id));
+        return this[id] ?? Find(c => c.Bind == id || c.Bind.EndsWith("." + id) || c.Moniker.EndsWith("." + id));
       }
 
       /// <summary>The first cell whose column's bind path matches.</summary>
