@@ -884,7 +884,7 @@ namespace Welririx.AssetManagement
 
 			SaveStateValue("UnitOfMeasure", fUOM);
 			
-            SaveStateValue("Length", ((string)GetControlValue("EBLength")).ToString());
+            SaveStateValue("Length", ((object)GetControlValue("EBLength")).ToString());
 
 			// converting to feet back to system UOM on the way out
             segdefn.MaximumLengthInFeet = (Converter.CastToDouble(GetStateValue("Length")) * Converter.CastToDouble(GetStateValue("UnitOfMeasure").ToString()));

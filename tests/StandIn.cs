@@ -26,5 +26,25 @@ namespace Welririx.AssetManagement.Tests
         + "  [1] key=3 gcComponentOrder=2 gcAssetID=P-514 gcAssetType=Pump gcDescription=Pump at Birch Road intake",
         output.Trim().Replace("\r", ""));
     }
+
+    [Fact]
+    public void BoxesHandBackTextOrNumbersAsTheirFormatSays()
+    {
+      string untouched = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 3",
+        "set ebIndicator TEMP",
+        "set ebLowValue 2",
+        "set ebHighValue 30",
+        "set ebActivity FLUSH",
+        "call OnSavePerfInds");
+      Assert.EndsWith("closed /AssetManagementApplet/PerfIndsSetup.aspx", untouched.Trim());
+      string length = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "set EBLength 7920",
+        "call OnLengthChanged",
+        "set ddbUOM 5280",
+        "call ConvertUnit");
+      Assert.EndsWith("value EBLength = 1.5", length.Trim());
+    }
   }
 }

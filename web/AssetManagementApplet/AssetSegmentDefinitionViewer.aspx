@@ -4,7 +4,7 @@
 </wx:NavigationBar>
 <wx:EditBox id="EBName" Bind="AssetSegmentDefinition.Name" Required="true" runat="server" />
 <wx:EditBox id="EBDescription" Bind="AssetSegmentDefinition.Description" runat="server" />
-<wx:EditBox id="EBLength" runat="server" />
+<wx:EditBox id="EBLength" Format="Number" runat="server" />
 <wx:DropDownBox id="ddbUOM" runat="server" />
 <wx:Grid id="gCritieria" KeyColumn="gcDefnCriteriaKey" runat="server">
   <wx:GridColumn id="gcAssetType" runat="server" />
