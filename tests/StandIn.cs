@@ -46,5 +46,19 @@ namespace Welririx.AssetManagement.Tests
         "call ConvertUnit");
       Assert.EndsWith("value EBLength = 1.5", length.Trim());
     }
+
+    [Fact]
+    public void MessageResultStopsSaveAndEqualResultsCompareEqual()
+    {
+      string empty = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
+        "set ebReadingDateTime 2024-02-20",
+        "call OnClickMeterReadingSave@btnSave");
+      Assert.EndsWith("result: Information 5: Enter a reading, or mark it as a zero reading.", empty.Trim());
+      string criterion = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 500",
+        "call OnAssetTypeUpd 500");
+      Assert.Contains("value ebUnitType = DI8", criterion);
+    }
   }
 }

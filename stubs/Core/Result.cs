@@ -1,6 +1,6 @@
 // Stand-in for the web platform's result type (Welririx.Core): the outcome of a platform or
 // component call, with a code, a severity and a message. Results are combined with +; the
-// combination keeps the worst severity and all messages.
+// combination keeps the worst severity and all messages. Results compare by code and severity.
 using System;
 
 namespace Welririx.Core
@@ -40,20 +40,33 @@ namespace Welririx.Core
     /// <summary>A load that found no row; it is not an error.</summary>
     public static Result NoDataFound { get { return new Result(NoDataFoundCode, ResultSeverity.Warning, "No data found."); } }
 
-    public bool IsSuccess { get { return Severity < ResultSeverity.Error; } }
+    /// <summary>Success, or a load that found nothing; a result with any other code stops its caller,
+    /// whatever its severity (a message to the user comes as an informational result with a code).</summary>
+    public bool IsSuccess { get { return Severity < ResultSeverity.Error && (Code == SuccessCode || Code == NoDataFoundCode); } }
     public bool HasFailed { get { return !IsSuccess; } }
     public bool IsNoDataFound { get { return Code == NoDataFoundCode; } }
     public bool HasCode(long code) { return Code == code; }
 
     public static Result operator +(Result a, Result b)
     {
-      if (a == null) return b;
-      if (b == null) return a;
+      if (ReferenceEquals(a, null)) return b;
+      if (ReferenceEquals(b, null)) return a;
       Result worse = b.Severity > a.Severity || (b.Severity == a.Severity && b.Code != SuccessCode) ? b : a;
       string text = a.Description.Length == 0 ? b.Description
         : b.Description.Length == 0 ? a.Description : a.Description + System.Environment.NewLine + b.Description;
       return new Result(worse.Source, worse.Code, worse.Severity, text);
     }
+
+    /// <summary>Results are equal when their codes and severities are.</summary>
+    public static bool operator ==(Result a, Result b)
+    {
+      if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return ReferenceEquals(a, b);
+      return a.Code == b.Code && a.Severity == b.Severity;
+    }
+
+    public static bool operator !=(Result a, Result b) { return !(a == b); }
+    public override bool Equals(object obj) { return this == obj as Result; }
+    public override int GetHashCode() { return Code.GetHashCode() ^ Severity.GetHashCode(); }
 
     public override string ToString()
     {
