@@ -60,5 +60,20 @@ namespace Welririx.AssetManagement.Tests
         "call OnAssetTypeUpd 500");
       Assert.Contains("value ebUnitType = DI8", criterion);
     }
+
+    [Fact]
+    public void CancelOnOwnPopupKeepsLookupOpen()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmCancelRule",
+        "call PerformSearch");
+      Assert.Contains("closed /AssetManagementApplet/AssetGroup/DeleteConfirm.aspx", output);
+      Assert.DoesNotContain("closed /AssetManagementApplet/AssetGroup/AssetGroupLookup", output);
+      Assert.EndsWith("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output.Trim());
+    }
   }
 }

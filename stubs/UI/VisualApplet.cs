@@ -206,7 +206,8 @@ namespace Welririx.UI.Web
       object[] args = values.Length == 2 && values[1] is object[] ? (object[]) values[1] : values.Skip(1).ToArray();
       return AppletSession.Invoke(this, rule, args);
     }
-    public Result CloseView(params object[] values) { return Session.Close(this, values); }
+    /// <summary>Closes the applet's window, or its own popup when one is open, as CloseModalView does.</summary>
+    public Result CloseView(params object[] values) { return CloseModalView(values); }
 
     /// <summary>Opens another applet in a window of its own, with no callback.</summary>
     public Result OpenApplet(string name, params object[] args) { return Session.Start(name, null, null, args); }
