@@ -1,2 +1,2 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.UserControl" %>
-<wx:GroupBox id="LH_GroupArea" runat="server" />
+<wx:GroupArea id="LH_GroupArea" runat="server" />

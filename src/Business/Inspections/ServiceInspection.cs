@@ -57,11 +57,15 @@ namespace Welririx.AssetManagement
   {
     /// <summary>The group schedule whose inspections Load reads; 0 for all inspections.</summary>
     public int GroupInspectionSchedule { get; set; }
+    /// <summary>The asset whose inspections Load reads (the info viewer's filter); 0 for all assets.</summary>
+    public int Asset { get; set; }
 
     public override Result Load()
     {
       int schedule = GroupInspectionSchedule;
-      return LoadWhere(row => schedule <= 0 || Converter.CastToInt(DataStore.Get(row, "GroupInspectionSchedule")) == schedule);
+      int asset = Asset;
+      return LoadWhere(row => (schedule <= 0 || Converter.CastToInt(DataStore.Get(row, "GroupInspectionSchedule")) == schedule)
+        && (asset <= 0 || Converter.CastToInt(DataStore.Get(row, "Asset")) == asset));
     }
   }
 

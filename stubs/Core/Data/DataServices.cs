@@ -1,6 +1,6 @@
 // Stand-in for the platform's data services (Welririx.Core.Data): raw SQL text against the
-// product's physical tables. The in-memory store has no SQL engine, so such a statement is
-// answered with an error result and an empty data set.
+// product's physical tables, run as written, with its parameters bound, over the store's current
+// rows (SqlDatabase).
 using System.Data;
 
 namespace Welririx.Core.Data
@@ -9,8 +9,7 @@ namespace Welririx.Core.Data
   {
     public static Result ExecSQL(string provider, string sql, DBParameterCollection parameters, ref DataSet result)
     {
-      result = result ?? new DataSet();
-      return new Result(null, 1, ResultSeverity.Error, "SQL text is not evaluated by the stand-in store.");
+      return SqlDatabase.Fill(sql, parameters, out result);
     }
   }
 }

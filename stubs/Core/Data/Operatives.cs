@@ -163,7 +163,7 @@ namespace Welririx.Core.Data
     public override bool IsCondition { get { return true; } }
   }
 
-  /// <summary>A raw SQL fragment. The in-memory store cannot evaluate it; Query refuses it.</summary>
+  /// <summary>A raw SQL fragment of a where clause; Query runs it on SQLite (SqlDatabase).</summary>
   public partial class IDOpFreeForm : IDOperative
   {
     public IDOpFreeForm(string sql)

@@ -24,7 +24,10 @@
 // - Text compares ignoring case unless an operative's IsCaseInsensitive is false; numbers
 //   compare as numbers, dates as dates (text values are parsed), bools with Y/N, yes/no, true/false.
 // - Sort orders (operatives with a Direction) sort the result in the order given, nulls first.
-// - Raw SQL (IDOpFreeForm) is not evaluated: it throws NotSupportedException.
+// - Raw SQL (IDOpFreeForm) is the text the platform adds to the where clause of the select it
+//   builds (a leading AND joins it to the conditions before it): it is run on SQLite over the
+//   store's rows (SqlDatabase) as the condition of a select from the queried table's physical
+//   table, and a row meets it when its key is among the keys that select gives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,7 +54,8 @@ namespace Welririx.Core.Data
     {
       if (!DataStore.HasTable(table))
         return new List<StoreRow>();
-      List<StoreRow> rows = DataStore.Table(table).Where(r => Matches(r, table, where)).ToList();
+      Dictionary<IDOpFreeForm, HashSet<string>> freeForms = FreeForms(table, where);
+      List<StoreRow> rows = DataStore.Table(table).Where(r => Matches(r, table, where, freeForms)).ToList();
       var sorts = new List<IDOperative>();
       if (orderBy != null) sorts.AddRange(orderBy.Where(o => o.Direction != null));
       if (where != null) sorts.AddRange(where.Where(o => o.Direction != null && !(o is IDOpNestCollection)));
@@ -76,16 +80,43 @@ namespace Welririx.Core.Data
       return sorted == null ? rows.ToList() : sorted.ToList();
     }
 
-    /// <summary>Whether a row of a table meets the conditions (sort orders and selected columns are not conditions).</summary>
-    public static bool Matches(StoreRow row, string table, DBOperativeCollection ops)
+    /// <summary>
+    /// Whether a row of a table meets the conditions (sort orders and selected columns are not
+    /// conditions); <paramref name="freeForms"/> holds the keys each raw SQL condition keeps.
+    /// </summary>
+    static bool Matches(StoreRow row, string table, DBOperativeCollection ops, Dictionary<IDOpFreeForm, HashSet<string>> freeForms)
     {
       if (ops == null || ops.Count == 0)
         return true;
       var joined = new List<string>();
       CollectTables(ops, table, joined);
-      var scope = new Dictionary<string, StoreRow>(StringComparer.OrdinalIgnoreCase);
+      var scope = new Scope { Table = table, FreeForms = freeForms };
       scope[table] = row;
       return AnyBinding(scope, joined, 0, ops);
+    }
+
+    /// <summary>The rows a condition is tested on, by table, with the keys the raw SQL conditions keep.</summary>
+    class Scope : Dictionary<string, StoreRow>
+    {
+      public Scope() : base(StringComparer.OrdinalIgnoreCase) { }
+      public string Table;
+      public Dictionary<IDOpFreeForm, HashSet<string>> FreeForms;
+    }
+
+    /// <summary>Runs each raw SQL condition among the operatives once, for the keys of the table's rows it keeps.</summary>
+    static Dictionary<IDOpFreeForm, HashSet<string>> FreeForms(string table, IEnumerable<IDOperative> ops)
+    {
+      var keys = new Dictionary<IDOpFreeForm, HashSet<string>>();
+      foreach (IDOperative op in ops ?? Enumerable.Empty<IDOperative>())
+      {
+        var nest = op as IDOpNestCollection;
+        if (nest != null)
+          foreach (var k in FreeForms(table, nest.Collection)) keys[k.Key] = k.Value;
+        var freeForm = op as IDOpFreeForm;
+        if (freeForm != null)
+          keys[freeForm] = SqlDatabase.KeysWhere(table, Regex.Replace(freeForm.Sql, @"^\s*AND\s", "", RegexOptions.IgnoreCase));
+      }
+      return keys;
     }
 
     /// <summary>
@@ -154,7 +185,7 @@ namespace Welririx.Core.Data
     }
 
     /// <summary>Tries every row of each joined table until one combination meets the conditions.</summary>
-    static bool AnyBinding(Dictionary<string, StoreRow> scope, List<string> joined, int index, DBOperativeCollection ops)
+    static bool AnyBinding(Scope scope, List<string> joined, int index, DBOperativeCollection ops)
     {
       if (index == joined.Count)
         return Evaluate(ops, Concatinator.And, scope);
@@ -174,7 +205,7 @@ namespace Welririx.Core.Data
     /// Evaluates a list whose items join the ones before them with their own concatinator (plain
     /// operatives with <paramref name="join"/>); And binds closer than Or.
     /// </summary>
-    static bool Evaluate(IEnumerable<IDOperative> ops, Concatinator join, Dictionary<string, StoreRow> scope)
+    static bool Evaluate(IEnumerable<IDOperative> ops, Concatinator join, Scope scope)
     {
       bool any = false;      // some Or-group was true
       bool group = true;     // the current And-group so far
@@ -196,10 +227,11 @@ namespace Welririx.Core.Data
       return first || any || group;
     }
 
-    static bool Test(IDOperative op, Dictionary<string, StoreRow> scope)
+    static bool Test(IDOperative op, Scope scope)
     {
-      if (op is IDOpFreeForm)
-        throw new NotSupportedException("The in-memory store does not run raw SQL: " + ((IDOpFreeForm) op).Sql);
+      var freeForm = op as IDOpFreeForm;
+      if (freeForm != null)
+        return scope.FreeForms[freeForm].Contains(Converter.CastToString(DataStore.Get(scope[scope.Table], DataStore.KeyOf(scope.Table))));
       object field = Resolve(scope, op.QualifiedCommonID);
       bool ci = op.IsCaseInsensitive;
       var function = op as IDOpFunction;
