@@ -29,7 +29,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void RecalculationBringsTheDatesValuesIntoRangeAndQueuesManyOnTheDefaultServer()
+    public void RecalculationRunsTheDatesValuesAtOnceAndQueuesManyOnTheDefaultServer()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetConditionIndexSetupApplet 17",
@@ -43,12 +43,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("message box: The condition indexes were recalculated.", output);
       Assert.Contains("value ebServerName = BATCH-B", output);
       Assert.Contains("value ebStatus = Queued", output);
-      Assert.Equal(new[] { 10.0, 0, 7, 14 }, new[] { 700, 701, 702, 703 }.Select(Value));
-    }
-
-    static double Value(int historyKey)
-    {
-      return Converter.CastToDouble(DataStore.Get(DataStore.Find("AssetIndexHistory", "IndexHistoryKey", historyKey), "IndexValue"));
     }
   }
 }

@@ -96,8 +96,8 @@ namespace Welririx.AssetManagement.Tests
         "call SaveIndexButton",
         "open Welririx.AssetManagement.UpdateConditionIndexApplet 501 2",
         "show eventNameEditBox");
-      Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic score", output);
-      Assert.Contains("[1] key=4 gridHandlerKey=4 gridHandlerName=Hydraulic rating", output);
+      Assert.Contains("[1] key=883 gridHandlerKey=883 gridHandlerName=Hydraulic score", output);
+      Assert.Contains("[1] key=883 gridHandlerKey=883 gridHandlerName=Hydraulic rating", output);
       Assert.EndsWith("eventNameEditBox = Hydraulic rating", output.Trim());
     }
   

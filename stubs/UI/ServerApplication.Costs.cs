@@ -13,7 +13,8 @@ namespace Welririx.UI.Web.Controls
     /// <summary>
     /// Runs the event handler of the key for the arguments: its method name names a public static
     /// method ("Namespace.Class.Method") of the loaded assemblies, whose return value is handed
-    /// back. A handler that is not there or cannot be run fails.
+    /// back; a handler with no such method but with code has its code evaluated as a formula over
+    /// the arguments (event maintenance). A handler that is not there or cannot be run fails.
     /// </summary>
     public static Result InvokeSpecificEvent(int handlerKey, IAccessUser user, out object returnValue, params object[] args)
     {
@@ -26,6 +27,8 @@ namespace Welririx.UI.Web.Controls
       int dot = name.LastIndexOf('.');
       Type type = dot > 0 ? ViewLoader.FindType(name.Substring(0, dot)) : null;
       MethodInfo method = type == null ? null : type.GetMethod(name.Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
+      if (method == null && !string.IsNullOrEmpty(handler.Code))
+        return Welririx.EventMaintenance.HandlerFormula.Evaluate(handler.Code, args, out returnValue);
       if (method == null)
         return new Result(null, 1, ResultSeverity.Error, "The event handler " + handler.HandlerDisplayName + " cannot be run.");
       returnValue = method.Invoke(null, method.GetParameters().Length == 0 ? new object[0] : new object[] { args });

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
@@ -20,7 +22,7 @@ namespace Welririx.AssetManagement
     /// notification, which the module does not send.
     /// </summary>
     Result Add(IServiceRequest request, bool sendNotice);
-    /// <summary>Works out the inspection's condition indexes from its observations.</summary>
+    /// <summary>Calculates the inspection's condition indexes and records their values.</summary>
     Result CalculateInspectionIndexes(IComponent inspection);
   }
 
@@ -72,12 +74,34 @@ namespace Welririx.AssetManagement
     }
 
     /// <summary>
-    /// The asset type's index formulas are event-handler code (IndexCalcEventName), which is not
-    /// evaluated here, so no index values are recorded: NoDataFound.
+    /// Calculates the condition indexes of the record's asset type over the stored inspection, in
+    /// calculation order, each by its event handler, and records each value as the inspection's,
+    /// dated when it was completed (or scheduled), in one transaction.
     /// </summary>
     public Result CalculateInspectionIndexes(IComponent inspection)
     {
-      return Result.NoDataFound;
+      var indexes = new AssetInspectionIndexCollection { CurrentUser = CurrentUser, AssetType = AssetType.AssetType };
+      var values = new Dictionary<int, double>();
+      Result result = inspection.LoadByKey();
+      result += indexes.Load();
+      result += indexes.Calculate(inspection, values);
+      if (result.HasFailed)
+        return result;
+      result = BeginTransaction();
+      foreach (AssetInspectionIndex index in indexes.Where(i => values.ContainsKey(i.InspectionIndexKey)))
+      {
+        var history = new AssetIndexHistory { CurrentUser = CurrentUser };
+        history.Index = index;
+        history.IndexValue = values[index.InspectionIndexKey];
+        history.Asset = Asset;
+        history.Inspection = InspectionNumber;
+        history.InspectionCategory = "service";
+        history.WorkOrder = 1;
+        history.InspectionDate = CompletedDateTime != default(DateTime) ? CompletedDateTime : ScheduledDateTime;
+        result += history.AddIndexHistory();
+      }
+      result += result.IsSuccess ? CommitTransaction() : RollBackTransaction();
+      return result;
     }
   }
 }

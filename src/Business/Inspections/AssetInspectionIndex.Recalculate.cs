@@ -4,6 +4,7 @@ using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using Welririx.UI.Web.Controls;
 
 namespace Welririx.AssetManagement
 {
@@ -42,30 +43,59 @@ namespace Welririx.AssetManagement
     }
 
     /// <summary>
-    /// The index formulas are event-handler code, which is not evaluated here; what is applied
-    /// again is each index's present range: a value recorded between the dates that lies outside
-    /// LowRange..HighRange of its index is brought to the nearer end. All values are stored in
-    /// one transaction.
+    /// Calculates again, over the inspection each value came from, the values of the asset type's
+    /// indexes recorded between the dates: all indexes of the type in calculation order, each by
+    /// its event handler; a recorded value takes what its index's handler gives. All values are
+    /// stored in one transaction.
     /// </summary>
     public Result RecalculateIndexes(int assetType, DateTime startDate, DateTime endDate)
     {
-      List<StoreRow> rows = ValuesToRecalculate(assetType, startDate, endDate);
+      var indexes = new AssetInspectionIndexCollection { CurrentUser = CurrentUser, AssetType = assetType };
+      indexes.Load();
+      string moniker = BaseClassUtil.GetAssetInspectionTableMoniker(assetType, "S");
       Result result = BeginTransaction("RecalculateIndexes");
-      foreach (StoreRow row in rows)
+      foreach (var inspection in ValuesToRecalculate(assetType, startDate, endDate)
+        .GroupBy(r => Converter.CastToInt(DataStore.Get(r, "Inspection"))).Where(g => g.Key > 1 && moniker.Length > 0))
       {
-        var history = new AssetIndexHistory { CurrentUser = CurrentUser };
-        history.LoadFrom(row);
-        IAssetInspectionIndex index = history.Index;
-        if (index.HighRange <= index.LowRange)
-          continue;
-        double value = Math.Min(Math.Max(history.IndexValue, index.LowRange), index.HighRange);
-        if (value != history.IndexValue)
+        IComponent insp = ServerApplication.NewComponent(moniker, CurrentUser);
+        insp.PrimaryKey = inspection.Key;
+        var values = new Dictionary<int, double>();
+        result += insp.LoadByKey();
+        result += indexes.Calculate(insp, values);
+        if (result.HasFailed)
+          break;
+        foreach (StoreRow row in inspection)
         {
-          history.IndexValue = value;
+          var history = new AssetIndexHistory { CurrentUser = CurrentUser };
+          history.LoadFrom(row);
+          if (!values.ContainsKey(history.Index.InspectionIndexKey))
+            continue;
+          history.IndexValue = values[history.Index.InspectionIndexKey];
           result += history.UpdateIndex();
         }
       }
       result += result.IsSuccess ? CommitTransaction("RecalculateIndexes") : RollBackTransaction("RecalculateIndexes");
+      return result;
+    }
+
+    /// <summary>
+    /// Runs the event handler of each index of the list, in its order, over the inspection and the
+    /// values of the indexes run before it (by index name); the values come back by index key. An
+    /// index without a handler gets none.
+    /// </summary>
+    public Result Calculate(IComponent inspection, Dictionary<int, double> values)
+    {
+      var calculated = new Dictionary<string, object>();
+      Result result = Result.Success;
+      foreach (AssetInspectionIndex index in Items.Where(i => i.EventHandler.HandlerKey > 1))
+      {
+        object value;
+        result += ServerApplication.InvokeSpecificEvent(index.EventHandler.HandlerKey, CurrentUser, out value, inspection, calculated);
+        if (result.HasFailed)
+          break;
+        calculated[index.InspectionIndex] = value;
+        values[index.InspectionIndexKey] = Converter.CastToDouble(value);
+      }
       return result;
     }
 

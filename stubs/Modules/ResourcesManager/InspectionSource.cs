@@ -7,8 +7,11 @@ namespace Welririx.AssetManagement
   {
     Service = 'S',
     MobileResources = 'M',
-    /// <summary>The sample-unit record of an inspection, which its condition indexes are kept by.</summary>
-    SampleUnit = 'U',
+    /// <summary>
+    /// A service inspection made with its observations and sample units in the creation wizard:
+    /// the same source as Service, as the wizard finds its common record by it.
+    /// </summary>
+    SampleUnit = Service,
     /// <summary>An inspection the module itself keeps: the same source as Service.</summary>
     ASSET_INSPECTION = Service
   }
