@@ -69,6 +69,18 @@ namespace Welririx.AssetManagement
       m_SampleUnits = null;
     }
 
+    /// <summary>
+    /// A copy is a new inspection: its observations and sample units are the ones given to it,
+    /// not the stored ones of the inspection it was copied from.
+    /// </summary>
+    public override Result CopyFrom(object source)
+    {
+      Result result = base.CopyFrom(source);
+      m_Observations = new ServiceInspectionObservationCollection { CurrentUser = CurrentUser };
+      m_SampleUnits = new ServiceInspectionSampleUnitCollection { CurrentUser = CurrentUser };
+      return result;
+    }
+
     /// <summary>How the inspection's type records observations.</summary>
     public InspectionObservation ObservationSetting { get { return InspectionType.ObservationSetting; } }
 
