@@ -39,5 +39,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("value Grid1 = 1 row(s)", output.Substring(0, output.LastIndexOf("  [0] key=2 gridObs=LEAK")).Trim());
       Assert.Equal(2, DataStore.Table("ServiceInspectionObservation").Count);
     }
+
+    [Fact]
+    public void AJobClassCostIsSummarizedByItsJobClassWhenTheCostWindowCloses()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call AddResourceUsage",
+        "set DropDownBoxCostType LaborJobClass",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_editboxJobClassification TECH",
+        "set UserControlContainer1_editboxHoursWorked 2",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "close");
+      Assert.Contains("gcSummaryUsageType=Labor gcSummaryItemType= gcSummaryItem=TECH", output.Substring(output.LastIndexOf("> close")));
+    }
   }
 }

@@ -18,7 +18,7 @@ namespace Welririx.Resources
     public string Name { get { return Get<string>("Name") ?? ""; } }
 
     /// <summary>The employee as a list shows it: its id.</summary>
-    public override string ToString() { return EmployeeID ?? ""; }
+    public override string ToString() { return EmployeeID; }
 
     public DateTime ExpireDate
     {

@@ -28,11 +28,11 @@ namespace Welririx.Resources
     /// <summary>
     /// The employee id. Setting it points the component at the employee of that id (its key
     /// follows, so a record that refers to the employee stores that key); an unknown or empty id
-    /// leaves no employee.
+    /// leaves no employee; no employee has the id "".
     /// </summary>
     public string EmployeeID
     {
-      get { return Get<string>("EmployeeID"); }
+      get { return Get<string>("EmployeeID") ?? ""; }
       set
       {
         StoreRow row = Find(value);
