@@ -284,7 +284,7 @@ namespace Welririx.AssetManagement
             else if (status.CompareTo("Expired") == 0)
             {
                 // Oracle takes a BETWEEN function on the expire date using now and now plus one
-                // day; other vendors compare it against today's date.
+                // day; other vendors take expire dates before today's date.
                 if (CurrentUser.GetProvider().PlatformVendor.Equals(Welririx.Core.Data.PlatformVendor.Oracle))
                 {
                     oWhere.Add(
@@ -300,7 +300,7 @@ namespace Welririx.AssetManagement
                 else
                 {
                     oWhere.Add(new IDOperativeByCommonID("AssetManagement", "Asset.ExpireDate",
-                    ComparisonOperator.GT, ServerApplication.GetDateToday()));
+                    ComparisonOperator.Less, ServerApplication.GetDateToday()));
                 }
             }
 

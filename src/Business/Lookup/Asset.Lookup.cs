@@ -89,9 +89,9 @@ namespace Welririx.AssetManagement
 
     public IEmployee ExpiredBy { get { return Ref<Employee>("ExpiredBy"); } }
 
-    public int ParallelLineNumber
+    public string ParallelLineNumber
     {
-      get { return Get<int>("ParallelLineNumber"); }
+      get { return Get<string>("ParallelLineNumber"); }
       set { SetValue("ParallelLineNumber", value); }
     }
 

@@ -10,3 +10,5 @@
   <wx:GridColumn id="gcAssetID" Moniker="Asset.ID" runat="server" />
   <wx:GridColumn id="gcDescription" Moniker="Asset.UnitDesc" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnSelect" Command="SelectRecord" runat="server" />

@@ -1,0 +1,9 @@
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetControl_LinearWithFeature" %>
+<wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
+<wx:EditBox id="SearchEdit_ebRWFrom" runat="server" />
+<wx:DropDownBox id="ddbFromUom" runat="server" />
+<wx:EditBox id="SearchEdit_ebRWTo" runat="server" />
+<wx:DropDownBox id="ddbToUom" runat="server" />
+<wx:DropDownBox id="ddbFeature" runat="server" />
+<wx:EditBox id="ebFeatureType" runat="server" />
+<wx:EditBox id="ebFeatureValue" runat="server" />

@@ -1,0 +1,1 @@
+<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
