@@ -127,7 +127,7 @@ namespace Welririx.AssetManagement.Tests
         "call OnLocationHistoryClosed");
       Assert.Contains("validation EBPosition: The address has no such position.", output);
       Assert.Contains("[0] key=2 Address=600 Position=2 Installed=2020-01-01 Removed=2022-01-01", output);
-      Assert.EndsWith("[1] key=3 Address=600 Position=1 Installed=2022-01-01 Removed=0001-01-01", output.Trim());
+      Assert.EndsWith("[1] key=3 Address=600 Position=1 Installed=2022-01-01 Removed=", output.Trim());
     }
   }
 }

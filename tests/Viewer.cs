@@ -26,7 +26,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("record saved", output);
       Assert.Contains("ebExpireDate = " + DateTime.Today.ToString("yyyy-MM-dd"), output);
       Assert.Contains("ebAssetDesc = Viewer main on Ash Road", output);
-      Assert.EndsWith("ebExpireDate = 0001-01-01", output.Trim());
+      Assert.EndsWith("ebExpireDate =", output.Trim());
     }
 
     [Fact]
@@ -40,7 +40,7 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetViewerApplet 200",
         "show ebExpireDate");
       Assert.Contains("validation ebExpiredBy:", output);
-      Assert.EndsWith("ebExpireDate = 0001-01-01", output.Trim());
+      Assert.EndsWith("ebExpireDate =", output.Trim());
     }
   }
 }

@@ -410,6 +410,7 @@ namespace Welririx.UI.Web
 
     static string Format(object v)
     {
+      if (v is DateTime && (DateTime) v == Welririx.Core.Business.NullDefault.DateTimeDefault) return "";
       if (v is DateTime) return ((DateTime) v).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
       return Convert.ToString(v, CultureInfo.InvariantCulture);
     }

@@ -178,7 +178,7 @@ namespace Welririx.UI.Web
 
     /// <summary>
     /// Fills a tab of a tab pane with a user control's view (in place of what it held); the
-    /// controls keep their ids, as the tab's methods find them.
+    /// controls keep their ids, as the tab's methods find them, and join the request's values.
     /// </summary>
     public Result FillTab(string tabPaneId, string tabId, string url)
     {
@@ -193,6 +193,8 @@ namespace Welririx.UI.Web
         return result;
       tab.Controls.Clear();
       ViewLoader.LoadInto(tab, url, "");
+      foreach (ValueControl c in Controls.Page.Walk(tab).OfType<ValueControl>().Where(c => c.ID != null))
+        VContext.ControlValues[c.ID] = c.Value;
       Session.Send("tab " + tabId + " " + url);
       return Result.Success;
     }

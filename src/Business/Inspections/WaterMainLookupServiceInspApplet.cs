@@ -18,6 +18,12 @@ namespace Welririx.AssetManagement.Water
       get { return PagePath + "/Inspections/LookupServiceInsp.ascx"; }
     }
 
+    /// <summary>The result grid of its page, which the selection is read from.</summary>
+    protected override string GetGridName()
+    {
+      return "gLookupInsp";
+    }
+
     /// <summary>Deletes the inspection of the number and its common record, in one transaction.</summary>
     protected override Result DeleteInspection(int InspType)
     {
