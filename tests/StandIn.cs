@@ -1,0 +1,79 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  /// <summary>What the jobs rely on from the platform, each seen through a job.</summary>
+  public class StandIn
+  {
+    [Fact]
+    public void NewSearchReplacesRowsAndRowDeletedBeforeSaveLeavesGroup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupApplet",
+        "call AssetLookupPopup",
+        "set _ctl0_uccSearchParams_SearchEdit_Description \"Pump%\"",
+        "call PerformSearch",
+        "set _ctl0_uccSearchParams_SearchEdit_Description \"Pump at%\"",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0 1 2",
+        "call SelectRecord",
+        "delete gridGroupAssets 1",
+        "call AssetDeleted",
+        "show gridGroupAssets");
+      Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 3 row(s)", output);
+      Assert.EndsWith("gridGroupAssets = 2 row(s)\n"
+        + "  [0] key=1 gcComponentOrder=1 gcAssetID=P-512 gcAssetType=Pump gcDescription=Pump at Birch Road lift\n"
+        + "  [1] key=3 gcComponentOrder=2 gcAssetID=P-514 gcAssetType=Pump gcDescription=Pump at Birch Road intake",
+        output.Trim().Replace("\r", ""));
+    }
+
+    [Fact]
+    public void BoxesHandBackTextOrNumbersAsTheirFormatSays()
+    {
+      string untouched = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 3",
+        "set ebIndicator TEMP",
+        "set ebLowValue 2",
+        "set ebHighValue 30",
+        "set ebActivity FLUSH",
+        "call OnSavePerfInds");
+      Assert.EndsWith("closed /AssetManagementApplet/PerfIndsSetup.aspx", untouched.Trim());
+      string length = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "set EBLength 7920",
+        "call OnLengthChanged",
+        "set ddbUOM 5280",
+        "call ConvertUnit");
+      Assert.EndsWith("value EBLength = 1.5", length.Trim());
+    }
+
+    [Fact]
+    public void MessageResultStopsSaveAndEqualResultsCompareEqual()
+    {
+      string empty = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
+        "set ebReadingDateTime 2024-02-20",
+        "call OnClickMeterReadingSave@btnSave");
+      Assert.EndsWith("result: Information 5: Enter a reading, or mark it as a zero reading.", empty.Trim());
+      string criterion = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 500",
+        "call OnAssetTypeUpd 500");
+      Assert.Contains("value ebUnitType = DI8", criterion);
+    }
+
+    [Fact]
+    public void CancelOnOwnPopupKeepsLookupOpen()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmCancelRule",
+        "call PerformSearch");
+      Assert.Contains("closed /AssetManagementApplet/AssetGroup/DeleteConfirm.aspx", output);
+      Assert.DoesNotContain("closed /AssetManagementApplet/AssetGroup/AssetGroupLookup", output);
+      Assert.EndsWith("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output.Trim());
+    }
+  }
+}
