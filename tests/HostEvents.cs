@@ -55,5 +55,18 @@ namespace Welririx.AssetManagement.Tests
         "show ebAsset");
       Assert.EndsWith("ebAsset = 2", output.Trim());
     }
+  
+    /// <summary>A second request to the same window finds the applet's own fields as a new instance has them: the asset browser searches again.</summary>
+    [Fact]
+    public void SecondRequestToTheSameWindow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea North",
+        "call LoadTree",
+        "call LoadTree");
+      Assert.DoesNotContain("error box", output);
+      Assert.EndsWith("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output.Trim());
+    }
   }
 }

@@ -159,7 +159,11 @@ namespace Welririx.UI.Web
       Result result;
       try
       {
-        if (target != null) target.DoRetrieveStateSettings();
+        if (target != null)
+        {
+          NewRequest(target);
+          target.DoRetrieveStateSettings();
+        }
         result = body();
         if (target != null && !target.IsClosed) target.DoSaveStateSettings(false);
         result += LoadPages();
