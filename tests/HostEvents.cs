@@ -68,5 +68,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("error box", output);
       Assert.EndsWith("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output.Trim());
     }
+  
+    /// <summary>An error box shows the exception that caused it, not the reflection call that wraps it: the valuation pane's view (a licensed add-on's) is not there.</summary>
+    [Fact]
+    public void ErrorShowsItsCause()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set InfoTree VALUATION_1_21",
+        "call GetDetailInfo");
+      Assert.EndsWith("error box: FileNotFoundException: No view at /AssetManagementApplet/AssetBrowser/AssetBrowserDetail_AssetValuation.ascx", output.Trim());
+    }
   }
 }

@@ -172,10 +172,6 @@ namespace Welririx.UI.Web
         foreach (VisualApplet pane in m_Applets.Where(a => !a.IsClosed && a.ContainerId != null && a.Parent.Page != null && a.Page == a.Parent.Page))
           RenderContained(pane);
       }
-      catch (TargetInvocationException e)
-      {
-        result = Failed(e.InnerException ?? e);
-      }
       catch (Exception e)
       {
         result = Failed(e);
@@ -195,8 +191,17 @@ namespace Welririx.UI.Web
 
     Result Failed(Exception e)
     {
+      e = Cause(e);
       Send("error box: " + e.GetType().Name + ": " + e.Message);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
+    }
+
+    /// <summary>The exception a method called by reflection threw, however deep the calls that wrap it.</summary>
+    internal static Exception Cause(Exception e)
+    {
+      while (e is TargetInvocationException && e.InnerException != null)
+        e = e.InnerException;
+      return e;
     }
 
     internal Result Start(string className, VisualApplet parent, EventDelegate callback, object[] args, string containerId = null, string bind = null)
@@ -246,7 +251,26 @@ namespace Welririx.UI.Web
       Result result = Result.Success;
       foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.ViewUrl != null && a.Page == null).ToList())
       {
-        Page page = ViewLoader.Load(a.ViewUrl);
+        Page page;
+        try
+        {
+          page = ViewLoader.Load(a.ViewUrl);
+        }
+        catch (Exception e)
+        {
+          // The window did not open, so it does not stay on top: a popup uncovers the applet's
+          // page, another applet's window is gone.
+          result += Failed(e);
+          if (a.CoveredWindows.Count == 0)
+            a.IsClosed = true;
+          else
+          {
+            a.ViewUrl = a.CoveredWindows[a.CoveredWindows.Count - 1].Key;
+            a.Page = a.CoveredWindows[a.CoveredWindows.Count - 1].Value;
+            a.CoveredWindows.RemoveAt(a.CoveredWindows.Count - 1);
+          }
+          continue;
+        }
         page.CurrentUser = Context.CurrentUser;
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
         {

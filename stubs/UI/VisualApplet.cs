@@ -214,7 +214,8 @@ namespace Welririx.UI.Web
 
     public Result OpenErrorBox(Exception e)
     {
-      Session.Send("error box: " + e.Message);
+      e = AppletSession.Cause(e);
+      Session.Send("error box: " + e.GetType().Name + ": " + e.Message);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
     }
 
