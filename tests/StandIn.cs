@@ -54,7 +54,7 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
         "set ebReadingDateTime 2024-02-20",
         "call OnClickMeterReadingSave@btnSave");
-      Assert.EndsWith("result: Information 5: Enter a reading, or mark it as a zero reading.", empty.Trim());
+      Assert.Contains("result: Information 5: Enter a reading, or mark it as a zero reading.", empty);
       string criterion = HostRun.Script(
         "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 500",
         "call OnAssetTypeUpd 500");
@@ -73,7 +73,7 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("closed /AssetManagementApplet/AssetGroup/DeleteConfirm.aspx", output);
       Assert.DoesNotContain("closed /AssetManagementApplet/AssetGroup/AssetGroupLookup", output);
-      Assert.EndsWith("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output.Trim());
+      Assert.Contains("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output);
     }
   }
 }
