@@ -8,6 +8,11 @@
 //   add <gridId> <col>=<value>...         add a grid row with its cells; the grid's add event runs
 //   change <gridId> <row> <col>=<value>... change cells of a grid row (from 0); the grid's change event runs
 //   call <Method>[@controlId] [args]  a command on the top window's applet (or its pane that has it), fired by the control
+//   todo [AppletClass]          the to-do page for a to-do list provider (its grid, its commands); alone: refresh
+//   calendar <AppletClass> <first day> <last day> [employeeId...]  the calendar page: the days' summary items
+//   day <day>                   the calendar's detail items of a day
+//   zoom <itemKey>              follow a calendar item
+//   reschedule <itemKey> <employeeId> <day>  move a calendar item
 //   show [controlId]            print the top window's control values
 //   close                       close the top window; its parent's callback runs
 //   answer <yes|no|ok|cancel>   answer the open message box; its callback gets true for yes/ok
@@ -79,6 +84,11 @@ namespace Welririx.AssetManagement.Host
         case "delete": result = Need(words, 3) ?? m_Session.DeleteRow(words[1], Converter.CastToInt(rest[0])); break;
         case "add": result = Need(words, 2) ?? m_Session.AddRow(words[1], words.Skip(2).ToArray()); break;
         case "change": result = Need(words, 3) ?? m_Session.ChangeRow(words[1], Converter.CastToInt(rest[0]), words.Skip(3).ToArray()); break;
+        case "todo": result = words.Count > 1 ? m_Session.ToDo(words[1]) : m_Session.RefreshToDo(); break;
+        case "calendar": result = Need(words, 4) ?? m_Session.Calendar(words[1], Date(words[2]), Date(words[3]), words.Skip(4).ToArray()); break;
+        case "day": result = Need(words, 2) ?? m_Session.CalendarDay(Date(words[1])); break;
+        case "zoom": result = Need(words, 2) ?? m_Session.CalendarZoom(words[1]); break;
+        case "reschedule": result = Need(words, 4) ?? m_Session.Reschedule(words[1], words[2], Date(words[3])); break;
         case "select": result = Need(words, 2) ?? m_Session.Select(words[1], rest.Select(Converter.CastToInt).ToArray()); break;
         case "call": result = Need(words, 2) ?? Call(words[1], rest); break;
         case "close": result = m_Session.CloseCurrent(); break;
@@ -104,6 +114,11 @@ namespace Welririx.AssetManagement.Host
     static Result Need(List<string> words, int count)
     {
       return words.Count >= count ? null : new Result(1, ResultSeverity.Error, words[0] + " needs " + (count - 1) + " argument(s)");
+    }
+
+    static DateTime Date(string word)
+    {
+      return DateTime.Parse(word, CultureInfo.InvariantCulture);
     }
 
     static object Parse(string word)

@@ -79,5 +79,17 @@ namespace Welririx.AssetManagement.Tests
         "call GetDetailInfo");
       Assert.EndsWith("error box: FileNotFoundException: No view at /AssetManagementApplet/AssetBrowser/AssetBrowserDetail_AssetValuation.ascx", output.Trim());
     }
+  
+    /// <summary>The to-do page fills its grid from the provider, and refreshes it without doubling the rows.</summary>
+    [Fact]
+    public void ToDoListFillsAndRefreshesItsGrid()
+    {
+      string output = HostRun.Script(
+        "todo Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet",
+        "todo",
+        "show gdToDoList");
+      Assert.Contains("to-do list Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet", output);
+      Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] AssetInspection.InspectionNumber=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
+    }
   }
 }

@@ -1,10 +1,5 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using Xunit;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Calendar;
-using Welririx.UI.Web;
 
 namespace Welririx.AssetManagement.Tests
 {
@@ -117,60 +112,35 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value gdSearch = 0 row(s)", om);
     }
 
-    /// <summary>Opens a calendar applet in a session of the host user (the store freshly seeded).</summary>
-    static ICalendarPopulator Calendar(string className)
-    {
-      HostRun.Script();
-      var session = new AppletSession(new AccessUser("host"));
-      session.Open(className);
-      var applets = (List<VisualApplet>) typeof(AppletSession)
-        .GetField("m_Applets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-        .GetValue(session);
-      return (ICalendarPopulator) applets.Last();
-    }
-
     [Fact]
     public void AssignedCalendarCountsAndListsTheEmployeesInspections()
     {
-      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsAssignedCalendarApplet");
-      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
-      Assert.True(calendar.GetSummaryCalendarItems(month, new[] { "host" }, false, false).IsSuccess);
-      Assert.Equal(1, month.Count);
-      Assert.Equal(new DateTime(2026, 7, 15), month[0].Day);
-      Assert.Equal("1 inspection(s)", month[0].Text);
-
-      var day = new DetailCalendarItemCollection(new DateTime(2026, 7, 15), new DateTime(2026, 7, 15));
-      Assert.True(calendar.GetDetailCalendarItems(day, new[] { "host" }, false, false).IsSuccess);
-      Assert.Equal(1, day.Count);
-      Assert.Equal("S_10_300", day[0].Key);
-      Assert.Equal("CCTV inspection of a Water Main", day[0].Description);
-      Assert.True(day[0].CanReschedule);
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-01 2026-07-31 host",
+        "day 2026-07-15");
+      Assert.Contains("calendar 2026-07-15: 1 inspection(s)", output);
+      Assert.Single(output.Split('\n').Where(l => l.StartsWith("calendar 2026")));
+      Assert.EndsWith("item S_10_300 2026-07-15 host \"Inspection\" \"CCTV inspection of a Water Main\" (can move)", output.Trim());
     }
 
     [Fact]
     public void AssignedCalendarShowsNothingForOtherOrNoEmployees()
     {
-      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsAssignedCalendarApplet");
-      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
-      calendar.GetSummaryCalendarItems(month, new[] { "E100" }, false, false);
-      calendar.GetSummaryCalendarItems(month, new string[0], true, true);
-      Assert.Equal(0, month.Count);
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-01 2026-07-31 E100",
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-01 2026-07-31");
+      Assert.DoesNotContain("calendar 2026", output);
     }
 
     [Fact]
     public void ResourceCalendarListsTheScheduledInspections()
     {
-      ICalendarPopulator calendar = Calendar("Welririx.AssetManagement.InspectionsCalendarApplet");
-      var month = new SummaryCalendarItemCollection(new DateTime(2026, 7, 1), new DateTime(2026, 7, 31));
-      Assert.True(calendar.GetSummaryCalendarItems(month, new[] { "host" }, false, false).IsSuccess);
-      Assert.Equal(1, month.Count);
-      Assert.Equal("1 scheduled inspection(s)", month[0].Text);
-
-      var day = new DetailCalendarItemCollection(new DateTime(2026, 7, 15), new DateTime(2026, 7, 15));
-      calendar.GetDetailCalendarItems(day, new[] { "host" }, false, false);
-      Assert.Equal(1, day.Count);
-      Assert.Equal("S_10_300", day[0].Key);
-      Assert.Equal("host", day[0].EmployeeID);
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsCalendarApplet 2026-07-01 2026-07-31 host",
+        "day 2026-07-15");
+      Assert.Contains("calendar 2026-07-15: 1 scheduled inspection(s)", output);
+      Assert.Single(output.Split('\n').Where(l => l.StartsWith("calendar 2026")));
+      Assert.EndsWith("item S_10_300 2026-07-15 host \"Scheduled inspection\" \"CCTV inspection of a Water Main\"", output.Trim());
     }
   }
 }
