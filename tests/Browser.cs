@@ -71,13 +71,19 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LHAssetGroupsDetailsApplet 2",
-        "call AddAssetGroupsClosed 201",
-        "call AddAssetGroupsClosed 201",
+        "call AddAssetGroups",
+        "call PerformSearch",
+        "select gdSearch 2",
+        "call OnSelect",
+        "call AddAssetGroups",
+        "call PerformSearch",
+        "select gdSearch 2",
+        "call OnSelect",
         "delete gridAssetGroups 0",
         "call DeleteAssetGroups",
         "show gridAssetGroups");
       Assert.Contains("[1] key=201 gcGroupKey=201 gcGroupID=FLUSH-2026", output);
-      Assert.DoesNotContain("[2]", output);
+      Assert.DoesNotContain("[2] key=201 gcGroupKey=201 gcGroupID=", output);
       Assert.EndsWith("[0] key=201 gcGroupKey=201 gcGroupID=FLUSH-2026 gcDescription=Flushing program 2026 gcOrder=1", output.Trim());
 
       output = HostRun.Script(

@@ -18,22 +18,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
     }
 
+    /// <summary>Work orders are generated from schedules only with the Work Management licence, which the host never has: the action button is hidden and the command refused.</summary>
     [Fact]
-    public void GeneratedWorkOrderListedWithItsActivity()
+    public void WorkOrderGenerationIsRefusedWithoutTheWorkManagementLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
         "set ebUSMKey 400",
         "call PerformSearch",
         "select gdSearch 0",
-        "call GenerateWorkOrders",
-        "set theDateBox 2026-02-01",
-        "call OnClickOK",
-        "close",
-        "close",
-        "open Welririx.AssetManagement.AssetWorkOrdersApplet 2",
-        "call PerformSearch");
-      Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
+        "call GenerateWorkOrders");
+      Assert.EndsWith("result: Error 1: The window offers no command GenerateWorkOrders", output.Trim());
     }
   }
 }

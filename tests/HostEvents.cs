@@ -91,5 +91,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("to-do list Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet", output);
       Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] AssetInspection.InspectionNumber=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
     }
+  
+    /// <summary>A command runs only when the open window offers it, and the user types only into enabled controls: the create-permit action the asset viewer did not build, and the usage box the schedule window disabled, are refused.</summary>
+    [Fact]
+    public void CommandsAndTypingOnlyWhereTheWindowOffersThem()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 2",
+        "call OnCDRAction_CreateBldg",
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebReschedByUsageValue 100");
+      Assert.Contains("result: Error 1: The window offers no command OnCDRAction_CreateBldg", output);
+      Assert.EndsWith("result: Error 1: Control ebReschedByUsageValue is disabled or hidden", output.Trim());
+    }
   }
 }

@@ -42,7 +42,7 @@ namespace Welririx.AssetManagement.Tests
         "set ServiceTree 3",
         "call Next0Button",
         "set ebInitiated \"\"",
-        "call OnFinishButton",
+        "call Next1Button",
         "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
         "call PerformSearch");
       Assert.Contains("message box: Select an inspection type.", output);

@@ -65,7 +65,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void UnitScheduleGeneratesWeeklyWorkOrdersUpToTheDueDate()
+    public void UnitScheduleIsSaved()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
@@ -75,38 +75,25 @@ namespace Welririx.AssetManagement.Tests
         "set ebInterval 7",
         "set ddbResched SchedulerDate",
         "set ebScheduledDate 2030-01-07",
-        "call OnSave",
-        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
-        "set ebUSMKey 402",
-        "call PerformSearch",
-        "select gdSearch 0",
-        "call GenerateWorkOrders",
-        "set theDateBox 2030-01-21",
-        "call OnClickOK");
+        "call OnSave");
       Assert.Contains("value lbMessage = has been saved.", output);
-      Assert.Contains("COMPDESC=WM-500 UNITID=AssetKey=5 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2030-01-07", output);
-      Assert.Contains("value Grid1 = 3 row(s)", output);
-      Assert.EndsWith("gcAssetID=WM-500 woDate=2030-01-21 woActivity=FLUSH", output.Trim());
+      Assert.Contains(Welririx.Core.Data.DataStore.Table("UnitMaintenanceSchedule"), r =>
+        Welririx.Core.Converter.CastToInt(Welririx.Core.Data.DataStore.Get(r, "Asset")) == 5 && Welririx.Core.Converter.CastToInt(Welririx.Core.Data.DataStore.Get(r, "TimeInterval")) == 7);
     }
 
     [Fact]
     public void ScheduleNeedsAnIntervalAndUsageGoesByCompletion()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
-        "set ebAssetType 10",
-        "set ebAsset 5",
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet 31 597",
         "set ebActivity FLUSH",
         "call OnSave",
         "set ebReschedByUsageValue 100",
         "set ddbResched SchedulerDate",
-        "call OnSave",
-        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
-        "call GenerateWorkOrders");
+        "call OnSave");
       Assert.Contains("validation ebInterval: Either time interval or usage schedule must be entered.", output);
       Assert.Contains("A schedule with a usage interval is rescheduled by its completion date.", output);
       Assert.DoesNotContain("has been saved", output);
-      Assert.Contains("Select one or more schedules.", output);
     }
 
     [Fact]

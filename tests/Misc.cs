@@ -52,43 +52,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("[2]", reopened);
     }
 
+    /// <summary>The group project of the LOS results is offered only with the Work Management licence, which the host never has: its link is hidden and the command refused.</summary>
     [Fact]
-    public void LOSGroupProjectGivesAWorkOrderForTheAffectedPump()
+    public void LOSGroupProjectIsRefusedWithoutTheWorkManagementLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LOSCalculatorApplet 510",
         "call CalculateLOSGoalAll",
         "select gdResults 0",
-        "call CreateGroupProject",
-        "call SaveGroupProject",
-        "open Welririx.AssetManagement.AssetWorkOrdersApplet 504",
-        "call PerformSearch");
-      Assert.Contains("value ebActivity = FLUSH", output);
-      Assert.Contains("gcAssetID=P-513 gcAssetType=Pump", output);
-      Assert.Contains("message box: Group project 2 was added.", output);
-      Assert.Contains("gcActivity=FLUSH", output.Substring(output.LastIndexOf("> call PerformSearch")));
-    }
-
-    [Fact]
-    public void LOSGroupProjectRefusesUnknownOrUnfitStandardWorkOrderAndUnknownActivity()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.LOSCalculatorApplet 510",
-        "call CalculateLOSGoalAll",
-        "select gdResults 0",
-        "call CreateGroupProject",
-        "set ebStandardWorkOrder Nothing",
-        "call SaveGroupProject",
-        "set ebStandardWorkOrder Flush main",
-        "set ebActivity INSPECT",
-        "call SaveGroupProject",
-        "call OnActvityDefnPopupClosed INSPECT",
-        "set ebActivity NOPE",
-        "call SaveGroupProject");
-      Assert.Contains("validation ebStandardWorkOrder: There is no standard work order with this name.", output);
-      Assert.Contains("validation ebStandardWorkOrder: The standard work order is not valid for the activity.", output);
-      Assert.Contains("validation ebActivity: There is no activity with this code.", output);
-      Assert.DoesNotContain("Group project", output);
+        "call CreateGroupProject");
+      Assert.EndsWith("result: Error 1: The window offers no command CreateGroupProject", output.Trim());
+      Assert.DoesNotContain("LOSGroupProject.aspx", output);
     }
 
     [Fact]

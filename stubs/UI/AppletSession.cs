@@ -57,6 +57,8 @@ namespace Welririx.UI.Web
     {
       var c = CurrentControl(controlId) as ValueControl;
       if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId);
+      if (!Usable((System.Web.UI.Control) c))
+        return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " is disabled or hidden");
       c.Value = value;
       m_Posted.Add(c);
       return Result.Success;
@@ -111,6 +113,8 @@ namespace Welririx.UI.Web
     {
       VisualApplet applet = Current;
       if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      if (!Offers(applet, method))
+        return new Result(this, 1, ResultSeverity.Error, "The window offers no command " + method);
       applet = Handler(applet, method, sourceId);
       applet.VContext.SourceID = sourceId;
       return Event(applet, () =>

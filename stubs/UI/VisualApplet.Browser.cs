@@ -151,8 +151,8 @@ namespace Welririx.UI.Web
     /// <summary>The first load of the view with the parameter it was opened with (none here: null).</summary>
     protected virtual Result InitialLoad(string parameter) { return Result.Success; }
 
-    /// <summary>Whether the applet's view page is loaded (it is not before its window opened).</summary>
-    public bool InViewPage { get { return Page != null; } }
+    /// <summary>Whether the applet shows in a view page: its view loaded inside another applet's window.</summary>
+    public bool InViewPage { get { return Page != null && ContainerId != null; } }
 
     /// <summary>Swaps a container's content for a view and hands back the swap that was made.</summary>
     public Result SwapView(string containerId, string url, out CmdSwapView swap)

@@ -311,6 +311,8 @@ namespace Welririx.UI.Web
       System.Web.UI.Control c = FindControl(id);
       if (c == null)
         return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      if (c is System.Web.UI.WebControls.WebControl)
+        ((System.Web.UI.WebControls.WebControl) c).Enabled = enable;
       Session.Send((enable ? "enable " : "disable ") + id);
       return Result.Success;
     }

@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="ebPartNo" runat="server" />
+<wx:EditBox id="ebPartNo" PopupRule="OpenPartPopup" runat="server" />
 <wx:Grid id="gAssocPrt" runat="server">
   <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" runat="server" />
   <wx:GridColumn id="gcPrtNo" DisplayName="Part Number" Bind="PartNumber" runat="server" />

@@ -4,3 +4,4 @@
 <wx:Label id="lbInsp" runat="server" />
 <wx:Label id="lbWO" runat="server" />
 <wx:Label id="lbValuations" runat="server" />
+<wx:Button id="btnOnExpireConfirmOK" Command="OnExpireConfirmOK" runat="server" />

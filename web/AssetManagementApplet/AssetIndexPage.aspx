@@ -10,3 +10,4 @@
   <wx:GridColumn id="gcInspectionType" runat="server" />
   <wx:GridColumn id="gcInspectionNum" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnSearch" Command="OnSearch" runat="server" />

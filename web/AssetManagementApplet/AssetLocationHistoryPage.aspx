@@ -5,3 +5,4 @@
   <wx:GridColumn id="Installed" Bind="InstalledDate" runat="server" />
   <wx:GridColumn id="Removed" Bind="RemovedDate" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAddLocationHistory" Command="OnAddLocationHistory" runat="server" />

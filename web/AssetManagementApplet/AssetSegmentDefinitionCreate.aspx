@@ -13,3 +13,6 @@
   <wx:GridColumn id="gcFeature" runat="server" />
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAssetTypeAdd" Command="OnAssetTypeAdd" runat="server" />
+<wx:Button id="btnConvertUnit" Command="ConvertUnit" runat="server" />
+<wx:Button id="btnOnLengthChanged" Command="OnLengthChanged" runat="server" />

@@ -15,3 +15,5 @@
 </wx:DropDownBox>
 <wx:DropDownBox id="ddbRLType" runat="server" />
 <wx:EditBox id="ebFeature" runat="server" />
+<wx:Button id="btnOnSaveAssetType" Command="OnSaveAssetType" runat="server" />
+<wx:Button id="btnOnCancelAssetType" Command="OnCancelAssetType" runat="server" />

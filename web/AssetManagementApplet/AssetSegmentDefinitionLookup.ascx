@@ -10,3 +10,5 @@
   <wx:GridColumn id="Description" Moniker="AssetSegmentDefinition.Description" runat="server" />
   <wx:GridColumn id="MaximumLengthInFeet" Moniker="AssetSegmentDefinition.MaximumLengthInFeet" runat="server" />
 </wx:Grid>
+<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnOnDeleteSegmentDefn" Command="OnDeleteSegmentDefn" runat="server" />

@@ -4,3 +4,5 @@
   <wx:GridColumn id="COMPTYPE" Moniker="AssetType.AssetType" runat="server" />
   <wx:GridColumn id="COMPDESC" Moniker="AssetType.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnOnSelect" Command="OnSelect" runat="server" />

@@ -6,3 +6,5 @@
   <wx:GridColumn id="Effective" Bind="EffectiveDate" runat="server" />
   <wx:GridColumn id="Expires" Bind="ExpireDate" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnWarrantyAdd" Command="OnWarrantyAdd" runat="server" />
+<wx:Button id="btnOnWarrantyUpd" Command="OnWarrantyUpd" runat="server" />

@@ -4,3 +4,4 @@
 <wx:Label id="lblFormula" runat="server" />
 <wx:EditBox id="ebformulaName" Format="Text" runat="server" />
 <wx:EditBox id="ebCommitInterval" Format="Integer" runat="server" />
+<wx:Button id="btnOnUnitTypePopup" Command="OnUnitTypePopup" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.CreateLogEntry" %>
-<wx:EditBox id="ebLogTypeCode" Bind="AssetLog.LogType.Code" Required="true" runat="server" />
+<wx:EditBox id="ebLogTypeCode" Bind="AssetLog.LogType.Code" Required="true" PopupRule="ebLogTypeCode_OnPopup" runat="server" />
 <wx:EditBox id="ebFromDate" Bind="AssetLog.LogFromDateTime" Required="true" runat="server" />
 <wx:EditBox id="ebToDate" Bind="AssetLog.LogToDateTime" runat="server" />
 <wx:EditBox id="ebLoggedBy" Bind="AssetLog.LogBy.EmployeeID" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.InspCostsAdd" %>
-<wx:DropDownBox id="DropDownBoxCostType" runat="server" />
+<wx:DropDownBox id="DropDownBoxCostType" OnChangeRule="RuleDropdownSelect" runat="server" />
 <wx:UserControlContainer id="UserControlContainer1" runat="server" />
 <wx:Button id="AddButton" Command="RuleAddResource" runat="server" />
 <wx:Button id="AddAllButton" Command="RuleAddAll" runat="server" />
@@ -13,3 +13,6 @@
   <wx:GridColumn id="gcSummaryChargeFrom" runat="server" />
   <wx:GridColumn id="gcSummaryComments" runat="server" />
 </wx:Grid>
+<wx:Button id="btnLoadCurrentUsagesGrid" Command="LoadCurrentUsagesGrid" runat="server" />
+<wx:Button id="btnOpenJobClassPopup" Command="OpenJobClassPopup" runat="server" />
+<wx:Button id="btnBudgetPopup" Command="BudgetPopup" runat="server" />

@@ -6,3 +6,4 @@
   <wx:GridColumn id="gcOrder" Bind="ComponentOrder" runat="server" />
 </wx:Grid>
 <wx:Button id="bDelete" Command="DeleteAssetGroups" runat="server" />
+<wx:Button id="bAdd" Command="AddAssetGroups" runat="server" />

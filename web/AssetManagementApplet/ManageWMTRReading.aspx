@@ -35,8 +35,8 @@
 <wx:CheckBox id="cbPreviousIsReadyToBill" runat="server" />
 <wx:Label id="lblRecordZeroReading" runat="server" />
 <wx:Label id="lblEstimate" runat="server" />
-<wx:Label id="lblCalculateUsage" runat="server" />
-<wx:Label id="lblBillZeroUsage" runat="server" />
+<wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
+<wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
 <wx:Label id="lblDailyAverage" runat="server" />
 <wx:Label id="lblUsageUOM" runat="server" />
 <wx:Label id="lblPrevUsageUOM" runat="server" />

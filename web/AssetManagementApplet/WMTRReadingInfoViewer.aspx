@@ -9,3 +9,4 @@
 <wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" runat="server" />
 <wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
+<wx:Button id="btnInfoNextButtonClicked" Command="InfoNextButtonClicked" runat="server" />

@@ -14,5 +14,5 @@
 </wx:GroupBox>
 <wx:GroupBox id="GroupBox1" runat="server" />
 <wx:GroupBox id="gbAssetValuations" runat="server" />
-<wx:Tree id="InfoTree" runat="server" />
+<wx:Tree id="InfoTree" OnSelectRule="GetDetailInfo" runat="server" />
 <wx:UserControlContainer id="informationContainer" runat="server" />

@@ -1,6 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:NavigationBar id="NavigationBar1" runat="server">
-  <wx:Button id="btnSelect" runat="server" />
+  <wx:Button id="btnSelect" Command="OnSelect" runat="server" />
   <wx:Button id="btnAction" runat="server" />
 </wx:NavigationBar>
 <wx:EditBox id="ebAssetGroupID" Moniker="AssetGroup.AssetGroupID" Format="Text" runat="server" />
@@ -10,3 +10,6 @@
   <wx:GridColumn id="gcAssetGroupID" Bind="AssetGroup.AssetGroupID" Moniker="AssetGroup.AssetGroupID" runat="server" />
   <wx:GridColumn id="gcDescription" Bind="AssetGroup.Description" Moniker="AssetGroup.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnCreateGroupInspectionRule" Command="CreateGroupInspectionRule" runat="server" />
+<wx:Button id="btnDeleteAssetGroupsRule" Command="DeleteAssetGroupsRule" runat="server" />

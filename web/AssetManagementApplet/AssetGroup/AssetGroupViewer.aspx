@@ -7,3 +7,5 @@
   <wx:GridColumn id="gcAssetID" Bind="AssetID" runat="server" />
   <wx:GridColumn id="gcAssetType" Bind="AssetTypeDescription" runat="server" />
 </wx:Grid>
+<wx:Button id="btnDetachAssets" Command="DetachAssets" runat="server" />
+<wx:Button id="btnRemoveExpiredAssets" Command="RemoveExpiredAssets" runat="server" />

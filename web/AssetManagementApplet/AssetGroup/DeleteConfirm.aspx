@@ -5,3 +5,5 @@
 <wx:NavigationBar id="NavigationBar1" runat="server">
   <wx:Button id="btnSelect" runat="server" />
 </wx:NavigationBar>
+<wx:Button id="btnDeleteConfirmOKRule" Command="DeleteConfirmOKRule" runat="server" />
+<wx:Button id="btnDeleteConfirmCancelRule" Command="DeleteConfirmCancelRule" runat="server" />

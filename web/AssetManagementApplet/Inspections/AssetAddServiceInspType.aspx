@@ -10,3 +10,4 @@
 <wx:DropDownBox id="ddbIndexSummary" runat="server" />
 <wx:EditBox id="ebFixedInterval" runat="server" />
 <wx:DropDownBox id="ddbUOM" runat="server" />
+<wx:Button id="btnSaveInspType" Command="SaveInspType" runat="server" />

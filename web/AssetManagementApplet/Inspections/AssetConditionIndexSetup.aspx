@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetConditionIndexSetup" %>
-<wx:Grid id="condIndexGrid" Bind="AssetInspectionIndexCollection" KeyField="InspectionIndexKey" runat="server">
+<wx:Grid id="condIndexGrid" Bind="AssetInspectionIndexCollection" KeyField="InspectionIndexKey" OnRowChangeRuleId="UpdateCondIndex" OnRowDeleteRuleId="DeleteCondIndex" runat="server">
   <wx:GridColumn id="gcIndex" Bind="InspectionIndex" runat="server" />
   <wx:GridColumn id="gcLow" Bind="LowRange" runat="server" />
   <wx:GridColumn id="gcHigh" Bind="HighRange" runat="server" />

@@ -1,3 +1,3 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetInspectionTypeForm" %>
-<wx:Tree id="condInspTree" runat="server" />
+<wx:Tree id="condInspTree" OnSelectRule="GetNodeInformation" OnExpandRule="ExpandTreeNode" runat="server" />
 <wx:UserControlContainer id="InspectionDetailContainer" runat="server" />

@@ -3,3 +3,4 @@
   <wx:GridColumn id="gcInspType" Bind="InspectionType" runat="server" />
   <wx:GridColumn id="gcDescription" Bind="Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAddInspectionType" Command="OnAddInspectionType" runat="server" />

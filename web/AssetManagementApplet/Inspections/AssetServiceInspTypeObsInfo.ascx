@@ -3,3 +3,4 @@
   <wx:GridColumn id="gcObsCode" Bind="ObservationCode" runat="server" />
   <wx:GridColumn id="gcObsDescription" Bind="Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAddObservation" Command="OnAddObservation" runat="server" />

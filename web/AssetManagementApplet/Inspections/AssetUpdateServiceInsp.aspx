@@ -17,3 +17,5 @@
     </wx:Grid>
   </wx:TabPage>
 </wx:TabPane>
+<wx:Button id="btnOnDuplicateInspectionAndObs" Command="OnDuplicateInspectionAndObs" runat="server" />
+<wx:Button id="btnOpenGroupInspViewer" Command="OpenGroupInspViewer" runat="server" />

@@ -6,3 +6,4 @@
   <wx:GridColumn id="gcAssetInspectionLogBy" Bind="gcAssetInspectionLogBy" runat="server" />
   <wx:GridColumn id="gcAssetInspectionLogComment" Bind="gcAssetInspectionLogComment" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAssetInspectionLogDelete" Command="OnAssetInspectionLogDelete" runat="server" />

@@ -5,3 +5,4 @@
 <wx:TabPane id="tpInspViewer" runat="server">
   <wx:TabPage id="tpInfo" Title="Information" Method="SwapRule_Information" runat="server" />
 </wx:TabPane>
+<wx:Button id="btnSwapRuleInformation" Command="SwapRule_Information" runat="server" />

@@ -7,3 +7,4 @@
 <wx:CheckBox id="cbShowLH" runat="server" />
 <wx:Button id="saveButton" Command="SaveIndexButton" runat="server" />
 <wx:Button id="cancelButton" Command="CloseIndexButton" runat="server" />
+<wx:Button id="btnGetEventHandler" Command="GetEventHandler" runat="server" />

@@ -12,3 +12,4 @@
   <wx:GridColumn id="gcCost" Bind="RepairCost" runat="server" />
   <wx:GridColumn id="gcDeterioration" Bind="DeteriorationRate" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOpenLOSProject" Command="OpenLOSProject" runat="server" />

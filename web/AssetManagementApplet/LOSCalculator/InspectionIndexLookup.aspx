@@ -4,3 +4,4 @@
   <wx:GridColumn id="gcIndexName" runat="server" />
   <wx:GridColumn id="gcDesc" runat="server" />
 </wx:Grid>
+<wx:Button id="btnDefaultSelectRule" Command="DefaultSelectRule" runat="server" />

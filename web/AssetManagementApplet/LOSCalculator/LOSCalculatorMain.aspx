@@ -14,3 +14,5 @@
   <wx:GridColumn id="gcLOSKey" Bind="LOSAssetKey" runat="server" />
   <wx:GridColumn id="gcProject" Bind="LOSProject.ProjectKey" runat="server" />
 </wx:Grid>
+<wx:Button id="btnCalculateLOSGoalAll" Command="CalculateLOSGoalAll" runat="server" />
+<wx:Button id="btnCalculateBudgetAll" Command="CalculateBudgetAll" runat="server" />

@@ -5,3 +5,5 @@
   <wx:GridColumn id="ProjectCode" Bind="LOSProject.ProjectCode" Moniker="LOSProject.ProjectCode" runat="server" />
   <wx:GridColumn id="CalculationDate" Bind="LOSProject.CalculationDate" Moniker="LOSProject.CalculationDate" runat="server" />
 </wx:Grid>
+<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnDeleteProject" Command="DeleteProject" runat="server" />

@@ -5,3 +5,4 @@
   <wx:GridColumn id="PartNumber" Bind="PartCatalog.PartNumber" Moniker="PartCatalog.PartNumber" runat="server" />
   <wx:GridColumn id="Description" Bind="PartCatalog.Description" Moniker="PartCatalog.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSelectRecord" Command="SelectRecord" runat="server" />
