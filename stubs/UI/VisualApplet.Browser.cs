@@ -193,6 +193,7 @@ namespace Welririx.UI.Web
         return result;
       tab.Controls.Clear();
       ViewLoader.LoadInto(tab, url, "");
+      BindGrids(tab);
       Session.Send("tab " + tabId + " " + url);
       return Result.Success;
     }

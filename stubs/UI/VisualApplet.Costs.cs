@@ -55,14 +55,17 @@ namespace Welririx.UI.Web
 {
   public partial class VisualApplet
   {
-    /// <summary>Binds the grids of a view swapped into a container to the applet's components, as the page's own grids are.</summary>
+    /// <summary>Binds the grids of a view swapped into a container to the applet's components and fills them, as the page's own grids are.</summary>
     void BindGrids(System.Web.UI.Control container)
     {
       foreach (Controls.Grid grid in Descendants(container).OfType<Controls.Grid>())
       {
         Controls.Grid g = grid;
         if (g.Source == null && !string.IsNullOrEmpty(g.Bind))
+        {
           g.Source = () => GetComponentProperty(g.Bind) as IEnumerable;
+          g.State.Refresh(true);
+        }
       }
     }
 
