@@ -35,5 +35,17 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
     }
+
+    [Fact]
+    public void TireAddedFromTheViewerIsListed()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 25",
+        "call OnTiresAdd",
+        "set ebPosition LR",
+        "set ebInstUsage 100",
+        "call OnSaveTires");
+      Assert.EndsWith("[0] key=2 gcPosition=LR gcTireType= gcSize= gcInstalled=0001-01-01 gcOdometer=100", output.Trim());
+    }
   }
 }

@@ -9,3 +9,12 @@
 <wx:Button id="bExpire" Command="OnAssetExpire" runat="server" />
 <wx:Button id="bActivate" Command="OnAssetActivate" runat="server" />
 <wx:TabPane id="TPViewer" runat="server" />
+<wx:Grid id="gTires" Bind="Asset.AssetTires" KeyField="AssetTireKey" runat="server">
+  <wx:GridColumn id="gcPosition" Bind="TirePosition.Code" runat="server" />
+  <wx:GridColumn id="gcTireType" Bind="TireType.Code" runat="server" />
+  <wx:GridColumn id="gcSize" Bind="TireSize" runat="server" />
+  <wx:GridColumn id="gcInstalled" Bind="InstalledDate" runat="server" />
+  <wx:GridColumn id="gcOdometer" Bind="OdometerAtInstallation" runat="server" />
+</wx:Grid>
+<wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
+<wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
