@@ -45,7 +45,7 @@ namespace Welririx.AssetManagement.Tests
         "set ebPosition LR",
         "set ebInstUsage 100",
         "call OnSaveTires");
-      Assert.EndsWith("[0] key=2 gcPosition=LR gcTireType= gcSize= gcInstalled=0001-01-01 gcOdometer=100", output.Trim());
+      Assert.EndsWith("[0] key=2 gcPosition=LR gcTireType= gcSize= gcInstalled= gcOdometer=100", output.Trim());
     }
   }
 }
