@@ -22,5 +22,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("tab tpPerfInds /AssetManagementApplet/../AssetManagementApplet/InfoViewer_PerfInds.ascx", output);
       Assert.EndsWith("[0] key=2 gcCode=FLOW gcUOM=GPM gcLowest=10 gcHighest=50", output.Trim());
     }
+
+    [Fact]
+    public void ReadingAddedToTheHistoryAndChangedIsStored()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 3",
+        "set ebIndicator FLOW",
+        "set ebLowValue 15",
+        "set ebHighValue 65",
+        "set ebUOM GPM",
+        "set ebActivity \"\"",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2",
+        "add gPerformanceHistory gcPerfKey=2 gcReadDate=2026-03-03 gcValue=72",
+        "change gPerformanceHistory 0 gcValue=60",
+        "close",
+        "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
+      Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
+    }
   }
 }

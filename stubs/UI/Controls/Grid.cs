@@ -388,8 +388,9 @@ namespace Welririx.UI.Web.Controls
     {
       var row = NewRow();
       row.Key = key;
+      // The column bound to the grid's key field shows the row's key.
       foreach (GridColumn col in m_Grid.Columns)
-        row.Cells.Add(new GridCell { ColumnID = col.ID, Column = col, Value = col.DefaultValue });
+        row.Cells.Add(new GridCell { ColumnID = col.ID, Column = col, Value = col.Bind != null && col.Bind == m_Grid.KeyField ? key : col.DefaultValue });
       Rows.Add(row);
       return row.Code;
     }
