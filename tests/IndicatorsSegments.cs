@@ -42,5 +42,22 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
       Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
     }
+
+    [Fact]
+    public void SegmentDefinitionWithARoadwayCriterionIsStored()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "set EBName ROAD-SEG",
+        "call OnAssetTypeAdd",
+        "set ddbAssetType 100",
+        "call OnAssetTypeChanged",
+        "set ddbRWType Element",
+        "set ebFeature CURB",
+        "call OnSaveAssetType",
+        "call OnSaveSegmentDefn",
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 502");
+      Assert.EndsWith("[0] key=503 gcAssetType=Roadway gcUnitType= gcFeatureType=Element gcFeature=CURB gcDefnCriteriaKey=503", output.Trim());
+    }
   }
 }

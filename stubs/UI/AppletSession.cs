@@ -254,6 +254,7 @@ namespace Welririx.UI.Web
         a.VContext.Page = page;
         a.DoRetrieveStateSettings();
         result += a.DoInitialLoad();
+        a.FillLists();
         result += StartAssetControls(a);
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
           result += g.State.Refresh(true);

@@ -1,10 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetSegmentDefinitionCriteriaPage" %>
-<wx:DropDownBox id="ddbAssetType" Bind="AssetSegmentDefinitionCriteria.AssetType.AssetType" runat="server">
-  <wx:DropDownItem Text="" Value="1" />
-  <wx:DropDownItem Text="Water Main" Value="10" />
-  <wx:DropDownItem Text="Water Valve" Value="14" />
-  <wx:DropDownItem Text="Pump" Value="17" />
-</wx:DropDownBox>
+<wx:DropDownBox id="ddbAssetType" Bind="AssetSegmentDefinitionCriteria.AssetType.AssetType" ListBind="AssetTypeCollection" ListTextField="Description" ListValueField="AssetTypeCode" runat="server" />
 <wx:EditBox id="ebUnitType" runat="server" />
 <wx:DropDownBox id="ddbRWType" runat="server">
   <wx:DropDownItem Text="Asset" Value="Asset" />
