@@ -59,5 +59,26 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 502");
       Assert.EndsWith("[0] key=503 gcAssetType=Roadway gcUnitType= gcFeatureType=Element gcFeature=CURB gcDefnCriteriaKey=503", output.Trim());
     }
+
+    [Fact]
+    public void WizardIndicatorUpdatedKeepsItsActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebLowValue 5",
+        "set ebHighValue 50",
+        "set ebActivity FLUSH",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "call OnPerfIndsUpd FLOW",
+        "set ebHighValue 55",
+        "call OnSavePerfInds",
+        "call OnPerfIndsUpd FLOW",
+        "show ebActivity");
+      Assert.Contains("value ebHighValue = 55", output);
+      Assert.EndsWith("ebActivity = FLUSH", output.Trim());
+    }
   }
 }

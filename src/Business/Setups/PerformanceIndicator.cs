@@ -161,6 +161,15 @@ namespace Welririx.AssetManagement
         SetValue("Activity", m_Activity.ActivityCode);
     }
 
+    /// <summary>Copies the values of another indicator, with the activity code set on it.</summary>
+    public override Result CopyFrom(object source)
+    {
+      AssetPerformanceIndicator other = source as AssetPerformanceIndicator;
+      if (other != null)
+        other.StoreActivity();
+      return base.CopyFrom(source);
+    }
+
     public override Result Add()
     {
       StoreActivity();
