@@ -47,5 +47,28 @@ namespace Welririx.AssetManagement.Tests
         "call OnSaveTires");
       Assert.EndsWith("[0] key=2 gcPosition=LR gcTireType= gcSize= gcInstalled= gcOdometer=100", output.Trim());
     }
+
+    [Fact]
+    public void RecordsAddedInTheCreateWizardAreStoredWithTheAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 20",
+        "set ebID SL-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 3",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "call OnTiresAdd",
+        "set ebPosition RR",
+        "call OnSaveTires",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.AssetContactsApplet 602",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 602");
+      Assert.Contains("[0] key=2 Contact=3 Capacity=OWNER", output);
+      Assert.EndsWith("[0] key=2 gcPosition=RR gcTireType= gcSize= gcInstalled= gcOdometer=0", output.Trim());
+    }
   }
 }

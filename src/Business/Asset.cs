@@ -58,6 +58,27 @@ namespace Welririx.AssetManagement
     {
       m_Details.Clear();
     }
+
+    /// <summary>
+    /// Stores the asset as a new one, with the detail records added to its lists before (as the
+    /// create wizard's windows add them).
+    /// </summary>
+    public override Result Add()
+    {
+      Result result = Insert();
+      foreach (IAssetDetails details in m_Details.Values)
+      {
+        details.Asset = AssetKey;
+        foreach (IComponent item in details)
+        {
+          if (!result.IsSuccess)
+            return result;
+          result += item.SetProperty("Asset.AssetKey", AssetKey);
+          result += item.Add();
+        }
+      }
+      return result;
+    }
   }
 
   /// <summary>

@@ -42,6 +42,12 @@ namespace Welririx.AssetManagement
     {
       get { return Details<FuelUsageCollection>(); }
     }
+
+    /// <summary>The unit the asset's total usage is counted in (a unit of measure code).</summary>
+    public IComponentCode TotalUsageUOM
+    {
+      get { return new ComponentCode("UnitOfMeasure", () => GetValue("TotalUsageUOM"), v => SetValue("TotalUsageUOM", v)); }
+    }
   }
 
   public class FuelUsage : AssetDetail, IFuelUsage

@@ -8,3 +8,49 @@
 <wx:Button id="bAssocAdd" Command="OnAssocAssetsAdd" runat="server" />
 <wx:Button id="bPrev" Command="OnPrevFromAddPage" runat="server" />
 <wx:Button id="bNext" Command="OnNextFromAddPage" runat="server" />
+<wx:Grid id="gWarranty" Bind="Asset.Warranties" KeyField="WarrantyNumber" runat="server">
+  <wx:GridColumn id="gcWarrNumber" Bind="WarrantyNumber" runat="server" />
+  <wx:GridColumn id="gcWarrType" Bind="WarrantyType" runat="server" />
+</wx:Grid>
+<wx:Button id="bWarrantyAdd" Command="OnWarrantyAdd" runat="server" />
+<wx:Button id="bWarrantyUpd" Command="OnWarrantyUpdate" runat="server" />
+<wx:Grid id="gContact" Bind="Asset.AssetContacts" KeyField="AssetContactKey" runat="server">
+  <wx:GridColumn id="gcContact" Bind="Contact.ContactKey" runat="server" />
+  <wx:GridColumn id="gcCapacity" Bind="Capacity.Code" runat="server" />
+</wx:Grid>
+<wx:Button id="bContactAdd" Command="OnContactAdd" runat="server" />
+<wx:Button id="bContactUpd" Command="OnContactUpdate" runat="server" />
+<wx:Grid id="gdBracket" Bind="Asset.LightBrackets" KeyField="BracketNumber" runat="server">
+  <wx:GridColumn id="gcBracket" Bind="BracketNumber" runat="server" />
+  <wx:GridColumn id="gcMountingHeight" Bind="MountingHeight" runat="server" />
+</wx:Grid>
+<wx:Button id="bBracketAdd" Command="OnAddLightBracket" runat="server" />
+<wx:Button id="bBracketUpd" Command="OnUpdateLightBracket" runat="server" />
+<wx:Button id="bBracketDel" Command="OnDeleteLightBracket" runat="server" />
+<wx:Grid id="gdLuminair" Bind="Asset.LightLuminairs" KeyField="LuminairNumber" runat="server">
+  <wx:GridColumn id="gcLuminair" Bind="LuminairNumber" runat="server" />
+  <wx:GridColumn id="gcLampType" Bind="LampType.Code" runat="server" />
+</wx:Grid>
+<wx:Button id="bLuminairAdd" Command="OnAddLightLuminair" runat="server" />
+<wx:Button id="bLuminairUpd" Command="OnUpdateLightLuminair" runat="server" />
+<wx:Button id="bLuminairDel" Command="OnDeleteLightLuminair" runat="server" />
+<wx:Grid id="gTires" Bind="Asset.AssetTires" KeyField="TirePosition.Code" runat="server">
+  <wx:GridColumn id="gcPosition" Bind="TirePosition.Code" runat="server" />
+  <wx:GridColumn id="gcOdometer" Bind="OdometerAtInstallation" runat="server" />
+</wx:Grid>
+<wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
+<wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
+<wx:Grid id="gFuelUsage" Bind="Asset.FuelUsages" KeyField="FuelKey" runat="server">
+  <wx:GridColumn id="gcFilled" Bind="FilledDateTime" runat="server" />
+  <wx:GridColumn id="gcUnits" Bind="Units" runat="server" />
+</wx:Grid>
+<wx:Button id="bFuelAdd" Command="OnFuelAdd" runat="server" />
+<wx:Button id="bFuelUpd" Command="OnFuelUpdate" runat="server" />
+<wx:Grid id="gPerfInds" Bind="Asset.PerformanceIndicators" KeyField="Code.Code" runat="server">
+  <wx:GridColumn id="gcIndicator" Bind="Code.Code" runat="server" />
+  <wx:GridColumn id="gcLowest" Bind="LowestValue" runat="server" />
+  <wx:GridColumn id="gcHighest" Bind="HighestValue" runat="server" />
+</wx:Grid>
+<wx:Button id="bPerfIndsAdd" Command="OnPerfIndsAdd" runat="server" />
+<wx:Button id="bPerfIndsUpd" Command="OnPerfIndsUpd" runat="server" />
+<wx:Button id="bPerfIndsDel" Command="OnPerfIndsDel" runat="server" />
