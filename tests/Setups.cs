@@ -206,16 +206,16 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetGroupLookupApplet",
         "call DeleteAssetGroupsRule",
-        "set ebAssetGroupID BIRCH",
+        "set ebAssetGroupID FLUSH",
         "call PerformSearch",
-        "select gdSearch 1",
+        "select gdSearch 0",
         "call DeleteAssetGroupsRule",
         "call DeleteConfirmOKRule");
       string after = output.Substring(output.LastIndexOf("> call DeleteConfirmOKRule"));
       Assert.Contains("No item has been selected for this action.", output);
-      Assert.Contains("gdSearch = 2 row(s)", output);
-      Assert.Contains("gdSearch = 1 row(s)", after);
-      Assert.DoesNotContain("BIRCH-PUMPS", after);
+      Assert.Contains("gdSearch = 1 row(s)", output);
+      Assert.Contains("gdSearch = 0 row(s)", after);
+      Assert.DoesNotContain("FLUSH-2026", after);
     }
   }
 }

@@ -75,5 +75,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("closed /AssetManagementApplet/AssetGroup/AssetGroupLookup", output);
       Assert.EndsWith("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output.Trim());
     }
+
+    [Fact]
+    public void DeleteOfRowInUseIsRefusedAndTypeWithChildrenExpires()
+    {
+      string group = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "set ebAssetGroupID BIRCH-PUMPS",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmOKRule");
+      Assert.Contains("message box (Information): ConstraintViolation", group);
+      Assert.EndsWith("[0] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", group.Trim());
+      string type = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "delete InspectionDetailContainer_grdInspTypes 1",
+        "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
+      Assert.Contains("message box (Information): AssetServiceInspTypeInfoApplet_ExpireInspType", type);
+      Assert.EndsWith("tree condInspTree: add 800_SIT \"WALK\" under RootNode", type.Trim());
+    }
   }
 }

@@ -111,6 +111,8 @@ namespace Welririx.Core.Business
     readonly string m_KeyField;
     readonly Dictionary<string, DataComponent> m_Refs = new Dictionary<string, DataComponent>(StringComparer.OrdinalIgnoreCase);
     protected StoreRow Values = new StoreRow();
+    /// <summary>The result code of a delete that a reference to the row refuses.</summary>
+    public const long ConstraintViolationCode = 6012;
 
     protected DataComponent(string table, string keyField)
     {
@@ -232,11 +234,38 @@ namespace Welririx.Core.Business
       return Result.Success;
     }
 
+    static bool s_AllReferencesKnown;
+
+    /// <summary>Makes one component of each kind, once, so that each registers its table's references.</summary>
+    static void RegisterAllReferences()
+    {
+      if (s_AllReferencesKnown) return;
+      s_AllReferencesKnown = true;
+      DataStore.KeepingTables(() =>
+      {
+        foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+        {
+          Type[] types;
+          try { types = a.GetTypes(); }
+          catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+          foreach (Type t in types.Where(t => typeof(DataComponent).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null))
+          {
+            try { Activator.CreateInstance(t); }
+            catch (Exception) { }
+          }
+        }
+      });
+    }
+
+    /// <summary>Deletes the component's row; refused with the constraint code while another row refers to it.</summary>
     public override Result Delete()
     {
       StoreRow row = DataStore.Find(m_Table, m_KeyField, KeyValue);
       if (row == null)
         return Result.NoDataFound;
+      RegisterAllReferences();
+      if (DataStore.IsReferenced(m_Table, m_KeyField, KeyValue))
+        return new Result(this, ConstraintViolationCode, ResultSeverity.Error, "The " + m_Table + " is in use and cannot be deleted.");
       DataStore.Table(m_Table).Remove(row);
       return Result.Success;
     }
@@ -307,10 +336,13 @@ namespace Welririx.Core.Business
   }
 
   /// <summary>A list of components of one kind, loaded from the rows that match a filter.</summary>
-  public abstract partial class DataComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T> where T : DataComponent, new()
+  public abstract partial class DataComponentCollection<T> : ComponentBase, IComponentCollection, IEnumerable<T>, ICollection where T : DataComponent, new()
   {
     protected readonly List<T> Items = new List<T>();
     public int Count { get { return Items.Count; } }
+    void ICollection.CopyTo(Array array, int index) { ((ICollection) Items).CopyTo(array, index); }
+    bool ICollection.IsSynchronized { get { return false; } }
+    object ICollection.SyncRoot { get { return Items; } }
     public T this[int index] { get { return Items[index]; } }
 
     /// <summary>A collection has no key of its own.</summary>

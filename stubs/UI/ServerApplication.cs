@@ -17,11 +17,12 @@ namespace Welririx.UI.Web.Controls
     public static DateTime GetDateToday() { return DateTime.Today; }
     public static DateTime GetDateNow() { return DateTime.Now; }
 
+    /// <summary>A new component of the moniker's class; null when there is no such component.</summary>
     public static IComponent NewComponent(string moniker, IAccessUser user)
     {
       Type t = ViewLoader.FindType(moniker);
       if (t == null || !typeof(IComponent).IsAssignableFrom(t))
-        throw new TypeLoadException("No component " + moniker);
+        return null;
       var c = (IComponent) Activator.CreateInstance(t);
       c.CurrentUser = user;
       return c;

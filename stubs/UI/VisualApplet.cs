@@ -134,15 +134,7 @@ namespace Welririx.UI.Web
     #region Components
     public IComponent NewComponent(string moniker) { return NewComponent(moniker, CurrentUser); }
 
-    public IComponent NewComponent(string moniker, IAccessUser user)
-    {
-      Type t = ViewLoader.FindType(moniker);
-      if (t == null)
-        throw new TypeLoadException("No component " + moniker);
-      var c = (IComponent) Activator.CreateInstance(t);
-      c.CurrentUser = user;
-      return c;
-    }
+    public IComponent NewComponent(string moniker, IAccessUser user) { return ServerApplication.NewComponent(moniker, user); }
 
     /// <summary>Sets a component property by its bind path, "ComponentId.Property[.Property]".</summary>
     public Result SetComponentProperty(string bind, object value)
