@@ -28,6 +28,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         Viewer,
+        "set " + Picker + " HY-6%",
         "call Rule_PopupSelected@" + Picker,
         "select gdSearch 0",
         "call SelectRecord",

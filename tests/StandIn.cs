@@ -97,5 +97,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("message box (Information): AssetServiceInspTypeInfoApplet_ExpireInspType", type);
       Assert.EndsWith("tree condInspTree: add 800_SIT \"WALK\" under RootNode", type.Trim());
     }
+
+    [Fact]
+    public void LookupPopupsStartFromTheirOpenersCriteria()
+    {
+      string picker = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "set AssetControl1_UCC_AssetControl1_SearchEdit_ebID HY-6%",
+        "call Rule_PopupSelected@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
+      Assert.EndsWith("value gdSearch = 1 row(s)\n  [0] key=6 gcAssetKey=6 gcAssetID=HY-600 gcDescription=Hydrant at Pine and 2nd",
+        picker.Trim().Replace("\r", ""));
+      string types = HostRun.Script(
+        "open Welririx.AssetManagement.CreateLOSProjectApplet",
+        "call AssetTypePopup",
+        "set ebDescription Fire",
+        "call PerformSearch");
+      Assert.Contains("modal window /AssetManagementApplet/AssetTypePopupPage.ascx", types);
+      Assert.EndsWith("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types.Trim());
+    }
   }
 }

@@ -118,6 +118,7 @@ namespace Welririx.Search
       var data = new DataTable();
       foreach (GridColumn c in columns)
         data.Columns.Add(c.ID, typeof(object));
+      Welririx.UI.Web.ContainedVisualApplet.Qualify(where, table);
       foreach (StoreRow row in Query.Select(table, where, builder == null ? new DBOperativeCollection() : builder.OrderByOperatives))
       {
         data.Rows.Add(columns.Select(c => Query.Resolve(row, table, c.Moniker) ?? (object) DBNull.Value).ToArray());

@@ -31,6 +31,10 @@ namespace Welririx.Search
     public Result InitView(bool modal, bool initialSearch) { return InitView(modal, initialSearch, PageUrl); }
     public Result InitView(bool modal, string pageUrl) { return InitView(modal, false, pageUrl); }
 
+    /// <summary>The lookup of a component's values (its class, the common id of the value): the
+    /// applet opens its own page, as InitView() does, whose grid names the common ids it shows.</summary>
+    public Result InitView(bool modal, bool initialSearch, string moniker, string commonId) { return InitView(); }
+
     public Result InitView(bool modal, bool initialSearch, string pageUrl, object dataSource = null)
     {
       m_Modal = modal;
@@ -45,7 +49,12 @@ namespace Welririx.Search
     {
       Result result = base.InitialLoad();
       if (result.IsSuccess && m_InitialSearch)
-        result += PerformSearch();
+      {
+        // The criteria the opener left in the session narrow the first search only.
+        var initial = VContext.Session[SessionInitialValues] as DBOperativeCollection;
+        VContext.Session.Remove(SessionInitialValues);
+        result += initial == null ? PerformSearch() : PerformSearch(initial, false);
+      }
       return result;
     }
 
@@ -95,6 +104,7 @@ namespace Welririx.Search
       foreach (GridColumn c in columns)
         data.Columns.Add(c.ID, typeof(object));
       var seen = new System.Collections.Generic.HashSet<string>();
+      ContainedVisualApplet.Qualify(where, table);
       foreach (StoreRow row in Query.Select(table, where, order))
       {
         object[] values = columns.Select(c => Query.Resolve(row, table, c.Moniker) ?? (object) DBNull.Value).ToArray();

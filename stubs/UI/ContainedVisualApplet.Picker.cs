@@ -1,6 +1,6 @@
 // Stand-in for the web platform's contained applets (Welririx.UI.Web.ContainedVisualApplet), for
-// the asset pickers: in a search of the asset family a common id without its table ("ID") names a
-// column of the table the search selects from.
+// the asset pickers and lookups: in a search of the asset family a common id that does not start
+// with a table ("ID", "UnitIDType.Description") starts at the table the search selects from.
 using System.Collections.Generic;
 using System.Linq;
 using Welririx.Core;
@@ -21,14 +21,16 @@ namespace Welririx.UI.Web
       return base.GetSearchResults(out result, select, where);
     }
 
-    static void Qualify(IEnumerable<IDOperative> ops, string table)
+    /// <summary>Puts the table in front of each common id that does not start with a table
+    /// ("ID", "UnitIDType.Description").</summary>
+    internal static void Qualify(IEnumerable<IDOperative> ops, string table)
     {
       foreach (IDOperative op in ops)
       {
         var nest = op as IDOpNestCollection;
         if (nest != null)
           Qualify(nest.Collection, table);
-        else if (!string.IsNullOrEmpty(op.QualifiedCommonID) && op.QualifiedCommonID.IndexOf('.') < 0)
+        else if (!string.IsNullOrEmpty(op.QualifiedCommonID) && !DataStore.HasTable(op.QualifiedCommonID.Split('.')[0]))
           op.QualifiedCommonID = table + "." + op.QualifiedCommonID;
       }
     }

@@ -27,5 +27,12 @@ namespace Welririx.Inventory.Setup
         SetControlValue("ebPartNumber", StartNumber);
       return base.InitialLoad();
     }
+
+    /// <summary>Hands the chosen part's number back to the caller and closes.</summary>
+    public override Result SelectRecord()
+    {
+      object partNumber = SearchGrid == null ? null : SearchGrid.State.SelectedKey;
+      return partNumber == null ? base.SelectRecord() : CloseModalView(Converter.CastToString(partNumber));
+    }
   }
 }
