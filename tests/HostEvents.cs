@@ -45,5 +45,51 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("closed /AssetManagementApplet/ManageWMTRReading.aspx", output);
       Assert.Equal("0", DataStore.Get(DataStore.Find("WaterMeterReading", "ReadingKey", 4), "BillableUsage").ToString());
     }
+  
+    /// <summary>The InitView overload whose parameters fit the arguments' types is taken: a schedule key opens that schedule, not a new one for an asset type.</summary>
+    [Fact]
+    public void InitViewOverloadFitsTheArgumentTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet 400",
+        "show ebAsset");
+      Assert.EndsWith("ebAsset = 2", output.Trim());
+    }
+  
+    /// <summary>A second request to the same window finds the applet's own fields as a new instance has them: the asset browser searches again.</summary>
+    [Fact]
+    public void SecondRequestToTheSameWindow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea North",
+        "call LoadTree",
+        "call LoadTree");
+      Assert.DoesNotContain("error box", output);
+      Assert.EndsWith("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output.Trim());
+    }
+  
+    /// <summary>An error box shows the exception that caused it, not the reflection call that wraps it: the valuation pane's view (a licensed add-on's) is not there.</summary>
+    [Fact]
+    public void ErrorShowsItsCause()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set InfoTree VALUATION_1_21",
+        "call GetDetailInfo");
+      Assert.EndsWith("error box: FileNotFoundException: No view at /AssetManagementApplet/AssetBrowser/AssetBrowserDetail_AssetValuation.ascx", output.Trim());
+    }
+  
+    /// <summary>The to-do page fills its grid from the provider, and refreshes it without doubling the rows.</summary>
+    [Fact]
+    public void ToDoListFillsAndRefreshesItsGrid()
+    {
+      string output = HostRun.Script(
+        "todo Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet",
+        "todo",
+        "show gdToDoList");
+      Assert.Contains("to-do list Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet", output);
+      Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] AssetInspection.InspectionNumber=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
+    }
   }
 }
