@@ -71,8 +71,12 @@ namespace Welririx.UI.Web.Controls
       return id == null ? null : Walk(this).FirstOrDefault(c => c.ID == id);
     }
 
+    /// <summary>The controls under a control, at any depth, a text template's labels among them.</summary>
     internal static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
     {
+      var template = c as TextTemplate;
+      if (template != null && template.Labels != null)
+        foreach (Label label in template.Labels) yield return label;
       foreach (System.Web.UI.Control child in c.Controls)
       {
         yield return child;

@@ -324,11 +324,7 @@ namespace Welririx.UI.Web
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
     {
-      foreach (System.Web.UI.Control child in c.Controls)
-      {
-        yield return child;
-        foreach (var d in Walk(child)) yield return d;
-      }
+      return Controls.Page.Walk(c);
     }
 
     /// <summary>Checks that each required control of the page has a value.</summary>
