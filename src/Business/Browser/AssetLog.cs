@@ -59,6 +59,8 @@ namespace Welririx.AssetManagement
       DataStore.RegisterReference("AssetLog", "AssetKey", "Asset");
       DataStore.RegisterReference("AssetLog", "LogBy", "Employee");
       DataStore.RegisterReference("AssetLog", "LogType", "AssetLogType");
+      // A new entry holds the null default key, as the platform's new components do.
+      AssetLogKey = NullDefault.IntDefault;
     }
 
     public int AssetLogKey { get { return KeyValue; } set { KeyValue = value; } }
