@@ -41,16 +41,20 @@ namespace Welririx.AssetManagement
   {
     public int AssetType { get; set; }
     public string UnitType { get; set; }
+    /// <summary>Loads only the assets associated with this parent asset (a type's KeyProperty), when set.</summary>
+    public int ParentAsset { get; set; }
 
-    /// <summary>The assets of the type, unit type and address set; with no filter, all assets.</summary>
+    /// <summary>The assets of the type, unit type, address and parent set; with no filter, all assets.</summary>
     public override Result Load()
     {
       int type = AssetType;
       string unit = UnitType;
       int address = Address;
+      int parent = ParentAsset;
       return LoadWhere(row => (type <= 0 || Converter.CastToInt(DataStore.Get(row, "AssetType")) == type)
         && (string.IsNullOrEmpty(unit) || Converter.CastToString(DataStore.Get(row, "UnitType")).TrimEnd() == unit)
-        && (address <= 0 || Converter.CastToInt(DataStore.Get(row, "Address")) == address));
+        && (address <= 0 || Converter.CastToInt(DataStore.Get(row, "Address")) == address)
+        && (parent <= 0 || Converter.CastToInt(DataStore.Get(row, "ParentAsset")) == parent));
     }
   }
 }
