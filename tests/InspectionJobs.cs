@@ -55,5 +55,24 @@ namespace Welririx.AssetManagement.Tests
         "close");
       Assert.Contains("gcSummaryUsageType=Labor gcSummaryItemType= gcSummaryItem=TECH", output.Substring(output.LastIndexOf("> close")));
     }
+
+    [Fact]
+    public void ADuplicateOrEmptyObservationCodeIsRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Observation_800",
+        "call GetNodeInformation",
+        "call OnAddObservation",
+        "set obsCodeEditBox leak",
+        "call SaveInspTypeObs",
+        "set obsCodeEditBox \"\"",
+        "call SaveInspTypeObs");
+      Assert.Contains("validation obsCodeEditBox: The inspection type already has the observation code leak.", output);
+      Assert.Contains("result: Error 1: The observation code is required.", output);
+      Assert.Single(DataStore.Table("ObservationDefinition"));
+    }
   }
 }

@@ -321,6 +321,21 @@ namespace Welririx.AssetManagement
       LoadFrom(row);
       return Result.Success;
     }
+
+    /// <summary>
+    /// Stores the definition; an empty code is refused, and a code its inspection type has already
+    /// with code 6011.
+    /// </summary>
+    public override Result Add()
+    {
+      if (ObservationCode.Trim().Length == 0)
+        return new Result(this, 1, ResultSeverity.Error, "The observation code is required.");
+      var other = new ObservationDefinition { CurrentUser = CurrentUser, ObservationCode = ObservationCode };
+      other.InspectionType.InspectionTypeKey = InspectionType.InspectionTypeKey;
+      if (!other.LoadByID().IsNoDataFound)
+        return new Result(this, ObservationSeverityDegree.DuplicateSeverityCode, ResultSeverity.Error, "The inspection type already has this observation code.");
+      return base.Add();
+    }
   }
 
   /// <summary>A severity degree of an observation code.</summary>
