@@ -35,6 +35,28 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void ACreatedInspectionShowsTheIndexesItsHandlersCalculate()
+    {
+      string output = HostRun.Script(Handlers.Concat(new[]
+      {
+        "close",
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
+        "set ServiceTree 800",
+        "call Next0Button",
+        "set ebInitiated 2026-09-14",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "set ebObservation LEAK",
+        "set ebSeverity MINOR",
+        "call OnSaveServiceInspObsAndClose",
+        "call OnFinishButton"
+      }).ToArray());
+      // One observation: STRUCT = 100 - 15 * 1, then OM = STRUCT / 4 + 1 (whole numbers).
+      Assert.EndsWith("value GridIndexes = 2 row(s)\n  [0] key=704 gridIndexType=STRUCT gridRating=85\n  [1] key=705 gridIndexType=OM gridRating=22",
+        output.Trim().Replace("\r", ""));
+    }
+
+    [Fact]
     public void AHandlerThatCannotBeEvaluatedIsShownAndNothingIsStored()
     {
       string output = HostRun.Script(Handlers.Concat(new[]
