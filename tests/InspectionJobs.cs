@@ -74,5 +74,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Error 1: The observation code is required.", output);
       Assert.Single(DataStore.Table("ObservationDefinition"));
     }
+
+    [Fact]
+    public void ACreatedInspectionsCommonRecordHasTheAssetsTypeAndIsUpdatedWithIt()
+    {
+      string output = Run("open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "set uccServiceViewer_ebCompleted 2026-12-09",
+        "call UpdateInspInfo");
+      StoreRow common = DataStore.Table("AssetInspection").Single(r => Converter.CastToInt(DataStore.Get(r, "InspectionNumber")) == 4);
+      Assert.Equal(10, Converter.CastToInt(DataStore.Get(common, "AssetType")));
+      Assert.EndsWith("record saved", output.Trim());
+    }
   }
 }
