@@ -85,5 +85,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(10, Converter.CastToInt(DataStore.Get(common, "AssetType")));
       Assert.EndsWith("record saved", output.Trim());
     }
+
+    [Fact]
+    public void AnAgencyTypesInspectionTypesAreItsOwn()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 40",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "call OnAddInspectionType",
+        "set inspType CCTV",
+        "set description \"Camera on a bench\"",
+        "call SaveInspType");
+      Assert.DoesNotContain("validation inspType", output);
+      Assert.EndsWith("value InspectionDetailContainer_grdInspTypes = 1 row(s)", output.Substring(0, output.LastIndexOf("  [0]")).Trim());
+      Assert.Contains("gcInspType=CCTV", output.Substring(output.LastIndexOf("  [0]")));
+    }
   }
 }

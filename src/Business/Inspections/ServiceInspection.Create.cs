@@ -147,7 +147,7 @@ namespace Welririx.AssetManagement
     public override Result LoadByID()
     {
       string code = InspectionType;
-      int assetType = Converter.CastToInt(GetValue("AssetType"));
+      int assetType = ((IAssetType) AssetType).AssetType;
       StoreRow row = DataStore.Table(TableName).FirstOrDefault(r =>
         string.Equals(Converter.CastToString(DataStore.Get(r, "InspectionType")), code, StringComparison.OrdinalIgnoreCase) &&
         (assetType <= 1 || Converter.CastToInt(DataStore.Get(r, "AssetType")) == assetType));
