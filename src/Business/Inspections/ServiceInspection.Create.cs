@@ -408,11 +408,15 @@ namespace Welririx.AssetManagement
     }
   }
 
-  /// <summary>A detail page an inspection type shows on its inspections (a link to the page).</summary>
+  /// <summary>
+  /// A detail page an inspection type (InspTypeKey) shows on its inspections, when creating and
+  /// updating them: a link to the page (ServiceInspDetailKey).
+  /// </summary>
   public partial class ServiceInspectionTypeDetail : DataComponent
   {
     public ServiceInspectionTypeDetail() : base("ServiceInspectionTypeDetail", "TypeDetailKey")
     {
+      DataStore.RegisterReference("ServiceInspectionTypeDetail", "ServiceInspDetailKey", "ServiceInspDetail");
     }
 
     public int InspTypeKey { get { return Get<int>("InspTypeKey"); } set { SetValue("InspTypeKey", value); } }
