@@ -101,5 +101,36 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("value InspectionDetailContainer_grdInspTypes = 1 row(s)", output.Substring(0, output.LastIndexOf("  [0]")).Trim());
       Assert.Contains("gcInspType=CCTV", output.Substring(output.LastIndexOf("  [0]")));
     }
+
+    [Fact]
+    public void SampleUnitsAreStoredWithTheInspectionAndItsObservationsPointAtThem()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "call OnAddInspectionType",
+        "set inspType SEGMENT",
+        "set ddbObservations SampleUnits",
+        "call SaveInspType",
+        "close",
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
+        "set ServiceTree 801",
+        "call Next0Button",
+        "set ebInitiated 2026-11-02",
+        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=FT gcLength=120 gcWidth=8",
+        "add gdSampleUnit gcSampleUnitNumber=SU2 gcSampleDescription=Second gcUnits=FT gcLength=80 gcWidth=8",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "set ebSampleUnit SU2",
+        "set ebComments Spalled",
+        "call OnSaveServiceInspObsAndClose",
+        "call OnFinishButton");
+      Assert.Contains("gridSampleUnit=SU2 gridSampleDesc=Second gridObs= gridSeverity= gridComment=Spalled", output);
+      var units = DataStore.Table("ServiceInspectionSampleUnit").Where(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4).ToList();
+      Assert.Equal(new[] { "SU1", "SU2" }, units.Select(r => Converter.CastToString(DataStore.Get(r, "SampleUnitNumber"))));
+      StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
+      Assert.Equal(DataStore.Get(units[1], "SampleUnitKey"), DataStore.Get(obs, "SampleUnit"));
+    }
   }
 }

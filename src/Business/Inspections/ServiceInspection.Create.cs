@@ -69,6 +69,20 @@ namespace Welririx.AssetManagement
       m_SampleUnits = null;
     }
 
+    /// <summary>Stores the inspection, then the sample units entered with it.</summary>
+    public override Result Add()
+    {
+      Result result = base.Add();
+      foreach (ServiceInspectionSampleUnit unit in m_SampleUnits ?? new ServiceInspectionSampleUnitCollection())
+      {
+        if (!result.IsSuccess)
+          break;
+        unit.InspectionKey.InspectionNumber = InspectionNumber;
+        result += unit.Add();
+      }
+      return result;
+    }
+
     /// <summary>
     /// A copy is a new inspection: its observations and sample units are the ones given to it,
     /// not the stored ones of the inspection it was copied from.

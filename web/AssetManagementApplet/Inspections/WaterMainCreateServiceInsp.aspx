@@ -4,6 +4,13 @@
 <wx:EditBox id="ebInitiated" Bind="ServiceInsp.InitiatedDateTime" Format="Date" Required="true" runat="server" />
 <wx:EditBox id="ebCompleted" Bind="ServiceInsp.CompletedDateTime" Format="Date" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInsp.Comments" runat="server" />
+<wx:Grid id="gdSampleUnit" Bind="ServiceInsp.SampleUnits" KeyField="SampleUnitKey" runat="server">
+  <wx:GridColumn id="gcSampleUnitNumber" Bind="SampleUnitNumber" runat="server" />
+  <wx:GridColumn id="gcSampleDescription" Bind="SampleDescription" runat="server" />
+  <wx:GridColumn id="gcUnits" Bind="Units" runat="server" />
+  <wx:GridColumn id="gcLength" Bind="LengthFeet" runat="server" />
+  <wx:GridColumn id="gcWidth" Bind="WidthFeet" runat="server" />
+</wx:Grid>
 <wx:NavigationBar id="NavigationBar1" runat="server">
   <wx:Button id="NextButton" Command="Next1Button" runat="server" />
   <wx:Button id="FinishButton" Command="OnFinishButton" runat="server" />

@@ -1,0 +1,13 @@
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetCreateServiceObservationSampleUnit" %>
+<wx:Grid id="Grid1" Bind="ServiceInsp.Observations" KeyField="ObservationKey" runat="server">
+  <wx:GridColumn id="gridSampleUnit" Bind="SampleUnit.SampleUnitNumber" runat="server" />
+  <wx:GridColumn id="gridSampleDesc" Bind="SampleUnit.SampleDescription" runat="server" />
+  <wx:GridColumn id="gridObs" Bind="ObservationDefinition.ObservationCode" runat="server" />
+  <wx:GridColumn id="gridSeverity" Bind="ObservationSeverity.ObservationSeverity" runat="server" />
+  <wx:GridColumn id="gridComment" Bind="Comments" runat="server" />
+</wx:Grid>
+<wx:NavigationBar id="NavigationBar1" runat="server">
+  <wx:Button id="button2" Command="NewItemOnGrid" runat="server" />
+  <wx:Button id="previous2Button" Command="Pre2Button" runat="server" />
+  <wx:Button id="next2Button" Command="OnFinishButton" runat="server" />
+</wx:NavigationBar>
