@@ -49,5 +49,46 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_editboxJobClassification = TECH", costs);
       Assert.Contains("value UserControlContainer1_editboxPayType = B-100", costs);
     }
+
+    [Fact]
+    public void WorkManagementGroupProjectGetsAWorkOrderForEachAssetOfTheChosenGroups()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "set ebAssetGroupID BIRCH",
+        "call PerformSearch",
+        "select gdSearch 0 1",
+        "call CreateGroupProjectRule",
+        "set ebActivity FLUSH",
+        "call OnSave",
+        "open Welririx.WorkManagement.WorkOrderViewerApplet 604",
+        "show ebAsset");
+      Assert.Contains("gAssets = 6 row(s)", output);
+      Assert.Contains("message box: Group project 2 created with 6 work order(s).", output);
+      Assert.EndsWith("ebAsset = PS-510", output.Trim());
+    }
+
+    [Fact]
+    public void WorkManagementWorkOrderViewedAndCreatedFromTheAssetBrowser()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea Dock",
+        "set cbViewWO true",
+        "call LoadTree",
+        "set InfoTree WO_590_591",
+        "call MenuAction \"Open Work Order\"",
+        "close",
+        "set InfoTree 17_591_2_Root",
+        "call CreateWorkOrderContextMenu",
+        "set ebActivity INSPECT",
+        "call OnSave",
+        "open Welririx.WorkManagement.WorkOrderViewerApplet 604",
+        "show ebActivity");
+      Assert.Contains("value ebActivity = FLUSH", output);
+      Assert.Contains("value ebCompleted = 2026-04-03", output);
+      Assert.Contains("message box: Work order 604 created.", output);
+      Assert.EndsWith("ebActivity = INSPECT", output.Trim());
+    }
   }
 }
