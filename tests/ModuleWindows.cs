@@ -22,5 +22,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gInspections = 4 row(s)", output);
       Assert.Contains("[0] key=4 gcAsset=P-511 gcInspectionType=VISUAL", output);
     }
+
+    [Fact]
+    public void MeterReaderCodeEditorAddsRefusesADuplicateAndEditsCodes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Water",
+        "call OnAddMeterReaderCode",
+        "set ebCode RC1",
+        "call OnSave",
+        "set ebCode RC3",
+        "set ebDescription \"Radio read\"",
+        "call OnSave",
+        "select sGrid 1",
+        "call OnEditMeterReaderCode RC2",
+        "set ebDescription \"Customer card\"",
+        "call OnSave");
+      Assert.Contains("validation ebCode: The table already has this code.", output);
+      Assert.Contains("[2] key=RC3 Code=RC3 Description=Radio read", output);
+      Assert.Contains("[1] key=RC2 Code=RC2 Description=Customer card", output);
+    }
   }
 }

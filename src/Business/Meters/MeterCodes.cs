@@ -9,7 +9,7 @@ namespace Welririx.AssetManagement
   /// A code of a meter code table (reader codes, problem codes), keyed by its code. A code that
   /// readings of the meter kind still use cannot be deleted.
   /// </summary>
-  public abstract class MeterCodeBase : DataComponent
+  public abstract partial class MeterCodeBase : DataComponent
   {
     /// <summary>The result code of a delete refused because readings use the code.</summary>
     public const long CodeInUse = 6012;
