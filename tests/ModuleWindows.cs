@@ -42,5 +42,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[2] key=RC3 Code=RC3 Description=Radio read", output);
       Assert.Contains("[1] key=RC2 Code=RC2 Description=Customer card", output);
     }
+
+    [Fact]
+    public void InspectionScheduleEditorAddsAndUpdatesTheAssetsSchedules()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true",
+        "call OnInspScheduleAdd",
+        "call OnSave",
+        "set ddbInspectionType 2",
+        "set ebScheduledDate 2027-01-15",
+        "set ebInterval 6",
+        "set ddbIntervalUnit M",
+        "call OnSave",
+        "call OnInspScheduleUpd 2",
+        "set ebInterval 12",
+        "call OnSave");
+      Assert.Contains("validation ddbInspectionType: A value is required.", output);
+      Assert.Contains("key=2 gcInspKey=2 gcInspType=CCTV gcScheduledDate=2026-11-15 gcInterval=12 gcIntervalUOM=M", output);
+      Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
+    }
   }
 }
