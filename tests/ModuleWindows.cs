@@ -62,5 +62,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("key=2 gcInspKey=2 gcInspType=CCTV gcScheduledDate=2026-11-15 gcInterval=12 gcIntervalUOM=M", output);
       Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
     }
+
+    [Fact]
+    public void PickersZoomOpenTheAssetInTheViewerOfItsType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "call OnAssetInfoViewer@AssetControl1_UCC_AssetControl1_ebMainAsset2",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 137",
+        "call OnAssetInfoViewer@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
+      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = WM-135", output);
+      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = RD-137", output);
+    }
   }
 }

@@ -1,0 +1,8 @@
+namespace Welririx.AssetManagement.AgencyDefined
+{
+  // The info viewers of the family's asset types, as the asset pickers open them: each shows
+  // the asset in the module's asset viewer, which they add nothing to.
+  public class AgencyAssetInfoViewerApplet : AssetViewerApplet
+  {
+  }
+}

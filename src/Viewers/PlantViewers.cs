@@ -1,0 +1,20 @@
+namespace Welririx.AssetManagement.Plant
+{
+  // The info viewers of the family's asset types, as the asset pickers open them: each shows
+  // the asset in the module's asset viewer, which they add nothing to.
+  public class PlantEquipmentInfoViewerApplet : AssetViewerApplet
+  {
+  }
+
+  public class PlantFacilityInfoViewerApplet : AssetViewerApplet
+  {
+  }
+
+  public class PlantFluidStorageInfoViewerApplet : AssetViewerApplet
+  {
+  }
+
+  public class PlantMiscellaneousInfoViewerApplet : AssetViewerApplet
+  {
+  }
+}
