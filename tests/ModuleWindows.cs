@@ -76,5 +76,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = WM-135", output);
       Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = RD-137", output);
     }
+
+    [Fact]
+    public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 138",
+        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor",
+        "select sGrid 1",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 2 row(s)\n  [0] key=F1 FloorID=F1\n  [1] key=F2 FloorID=F2", output);
+      Assert.Contains("closed /AssetManagementApplet/Building/BuildingFloorPopup.aspx", output);
+    }
   }
 }
