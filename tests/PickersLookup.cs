@@ -66,5 +66,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value gdSearch = 1 row(s)", expired);
       Assert.Contains("gcAssetID=HY-601", expired);
     }
+    [Fact]
+    public void SearchParametersOfEachTypeNarrowTheLookup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterValve/14",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchEdit_UnitType GATE",
+        "call PerformSearch",
+        "set SearchCombo_ddbAssetType Water/WaterMain/10",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchEdit_MainType PVC",
+        "call PerformSearch");
+      Assert.Contains("view _ctl0_uccSearchParams /AssetManagementApplet/AssetLookup/Water/WaterValve_Params.ascx", output);
+      Assert.Contains("[0] key=8 gcAssetKey=8 gcAssetID=WV-700 gcUnitType=GATE", output);
+      string mains = output.Substring(output.LastIndexOf("value _ctl0_uccSearchGrid_gdSearch"));
+      Assert.Contains("_gdSearch = 1 row(s)", mains);
+      Assert.Contains("gcAssetID=WM-501", mains);
+    }
   }
 }
