@@ -85,5 +85,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("_gdSearch = 1 row(s)", mains);
       Assert.Contains("gcAssetID=WM-501", mains);
     }
+    [Fact]
+    public void UnitTypePopupOfThePickerLookupNarrowsItsSearch()
+    {
+      string output = HostRun.Script(
+        Schedule + "401",
+        "call Rule_PopupSelected@" + Picker + "ebID",
+        "call OnUnitTypePopup@SearchEdit_ebUnitType",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set SearchCombo_ddbStatus All",
+        "call PerformSearch");
+      Assert.Contains("AssetControlLookup_SingleField.ascx \"Water Hydrant Lookup\"", output);
+      Assert.Contains("[1] key=DRY gcValue=DRY", output);
+      Assert.Contains("value SearchEdit_ebUnitType = DRY", output);
+      Assert.EndsWith("value gdSearch = 0 row(s)", output.Trim());
+    }
   }
 }

@@ -1,3 +1,3 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:Grid id="sGrid" runat="server" />
+<wx:Grid id="sGrid" KeyColumn="gcValue" runat="server" />
 <wx:Button id="bSelect" Command="SelectRecord" runat="server" />

@@ -3,7 +3,7 @@
 <wx:EditBox id="SearchEdit_ebMainAsset2" Moniker="Asset.ID2" runat="server" />
 <wx:EditBox id="SearchEdit_ebParLine" Moniker="Asset.ParallelLineNumber" runat="server" />
 <wx:EditBox id="SearchEdit_ebDescription" Moniker="Asset.UnitDesc" runat="server" />
-<wx:EditBox id="SearchEdit_ebUnitType" Moniker="Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_ebUnitType" Moniker="Asset.UnitType" HasPopupButton="true" OnPopupSelectedRule="OnUnitTypePopup" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />
   <wx:DropDownItem Text="Expired" Value="Expired" />

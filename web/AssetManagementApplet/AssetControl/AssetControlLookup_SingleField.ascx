@@ -1,5 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:EditBox id="SearchEdit_ebID" Moniker="Asset.ID" Format="Text" runat="server" />
+<wx:EditBox id="SearchEdit_ebUnitType" Moniker="Asset.UnitType" HasPopupButton="true" OnPopupSelectedRule="OnUnitTypePopup" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />
   <wx:DropDownItem Text="Expired" Value="Expired" />
