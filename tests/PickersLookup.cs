@@ -101,5 +101,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value SearchEdit_ebUnitType = DRY", output);
       Assert.EndsWith("value gdSearch = 0 row(s)", output.Trim());
     }
+    [Fact]
+    public void AgencyDefinedTypeSelectionSearchesItsOwnAssets()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType AgencyDefined/SimpleAgencyAsset/40",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchEdit_UnitType STEEL",
+        "call PerformSearch");
+      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/AgencyDefined/SimpleAgencyAsset_Grid.ascx", output);
+      Assert.EndsWith("[0] key=143 gcAssetKey=143 gcAssetID=PB-143 gcUnitType=STEEL gcDescription=Park bench at Maple pond", output.Trim());
+    }
   }
 }
