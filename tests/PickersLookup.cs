@@ -113,5 +113,15 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/AgencyDefined/SimpleAgencyAsset_Grid.ascx", output);
       Assert.EndsWith("[0] key=143 gcAssetKey=143 gcAssetID=PB-143 gcUnitType=STEEL gcDescription=Park bench at Maple pond", output.Trim());
     }
+    [Fact]
+    public void AssetTypeDropDownOfTheAssociateAssetPopupNarrowsItsSearch()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssocAssetPopupApplet 10",
+        "set acAssocAsset_ddbAssetType 14",
+        "call PerformSearch");
+      Assert.DoesNotContain("error box", output);
+      Assert.EndsWith("value gAssetPopup = 1 row(s)\n  [0] key=8 AssetKey=8 ID=WV-700 Type=Water Valve Description=Gate valve on Pine Street", output.Trim());
+    }
   }
 }
