@@ -189,10 +189,10 @@ namespace Welririx.AssetManagement
       get { return Items.Where(t => t.HasPurchasedLicenseFamily()).Cast<IAssetType>().ToList(); }
     }
 
-    /// <summary>The stand-in keeps no edit rights per type: every purchased type can be edited.</summary>
+    /// <summary>The purchased types whose "Edit" right the user holds.</summary>
     public IEnumerable<IAssetType> PurchasedAssetTypesWithEditAccess
     {
-      get { return PurchasedAssetTypes; }
+      get { return PurchasedAssetTypes.Where(t => t.HasAccess("Edit")).ToList(); }
     }
 
     IEnumerator<IAssetType> IEnumerable<IAssetType>.GetEnumerator()
