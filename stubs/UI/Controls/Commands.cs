@@ -389,7 +389,7 @@ namespace Welririx.UI.Web.Controls
 
     public string BrowserId { get; private set; }
     public string NodeId { get; private set; }
-    public override string ToString() { return "network browser " + BrowserId + ": populate " + NodeId + " with " + Items.Count + " connection(s)"; }
+    public override string ToString() { return "network browser " + BrowserId + ": populate " + NodeId + " with " + Items.Count + " connection(s)" + (Items.Count == 0 ? "" : ": " + string.Join(", ", Items.ToArray())); }
   }
 
   /// <summary>Puts new content (a view's controls) into a container of the page.</summary>

@@ -39,7 +39,12 @@ namespace Welririx.UI.Web.Controls
       return null;
     }
 
-    public override string ToString() { return NodeId + " \"" + Text + "\""; }
+    /// <summary>The node's id and text, then its children in brackets: the part of the tree it holds.</summary>
+    public override string ToString()
+    {
+      string node = NodeId + " \"" + Text + "\"";
+      return Children.Count == 0 ? node : node + " [" + string.Join(", ", Children) + "]";
+    }
   }
 
   /// <summary>The tree's posted value: the node the user selected or acted on.</summary>
