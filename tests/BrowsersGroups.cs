@@ -18,5 +18,49 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[16_20_1_Root \"North pump station \" [Pump_16_20_1_Root_Root_20 \"Pump\" [17_21_2_Root \"Pump one \", 17_22_2_Root \"Pump two \"]]]", output);
       Assert.Contains("populate 251 with 3 connection(s): down 254 \"VLV-251 to VLV-252\" - 252, down 255 \"VLV-251 to VLV-252 (line 2)\" - 252, up 253 \"HY-250 to VLV-251\" - 250", output);
     }
+    [Fact]
+    public void EachDetailPageKindShowsItsAsset()
+    {
+      string output = HostRun.Script(
+        Browser,
+        "set ebArea Maple",
+        "set cbViewWO true",
+        "call LoadTree",
+        "set InfoTree 10_136_1_Root",
+        "call GetDetailInfo",
+        "set InfoTree 30_144_1_Root",
+        "call GetDetailInfo",
+        "set InfoTree 77_141_1_Root",
+        "call GetDetailInfo",
+        "set InfoTree 100_137_1_Root",
+        "call GetDetailInfo",
+        "set InfoTree WO_140_135",
+        "call GetDetailInfo",
+        "set InfoTree VALUATION_140_135",
+        "call GetDetailInfo");
+      Assert.Contains("96F_140_Root \"F1\"", output);
+      Assert.Contains("value informationContainer_ebMainIDTo = WV-700\nvalue informationContainer_ebParLineNo = B", output);
+      Assert.Contains("value informationContainer_ebAssetType = Storm Main\nvalue informationContainer_ebUnitID = SD-144", output);
+      Assert.Contains("value informationContainer_ebSegmentNo = TS-240\nvalue informationContainer_ebParLineNo = B", output);
+      Assert.Contains("value informationContainer_EBAssetDescription = Maple Road", output);
+      Assert.Contains("value informationContainer_ebClosedDate = 2026-02-03", output);
+      Assert.Contains("value informationContainer_ebValuationDate = 2025-12-31", output);
+    }
+
+    [Fact]
+    public void StatusFilterKeepsOrDropsExpiredAssets()
+    {
+      string output = HostRun.Script(
+        Browser,
+        "set ebDistrict M2",
+        "set ddbAssetStatus Active",
+        "call LoadTree",
+        Browser,
+        "set ebDistrict M2",
+        "set ddbAssetStatus Expired",
+        "call LoadTree");
+      Assert.Contains("[16_145_1_Root \"Maple lift station \" [Pump_16_145_1_Root_Root_145 \"Pump\" [17_146_2_Root \"Maple pump north \"]]]", output);
+      Assert.EndsWith("[Pump_1_Assets_0_Root_Root \"Pump\" [17_147_1_Root \"Maple pump south, retired \"]]", output.Trim());
+    }
   }
 }

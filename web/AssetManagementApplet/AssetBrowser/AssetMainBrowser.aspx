@@ -7,7 +7,11 @@
   <wx:EditBox id="ebSubArea" Bind="Asset.SubArea" runat="server" />
   <wx:EditBox id="ebDistrict" Bind="Asset.District" runat="server" />
   <wx:EditBox id="ebLocation" Bind="Asset.Location" runat="server" />
-  <wx:DropDownBox id="ddbAssetStatus" runat="server" />
+  <wx:DropDownBox id="ddbAssetStatus" DefaultValue="All" runat="server">
+    <wx:DropDownItem Text="Active" Value="Active" />
+    <wx:DropDownItem Text="Expired" Value="Expired" />
+    <wx:DropDownItem Text="All" Value="All" />
+  </wx:DropDownBox>
   <wx:CheckBox id="cbViewWO" runat="server" />
   <wx:SearchRange id="SRCompDate" runat="server" />
   <wx:Button id="button1" Command="LoadTree" runat="server" />

@@ -1,0 +1,15 @@
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetBrowserDetail_Segment" %>
+<wx:GroupBox id="gbAssetInfo" runat="server">
+  <wx:EditBox id="ebUnitID" Bind="Asset.ID" runat="server" />
+  <wx:EditBox id="ebDescription" Bind="Asset.UnitDesc" runat="server" />
+  <wx:EditBox id="ebArea" Bind="Asset.Area" runat="server" />
+  <wx:EditBox id="ebSegmentNo" Bind="Asset.ID2" runat="server" />
+  <wx:EditBox id="ebSubArea" Bind="Asset.SubArea" runat="server" />
+  <wx:EditBox id="ebDistrict" Bind="Asset.District" runat="server" />
+  <wx:EditBox id="ebLocation" Bind="Asset.Location" runat="server" />
+  <wx:EditBox id="EBExpireDate" Bind="Asset.ExpireDate" runat="server" />
+  <wx:EditBox id="EBExpiredBy" Bind="Asset.ExpiredBy.Name" runat="server" />
+  <wx:EditBox id="ebAssetCost" runat="server" />
+  <wx:EditBox id="ebAggCost" runat="server" />
+</wx:GroupBox>
+<wx:GroupBox id="gbAddr" runat="server" />
