@@ -50,5 +50,53 @@ namespace Welririx.AssetManagement.Tests
         "call OnInspectionSearch");
       Assert.EndsWith("[1] key=3 gcInspectionKey=3 gcInspectionType=VISUAL gcInspectionTypeInt=0 gcCompletedDate=", output.Trim());
     }
+  
+
+    [Fact]
+    public void GroupScheduleIsSavedAndOpensAgain()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateGroupScheduledMaintenanceApplet",
+        "set AssetGroupBox FLUSH-2026",
+        "set ebActivity FLUSH",
+        "set ebInterval 2",
+        "set ddbSchedType W",
+        "set ebNextSched 2026-12-07",
+        "call OnSave",
+        "call FinishRule",
+        "open Welririx.AssetManagement.CreateGroupScheduledMaintenanceApplet 401",
+        "show AssetGroupBox");
+      Assert.Contains("view /AssetManagementApplet/ScheduledMaintenance/AfterSaveGroupSchedMaint.aspx", output);
+      Assert.Contains("value lblMSno = 401", output);
+      Assert.EndsWith("AssetGroupBox = FLUSH-2026", output.Trim());
+    }
+
+    [Fact]
+    public void TasksShowTheSchedulesTheyWouldMatch()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskUnitScheduleMaintenanceApplet",
+        "set uccTask_ebActivity FLUSH",
+        "set uccTask_ebDaysInAdvance 30",
+        "set uccTask_ebStartingDate 2026-01-01",
+        "call ViewMatchingSchedules",
+        "call OnClickOK",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskGroupScheduledMaintenanceApplet",
+        "set uccTask_AssetGroupBox ELM-MAINS",
+        "set uccTask_ebStartingDate 2026-02-01",
+        "call ViewGroupSchedMaintMatchingSchedules");
+      Assert.Contains("value Grid1 = 1 row(s)\n  [0] key=400 gcScheduleNumber=400 gcAsset=Water Main gcUnitID=WM-100 gcActivity=FLUSH", output.Replace("\r", ""));
+      Assert.EndsWith("value Grid1 = 1 row(s)\n  [0] key=400 gcGroupScheduleNumber=400 gcAssetGroupID=ELM-MAINS gcActivity=FLUSH gcPriority=", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
+    public void LookupAsTheFirstWindowFindsSchedulesByActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
+        "set ebActivity FLUSH",
+        "call PerformSearch");
+      Assert.EndsWith("value gdSearch = 1 row(s)\n  [0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2026-01-15 USGINT= USGNEXTPM= gcUsageDue=", output.Replace("\r", "").Trim());
+    }
   }
 }

@@ -131,7 +131,8 @@ namespace Welririx.Core.Data
     /// <summary>
     /// Reads a seed file: "table NAME", then a line of column names and one line a row, fields
     /// split by '|'; a blank line ends the table and '#' starts a comment. Whole numbers, decimals,
-    /// true/false and yyyy-MM-dd dates are typed; an empty field is null.
+    /// true/false and yyyy-MM-dd dates are typed; an empty field is null. A line
+    /// "reference TABLE.COLUMN TARGET" says that the column holds keys of the target table.
     /// </summary>
     public static void LoadFile(string path)
     {
@@ -142,7 +143,12 @@ namespace Welririx.Core.Data
         string line = raw.Trim();
         if (line.StartsWith("#")) continue;
         if (line.Length == 0) { table = null; columns = null; continue; }
-        if (table == null)
+        if (table == null && line.StartsWith("reference "))
+        {
+          string[] words = line.Split(new[] { ' ', '.' }, StringSplitOptions.RemoveEmptyEntries);
+          RegisterReference(words[1], words[2], words[3]);
+        }
+        else if (table == null)
         {
           if (!line.StartsWith("table ")) throw new FormatException(path + ": expected 'table NAME', got '" + line + "'");
           table = line.Substring(6).Trim();

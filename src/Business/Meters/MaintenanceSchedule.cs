@@ -67,8 +67,6 @@ namespace Welririx.AssetManagement
 
     protected MaintenanceSchedule(string table, string keyField) : base(table, keyField)
     {
-      DataStore.RegisterReference(table, "Activity", "ActivityDefinition");
-      DataStore.RegisterReference(table, "AssignedTo", "Employee");
       WorkdaysOnly = true;
       ValidOnWeekday = true;
       RescheduleMethod = RescheduleBy.CompletionDate;
