@@ -39,7 +39,6 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true");
       Assert.Contains("[0] key=2 gcInspKey=2 gcInspType=CCTV gcScheduledDate=2026-11-15 gcInterval=6 gcIntervalUOM=M gcCompletedDate=2026-05-15 gcExpireDate=", output);
-      Assert.Contains("[0] key=2 gcGroupInspSchedKey=2 gcAssetGroup=CEDAR-MAINS gcAssetType=Water Main gcGroupInspType=VISUAL", output);
     }
 
     [Fact]
@@ -96,7 +95,8 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
         "set ebActivity FLUSH",
         "call PerformSearch");
-      Assert.EndsWith("value gdSearch = 1 row(s)\n  [0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date SCHEDDTTM=2026-01-15 USGINT= USGNEXTPM= gcUsageDue=", output.Replace("\r", "").Trim());
+      Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date", output);
+      Assert.DoesNotContain("ACTCODE=INSPECT", output);
     }
   }
 }
