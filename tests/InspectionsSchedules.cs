@@ -39,6 +39,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true");
       Assert.Contains("[0] key=2 gcInspKey=2 gcInspType=CCTV gcScheduledDate=2026-11-15 gcInterval=6 gcIntervalUOM=M gcCompletedDate=2026-05-15 gcExpireDate=", output);
+      Assert.Contains("[0] key=2 gcGroupInspSchedKey=2 gcAssetGroup=CEDAR-MAINS gcAssetType=Water Main gcGroupInspType=VISUAL", output);
     }
 
     [Fact]
