@@ -99,5 +99,37 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date", output);
       Assert.DoesNotContain("ACTCODE=INSPECT", output);
     }
+  
+
+    [Fact]
+    public void LookupOpenedForAnAssetTypeSearches()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
+        "call PerformSearch");
+      Assert.DoesNotContain("Exception", output);
+      Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
+    }
+
+    [Fact]
+    public void VehicleScheduleShowsItsUsageUnitAndSavesByCompletionOnly()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 300",
+        "show ebUsageUOM",
+        "show ebWOStatus",
+        "set ddbResched SchedulerDate",
+        "call DefaultUpdateRule",
+        "set ddbResched CompletionDate",
+        "set ebReschedByUsageValue 6000",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 300",
+        "show ebReschedByUsageValue");
+      Assert.Contains("ebUsageUOM = MI", output);
+      Assert.Contains("ebWOStatus = Closed", output);
+      Assert.Contains("validation ddbResched: A schedule with a usage interval is rescheduled by its completion date.", output);
+      Assert.EndsWith("ebReschedByUsageValue = 6000", output.Trim());
+    }
   }
 }

@@ -27,6 +27,12 @@ namespace Welririx.AssetManagement
       set { SetValue("TotalUsage", value); }
     }
 
+    /// <summary>The unit the total usage is counted in (a unit of measure code).</summary>
+    public IComponentCode TotalUsageUOM
+    {
+      get { return new ComponentCode("UnitOfMeasure", () => GetValue("TotalUsageUOM"), v => SetValue("TotalUsageUOM", v)); }
+    }
+
     public Welririx.AssetManagement.UsageArea.IUsageArea UsageArea
     {
       get { return Ref<Welririx.AssetManagement.UsageArea.UsageArea>("UsageArea"); }

@@ -1,6 +1,8 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.LookupScheduledMaintenance" %>
 <wx:EditBox id="ebUSMKey" Moniker="UnitMaintenanceSchedule.UnitScheduleKey" runat="server" />
 <wx:EditBox id="ebActivity" Moniker="UnitMaintenanceSchedule.Activity.ActivityCode" runat="server" />
+<wx:AssetControl id="ACAsset" runat="server" />
+<wx:EditBox id="SearchEdit_ebUnitType" runat="server" />
 <wx:DropDownBox id="ddbScheduleStatus" runat="server">
   <wx:DropDownItem Text="" Value="" />
   <wx:DropDownItem Text="Active" Value="Active" />
