@@ -45,5 +45,52 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("closed /AssetManagementApplet/ManageWMTRReading.aspx", output);
       Assert.Equal("0", DataStore.Get(DataStore.Find("WaterMeterReading", "ReadingKey", 4), "BillableUsage").ToString());
     }
+  
+    /// <summary>The InitView overload whose parameters fit the arguments' types is taken: a schedule key opens that schedule, not a new one for an asset type.</summary>
+    [Fact]
+    public void InitViewOverloadFitsTheArgumentTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet 400",
+        "show ebAsset");
+      Assert.EndsWith("ebAsset = 2", output.Trim());
+    }
+  
+    /// <summary>A second request to the same window finds the applet's own fields as a new instance has them: the asset browser searches again.</summary>
+    [Fact]
+    public void SecondRequestToTheSameWindow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea North",
+        "call LoadTree",
+        "call LoadTree");
+      Assert.DoesNotContain("error box", output);
+      Assert.Contains("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output);
+    }
+  
+    /// <summary>An error box shows the exception that caused it, not the reflection call that wraps it: text typed into a date box.</summary>
+    [Fact]
+    public void ErrorShowsItsCause()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime notadate",
+        "call OnClickCalculateUsage@lblCalculateUsage");
+      Assert.Contains("error box: FormatException:", output);
+      Assert.DoesNotContain("TargetInvocationException", output);
+    }
+  
+    /// <summary>The to-do page fills its grid from the provider, and refreshes it without doubling the rows.</summary>
+    [Fact]
+    public void ToDoListFillsAndRefreshesItsGrid()
+    {
+      string output = HostRun.Script(
+        "todo Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet",
+        "todo",
+        "show gdToDoList");
+      Assert.Contains("to-do list Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet", output);
+      Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] AssetInspection.InspectionNumber=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
+    }
   }
 }

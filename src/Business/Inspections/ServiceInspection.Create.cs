@@ -69,6 +69,20 @@ namespace Welririx.AssetManagement
       m_SampleUnits = null;
     }
 
+    /// <summary>Stores the inspection, then the sample units entered with it.</summary>
+    public override Result Add()
+    {
+      Result result = base.Add();
+      foreach (ServiceInspectionSampleUnit unit in m_SampleUnits ?? new ServiceInspectionSampleUnitCollection())
+      {
+        if (!result.IsSuccess)
+          break;
+        unit.InspectionKey.InspectionNumber = InspectionNumber;
+        result += unit.Add();
+      }
+      return result;
+    }
+
     /// <summary>
     /// A copy is a new inspection: its observations and sample units are the ones given to it,
     /// not the stored ones of the inspection it was copied from.
@@ -147,7 +161,7 @@ namespace Welririx.AssetManagement
     public override Result LoadByID()
     {
       string code = InspectionType;
-      int assetType = Converter.CastToInt(GetValue("AssetType"));
+      int assetType = ((IAssetType) AssetType).AssetType;
       StoreRow row = DataStore.Table(TableName).FirstOrDefault(r =>
         string.Equals(Converter.CastToString(DataStore.Get(r, "InspectionType")), code, StringComparison.OrdinalIgnoreCase) &&
         (assetType <= 1 || Converter.CastToInt(DataStore.Get(r, "AssetType")) == assetType));
@@ -321,6 +335,21 @@ namespace Welririx.AssetManagement
       LoadFrom(row);
       return Result.Success;
     }
+
+    /// <summary>
+    /// Stores the definition; an empty code is refused, and a code its inspection type has already
+    /// with code 6011.
+    /// </summary>
+    public override Result Add()
+    {
+      if (ObservationCode.Trim().Length == 0)
+        return new Result(this, 1, ResultSeverity.Error, "The observation code is required.");
+      var other = new ObservationDefinition { CurrentUser = CurrentUser, ObservationCode = ObservationCode };
+      other.InspectionType.InspectionTypeKey = InspectionType.InspectionTypeKey;
+      if (!other.LoadByID().IsNoDataFound)
+        return new Result(this, ObservationSeverityDegree.DuplicateSeverityCode, ResultSeverity.Error, "The inspection type already has this observation code.");
+      return base.Add();
+    }
   }
 
   /// <summary>A severity degree of an observation code.</summary>
@@ -393,11 +422,15 @@ namespace Welririx.AssetManagement
     }
   }
 
-  /// <summary>A detail page an inspection type shows on its inspections (a link to the page).</summary>
+  /// <summary>
+  /// A detail page an inspection type (InspTypeKey) shows on its inspections, when creating and
+  /// updating them: a link to the page (ServiceInspDetailKey).
+  /// </summary>
   public partial class ServiceInspectionTypeDetail : DataComponent
   {
     public ServiceInspectionTypeDetail() : base("ServiceInspectionTypeDetail", "TypeDetailKey")
     {
+      DataStore.RegisterReference("ServiceInspectionTypeDetail", "ServiceInspDetailKey", "ServiceInspDetail");
     }
 
     public int InspTypeKey { get { return Get<int>("InspTypeKey"); } set { SetValue("InspTypeKey", value); } }
