@@ -70,5 +70,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=2 Contact=3 Capacity=OWNER", output);
       Assert.EndsWith("[0] key=2 gcPosition=RR gcTireType= gcSize= gcInstalled= gcOdometer=0", output.Trim());
     }
+
+    [Fact]
+    public void AssociatedPartAddedIsListed()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "add gAssocPrt gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.EndsWith("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim());
+    }
   }
 }

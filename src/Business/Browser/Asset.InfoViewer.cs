@@ -159,6 +159,25 @@ namespace Welririx.AssetManagement
     public AssetAssocPart() : base("AssetAssocParts", "AssocPartKey")
     {
     }
+
+    public int AssocPartKey
+    {
+      get { return KeyValue; }
+      set { KeyValue = value; }
+    }
+
+    /// <summary>The inventory part's number, as the part popup hands it back.</summary>
+    public string PartNumber
+    {
+      get { return Get<string>("PartNumber"); }
+      set { SetValue("PartNumber", value); }
+    }
+
+    public string Description
+    {
+      get { return Get<string>("Description"); }
+      set { SetValue("Description", value); }
+    }
   }
 
   public class AssetAssocPartCollection : AssetDetailCollection<AssetAssocPart>, IAssetAssocPartCollection
