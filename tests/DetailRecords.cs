@@ -81,5 +81,22 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
       Assert.EndsWith("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim());
     }
+
+    [Fact]
+    public void PumpScheduleUpdatedFromItsListIsSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMaintenanceScheduleApplet 600 17 true",
+        "call OnScheduleAdd",
+        "set ebActivity FLUSH",
+        "set ebInterval 10",
+        "set ebScheduledDate 2027-05-01",
+        "call OnSave",
+        "call OnScheduleUpd 402",
+        "set ebInterval 20",
+        "call DefaultUpdateRule",
+        "close");
+      Assert.EndsWith("[0] key=402 gcActivity=FLUSH gcScheduledDate=2027-05-21 gcInterval=20 gcIntervalUOM=D gcUsageInterval=0", output.Trim());
+    }
   }
 }
