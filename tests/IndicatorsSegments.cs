@@ -80,5 +80,15 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebHighValue = 55", output);
       Assert.EndsWith("ebActivity = FLUSH", output.Trim());
     }
+
+    [Fact]
+    public void CriterionUpdateWindowShowsItsUnitType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 500",
+        "call OnAssetTypeUpd 500",
+        "show ebUnitType");
+      Assert.EndsWith("ebUnitType = DI8", output.Trim());
+    }
   }
 }
