@@ -1,6 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="ebPartNo" runat="server" />
-<wx:Button id="bPartPopup" Command="OpenPartPopup" runat="server" />
+<wx:EditBox id="ebPartNo" Command="OpenPartPopup" runat="server" />
 <wx:Grid id="gAssocPrt" Bind="AssocPartAsset.AssociatedParts" KeyField="AssocPartKey" runat="server">
   <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" Bind="Asset.AssetKey" runat="server" />
   <wx:GridColumn id="gcPrtNo" DisplayName="Part Number" Bind="PartNumber" runat="server" />

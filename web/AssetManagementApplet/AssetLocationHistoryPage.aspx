@@ -5,3 +5,5 @@
   <wx:GridColumn id="Installed" Bind="InstalledDate" runat="server" />
   <wx:GridColumn id="Removed" Bind="RemovedDate" runat="server" />
 </wx:Grid>
+<wx:Button id="bLocHistAdd" Command="OnAddLocationHistory" runat="server" />
+<wx:Button id="bLocHistUpd" Command="OnUpdateLocationHistory" runat="server" />

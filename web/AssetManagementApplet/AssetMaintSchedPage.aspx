@@ -1,6 +1,6 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:Grid id="gMaintSchedule" Bind="UnitMaintSchedCol" KeyField="UnitScheduleKey" runat="server">
-  <wx:GridColumn id="gcActivity" Bind="Activity.ActivityCode" runat="server" />
+  <wx:GridColumn id="gcActivity" Bind="Activity.ActivityCode" Command="OnScheduleUpd" runat="server" />
   <wx:GridColumn id="gcScheduledDate" Bind="ScheduledDateTime" runat="server" />
   <wx:GridColumn id="gcInterval" Bind="TimeInterval" runat="server" />
   <wx:GridColumn id="gcIntervalUOM" Bind="TimeIntervalUnit" runat="server" />
@@ -15,3 +15,4 @@
   <wx:GridColumn id="gcGInterval" runat="server" />
   <wx:GridColumn id="gcGIntervalUOM" runat="server" />
 </wx:Grid>
+<wx:Button id="bScheduleAdd" Command="OnScheduleAdd" runat="server" />

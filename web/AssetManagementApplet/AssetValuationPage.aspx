@@ -3,3 +3,4 @@
   <wx:GridColumn id="Date" Bind="ValuationDate" runat="server" />
   <wx:GridColumn id="Effective" Bind="IsEffective" runat="server" />
 </wx:Grid>
+<wx:Button id="bValuationAdd" Command="OnValuationAdd" runat="server" />

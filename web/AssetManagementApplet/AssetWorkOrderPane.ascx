@@ -1,6 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetWorkOrderPane" %>
 <wx:EditBox id="ebWONumber" Moniker="WorkOrder.WorkOrderNumber" runat="server" />
-<wx:EditBox id="ebActivity" Moniker="WorkOrder.Activity.ActivityCode" runat="server" />
+<wx:EditBox id="ebActivity" Moniker="WorkOrder.Activity.ActivityCode" Command="ActivityDefnPopupSearch" runat="server" />
 <wx:Grid id="gdSearch" KeyColumn="gcWorkOrderNumber" runat="server">
   <wx:GridColumn id="gcWorkOrderNumber" Moniker="WorkOrder.WorkOrderNumber" runat="server" />
   <wx:GridColumn id="gcActivity" Moniker="WorkOrder.Activity.ActivityCode" runat="server" />

@@ -7,3 +7,5 @@
 <wx:CheckBox id="cbShowLH" runat="server" />
 <wx:Button id="saveButton" Command="SaveIndexButton" runat="server" />
 <wx:Button id="cancelButton" Command="CloseIndexButton" runat="server" />
+<wx:Button id="bEventHandler" Command="GetEventHandler" runat="server" />
+<wx:Button id="bCurveFormula" Command="GetPredictionCurveFormula" runat="server" />
