@@ -40,6 +40,7 @@ namespace Welririx.AssetManagement.Tests
         "change gPerformanceHistory 0 gcValue=60",
         "close",
         "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
+      Assert.Contains("value LCHistPrefs = Performance history of Flow rate [Low from 15, High from 65] March 2026 60", output);
       Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
     }
 

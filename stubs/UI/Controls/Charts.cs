@@ -1,16 +1,25 @@
 // Stand-in for the web platform's chart control and charts (Welririx.UI.Web.Controls and
-// .Controls.Charts): the chart a page shows, with its items, zones and labels.
+// .Controls.Charts): the chart a page shows, with its items, zones and labels; the control's value
+// is the chart in words (title, zones, points), as the host prints it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Globalization;
 using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-  public partial class ChartControl : WebControl
+  public partial class ChartControl : ValueWebControl
   {
     public Charts.Chart Chart { get; set; }
+
+    /// <summary>The chart in words; nothing is posted back.</summary>
+    public override object Value
+    {
+      get { return Chart == null ? "" : Chart.ToString(); }
+      set { }
+    }
     public int PixelWidth { get; set; }
     public int PixelHeight { get; set; }
   }
@@ -42,6 +51,17 @@ namespace Welririx.UI.Web.Controls.Charts
     }
 
     public string Title { get; set; }
+
+    /// <summary>The title, the zones ("Low from 40") and the chart's own values.</summary>
+    public override string ToString()
+    {
+      return Title + " [" + string.Join(", ", Zones.Where(z => z.Name.Length > 0).Select(z => z.Name + " from " + Num(z.Value))) + "] " + Values();
+    }
+
+    protected abstract string Values();
+
+    protected static string Num(double v) { return v.ToString(CultureInfo.InvariantCulture); }
+
     public string XLabel { get; set; }
     public string YLabel { get; set; }
     public List<Zone> Zones { get; private set; }
@@ -72,6 +92,13 @@ namespace Welririx.UI.Web.Controls.Charts
     public LineChart() { Items = new List<LineChartItem>(); }
     public XLabelFormatType XLabelFormat { get; set; }
     public List<LineChartItem> Items { get; private set; }
+
+    /// <summary>The points as x:y, x a date when the labels are dates or months (x in ticks).</summary>
+    protected override string Values()
+    {
+      return string.Join(" ", Items.SelectMany(i => i.Points).Select(p => (XLabelFormat == XLabelFormatType.Number
+        ? Num(p[0]) : new DateTime((long) p[0]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ":" + Num(p[1])));
+    }
   }
 
   public partial class BarChart : Chart
@@ -86,6 +113,12 @@ namespace Welririx.UI.Web.Controls.Charts
 
     public BarChart() { Items = new List<BarChartItem>(); }
     public List<BarChartItem> Items { get; private set; }
+
+    /// <summary>The bars' values, after the first x label.</summary>
+    protected override string Values()
+    {
+      return XLabels.FirstOrDefault() + " " + string.Join(" ", Items.SelectMany(i => i.Values).Select(Num));
+    }
   }
 
   public partial class PieChart : Chart
@@ -104,5 +137,11 @@ namespace Welririx.UI.Web.Controls.Charts
 
     public PieChart() { Items = new List<PieChartItem>(); }
     public List<PieChartItem> Items { get; private set; }
+
+    /// <summary>The slices as name:value.</summary>
+    protected override string Values()
+    {
+      return string.Join(" ", Items.Select(i => i.Name + ":" + Num(i.Value)));
+    }
   }
 }
