@@ -66,6 +66,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "set ebID PS-900",
+        "call OnNextFromCreateAsset",
         "call OnPerfIndsAdd",
         "set ebIndicator FLOW",
         "set ebLowValue 5",

@@ -7,3 +7,4 @@
   <wx:GridColumn id="gcInitiatedDateTime" Moniker="WorkOrder.InitiatedDateTime" runat="server" />
   <wx:GridColumn id="gcCompletedDateTime" Moniker="WorkOrder.CompletedDateTime" runat="server" />
 </wx:Grid>
+<wx:Button id="bSearch" Command="PerformSearch" runat="server" />
