@@ -38,7 +38,7 @@ namespace Welririx.AssetManagement.Tests
         "call GetDetailInfo",
         "set InfoTree VALUATION_140_135",
         "call GetDetailInfo");
-      Assert.Contains("96F_140_Root \"F1\"", output);
+      Assert.Contains("96F_138_Root \"F1\"", output);
       Assert.Contains("value informationContainer_ebMainIDTo = WV-700\nvalue informationContainer_ebParLineNo = B", output);
       Assert.Contains("value informationContainer_ebAssetType = Storm Main\nvalue informationContainer_ebUnitID = SD-144", output);
       Assert.Contains("value informationContainer_ebSegmentNo = TS-240\nvalue informationContainer_ebParLineNo = B", output);

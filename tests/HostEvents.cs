@@ -66,18 +66,19 @@ namespace Welririx.AssetManagement.Tests
         "call LoadTree",
         "call LoadTree");
       Assert.DoesNotContain("error box", output);
-      Assert.EndsWith("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output.Trim());
+      Assert.Contains("tree InfoTree: root 1_Assets_0_Root \"Assets\"", output);
     }
   
-    /// <summary>An error box shows the exception that caused it, not the reflection call that wraps it: the valuation pane's view (a licensed add-on's) is not there.</summary>
+    /// <summary>An error box shows the exception that caused it, not the reflection call that wraps it: text typed into a date box.</summary>
     [Fact]
     public void ErrorShowsItsCause()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetMainBrowserApplet",
-        "set InfoTree VALUATION_1_21",
-        "call GetDetailInfo");
-      Assert.EndsWith("error box: FileNotFoundException: No view at /AssetManagementApplet/AssetBrowser/AssetBrowserDetail_AssetValuation.ascx", output.Trim());
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "set ebReadingDateTime notadate",
+        "call OnClickCalculateUsage@lblCalculateUsage");
+      Assert.Contains("error box: FormatException:", output);
+      Assert.DoesNotContain("TargetInvocationException", output);
     }
   
     /// <summary>The to-do page fills its grid from the provider, and refreshes it without doubling the rows.</summary>

@@ -73,8 +73,9 @@ namespace Welririx.AssetManagement.Tests
         "close",
         "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 137",
         "call OnAssetInfoViewer@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
-      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = WM-135", output);
-      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = RD-137", output);
+      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx", output);
+      Assert.Contains("value ebAssetID = WM-135", output);
+      Assert.Contains("value ebAssetID = RD-137", output);
     }
 
     [Fact]

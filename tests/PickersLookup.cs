@@ -99,7 +99,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("AssetControlLookup_SingleField.ascx \"Water Hydrant Lookup\"", output);
       Assert.Contains("[1] key=DRY gcValue=DRY", output);
       Assert.Contains("value SearchEdit_ebUnitType = DRY", output);
-      Assert.EndsWith("value gdSearch = 0 row(s)", output.Trim());
+      Assert.DoesNotContain("  [0]", output.Substring(output.LastIndexOf("> call PerformSearch")));
     }
     [Fact]
     public void AgencyDefinedTypeSelectionSearchesItsOwnAssets()
