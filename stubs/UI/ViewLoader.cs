@@ -38,7 +38,7 @@ namespace Welririx.UI.Web.Controls
     {
       string text = ReadView(url);
       Match m = s_Inherits.Match(text);
-      Type pageType = m.Success ? FindType(m.Groups[2].Value) : typeof(Page);
+      Type pageType = m.Success ? Concrete(FindType(m.Groups[2].Value)) : typeof(Page);
       if (pageType == null)
         throw new InvalidOperationException(url + ": no class " + m.Groups[2].Value);
       if (!typeof(Page).IsAssignableFrom(pageType) || pageType.IsAbstract)
@@ -62,13 +62,39 @@ namespace Welririx.UI.Web.Controls
     {
       string text = ReadView(url);
       Match m = s_Inherits.Match(text);
-      Type type = m.Success ? FindType(m.Groups[2].Value) : null;
+      Type type = m.Success ? Concrete(FindType(m.Groups[2].Value)) : null;
       if (type == null || !typeof(System.Web.UI.Control).IsAssignableFrom(type) || type.IsAbstract || typeof(Page).IsAssignableFrom(type))
         type = typeof(System.Web.UI.Control);
       var control = (System.Web.UI.Control) Activator.CreateInstance(type);
       Build(url, text, control, prefix ?? "");
       container.Controls.Add(control);
       return control;
+    }
+
+    static readonly System.Collections.Generic.Dictionary<Type, Type> s_Concrete = new System.Collections.Generic.Dictionary<Type, Type>();
+
+    /// <summary>
+    /// The class the view is compiled to: the code-behind class itself, or, for an abstract one, a
+    /// class derived from it, as ASP.NET derives one from the view (the abstract class itself when
+    /// it leaves members to implement).
+    /// </summary>
+    static Type Concrete(Type type)
+    {
+      if (type == null || !type.IsAbstract || !typeof(System.Web.UI.Control).IsAssignableFrom(type)) return type;
+      Type derived;
+      if (s_Concrete.TryGetValue(type, out derived)) return derived;
+      try
+      {
+        var assembly = System.Reflection.Emit.AssemblyBuilder.DefineDynamicAssembly(new AssemblyName(type.Name + "_View"), System.Reflection.Emit.AssemblyBuilderAccess.Run);
+        var builder = assembly.DefineDynamicModule(type.Name + "_View").DefineType(type.FullName + "_View", TypeAttributes.Public | TypeAttributes.Class, type);
+        builder.DefineDefaultConstructor(MethodAttributes.Public);
+        derived = builder.CreateType();
+      }
+      catch (TypeLoadException)
+      {
+        derived = type;
+      }
+      return s_Concrete[type] = derived;
     }
 
     static string ReadView(string url)

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAssocPartsPage" %>
 <wx:EditBox id="ebPartNo" runat="server" />
 <wx:Grid id="gAssocPrt" runat="server">
   <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetTypePopupPage" %>
 <wx:EditBox id="ebDescription" Moniker="AssetType.Description" runat="server" />
 <wx:Grid id="gAssetType" KeyField="AssetType.AssetType" runat="server">
   <wx:GridColumn id="COMPTYPE" Moniker="AssetType.AssetType" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssocAssetPopup" %>
 <wx:AssetControl id="acAssocAsset" runat="server" />
 <wx:EditBox id="ebID" Moniker="Asset.ID" runat="server" />
 <wx:EditBox id="ebDescription" Moniker="Asset.UnitDesc" runat="server" />

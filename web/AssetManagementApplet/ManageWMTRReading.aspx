@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.Water.ManageWMTRReading" %>
 <wx:EditBox id="ebReadingDateTime" Bind="MeterReading.ReadingDateTime" Required="true" runat="server" />
 <wx:EditBox id="ebReading" Bind="MeterReading.Reading" runat="server" />
 <wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />

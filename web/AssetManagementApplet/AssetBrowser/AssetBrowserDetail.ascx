@@ -1,4 +1,4 @@
-<%@ Control Language="c#" CodeBehind="AssetBrowserDetail.usercontrol.cs" %>
+<%@ Control Language="c#" CodeBehind="AssetBrowserDetail.usercontrol.cs" Inherits="Welririx.AssetManagement.AssetBrowserDetail" %>
 <wx:GroupBox id="gbAssetInfo" runat="server">
   <wx:EditBox id="ebDescription" Bind="Asset.UnitDesc" runat="server" />
   <wx:EditBox id="ebArea" Bind="Asset.Area" runat="server" />

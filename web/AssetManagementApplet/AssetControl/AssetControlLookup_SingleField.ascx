@@ -1,4 +1,4 @@
-<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetControlLookup_SingleField" %>
 <wx:EditBox id="SearchEdit_ebID" Moniker="Asset.ID" Format="Text" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetCreateServiceObservation" %>
 <wx:Grid id="Grid1" Bind="ServiceInsp.Observations" KeyField="ObservationKey" runat="server">
   <wx:GridColumn id="gridObs" Bind="ObservationDefinition.ObservationCode" runat="server" />
   <wx:GridColumn id="gridDegree" Bind="ObservationSeverity.ObservationSeverity" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetServiceInspObsInfo" %>
 <wx:EditBox id="ebObservation" Bind="ServiceInspObservation.ObservationDefinition.ObservationCode" runat="server" />
 <wx:EditBox id="ebSeverity" Bind="ServiceInspObservation.ObservationSeverity.ObservationSeverity" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInspObservation.Comments" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.WaterHydrant_Params" %>
 <wx:EditBox id="SearchEdit_ID" Moniker="WaterHydrant.Asset.ID" runat="server" />
 <wx:EditBox id="SearchEdit_UnitType" Moniker="WaterHydrant.Asset.UnitType" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
