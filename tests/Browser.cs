@@ -90,7 +90,7 @@ namespace Welririx.AssetManagement.Tests
         "set srCalledDateRange \"2026-02-01|\"",
         "call OnSearch");
       Assert.Contains("[0] key=200 gcServiceRequestNumber=200 gcServiceRequestType=LEAK", output);
-      Assert.Contains("validation ebRequestType: InvalidRequestType", output);
+      Assert.Contains("validation ebRequestType: No service request type has this code.", output);
       Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
       Assert.DoesNotContain("gcServiceRequestNumber=202", output);
     }

@@ -86,7 +86,7 @@ namespace Welririx.AssetManagement.Tests
         "select gdSearch 0",
         "call DeleteAssetGroupsRule",
         "call DeleteConfirmOKRule");
-      Assert.Contains("message box (Information): ConstraintViolation", group);
+      Assert.Contains("message box (Information): The asset group is in use and cannot be deleted.", group);
       Assert.EndsWith("[0] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", group.Trim());
       string type = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
@@ -94,7 +94,7 @@ namespace Welririx.AssetManagement.Tests
         "call GetNodeInformation",
         "delete InspectionDetailContainer_grdInspTypes 1",
         "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
-      Assert.Contains("message box (Information): AssetServiceInspTypeInfoApplet_ExpireInspType", type);
+      Assert.Contains("message box (Information): The inspection type has service types, so it was expired as of today instead of deleted.", type);
       Assert.EndsWith("tree condInspTree: add 800_SIT \"WALK\" under RootNode", type.Trim());
     }
 
@@ -114,6 +114,17 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("modal window /AssetManagementApplet/AssetTypePopupPage.ascx", types);
       Assert.EndsWith("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types.Trim());
+    }
+
+    [Fact]
+    public void MessagesShowTheirTexts()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 8",
+        "call OnAssetExpire",
+        "set ebExpiredBy E777",
+        "call OnExpireConfirmOK");
+      Assert.EndsWith("validation ebExpiredBy: No employee has the ID E777.", output.Trim());
     }
   }
 }

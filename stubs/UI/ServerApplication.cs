@@ -20,7 +20,7 @@ namespace Welririx.UI.Web.Controls
     /// <summary>A new component of the moniker's class; null when there is no such component.</summary>
     public static IComponent NewComponent(string moniker, IAccessUser user)
     {
-      Type t = ViewLoader.FindType(moniker);
+      Type t = string.IsNullOrEmpty(moniker) ? null : ViewLoader.FindType(moniker);
       if (t == null || !typeof(IComponent).IsAssignableFrom(t))
         return null;
       var c = (IComponent) Activator.CreateInstance(t);
