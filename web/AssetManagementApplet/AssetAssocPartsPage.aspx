@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAssocPartsPage" %>
 <wx:EditBox id="ebPartNo" runat="server" />
 <wx:Button id="bPartPopup" Command="OpenPartPopup" runat="server" />
 <wx:Grid id="gAssocPrt" Bind="AssocPartAsset.AssociatedParts" KeyField="AssocPartKey" runat="server">
