@@ -17,5 +17,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value LBL_AssetGroups = In 1 asset group(s)", output);
       Assert.DoesNotContain("LBL_AssetRiskEvents", output);
     }
+
+    [Fact]
+    public void BrowserNodeCostsSumTheWorkOrderCostsBetweenTheDates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebDescription \"Pump six hundred\"",
+        "set cbViewCosts true",
+        "set SRCostDate_From 2025-01-01",
+        "set SRCostDate_To 2025-12-31",
+        "call LoadTree",
+        "set InfoTree 17_600_1_Root",
+        "call GetDetailInfo");
+      Assert.Contains("value informationContainer_ebAssetCost = 125.5", output);
+    }
   }
 }

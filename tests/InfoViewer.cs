@@ -15,5 +15,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebFromDate = " + DateTime.Today.ToString("yyyy-MM-dd"), output);
       Assert.Contains("value ebLoggedBy = host", output);
     }
+
+    [Fact]
+    public void DuplicateStoresACopyUnderTheNewId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 6",
+        "call OnDuplicateAsset",
+        "set ebID HY-6C",
+        "call OnNextFromCreateAsset",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.AssetViewerApplet 602");
+      Assert.Contains("window /AssetManagementApplet/AssetCreate.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
+      Assert.EndsWith("value ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\nvalue ebExpireDate =", output.Replace("\r", "").TrimEnd());
+    }
   }
 }

@@ -9,6 +9,9 @@ namespace Welririx.AssetManagement
   /// </summary>
   public class AssetViewerApplet : AssetInfoViewerApplet
   {
+    /// <summary>The wizard that creates a copy of the asset (Duplicate).</summary>
+    protected override string m_APP_CREATEASSET { get { return "Welririx.AssetManagement.AssetCreateApplet"; } }
+
     public virtual Result InitView(int key)
     {
       Result result = InitView((object) key);

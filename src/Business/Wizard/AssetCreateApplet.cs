@@ -37,6 +37,13 @@ namespace Welririx.AssetManagement
       return InitView(false);
     }
 
+    /// <summary>Opens the wizard on a copy of an asset, for assets of its type.</summary>
+    public override Result InitView(IComponent oDupComp, IComponent oDupAssetComp)
+    {
+      TypeCode = ((IAsset) oDupAssetComp).AssetType.AssetType;
+      return base.InitView(oDupComp, oDupAssetComp);
+    }
+
     protected override Result InitialLoad()
     {
       return InitialLoad(TypeCode);

@@ -10,6 +10,8 @@
   <wx:DropDownBox id="ddbAssetStatus" runat="server" />
   <wx:CheckBox id="cbViewWO" runat="server" />
   <wx:SearchRange id="SRCompDate" runat="server" />
+  <wx:CheckBox id="cbViewCosts" runat="server" />
+  <wx:SearchRange id="SRCostDate" runat="server" />
   <wx:Button id="button1" Command="LoadTree" runat="server" />
 </wx:GroupBox>
 <wx:GroupBox id="GroupBox1" runat="server" />
