@@ -48,12 +48,6 @@ namespace Welririx.AssetManagement
       set { SetValue("AddressQualifier", value); }
     }
 
-    /// <summary>The unit of measure of the asset's total usage (a code of table UnitOfMeasure), as the life history's usage box shows it.</summary>
-    public IComponentCode TotalUsageUOM
-    {
-      get { return new ComponentCode("UnitOfMeasure", () => GetValue("TotalUsageUOM"), v => SetValue("TotalUsageUOM", v)); }
-    }
-
     /// <summary>The parcel the asset stands on; none when no parcel key is stored.</summary>
     public IParcel Parcel
     {
