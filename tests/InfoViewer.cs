@@ -28,7 +28,7 @@ namespace Welririx.AssetManagement.Tests
         "call OnAddingCompleted",
         "open Welririx.AssetManagement.AssetViewerApplet 602");
       Assert.Contains("window /AssetManagementApplet/AssetCreate.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
-      Assert.EndsWith("value ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\nvalue ebExpireDate =", output.Replace("\r", "").TrimEnd());
+      Assert.Contains("> open Welririx.AssetManagement.AssetViewerApplet 602\nresult: Information\nwindow /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\n", output.Replace("\r", ""));
     }
   }
 }
