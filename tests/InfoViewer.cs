@@ -30,5 +30,40 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /AssetManagementApplet/AssetCreate.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
       Assert.Contains("> open Welririx.AssetManagement.AssetViewerApplet 602\nresult: Information\nwindow /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\n", output.Replace("\r", ""));
     }
+
+    [Fact]
+    public void AssociatedAssetsTabListsAddsAndRemovesByTheTypesKeyProperty()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 93",
+        "call Rule_swpAssocAssets@TPViewer tpAssocAssets",
+        "call OnAssocAssetsAdd",
+        "set ddbAssetStatus All",
+        "call PerformSearch",
+        "select gAssetPopup 1",
+        "call Rule_SelectInGrid",
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
+        "call Rule_swpAssocAssets@TPViewer tpAssocAssets");
+      Assert.Contains("gAssocAssets = 1 row(s)\n  [0] key=94 gcAssetType=Level Gauge gcFromType= gcFromID=LG-94", output.Replace("\r", ""));
+      Assert.EndsWith("gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
+    public void LogTabListsAddsAndDeletesTheAssetsEntries()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call OnAssetLogsAdd",
+        "set ebLogTypeCode REPR",
+        "set HTMLComments1 \"Clamp fitted\"",
+        "call LogSaveRule",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
+        "delete gAssetLogs 0",
+        "call OnAssetLogsDelete",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog");
+      Assert.Contains("gAssetLogs = 1 row(s)\n  [0] key=201 gcAssetLogType=REPR gcAssetLogDesc=Repaired", output.Replace("\r", ""));
+      Assert.EndsWith("gAssetLogs = 0 row(s)", output.Replace("\r", "").Trim());
+    }
   }
 }
