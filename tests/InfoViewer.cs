@@ -65,5 +65,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gAssetLogs = 1 row(s)\n  [0] key=201 gcAssetLogType=REPR gcAssetLogDesc=Repaired", output.Replace("\r", ""));
       Assert.EndsWith("gAssetLogs = 0 row(s)", output.Replace("\r", "").Trim());
     }
+
+    [Fact]
+    public void LifeHistoryOfAMainWithInspectionsIsBuiltAndAListClosesBackToIt()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 200",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "call OnLHDetailButtonClick AssetGroups",
+        "close");
+      Assert.Contains("tab tpLifeHistory /AssetManagementApplet/../AssetManagementApplet/InfoViewer_LifeHistory.ascx\ntext template AssetIndexes shown", output.Replace("\r", ""));
+      Assert.Contains("value LBL_AssetGroups = In 0 asset group(s)", output);
+      Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.DoesNotContain("Error", output);
+    }
   }
 }

@@ -56,6 +56,8 @@ namespace Welririx.AssetManagement
     }
 
     public IAssetAssocPartCollection AssociatedParts { get { return Details<AssetAssocPartCollection>(); } }
+    /// <summary>The asset's service inspections, as the life history counts the open ones.</summary>
+    public IComponentCollection ServiceInspections { get { return Details<AssetServiceInspectionCollection>(); } }
     public ILocationHistoryCollection LocationHistories { get { return Details<LocationHistoryCollection>(); } }
     public IUsageReadingCollection UsageReadings
     {
@@ -163,6 +165,17 @@ namespace Welririx.AssetManagement
 
   public class AssetAssocPartCollection : AssetDetailCollection<AssetAssocPart>, IAssetAssocPartCollection
   {
+  }
+
+  /// <summary>The common inspection records of an asset that come from its service inspections.</summary>
+  public class AssetServiceInspectionCollection : AssetDetailCollection<AssetInspection>
+  {
+    public override Result Load()
+    {
+      int asset = Asset;
+      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset
+        && AssetInspection.IsServiceSource(Converter.CastToString(DataStore.Get(row, "Source"))));
+    }
   }
 
 
