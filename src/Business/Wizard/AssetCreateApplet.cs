@@ -55,7 +55,7 @@ namespace Welririx.AssetManagement
       if (!ValidatePageControls())
         return Result.Success;
       IAsset asset = CompList.GetById<IAsset>(ASSET);
-      asset.SetProperty("AssetType.AssetTypeCode", m_AssetCode);
+      asset.AssetType.AssetType = m_AssetCode;
       Result result = asset.Add();
       if (result.IsSuccess)
         result += UpdateAssocAssets(asset.AssetKey);
