@@ -32,5 +32,14 @@ namespace Welririx.AssetManagement.Tests
         "call GetDetailInfo");
       Assert.Contains("value informationContainer_ebAssetCost = 125.5", output);
     }
+
+    [Fact]
+    public void InstalledMeterSearchLeavesOutMetersOutForAnActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetControl_GenericApplet WMTR-9% INSTALLED 42");
+      Assert.Contains("grdSearch = 1 row(s)\n  [0] key=98 gcAssetKey=98 gcAssetID=WMTR-98", output.Replace("\r", ""));
+      Assert.DoesNotContain("WMTR-99", output);
+    }
   }
 }
