@@ -5,12 +5,15 @@
 // is created in an attached database named by its schema ("WorkManagement.HISTORY"), and the
 // store table's rows are copied into it. Flags (bools) are copied as 'Y' or 'N' and dates as
 // "yyyy-MM-dd HH:mm:ss" text, as the database holds them; parameters are bound the same way.
+// The text is read as the product's database (SQL Server) reads it: a number ends where a word
+// starts ("10and" is 10 and), which SQLite's tokenizer would refuse.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace Welririx.Core.Data
@@ -34,7 +37,7 @@ namespace Welririx.Core.Data
       try
       {
         using (SqliteConnection connection = Open())
-        using (SqliteCommand command = new SqliteCommand(sql, connection))
+        using (SqliteCommand command = new SqliteCommand(AsSqlServerReadsIt(sql), connection))
         {
           Bind(command, parameters);
           new SqliteDataAdapter(command).Fill(result);
@@ -68,13 +71,19 @@ namespace Welririx.Core.Data
       }
       var keys = new HashSet<string>();
       using (SqliteConnection connection = Open())
-      using (SqliteCommand command = new SqliteCommand("SELECT " + table.Name + "." + key + " FROM " + from + " WHERE " + condition, connection))
+      using (SqliteCommand command = new SqliteCommand("SELECT " + table.Name + "." + key + " FROM " + from + " WHERE " + AsSqlServerReadsIt(condition), connection))
       using (SqliteDataReader reader = command.ExecuteReader())
       {
         while (reader.Read())
           keys.Add(Converter.CastToString(reader.GetValue(0)));
       }
       return keys;
+    }
+
+    /// <summary>The statement with a space after each number that a word follows, outside quoted text.</summary>
+    static string AsSqlServerReadsIt(string sql)
+    {
+      return Regex.Replace(sql, @"'(?:[^']|'')*'|\b\d+(?:\.\d+)?(?=[A-Za-z_])", m => m.Value.StartsWith("'") ? m.Value : m.Value + " ");
     }
 
     /// <summary>An in-memory database holding the mapped tables with the store's current rows.</summary>
