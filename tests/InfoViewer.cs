@@ -23,11 +23,10 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetViewerApplet 6",
         "call OnDuplicateAsset",
         "set ebID HY-6C",
-        "call OnNextFromCreateAsset",
         "call OnNextFromAddPage",
         "call OnAddingCompleted",
         "open Welririx.AssetManagement.AssetViewerApplet 602");
-      Assert.Contains("window /AssetManagementApplet/AssetCreate.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
+      Assert.Contains("window /AssetManagementApplet/../AssetManagementApplet/AssetAddPage.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
       Assert.Contains("> open Welririx.AssetManagement.AssetViewerApplet 602\nresult: Information\nwindow /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\n", output.Replace("\r", ""));
     }
 
@@ -78,6 +77,22 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value LBL_AssetGroups = In 0 asset group(s)", output);
       Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
       Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 60",
+        "set ebID RES-9",
+        "call OnAssocAssetsAdd",
+        "set ddbAssetStatus All",
+        "call PerformSearch",
+        "select gAssetPopup 1",
+        "call Rule_SelectInGrid",
+        "call OnPrevFromAddPage",
+        "call OnNextFromCreateAsset");
+      Assert.EndsWith("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", "").Trim());
     }
   }
 }

@@ -1,4 +1,6 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAddPage" %>
+<wx:EditBox id="ebID" Bind="Asset.ID" runat="server" />
+<wx:EditBox id="ebUnitDesc" Bind="Asset.UnitDesc" runat="server" />
 <wx:Grid id="gAssocAssets" KeyField="gcAssetsKey" runat="server">
   <wx:GridColumn id="gcAssetType" runat="server" />
   <wx:GridColumn id="gcFromID" runat="server" />

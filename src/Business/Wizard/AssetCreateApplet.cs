@@ -5,16 +5,17 @@ using Welririx.UI.Web.Controls;
 namespace Welririx.AssetManagement
 {
   /// <summary>
-  /// The create-asset wizard for an asset type whose assets the plain Asset component holds: the
-  /// create page (ids, description), the shared add page (associated assets, warranties, ...) and
-  /// the finish page, which saves the asset and points the associated assets at it.
+  /// The create-asset wizard for an asset type whose assets the plain Asset component holds: its
+  /// create page is the module's shared add page (ids, description, associated assets, ...), where
+  /// the wizard binds and refreshes its grids, then the finish page, which saves the asset and
+  /// points the associated assets at it.
   /// </summary>
   public class AssetCreateApplet : AssetManagementApplet
   {
     const string ASSET = "Asset";
 
     protected override string m_ASSET { get { return ASSET; } }
-    public override string CreatePageURL { get { return PagePath + "/AssetCreate.aspx"; } }
+    public override string CreatePageURL { get { return PagePath + "/../AssetManagementApplet/AssetAddPage.aspx"; } }
     public override string AddPageURL { get { return PagePath + "/AssetCreateFinish.aspx"; } }
 
     int TypeCode
