@@ -132,5 +132,34 @@ namespace Welririx.AssetManagement.Tests
       StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
       Assert.Equal(DataStore.Get(units[1], "SampleUnitKey"), DataStore.Get(obs, "SampleUnit"));
     }
+
+    [Fact]
+    public void TheCostWindowAddsEachEquipmentTypeAndExtraItemCost()
+    {
+      var lines = new System.Collections.Generic.List<string> { "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2" };
+      foreach (string[] cost in new[]
+      {
+        new[] { "VehicleType", "editBoxVehicleType", "PICKUP" },
+        new[] { "FleetEquipmentType", "editBoxEquipmentType", "TRAILER" },
+        new[] { "PlantEquipmentType", "editBoxEquipmentType", "PUMP" },
+        new[] { "ExtraItem", "editBoxExtraItem", "CONES" }
+      })
+        lines.AddRange(new[]
+        {
+          "set DropDownBoxCostType " + cost[0],
+          "call RuleDropdownSelect",
+          "set UserControlContainer1_" + cost[1] + " " + cost[2],
+          "set UserControlContainer1_editBoxQuantityUsed 2",
+          "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+          "call RuleAddResource"
+        });
+      lines.Add("call LoadCurrentUsagesGrid");
+      string output = HostRun.Script(lines.ToArray());
+      Assert.Contains("[0] key=2 gcExtraItem=CONES gcQuantityUsed=2", output);
+      string summary = output.Substring(output.LastIndexOf("> call LoadCurrentUsagesGrid"));
+      Assert.Contains("gcSummaryUsageType=Fleet Equipment gcSummaryItemType=TRAILER", summary);
+      Assert.Contains("gcSummaryUsageType=Plant Equipment gcSummaryItemType=PUMP", summary);
+      Assert.Contains("gcSummaryUsageType=Vehicle gcSummaryItemType=PICKUP", summary);
+    }
   }
 }

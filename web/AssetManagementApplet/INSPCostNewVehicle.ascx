@@ -1,0 +1,16 @@
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewVehicle" %>
+<wx:EditBox id="AssetControl_VEH_SearchEdit_ebID" Format="Text" runat="server" />
+<wx:EditBox id="ebVEHCurrentUsage" Format="Number" runat="server" />
+<wx:EditBox id="editBoxOperator" Bind="VehicleInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
+<wx:EditBox id="editBoxQuantityUsed" Bind="VehicleInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />
+<wx:EditBox id="editboxHoursWorked" Bind="persist.HoursWorked" Format="Number" runat="server" />
+<wx:EditBox id="editBoxComments" Bind="VehicleInspectionCost.Comments" Format="Text" runat="server" />
+<wx:EditBox id="ebRate" Bind="persist.Rate" Format="Money" runat="server" />
+<wx:EditBox id="editboxChargeFrom" Bind="persist.ChargeDateTime" Format="Date" Required="true" runat="server" />
+<wx:EditBox id="editboxChargeTo" Bind="persist.ChargeDateTimeEnd" Format="Date" runat="server" />
+<wx:Grid id="gridVehicleUsage" Bind="VehicleInspectionCostCollection" KeyField="CostKey" runat="server">
+  <wx:GridColumn id="gcUnit" Bind="Vehicle.ID" runat="server" />
+  <wx:GridColumn id="gcType" Bind="VehicleType.Code" runat="server" />
+  <wx:GridColumn id="gcQuantityUsed" Bind="QuantityUsed" runat="server" />
+  <wx:GridColumn id="gcChargeFrom" Bind="ChargeDateTime" runat="server" />
+</wx:Grid>
