@@ -161,5 +161,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gcSummaryUsageType=Plant Equipment gcSummaryItemType=PUMP", summary);
       Assert.Contains("gcSummaryUsageType=Vehicle gcSummaryItemType=PICKUP", summary);
     }
+
+    [Fact]
+    public void TheObservationCodeAndSeveritySearchesHandTheirChoiceBack()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 5",
+        "set ServiceTree 800",
+        "call Next0Button",
+        "set ebInitiated 2026-10-01",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "call GetObsCode",
+        "select gObservations 0",
+        "call SelectRecord",
+        "call GetObsSeverity",
+        "select gSeverites 1",
+        "call SelectRecord",
+        "call OnSaveServiceInspObsAndClose");
+      Assert.Contains("[0] key=800 gcObsKey=800 gcObsCode=LEAK gcObsDesc=Water escaping at the surface", output);
+      Assert.Contains("gridObs=LEAK gridDegree=MAJOR", output);
+    }
   }
 }

@@ -97,7 +97,7 @@ namespace Welririx.Search
       var seen = new System.Collections.Generic.HashSet<string>();
       foreach (StoreRow row in Query.Select(table, where, order))
       {
-        object[] values = columns.Select(c => Query.Resolve(row, table, c.Moniker) ?? (object) DBNull.Value).ToArray();
+        object[] values = columns.Select(c => Query.Resolve(row, table, CommonId(c.Moniker, c.Bind)) ?? (object) DBNull.Value).ToArray();
         if (UseDistinctSelect && !seen.Add(string.Join("|", values.Select(v => Convert.ToString(v)))))
           continue;
         data.Rows.Add(values);
@@ -110,6 +110,15 @@ namespace Welririx.Search
     }
 
     /// <summary>
+    /// The common id a control names: its Moniker, or, when that names a component class
+    /// ("Welririx.Module.Component"), its Bind, the path from that component's table.
+    /// </summary>
+    static string CommonId(string moniker, string bind)
+    {
+      return moniker != null && moniker.StartsWith("Welririx.") && !string.IsNullOrEmpty(bind) ? bind : moniker;
+    }
+
+    /// <summary>
     /// What to search: the grid columns' common ids to select, the filled form controls' common ids
     /// and values as criteria (text starts with, other values equal), and the grid's sort.
     /// </summary>
@@ -119,12 +128,13 @@ namespace Welririx.Search
       if (grid == null)
         return new Result(this, 1, ResultSeverity.Error, "No search grid " + (GetGridName() ?? DefaultGridName));
       foreach (GridColumn c in grid.Columns.Where(c => !string.IsNullOrEmpty(c.Moniker)))
-        select.Add(new IDOperativeByCommonID("", c.Moniker));
+        select.Add(new IDOperativeByCommonID("", CommonId(c.Moniker, c.Bind)));
       foreach (System.Web.UI.Control c in Page.ValueControls().Cast<System.Web.UI.Control>())
       {
         if (c is Grid) continue;
         var moniker = c.GetType().GetProperty("Moniker");
-        string commonId = moniker == null ? null : moniker.GetValue(c, null) as string;
+        var bind = c.GetType().GetProperty("Bind");
+        string commonId = moniker == null ? null : CommonId(moniker.GetValue(c, null) as string, bind == null ? null : bind.GetValue(c, null) as string);
         object value = ((ValueControl) c).Value;
         if (string.IsNullOrEmpty(commonId) || value == null || Converter.CastToString(value).Length == 0)
           continue;
