@@ -30,6 +30,6 @@ namespace Welririx.AssetManagement.Water
     protected override string m_MON_INDXHIST { get { return "Welririx.AssetManagement.AssetIndexHistory"; } }
     protected override string m_MON_SERVINSPTYPEDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeDetail"; } }
     protected override string m_APP_CREATEOBS { get { return "Welririx.AssetManagement.AssetCreateServiceInspObsApplet"; } }
-    protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.AssetServiceInspTypeInfoApplet"; } }
+    protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.Water.WaterMainOpenInstructionApplet"; } }
   }
 }

@@ -66,4 +66,10 @@ namespace Welririx.AssetManagement.Water
     protected override string m_MONIKER { get { return "Welririx.AssetManagement.InspectionObservationPosition"; } }
     protected override string m_BIND { get { return "InspectionObservationPosition"; } }
   }
+
+  /// <summary>The standard operating procedure of a water main inspection type (the info button).</summary>
+  public class WaterMainOpenInstructionApplet : AssetOpenInstructionApplet
+  {
+    protected override string m_MON_SERVINSP { get { return "Welririx.AssetManagement.ServiceInspectionType"; } }
+  }
 }

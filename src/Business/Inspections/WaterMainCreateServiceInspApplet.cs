@@ -34,7 +34,7 @@ namespace Welririx.AssetManagement.Water
     protected override string m_MON_SERVINSPOBS { get { return "Welririx.AssetManagement.ServiceInspectionObservation"; } }
     protected override string m_MON_SAMPLEUNIT { get { return "Welririx.AssetManagement.ServiceInspectionSampleUnit"; } }
     protected override string m_APP_INFOVIEWER { get { return "Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet"; } }
-    protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.AssetServiceInspTypeInfoApplet"; } }
+    protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.Water.WaterMainOpenInstructionApplet"; } }
     protected override string m_MON_SERVINSPOBSPOS { get { return "Welririx.AssetManagement.InspectionObservationPosition"; } }
     protected override string m_APP_OBSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSearchApplet"; } }
     protected override string m_APP_SEVERSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSeveritySearchApplet"; } }

@@ -1,0 +1,2 @@
+<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<wx:HTMLComments id="htmlStdOpProc" runat="server" />
