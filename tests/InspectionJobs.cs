@@ -182,5 +182,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=800 gcObsKey=800 gcObsCode=LEAK gcObsDesc=Water escaping at the surface", output);
       Assert.Contains("gridObs=LEAK gridDegree=MAJOR", output);
     }
+
+    [Fact]
+    public void ALogEntryIsAddedFromTheUpdateWindow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call Rule_swpAssetInspectionLog@tpInspViewer tpAssetInspectionLog",
+        "call OnAssetInspectionLogAdd",
+        "set ebLogTypeCode NOTE",
+        "set ebFromDate 2026-03-05",
+        "set HTMLComments1 Resurveyed",
+        "call LogSaveRule");
+      Assert.Contains("closed /AssetManagementApplet/Inspections/CreateInspectionLogEntry.aspx", output);
+      Assert.Contains("gcAssetInspectionLogDate=2026-03-05 gcAssetInspectionLogBy= gcAssetInspectionLogComment=Resurveyed", output);
+    }
   }
 }
