@@ -197,5 +197,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("closed /AssetManagementApplet/Inspections/CreateInspectionLogEntry.aspx", output);
       Assert.Contains("gcAssetInspectionLogDate=2026-03-05 gcAssetInspectionLogBy= gcAssetInspectionLogComment=Resurveyed", output);
     }
+
+    [Fact]
+    public void ObservationsAreAddedAndChangedFromTheUpdateWindowsTab()
+    {
+      string output = Run(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "call SwapRule_Observations@tpInspViewer ctl01",
+        "call NewItemOnGrid",
+        "set ebObservation LEAK",
+        "set ebSeverity MINOR",
+        "set ebComments Damp",
+        "call OnSaveServiceInspObsAndClose",
+        "call UpdateItemOnGrid 2",
+        "set ebComments Shut",
+        "call OnSaveServiceInspObsAndClose");
+      Assert.EndsWith("value Grid1 = 2 row(s)\n  [0] key=2 gridObs=LEAK gridDegree=MAJOR gridComment=Shut\n  [1] key=3 gridObs=LEAK gridDegree=MINOR gridComment=Damp",
+        output.Trim().Replace("\r", ""));
+    }
   }
 }

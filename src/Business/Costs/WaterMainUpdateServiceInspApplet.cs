@@ -29,7 +29,7 @@ namespace Welririx.AssetManagement.Water
     protected override string m_InspTypeAccessGroupPath { get { return "AssetManagement/Inspections/10/"; } }
     protected override string m_MON_INDXHIST { get { return "Welririx.AssetManagement.AssetIndexHistory"; } }
     protected override string m_MON_SERVINSPTYPEDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeDetail"; } }
-    protected override string m_APP_CREATEOBS { get { return "Welririx.AssetManagement.AssetCreateServiceInspObsApplet"; } }
+    protected override string m_APP_CREATEOBS { get { return "Welririx.AssetManagement.Water.WaterMainCreateServiceInspObsApplet"; } }
     protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.Water.WaterMainOpenInstructionApplet"; } }
   }
 }

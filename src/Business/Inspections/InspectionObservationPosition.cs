@@ -72,4 +72,24 @@ namespace Welririx.AssetManagement.Water
   {
     protected override string m_MON_SERVINSP { get { return "Welririx.AssetManagement.ServiceInspectionType"; } }
   }
+
+  /// <summary>The add and update window of a water main inspection's observation, from the update window.</summary>
+  public class WaterMainCreateServiceInspObsApplet : AssetCreateServiceInspObsApplet
+  {
+    protected override string m_MON_SERVINSP { get { return "Welririx.AssetManagement.ServiceInspection"; } }
+    protected override string m_MON_SERVINSPTYPEOBS { get { return "Welririx.AssetManagement.ObservationDefinition"; } }
+    protected override string m_MON_SERVINSPTYPESEV { get { return "Welririx.AssetManagement.ObservationSeverityDegree"; } }
+    protected override string m_MON_SAMPLEUNIT { get { return "Welririx.AssetManagement.ServiceInspectionSampleUnit"; } }
+    protected override string m_MON_SERVINSPOBSPOS { get { return "Welririx.AssetManagement.InspectionObservationPosition"; } }
+    protected override string m_APP_OBSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSearchApplet"; } }
+    protected override string m_APP_SEVERSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSeveritySearchApplet"; } }
+    protected override string m_APP_INSPOBSPOSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainInspObsPosSearchApplet"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add("Welririx.AssetManagement.ServiceInspectionObservation", m_CL_SERVINSPOBS);
+      return result;
+    }
+  }
 }

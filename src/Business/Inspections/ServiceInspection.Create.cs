@@ -97,6 +97,8 @@ namespace Welririx.AssetManagement
 
     /// <summary>How the inspection's type records observations.</summary>
     public InspectionObservation ObservationSetting { get { return InspectionType.ObservationSetting; } }
+    /// <summary>Whether the inspection's type names a component on its observations.</summary>
+    public bool UsesComponents { get { return InspectionType.UsesComponents; } }
 
     public double AssetLength { get { return Get<double>("AssetLength"); } set { SetValue("AssetLength", value); } }
     public string AssetLengthUOM { get { return Get<string>("AssetLengthUOM"); } set { SetValue("AssetLengthUOM", value); } }
@@ -235,7 +237,11 @@ namespace Welririx.AssetManagement
     }
 
     public int ObservationKey { get { return KeyValue; } set { KeyValue = value; } }
-    public ServiceInspection InspectionKey { get { return Ref<ServiceInspection>("InspectionKey"); } }
+    public ServiceInspection InspectionKey
+    {
+      get { return Ref<ServiceInspection>("InspectionKey"); }
+      set { SetRef("InspectionKey", value); }
+    }
 
     public ObservationDefinition ObservationDefinition
     {
@@ -278,6 +284,23 @@ namespace Welririx.AssetManagement
         SetRef("InspectionKey", source.InspectionKey);
       }
       return result;
+    }
+
+    /// <summary>Stores the observation; a severity given by its code is the one of that code of its definition.</summary>
+    public override Result Add()
+    {
+      return FindSeverity() + base.Add();
+    }
+
+    public override Result Update()
+    {
+      return FindSeverity() + base.Update();
+    }
+
+    Result FindSeverity()
+    {
+      ObservationSeverityDegree severity = ObservationSeverity;
+      return severity.ObservationSeverity.Length == 0 ? Result.Success : severity.LoadByID();
     }
   }
 

@@ -184,7 +184,13 @@ namespace Welririx.UI.Web.Controls
     public int Count { get { return m_Pane.Controls.OfType<TabPage>().Count(); } }
     public TabPage this[int index] { get { return m_Pane.Controls.OfType<TabPage>().ElementAt(index); } }
     public TabPage this[string id] { get { return m_Pane.Controls.OfType<TabPage>().FirstOrDefault(p => p.ID == id); } }
-    public void Add(TabPage page) { m_Pane.Controls.Add(page); }
+    /// <summary>Adds the tab; one without an id gets the next of the pane's, as the page names its controls ("ctl00", ...).</summary>
+    public void Add(TabPage page)
+    {
+      if (page.ID == null)
+        page.ID = "ctl" + m_Pane.Controls.Count.ToString("00");
+      m_Pane.Controls.Add(page);
+    }
     public void Remove(TabPage page) { m_Pane.Controls.Remove(page); }
 
     public IEnumerator<TabPage> GetEnumerator() { return m_Pane.Controls.OfType<TabPage>().ToList().GetEnumerator(); }
