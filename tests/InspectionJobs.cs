@@ -130,7 +130,7 @@ namespace Welririx.AssetManagement.Tests
       var units = DataStore.Table("ServiceInspectionSampleUnit").Where(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4).ToList();
       Assert.Equal(new[] { "SU1", "SU2" }, units.Select(r => Converter.CastToString(DataStore.Get(r, "SampleUnitNumber"))));
       StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
-      Assert.Equal(DataStore.Get(units[1], "SampleUnitKey"), DataStore.Get(obs, "SampleUnit"));
+      Assert.Equal(DataStore.Get(units[1], "InspectionSampleUnitKey"), DataStore.Get(obs, "SampleUnit"));
     }
 
     [Fact]
@@ -203,7 +203,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = Run(
         "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
-        "call SwapRule_Observations@tpInspViewer ctl01",
+        "call SwapRule_Observations@tpInspViewer ctl02",
         "call NewItemOnGrid",
         "set ebObservation LEAK",
         "set ebSeverity MINOR",
@@ -214,6 +214,32 @@ namespace Welririx.AssetManagement.Tests
         "call OnSaveServiceInspObsAndClose");
       Assert.EndsWith("value Grid1 = 2 row(s)\n  [0] key=2 gridObs=LEAK gridDegree=MAJOR gridComment=Shut\n  [1] key=3 gridObs=LEAK gridDegree=MINOR gridComment=Damp",
         output.Trim().Replace("\r", ""));
+    }
+
+    [Fact]
+    public void SampleUnitsAreAddedFromTheUpdateWindowsTab()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "call OnAddInspectionType",
+        "set inspType SEGMENT",
+        "set ddbObservations SampleUnits",
+        "call SaveInspType",
+        "close",
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
+        "set ServiceTree 801",
+        "call Next0Button",
+        "set ebInitiated 2026-11-02",
+        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=FT gcLength=120 gcWidth=8",
+        "call Next1Button",
+        "call OnFinishButton",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "call SwapRule_SampleUnits@tpInspViewer ctl02",
+        "add gdSampleUnit gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8");
+      Assert.Contains("[1] key=3 gcKey=3 gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8 gcUnits=FT gcArea=400", output);
+      Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4));
     }
   }
 }

@@ -417,12 +417,17 @@ namespace Welririx.AssetManagement
   /// <summary>A sample unit (a surveyed stretch) of a service inspection, with its length, width and area.</summary>
   public partial class ServiceInspectionSampleUnit : DataComponent
   {
-    public ServiceInspectionSampleUnit() : base("ServiceInspectionSampleUnit", "SampleUnitKey")
+    public ServiceInspectionSampleUnit() : base("ServiceInspectionSampleUnit", "InspectionSampleUnitKey")
     {
     }
 
-    public int SampleUnitKey { get { return KeyValue; } set { KeyValue = value; } }
-    public ServiceInspection InspectionKey { get { return Ref<ServiceInspection>("InspectionKey"); } }
+    public int InspectionSampleUnitKey { get { return KeyValue; } set { KeyValue = value; } }
+
+    public ServiceInspection InspectionKey
+    {
+      get { return Ref<ServiceInspection>("InspectionKey"); }
+      set { SetRef("InspectionKey", value); }
+    }
     public string SampleUnitNumber { get { return Get<string>("SampleUnitNumber") ?? ""; } set { SetValue("SampleUnitNumber", value); } }
     public string SampleDescription { get { return Get<string>("SampleDescription") ?? ""; } set { SetValue("SampleDescription", value); } }
     public string Units { get { return Get<string>("Units") ?? "FT"; } set { SetValue("Units", value); } }

@@ -16,4 +16,5 @@
       <wx:GridColumn id="gcSummaryOrdinal" Bind="gcSummaryOrdinal" runat="server" />
     </wx:Grid>
   </wx:TabPage>
+  <wx:TabPage id="tpAssociations" Title="Associations" Method="SwapRule_Associations" runat="server" />
 </wx:TabPane>

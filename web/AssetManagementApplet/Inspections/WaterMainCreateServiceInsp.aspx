@@ -5,7 +5,7 @@
 <wx:EditBox id="ebInitiated" Bind="ServiceInsp.InitiatedDateTime" Format="Date" Required="true" runat="server" />
 <wx:EditBox id="ebCompleted" Bind="ServiceInsp.CompletedDateTime" Format="Date" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInsp.Comments" runat="server" />
-<wx:Grid id="gdSampleUnit" Bind="ServiceInsp.SampleUnits" KeyField="SampleUnitKey" runat="server">
+<wx:Grid id="gdSampleUnit" Bind="ServiceInsp.SampleUnits" KeyField="InspectionSampleUnitKey" runat="server">
   <wx:GridColumn id="gcSampleUnitNumber" Bind="SampleUnitNumber" runat="server" />
   <wx:GridColumn id="gcSampleDescription" Bind="SampleDescription" runat="server" />
   <wx:GridColumn id="gcUnits" Bind="Units" runat="server" />
