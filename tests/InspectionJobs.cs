@@ -23,6 +23,24 @@ namespace Welririx.AssetManagement.Tests
       "call OnFinishButton"
     };
 
+    /// <summary>A water main inspection type by sample units, and an inspection of it begun with sample unit SU1.</summary>
+    static readonly string[] SegmentInspection =
+    {
+      "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+      "set condInspTree RootNode",
+      "call GetNodeInformation",
+      "call OnAddInspectionType",
+      "set inspType SEGMENT",
+      "set ddbObservations SampleUnits",
+      "call SaveInspType",
+      "close",
+      "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
+      "set ServiceTree 801",
+      "call Next0Button",
+      "set ebInitiated 2026-11-02",
+      "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=FT gcLength=120 gcWidth=8"
+    };
+
     static string Run(params string[] lines)
     {
       return HostRun.Script(Created.Concat(lines).ToArray());
@@ -105,27 +123,14 @@ namespace Welririx.AssetManagement.Tests
     [Fact]
     public void SampleUnitsAreStoredWithTheInspectionAndItsObservationsPointAtThem()
     {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
-        "set condInspTree RootNode",
-        "call GetNodeInformation",
-        "call OnAddInspectionType",
-        "set inspType SEGMENT",
-        "set ddbObservations SampleUnits",
-        "call SaveInspType",
-        "close",
-        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
-        "set ServiceTree 801",
-        "call Next0Button",
-        "set ebInitiated 2026-11-02",
-        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=FT gcLength=120 gcWidth=8",
+      string output = HostRun.Script(SegmentInspection.Concat(new[] {
         "add gdSampleUnit gcSampleUnitNumber=SU2 gcSampleDescription=Second gcUnits=FT gcLength=80 gcWidth=8",
         "call Next1Button",
         "call NewItemOnGrid",
         "set ebSampleUnit SU2",
         "set ebComments Spalled",
         "call OnSaveServiceInspObsAndClose",
-        "call OnFinishButton");
+        "call OnFinishButton" }).ToArray());
       Assert.Contains("gridSampleUnit=SU2 gridSampleDesc=Second gridObs= gridSeverity= gridComment=Spalled", output);
       var units = DataStore.Table("ServiceInspectionSampleUnit").Where(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4).ToList();
       Assert.Equal(new[] { "SU1", "SU2" }, units.Select(r => Converter.CastToString(DataStore.Get(r, "SampleUnitNumber"))));
@@ -219,25 +224,12 @@ namespace Welririx.AssetManagement.Tests
     [Fact]
     public void SampleUnitsAreAddedFromTheUpdateWindowsTab()
     {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
-        "set condInspTree RootNode",
-        "call GetNodeInformation",
-        "call OnAddInspectionType",
-        "set inspType SEGMENT",
-        "set ddbObservations SampleUnits",
-        "call SaveInspType",
-        "close",
-        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 9",
-        "set ServiceTree 801",
-        "call Next0Button",
-        "set ebInitiated 2026-11-02",
-        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=FT gcLength=120 gcWidth=8",
+      string output = HostRun.Script(SegmentInspection.Concat(new[] {
         "call Next1Button",
         "call OnFinishButton",
         "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
         "call SwapRule_SampleUnits@tpInspViewer ctl02",
-        "add gdSampleUnit gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8");
+        "add gdSampleUnit gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8" }).ToArray());
       Assert.Contains("[1] key=3 gcKey=3 gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8 gcUnits=FT gcArea=400", output);
       Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4));
     }
