@@ -233,5 +233,14 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=3 gcKey=3 gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8 gcUnits=FT gcArea=400", output);
       Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4));
     }
+
+    [Fact]
+    public void CostingNewSchedulesListsTheInspectionsSchedules()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.INSPCostsAddApplet 300 true");
+      Assert.Contains("window /AssetManagementApplet/INSPCostNewSchedules.aspx", output);
+      Assert.Contains("gcUsageType=Employee", output);
+      Assert.Contains("gcScheduleKey=300", output);
+    }
   }
 }
