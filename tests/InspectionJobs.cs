@@ -242,5 +242,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gcUsageType=Employee", output);
       Assert.Contains("gcScheduleKey=300", output);
     }
+
+    [Fact]
+    public void ASafetyMessageIsAddedToAnInspectionType()
+    {
+      HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree SafetyMessage_800",
+        "call GetNodeInformation",
+        "add InspectionDetailContainer_gdSafetyMessage gcComments=Cones gcExpireDate=2030-01-01");
+      StoreRow message = DataStore.Table("InspectionSafetyMessage").Single();
+      Assert.Equal(new object[] { 10, "800", "Cones" }, new[] { Converter.CastToInt(DataStore.Get(message, "AssetType")), DataStore.Get(message, "InspectionType"), DataStore.Get(message, "Message") });
+    }
   }
 }
