@@ -62,5 +62,12 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[16_145_1_Root \"Maple lift station \" [Pump_16_145_1_Root_Root_145 \"Pump\" [17_146_2_Root \"Maple pump north \"]]]", output);
       Assert.EndsWith("[Pump_1_Assets_0_Root_Root \"Pump\" [17_147_1_Root \"Maple pump south, retired \"]]", output.Trim());
     }
+    [Fact]
+    public void NetworkBrowserHidesGroupActionsForTheWaterFamily()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.AssetNetworkBrowserApplet 251");
+      Assert.Contains("action button btnAction shown, command ActionGPUpstream hidden", output);
+      Assert.Contains("action button btnAction shown, command ActionGIDwnstream hidden", output);
+    }
   }
 }
