@@ -47,5 +47,36 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.MeterProblemCodePopUpApplet Water");
       Assert.EndsWith("value sGrid = 1 row(s)\n  [0] key=PC1 Code=PC1 Description=Meter box flooded", output.Replace("\r", "").Trim());
     }
+  
+
+    [Fact]
+    public void CalculatorRunsOverRecordsWithAndWithoutUnitTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LOSCalculatorApplet 503",
+        "call CalculateLOSGoalAll",
+        "close",
+        "call CalculateBudgetAll");
+      Assert.DoesNotContain("Exception", output);
+      // P-506: 3 - 90 days x 1 a year = 2.75, below the goal of 6; P-507: 8 - 59 / 365 = 7.84
+      Assert.Contains("[0] key=503 gcLOSAssetKey=503 gcAssetType=Pump gcUnitType= gcAssetGroup=MAPLE-PUMPS gcLOSGoal=6 gcRequiredBudget=800 gcBudgetedAmount=2000 gcBudgetDifference=1200 gcNumAssetsEffected=1", output);
+      Assert.Contains("gcUnitType= gcAssetGroup=MAPLE-PUMPS gcBudgetedAmount=2000 gcLOSGoal=6 gcExpectedLOS=10 gcCurrentLOS=5.29", output);
+      Assert.Contains("gcUnitType=HP50 gcAssetGroup=MAPLE-PUMPS gcBudgetedAmount=500 gcLOSGoal=6 gcExpectedLOS=10 gcCurrentLOS=2.75", output);
+    }
+
+    [Fact]
+    public void EffectedAssetsAndGraphOfAResult()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LOSCalculatorApplet 503",
+        "call CalculateLOSGoalAll",
+        "select gdResults 1",
+        "call ViewEffectedAssets",
+        "close",
+        "call GraphLOS");
+      Assert.Contains("[0] key=506 gcAssetKey=506 gcAssetID=P-506", output);
+      Assert.Contains("value cPresent = Level of service on", output);
+      Assert.Contains("[0 - 1: 0; 1 - 2: 0; 2 - 3: 1; 3 - 4: 0;", output);
+    }
   }
 }

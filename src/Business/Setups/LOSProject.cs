@@ -161,7 +161,7 @@ namespace Welririx.Planning
 
     public string UnitType
     {
-      get { return Get<string>("UnitType"); }
+      get { return Get<string>("UnitType") ?? ""; }
       set { SetValue("UnitType", value); }
     }
 

@@ -8,9 +8,15 @@ using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-  public partial class ChartControl : WebControl
+  public partial class ChartControl : ValueWebControl
   {
     public Charts.Chart Chart { get; set; }
+    /// <summary>What the chart is drawn from, as text; the chart is not typed into.</summary>
+    public override object Value
+    {
+      get { return Chart == null ? null : Chart.ToString(); }
+      set { }
+    }
     public int PixelWidth { get; set; }
     public int PixelHeight { get; set; }
   }
@@ -86,6 +92,16 @@ namespace Welririx.UI.Web.Controls.Charts
 
     public BarChart() { Items = new List<BarChartItem>(); }
     public List<BarChartItem> Items { get; private set; }
+
+    /// <summary>The title, then each item's value under each x label.</summary>
+    public override string ToString()
+    {
+      var parts = new List<string>();
+      foreach (BarChartItem item in Items)
+        for (int i = 0; i < item.Values.Count; i++)
+          parts.Add((i < XLabels.Count ? XLabels[i] : item.Name) + ": " + item.Values[i].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
+    }
   }
 
   public partial class PieChart : Chart
