@@ -37,6 +37,22 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void ReaderCodePopupListsAndDeletesTheCodesOfItsKind()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Sewer",
+        "delete sGrid 1",
+        "call OnDeleteMeterReaderCode",
+        "close",
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Sewer",
+        "open Welririx.AssetManagement.ManageSTMTReadingApplet 404 0",
+        "call OnOpenMeterReaderCode");
+      Assert.Contains("[1] key=SV Code=SV Description=Sewer survey crew", output);
+      Assert.Contains("value sGrid = 1 row(s)\n  [0] key=RC1 Code=RC1 Description=Route reader", output.Replace("\r", ""));
+      Assert.EndsWith("[0] key=ST Code=ST Description=Storm crew\n  [1] key=SP Code=SP Description=Spare storm reader", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
     public void ProblemCodeIsDeletedFromItsPopup()
     {
       string output = HostRun.Script(

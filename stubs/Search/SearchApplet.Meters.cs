@@ -1,7 +1,9 @@
 // Stand-in for the platform's lookup applet (Welririx.Search): the hook for a result grid column
 // whose common id the search cannot map (by default such a column adds nothing to the query); the
-// view of a lookup that names none of its own: the one named after its class.
+// view of a lookup that names none of its own: the one named after its class, in the folder of
+// the kind it was opened for (its "AppletType" state: Water, Sewer, Storm) when there is one.
 using System.Collections;
+using System.IO;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.UI.Web.Controls;
@@ -12,7 +14,12 @@ namespace Welririx.Search
   {
     protected override string PageUrl
     {
-      get { return PagePath + "/" + GetType().Name + ".aspx"; }
+      get
+      {
+        string kind = Converter.CastToString(GetStateValue("AppletType"));
+        string own = PagePath + "/" + kind + "/" + GetType().Name + ".aspx";
+        return kind.Length > 0 && File.Exists(ViewLoader.FileOf(own)) ? own : PagePath + "/" + GetType().Name + ".aspx";
+      }
     }
 
     protected virtual Result ValidateUnknownGridColumn(GridColumn column, ArrayList componentCollection, SqlBuilder builder)
