@@ -1,0 +1,63 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  /// <summary>Performance indicators and condition indexes (J3), segment definitions and event names (J15), through the host.</summary>
+  public class IndicatorsSegments
+  {
+    [Fact]
+    public void ViewerListsTheIndicatorAddedFromIt()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 2",
+        "call Rule_swpPerfIndicators@tpPerfInds tpPerfInds",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebUOM GPM",
+        "set ebLowValue 10",
+        "set ebHighValue 50",
+        "set ebActivity \"\"",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds");
+      Assert.Contains("tab tpPerfInds /AssetManagementApplet/../AssetManagementApplet/InfoViewer_PerfInds.ascx", output);
+      Assert.EndsWith("[0] key=2 gcCode=FLOW gcUOM=GPM gcLowest=10 gcHighest=50", output.Trim());
+    }
+
+    [Fact]
+    public void ReadingAddedToTheHistoryAndChangedIsStored()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 3",
+        "set ebIndicator FLOW",
+        "set ebLowValue 15",
+        "set ebHighValue 65",
+        "set ebUOM GPM",
+        "set ebActivity \"\"",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2",
+        "add gPerformanceHistory gcPerfKey=2 gcReadDate=2026-03-03 gcValue=72",
+        "change gPerformanceHistory 0 gcValue=60",
+        "close",
+        "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
+      Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
+    }
+
+    [Fact]
+    public void SegmentDefinitionWithARoadwayCriterionIsStored()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "set EBName ROAD-SEG",
+        "call OnAssetTypeAdd",
+        "set ddbAssetType 100",
+        "call OnAssetTypeChanged",
+        "set ddbRWType Element",
+        "set ebFeature CURB",
+        "call OnSaveAssetType",
+        "call OnSaveSegmentDefn",
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 502");
+      Assert.EndsWith("[0] key=503 gcAssetType=Roadway gcUnitType= gcFeatureType=Element gcFeature=CURB gcDefnCriteriaKey=503", output.Trim());
+    }
+  }
+}
