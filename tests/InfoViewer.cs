@@ -15,5 +15,84 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebFromDate = " + DateTime.Today.ToString("yyyy-MM-dd"), output);
       Assert.Contains("value ebLoggedBy = host", output);
     }
+
+    [Fact]
+    public void DuplicateStoresACopyUnderTheNewId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 6",
+        "call OnDuplicateAsset",
+        "set ebID HY-6C",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.AssetViewerApplet 602");
+      Assert.Contains("window /AssetManagementApplet/../AssetManagementApplet/AssetAddPage.aspx\nvalue ebID = \nvalue ebUnitDesc = Hydrant at Pine and 2nd", output.Replace("\r", ""));
+      Assert.Contains("> open Welririx.AssetManagement.AssetViewerApplet 602\nresult: Information\nwindow /AssetManagementApplet/AssetViewer.aspx\nvalue ebAssetID = HY-6C\nvalue ebAssetDesc = Hydrant at Pine and 2nd\n", output.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void AssociatedAssetsTabListsAddsAndRemovesByTheTypesKeyProperty()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 93",
+        "call Rule_swpAssocAssets@TPViewer tpAssocAssets",
+        "call OnAssocAssetsAdd",
+        "set ddbAssetStatus All",
+        "call PerformSearch",
+        "select gAssetPopup 1",
+        "call Rule_SelectInGrid",
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
+        "call Rule_swpAssocAssets@TPViewer tpAssocAssets");
+      Assert.Contains("gAssocAssets = 1 row(s)\n  [0] key=94 gcAssetType=Level Gauge gcFromType= gcFromID=LG-94", output.Replace("\r", ""));
+      Assert.EndsWith("gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
+    public void LogTabListsAddsAndDeletesTheAssetsEntries()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call OnAssetLogsAdd",
+        "set ebLogTypeCode REPR",
+        "set HTMLComments1 \"Clamp fitted\"",
+        "call LogSaveRule",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
+        "delete gAssetLogs 0",
+        "call OnAssetLogsDelete",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog");
+      Assert.Contains("gAssetLogs = 1 row(s)\n  [0] key=201 gcAssetLogType=REPR gcAssetLogDesc=Repaired", output.Replace("\r", ""));
+      Assert.EndsWith("gAssetLogs = 0 row(s)", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
+    public void LifeHistoryOfAMainWithInspectionsIsBuiltAndAListClosesBackToIt()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 200",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "call OnLHDetailButtonClick AssetGroups",
+        "close");
+      Assert.Contains("tab tpLifeHistory /AssetManagementApplet/../AssetManagementApplet/InfoViewer_LifeHistory.ascx\ntext template AssetIndexes shown", output.Replace("\r", ""));
+      Assert.Contains("value LBL_AssetGroups = In 0 asset group(s)", output);
+      Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 60",
+        "set ebID RES-9",
+        "call OnAssocAssetsAdd",
+        "set ddbAssetStatus All",
+        "call PerformSearch",
+        "select gAssetPopup 1",
+        "call Rule_SelectInGrid",
+        "call OnPrevFromAddPage",
+        "call OnNextFromCreateAsset");
+      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", ""));
+    }
   }
 }

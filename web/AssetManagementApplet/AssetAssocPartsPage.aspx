@@ -1,4 +1,4 @@
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAssocPartsPage" %>
 <wx:EditBox id="ebPartNo" Command="OpenPartPopup" runat="server" />
 <wx:Grid id="gAssocPrt" Bind="AssocPartAsset.AssociatedParts" KeyField="AssocPartKey" runat="server">
   <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" Bind="Asset.AssetKey" runat="server" />

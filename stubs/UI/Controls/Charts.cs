@@ -1,9 +1,7 @@
 // Stand-in for the web platform's chart control and charts (Welririx.UI.Web.Controls and
-// .Controls.Charts): the chart a page shows, with its items, zones and labels; the control's value
-// is the chart in words (title, zones, points), as the host prints it.
+// .Controls.Charts): the chart a page shows, with its items, zones and labels.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Drawing;
 using System.Globalization;
 using System.Web.UI.WebControls;
@@ -13,11 +11,10 @@ namespace Welririx.UI.Web.Controls
   public partial class ChartControl : ValueWebControl
   {
     public Charts.Chart Chart { get; set; }
-
-    /// <summary>The chart in words; nothing is posted back.</summary>
+    /// <summary>What the chart is drawn from, as text; the chart is not typed into.</summary>
     public override object Value
     {
-      get { return Chart == null ? "" : Chart.ToString(); }
+      get { return Chart == null ? null : Chart.ToString(); }
       set { }
     }
     public int PixelWidth { get; set; }
@@ -51,17 +48,6 @@ namespace Welririx.UI.Web.Controls.Charts
     }
 
     public string Title { get; set; }
-
-    /// <summary>The title, the zones ("Low from 40") and the chart's own values.</summary>
-    public override string ToString()
-    {
-      return Title + " [" + string.Join(", ", Zones.Where(z => z.Name.Length > 0).Select(z => z.Name + " from " + Num(z.Value))) + "] " + Values();
-    }
-
-    protected abstract string Values();
-
-    protected static string Num(double v) { return v.ToString(CultureInfo.InvariantCulture); }
-
     public string XLabel { get; set; }
     public string YLabel { get; set; }
     public List<Zone> Zones { get; private set; }
@@ -93,11 +79,15 @@ namespace Welririx.UI.Web.Controls.Charts
     public XLabelFormatType XLabelFormat { get; set; }
     public List<LineChartItem> Items { get; private set; }
 
-    /// <summary>The points as x:y, x a date when the labels are dates or months (x in ticks).</summary>
-    protected override string Values()
+    /// <summary>The title, then each point as x: y, x a date (from ticks) unless the labels are numbers.</summary>
+    public override string ToString()
     {
-      return string.Join(" ", Items.SelectMany(i => i.Points).Select(p => (XLabelFormat == XLabelFormatType.Number
-        ? Num(p[0]) : new DateTime((long) p[0]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ":" + Num(p[1])));
+      var parts = new List<string>();
+      foreach (LineChartItem item in Items)
+        foreach (double[] p in item.Points)
+          parts.Add((XLabelFormat == XLabelFormatType.Number ? p[0].ToString(CultureInfo.InvariantCulture)
+            : new DateTime((long) p[0]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ": " + p[1].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
     }
   }
 
@@ -114,10 +104,14 @@ namespace Welririx.UI.Web.Controls.Charts
     public BarChart() { Items = new List<BarChartItem>(); }
     public List<BarChartItem> Items { get; private set; }
 
-    /// <summary>The bars' values, after the first x label.</summary>
-    protected override string Values()
+    /// <summary>The title, then each item's value under each x label.</summary>
+    public override string ToString()
     {
-      return XLabels.FirstOrDefault() + " " + string.Join(" ", Items.SelectMany(i => i.Values).Select(Num));
+      var parts = new List<string>();
+      foreach (BarChartItem item in Items)
+        for (int i = 0; i < item.Values.Count; i++)
+          parts.Add((i < XLabels.Count ? XLabels[i] : item.Name) + ": " + item.Values[i].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
     }
   }
 
@@ -137,11 +131,5 @@ namespace Welririx.UI.Web.Controls.Charts
 
     public PieChart() { Items = new List<PieChartItem>(); }
     public List<PieChartItem> Items { get; private set; }
-
-    /// <summary>The slices as name:value.</summary>
-    protected override string Values()
-    {
-      return string.Join(" ", Items.Select(i => i.Name + ":" + Num(i.Value)));
-    }
   }
 }

@@ -14,6 +14,8 @@
   </wx:DropDownBox>
   <wx:CheckBox id="cbViewWO" runat="server" />
   <wx:SearchRange id="SRCompDate" runat="server" />
+  <wx:CheckBox id="cbViewCosts" runat="server" />
+  <wx:SearchRange id="SRCostDate" runat="server" />
   <wx:Button id="button1" Command="LoadTree" runat="server" />
 </wx:GroupBox>
 <wx:GroupBox id="GroupBox1" runat="server" />
