@@ -251,6 +251,8 @@ namespace Welririx.Core.Business
     protected Result Insert()
     {
       StoreRefs();
+      // A new record: the key set before names no record to read.
+      m_ByKey = false;
       if (GetValue("AddedDateTime") == null)
         SetValue("AddedDateTime", DateTime.Now);
       SetValue(m_KeyField, DataStore.NextKey(m_Table, m_KeyField));
