@@ -93,5 +93,26 @@ namespace Welririx.AssetManagement.Tests
         "show ebUnitType");
       Assert.EndsWith("ebUnitType = DI8", output.Trim());
     }
+
+    [Fact]
+    public void WizardIndicatorDeletedIsNotStoredWithTheAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "set ebID PS-900",
+        "call OnNextFromCreateAsset",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebActivity FLUSH",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "delete gPerfInds 0",
+        "call OnPerfIndsDel",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2");
+      Assert.Contains("closed /AssetManagementApplet/AssetCreateFinish.aspx", output);
+      Assert.EndsWith("> open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2\nresult: Warning 100: No data found.", output.Trim().Replace("\r", ""));
+    }
   }
 }
