@@ -256,5 +256,19 @@ namespace Welririx.AssetManagement.Tests
       StoreRow message = DataStore.Table("InspectionSafetyMessage").Single();
       Assert.Equal(new object[] { 10, "800", "Cones" }, new[] { Converter.CastToInt(DataStore.Get(message, "AssetType")), DataStore.Get(message, "InspectionType"), DataStore.Get(message, "Message") });
     }
+
+    [Fact]
+    public void AnObservationCodesNodeShowsItsDetail()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Observation_800",
+        "call ExpandTreeNode",
+        "set condInspTree 800_OBS",
+        "call GetNodeInformation");
+      Assert.Contains("value InspectionDetailContainer_ebObsCode = LEAK", output);
+    }
   }
 }

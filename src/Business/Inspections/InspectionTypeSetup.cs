@@ -22,6 +22,7 @@ namespace Welririx.AssetManagement
     protected override string m_APP_SERVINSPTYPENDXINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeIndexInfoApplet"; } }
     protected override string m_MON_SERVINSPTYPESEV { get { return "Welririx.AssetManagement.ObservationSeverityDegree"; } }
     protected override string m_APP_SERVINSPTYPESEVINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsSevInfoApplet"; } }
+    protected override string m_APP_SERVINSPTYPEOBSDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsDetailApplet"; } }
 
     protected override Result SetDefaultValues()
     {
@@ -50,6 +51,17 @@ namespace Welririx.AssetManagement
       Result result = base.SetDefaultValues();
       CompList.Add(m_MON_SERVINSPTYPE + "Collection", m_CL_SERVINSPTYPES);
       CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
+      return result;
+    }
+  }
+
+  /// <summary>The detail of one observation code of an inspection type.</summary>
+  public class ServiceInspectionTypeObsDetailApplet : AssetServiceInspTypeObsDetailApplet
+  {
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add("Welririx.AssetManagement.ObservationDefinition", m_CL_SERVINSPTYPEOBS);
       return result;
     }
   }
