@@ -270,5 +270,23 @@ namespace Welririx.AssetManagement.Tests
         "call GetNodeInformation");
       Assert.Contains("value InspectionDetailContainer_ebObsCode = LEAK", output);
     }
+
+    [Fact]
+    public void ADetailPageIsDefinedForAnInspectionTypeInTheTableCreationAndUpdateRead()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Details_800",
+        "call GetNodeInformation",
+        "call AddDetailPage",
+        "set ebClassName Welririx.AssetManagement.Water.WalkDetailApplet",
+        "set ebTitle Walk",
+        "set ebDisplayOrder 1",
+        "call SaveDetailPage");
+      Assert.Contains("[0] key=2 gcTitle=Walk gcClassName=Welririx.AssetManagement.Water.WalkDetailApplet gcDisplayOrder=1", output);
+      Assert.Equal(800, Converter.CastToInt(DataStore.Get(DataStore.Table("ServiceInspectionTypeDetail").Single(), "InspTypeKey")));
+    }
   }
 }

@@ -23,6 +23,7 @@ namespace Welririx.AssetManagement
     protected override string m_MON_SERVINSPTYPESEV { get { return "Welririx.AssetManagement.ObservationSeverityDegree"; } }
     protected override string m_APP_SERVINSPTYPESEVINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsSevInfoApplet"; } }
     protected override string m_APP_SERVINSPTYPEOBSDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsDetailApplet"; } }
+    protected override string m_APP_SERVINSPTYPEDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeDetailPageApplet"; } }
 
     protected override Result SetDefaultValues()
     {
@@ -51,6 +52,32 @@ namespace Welririx.AssetManagement
       Result result = base.SetDefaultValues();
       CompList.Add(m_MON_SERVINSPTYPE + "Collection", m_CL_SERVINSPTYPES);
       CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
+      return result;
+    }
+  }
+
+  /// <summary>The detail pages an inspection type shows on its inspections, in their order.</summary>
+  public class ServiceInspectionTypeDetailPageApplet : AssetServiceTypeDetailPageApplet
+  {
+    protected override string m_APP_CREATESERVDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionCreateTypeDetailApplet"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add("Welririx.AssetManagement.ServiceInspectionTypeDetailCollection", m_CL_SERVINSPTYPEDETAIL);
+      return result;
+    }
+  }
+
+  /// <summary>Defines a detail page (its applet class, title, order and dates) of an inspection type.</summary>
+  public class ServiceInspectionCreateTypeDetailApplet : AssetCreateServiceTypeDetailApplet
+  {
+    protected override string m_MON_SERVINSPTYPEDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeDetail"; } }
+
+    protected override Result SetDefaultValues()
+    {
+      Result result = base.SetDefaultValues();
+      CompList.Add("Welririx.AssetManagement.ServiceInspDetail", m_CL_SERVINSPDETAIL);
       return result;
     }
   }

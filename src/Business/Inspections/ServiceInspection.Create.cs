@@ -459,17 +459,27 @@ namespace Welririx.AssetManagement
     public ServiceInspectionTypeDetail() : base("ServiceInspectionTypeDetail", "TypeDetailKey")
     {
       DataStore.RegisterReference("ServiceInspectionTypeDetail", "ServiceInspDetailKey", "ServiceInspDetail");
+      DataStore.RegisterReference("ServiceInspectionTypeDetail", "InspTypeKey", "InspectionType");
     }
 
-    public int InspTypeKey { get { return Get<int>("InspTypeKey"); } set { SetValue("InspTypeKey", value); } }
-    public ServiceInspDetail ServiceInspDetailKey { get { return Ref<ServiceInspDetail>("ServiceInspDetailKey"); } }
+    public int TypeDetailKey { get { return KeyValue; } set { KeyValue = value; } }
+    public ServiceInspectionType InspTypeKey { get { return Ref<ServiceInspectionType>("InspTypeKey"); } }
+    public ServiceInspDetail ServiceInspDetailKey
+    {
+      get { return Ref<ServiceInspDetail>("ServiceInspDetailKey"); }
+      set { SetRef("ServiceInspDetailKey", value); }
+    }
   }
 
   public partial class ServiceInspectionTypeDetailCollection : DataComponentCollection<ServiceInspectionTypeDetail>
   {
+    /// <summary>The inspection type whose detail pages Load reads.</summary>
+    public int InspTypeKey { get; set; }
+
     public override Result Load()
     {
-      return LoadWhere(row => true);
+      int type = InspTypeKey;
+      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "InspTypeKey")) == type);
     }
   }
 
@@ -480,11 +490,12 @@ namespace Welririx.AssetManagement
     {
     }
 
-    public string ClassName { get { return Get<string>("ClassName") ?? ""; } }
-    public string Title { get { return Get<string>("Title"); } }
-    public int DisplayOrder { get { return Get<int>("DisplayOrder"); } }
-    public DateTime EffectiveDate { get { return Get<DateTime>("EffectiveDate"); } }
-    public DateTime ExpireDate { get { return Get<DateTime>("ExpireDate"); } }
+    public int ServiceInspDetailKey { get { return KeyValue; } set { KeyValue = value; } }
+    public string ClassName { get { return Get<string>("ClassName") ?? ""; } set { SetValue("ClassName", value); } }
+    public string Title { get { return Get<string>("Title"); } set { SetValue("Title", value); } }
+    public int DisplayOrder { get { return Get<int>("DisplayOrder"); } set { SetValue("DisplayOrder", value); } }
+    public DateTime EffectiveDate { get { return Get<DateTime>("EffectiveDate"); } set { SetValue("EffectiveDate", value); } }
+    public DateTime ExpireDate { get { return Get<DateTime>("ExpireDate"); } set { SetValue("ExpireDate", value); } }
     public EventHandlerComponent AddOnConditionFormula { get { return Ref<EventHandlerComponent>("AddOnConditionFormula"); } }
   }
 }
