@@ -288,5 +288,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=2 gcTitle=Walk gcClassName=Welririx.AssetManagement.Water.WalkDetailApplet gcDisplayOrder=1", output);
       Assert.Equal(800, Converter.CastToInt(DataStore.Get(DataStore.Table("ServiceInspectionTypeDetail").Single(), "InspTypeKey")));
     }
+
+    [Fact]
+    public void AfterACostTheWindowShowsTheEndItWasChargedTo()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType LaborJobClass",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_editboxJobClassification CREW",
+        "set UserControlContainer1_editboxHoursWorked 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-06-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_editboxJobClassification TECH",
+        "set UserControlContainer1_editboxChargeFrom 2026-06-03",
+        "call RuleAddResource");
+      // The end defaulted to the start stays in the window, so a later start needs a later end.
+      Assert.Contains("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
+      Assert.Contains("result: Error 3: The charge end is before the charge start.", output.Substring(output.LastIndexOf("> call RuleAddResource")));
+    }
   }
 }
