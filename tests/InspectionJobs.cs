@@ -127,7 +127,9 @@ namespace Welririx.AssetManagement.Tests
         "add gdSampleUnit gcSampleUnitNumber=SU2 gcSampleDescription=Second gcUnits=FT gcLength=80 gcWidth=8",
         "call Next1Button",
         "call NewItemOnGrid",
-        "set ebSampleUnit SU2",
+        "call GetSampleUnits",
+        "select sGrid 1",
+        "call SelectRecord",
         "set ebComments Spalled",
         "call OnSaveServiceInspObsAndClose",
         "call OnFinishButton" }).ToArray());

@@ -48,6 +48,9 @@ namespace Welririx.Search
     protected override Result InitialLoad()
     {
       Result result = base.InitialLoad();
+      // Rows the caller handed in as a table are what the grid shows.
+      if (result.IsSuccess && DataSource is DataTable && SearchGrid != null)
+        result += SearchGrid.State.AddData((DataTable) DataSource);
       if (result.IsSuccess && m_InitialSearch)
       {
         // The criteria the opener left in the session narrow the first search only.

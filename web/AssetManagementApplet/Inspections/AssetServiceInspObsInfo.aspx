@@ -8,5 +8,6 @@
 <wx:EditBox id="ebPositionTo" Bind="ServiceInspObservation.PositionTo" runat="server" />
 <wx:Button id="btnPositionTo" Command="GetObsPositionTo" runat="server" />
 <wx:EditBox id="ebSampleUnit" Bind="ServiceInspObservation.SampleUnit.SampleUnitNumber" runat="server" />
+<wx:Button id="btnSampleUnit" Command="GetSampleUnits" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInspObservation.Comments" runat="server" />
 <wx:Button id="savebutton" Command="OnSaveServiceInspObsAndClose" runat="server" />
