@@ -10,4 +10,5 @@
 <wx:EditBox id="ebSampleUnit" Bind="ServiceInspObservation.SampleUnit.SampleUnitNumber" runat="server" />
 <wx:Button id="btnSampleUnit" Command="GetSampleUnits" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInspObservation.Comments" runat="server" />
-<wx:Button id="savebutton" Command="OnSaveServiceInspObsAndClose" runat="server" />
+<wx:Button id="savebutton" Command="OnSaveServiceInspObs" runat="server" />
+<wx:Button id="saveCloseButton" Command="OnSaveServiceInspObsAndClose" runat="server" />
