@@ -90,5 +90,32 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("message box: Work order 604 created.", output);
       Assert.EndsWith("ebActivity = INSPECT", output.Trim());
     }
+
+    [Fact]
+    public void CrmAndWorkManagementLookupsOfUsageReadingsListTheirRecords()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
+        "call PopupServiceRequest@uccReadingsGrid_gUsage",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call PopupWorkOrder@uccReadingsGrid_gUsage");
+      Assert.Contains("modal window /CRM/SRLookup.aspx", output);
+      Assert.Contains("[1] key=201 ServiceRequestNumber=201 Asset=WM-100 Initiated=2026-03-02", output);
+      Assert.Contains("closed /CRM/SRLookup.aspx", output);
+      Assert.Contains("[3] key=603 WorkOrderNumber=603 Asset=P-601 Initiated=2026-02-01", output);
+    }
+
+    [Fact]
+    public void EventMaintenanceFormulaPopupFillsTheUsageTasksFormula()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
+        "call OnAddFormula",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 1 row(s)\n  [0] key=4 HandlerDisplayName=Hours per month HandlerKey=4", output);
+      Assert.Contains("value uccTask_ebformulaName = Hours per month", output);
+    }
   }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Work Management module's popups (Welririx.WorkManagement): the activity
-// popup, which hands back the chosen activity's code, and the standard work order popup, which
+// popup, which hands back the chosen activity's code, the standard work order popup, which
 // lists the standard work orders of the activity it is handed and hands back the chosen one's
-// key and name.
+// key and name, and the work order and group project lookups, which start from the number handed
+// in and hand back their grid state keyed by the chosen number.
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Data;
@@ -46,5 +47,21 @@ namespace Welririx.WorkManagement
     }
 
     public override Result SelectRecord() { return HandBack("StandardWorkOrderKey", "Name"); }
+  }
+
+  public partial class WorkOrderLookupApplet : PopupSearchApplet
+  {
+    public Result InitView(bool modal, bool initialSearch, int workOrderNumber, bool multiSelect)
+    {
+      return OpenPopup("/WorkManagement/WorkOrderLookup.aspx", "ebWorkOrderNumber", workOrderNumber > 1 ? (object) workOrderNumber : null);
+    }
+  }
+
+  public partial class GroupProjectLookupApplet : PopupSearchApplet
+  {
+    public Result InitView(bool modal, bool initialSearch, int groupProjectKey, bool multiSelect)
+    {
+      return OpenPopup("/WorkManagement/GroupProjectLookup.aspx", "ebGroupProject", groupProjectKey > 1 ? (object) groupProjectKey : null);
+    }
   }
 }
