@@ -35,5 +35,68 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
     }
+
+    [Fact]
+    public void TireAddedFromTheViewerIsListed()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 25",
+        "call OnTiresAdd",
+        "set ebPosition LR",
+        "set ebInstUsage 100",
+        "call OnSaveTires");
+      Assert.EndsWith("[0] key=2 gcPosition=LR gcTireType= gcSize= gcInstalled= gcOdometer=100", output.Trim());
+    }
+
+    [Fact]
+    public void RecordsAddedInTheCreateWizardAreStoredWithTheAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 20",
+        "set ebID SL-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 3",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "call OnTiresAdd",
+        "set ebPosition RR",
+        "call OnSaveTires",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.AssetContactsApplet 602",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 602");
+      Assert.Contains("[0] key=2 Contact=3 Capacity=OWNER", output);
+      Assert.EndsWith("[0] key=2 gcPosition=RR gcTireType= gcSize= gcInstalled= gcOdometer=0", output.Trim());
+    }
+
+    [Fact]
+    public void AssociatedPartAddedIsListed()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "add gAssocPrt gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.EndsWith("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim());
+    }
+
+    [Fact]
+    public void PumpScheduleUpdatedFromItsListIsSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMaintenanceScheduleApplet 600 17 true",
+        "call OnScheduleAdd",
+        "set ebActivity FLUSH",
+        "set ebInterval 10",
+        "set ebScheduledDate 2027-05-01",
+        "call OnSave",
+        "call OnScheduleUpd 402",
+        "set ebInterval 20",
+        "call DefaultUpdateRule",
+        "close");
+      Assert.EndsWith("[0] key=402 gcActivity=FLUSH gcScheduledDate=2027-05-21 gcInterval=20 gcIntervalUOM=D gcUsageInterval=0", output.Trim());
+    }
   }
 }

@@ -159,7 +159,11 @@ namespace Welririx.UI.Web
       Result result;
       try
       {
-        if (target != null) target.DoRetrieveStateSettings();
+        if (target != null)
+        {
+          NewRequest(target);
+          target.DoRetrieveStateSettings();
+        }
         result = body();
         if (target != null && !target.IsClosed) target.DoSaveStateSettings(false);
         result += LoadPages();
@@ -167,10 +171,6 @@ namespace Welririx.UI.Web
         // The panes show their components' values again, as a page renders after a postback.
         foreach (VisualApplet pane in m_Applets.Where(a => !a.IsClosed && a.ContainerId != null && a.Parent.Page != null && a.Page == a.Parent.Page))
           RenderContained(pane);
-      }
-      catch (TargetInvocationException e)
-      {
-        result = Failed(e.InnerException ?? e);
       }
       catch (Exception e)
       {
@@ -191,8 +191,17 @@ namespace Welririx.UI.Web
 
     Result Failed(Exception e)
     {
+      e = Cause(e);
       Send("error box: " + e.GetType().Name + ": " + e.Message);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
+    }
+
+    /// <summary>The exception a method called by reflection threw, however deep the calls that wrap it.</summary>
+    internal static Exception Cause(Exception e)
+    {
+      while (e is TargetInvocationException && e.InnerException != null)
+        e = e.InnerException;
+      return e;
     }
 
     internal Result Start(string className, VisualApplet parent, EventDelegate callback, object[] args, string containerId = null, string bind = null)
@@ -242,7 +251,26 @@ namespace Welririx.UI.Web
       Result result = Result.Success;
       foreach (VisualApplet a in m_Applets.Where(a => !a.IsClosed && a.ViewUrl != null && a.Page == null).ToList())
       {
-        Page page = ViewLoader.Load(a.ViewUrl);
+        Page page;
+        try
+        {
+          page = ViewLoader.Load(a.ViewUrl);
+        }
+        catch (Exception e)
+        {
+          // The window did not open, so it does not stay on top: a popup uncovers the applet's
+          // page, another applet's window is gone.
+          result += Failed(e);
+          if (a.CoveredWindows.Count == 0)
+            a.IsClosed = true;
+          else
+          {
+            a.ViewUrl = a.CoveredWindows[a.CoveredWindows.Count - 1].Key;
+            a.Page = a.CoveredWindows[a.CoveredWindows.Count - 1].Value;
+            a.CoveredWindows.RemoveAt(a.CoveredWindows.Count - 1);
+          }
+          continue;
+        }
         page.CurrentUser = Context.CurrentUser;
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
         {
@@ -254,6 +282,7 @@ namespace Welririx.UI.Web
         a.VContext.Page = page;
         a.DoRetrieveStateSettings();
         result += a.DoInitialLoad();
+        a.FillLists();
         result += StartAssetControls(a);
         foreach (Controls.Grid g in page.ValueControls().OfType<Controls.Grid>())
           result += g.State.Refresh(true);
@@ -394,19 +423,41 @@ namespace Welririx.UI.Web
       return applet == null ? null : applet.FindControl(id);
     }
 
-    /// <summary>Calls a public method by name, choosing the overload that takes the arguments.</summary>
+    /// <summary>
+    /// Calls a public method by name, choosing the overload whose parameters fit the arguments'
+    /// types best, as the compiler would: a parameter of the argument's own type before one of type
+    /// object, and that before one the argument converts to.
+    /// </summary>
     internal static Result Invoke(VisualApplet applet, string name, object[] args)
     {
+      MethodInfo best = null;
+      object[] bestCall = null;
+      int bestRank = -1;
       foreach (MethodInfo m in applet.GetType().GetMethods().Where(m => m.Name == name).OrderByDescending(m => m.DeclaringType == applet.GetType()))
       {
         object[] call;
-        if (Fit(m.GetParameters(), args, out call))
+        if (Fit(m.GetParameters(), args, out call) && Rank(m.GetParameters(), args) > bestRank)
         {
-          object r = m.Invoke(applet, call);
-          return r as Result ?? Result.Success;
+          best = m;
+          bestCall = call;
+          bestRank = Rank(m.GetParameters(), args);
         }
       }
+      if (best != null)
+        return best.Invoke(applet, bestCall) as Result ?? Result.Success;
       return new Result(applet, 1, ResultSeverity.Error, applet.GetType().Name + " has no method " + name + " for " + args.Length + " argument(s)");
+    }
+
+    static int Rank(ParameterInfo[] ps, object[] args)
+    {
+      int rank = 0;
+      for (int i = 0; i < ps.Length && i < args.Length; i++)
+      {
+        Type t = ps[i].ParameterType;
+        if (ps[i].IsDefined(typeof(ParamArrayAttribute), false)) break;
+        rank += t == typeof(object) ? 1 : args[i] != null && t.IsInstanceOfType(args[i]) ? 2 : 0;
+      }
+      return rank;
     }
 
     static bool Fit(ParameterInfo[] ps, object[] args, out object[] call)

@@ -193,6 +193,7 @@ namespace Welririx.UI.Web
         return result;
       tab.Controls.Clear();
       ViewLoader.LoadInto(tab, url, "");
+      BindGrids(tab);
       foreach (ValueControl c in Controls.Page.Walk(tab).OfType<ValueControl>().Where(c => c.ID != null))
         VContext.ControlValues[c.ID] = c.Value;
       Session.Send("tab " + tabId + " " + url);

@@ -134,15 +134,7 @@ namespace Welririx.UI.Web
     #region Components
     public IComponent NewComponent(string moniker) { return NewComponent(moniker, CurrentUser); }
 
-    public IComponent NewComponent(string moniker, IAccessUser user)
-    {
-      Type t = ViewLoader.FindType(moniker);
-      if (t == null)
-        throw new TypeLoadException("No component " + moniker);
-      var c = (IComponent) Activator.CreateInstance(t);
-      c.CurrentUser = user;
-      return c;
-    }
+    public IComponent NewComponent(string moniker, IAccessUser user) { return ServerApplication.NewComponent(moniker, user); }
 
     /// <summary>Sets a component property by its bind path, "ComponentId.Property[.Property]".</summary>
     public Result SetComponentProperty(string bind, object value)
@@ -214,7 +206,8 @@ namespace Welririx.UI.Web
 
     public Result OpenErrorBox(Exception e)
     {
-      Session.Send("error box: " + e.Message);
+      e = AppletSession.Cause(e);
+      Session.Send("error box: " + e.GetType().Name + ": " + e.Message);
       return new Result(this, 1, ResultSeverity.Error, e.Message);
     }
 
@@ -325,11 +318,7 @@ namespace Welririx.UI.Web
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
     {
-      foreach (System.Web.UI.Control child in c.Controls)
-      {
-        yield return child;
-        foreach (var d in Walk(child)) yield return d;
-      }
+      return Controls.Page.Walk(c);
     }
 
     /// <summary>Checks that each required control of the page has a value.</summary>

@@ -69,6 +69,20 @@ namespace Welririx.AssetManagement
       m_SampleUnits = null;
     }
 
+    /// <summary>Stores the inspection, then the sample units entered with it.</summary>
+    public override Result Add()
+    {
+      Result result = base.Add();
+      foreach (ServiceInspectionSampleUnit unit in m_SampleUnits ?? new ServiceInspectionSampleUnitCollection())
+      {
+        if (!result.IsSuccess)
+          break;
+        unit.InspectionKey.InspectionNumber = InspectionNumber;
+        result += unit.Add();
+      }
+      return result;
+    }
+
     /// <summary>
     /// A copy is a new inspection: its observations and sample units are the ones given to it,
     /// not the stored ones of the inspection it was copied from.
@@ -83,6 +97,8 @@ namespace Welririx.AssetManagement
 
     /// <summary>How the inspection's type records observations.</summary>
     public InspectionObservation ObservationSetting { get { return InspectionType.ObservationSetting; } }
+    /// <summary>Whether the inspection's type names a component on its observations.</summary>
+    public bool UsesComponents { get { return InspectionType.UsesComponents; } }
 
     public double AssetLength { get { return Get<double>("AssetLength"); } set { SetValue("AssetLength", value); } }
     public string AssetLengthUOM { get { return Get<string>("AssetLengthUOM"); } set { SetValue("AssetLengthUOM", value); } }
@@ -147,7 +163,7 @@ namespace Welririx.AssetManagement
     public override Result LoadByID()
     {
       string code = InspectionType;
-      int assetType = Converter.CastToInt(GetValue("AssetType"));
+      int assetType = ((IAssetType) AssetType).AssetType;
       StoreRow row = DataStore.Table(TableName).FirstOrDefault(r =>
         string.Equals(Converter.CastToString(DataStore.Get(r, "InspectionType")), code, StringComparison.OrdinalIgnoreCase) &&
         (assetType <= 1 || Converter.CastToInt(DataStore.Get(r, "AssetType")) == assetType));
@@ -221,7 +237,11 @@ namespace Welririx.AssetManagement
     }
 
     public int ObservationKey { get { return KeyValue; } set { KeyValue = value; } }
-    public ServiceInspection InspectionKey { get { return Ref<ServiceInspection>("InspectionKey"); } }
+    public ServiceInspection InspectionKey
+    {
+      get { return Ref<ServiceInspection>("InspectionKey"); }
+      set { SetRef("InspectionKey", value); }
+    }
 
     public ObservationDefinition ObservationDefinition
     {
@@ -264,6 +284,23 @@ namespace Welririx.AssetManagement
         SetRef("InspectionKey", source.InspectionKey);
       }
       return result;
+    }
+
+    /// <summary>Stores the observation; a severity given by its code is the one of that code of its definition.</summary>
+    public override Result Add()
+    {
+      return FindSeverity() + base.Add();
+    }
+
+    public override Result Update()
+    {
+      return FindSeverity() + base.Update();
+    }
+
+    Result FindSeverity()
+    {
+      ObservationSeverityDegree severity = ObservationSeverity;
+      return severity.ObservationSeverity.Length == 0 ? Result.Success : severity.LoadByID();
     }
   }
 
@@ -321,6 +358,21 @@ namespace Welririx.AssetManagement
       LoadFrom(row);
       return Result.Success;
     }
+
+    /// <summary>
+    /// Stores the definition; an empty code is refused, and a code its inspection type has already
+    /// with code 6011.
+    /// </summary>
+    public override Result Add()
+    {
+      if (ObservationCode.Trim().Length == 0)
+        return new Result(this, 1, ResultSeverity.Error, "The observation code is required.");
+      var other = new ObservationDefinition { CurrentUser = CurrentUser, ObservationCode = ObservationCode };
+      other.InspectionType.InspectionTypeKey = InspectionType.InspectionTypeKey;
+      if (!other.LoadByID().IsNoDataFound)
+        return new Result(this, ObservationSeverityDegree.DuplicateSeverityCode, ResultSeverity.Error, "The inspection type already has this observation code.");
+      return base.Add();
+    }
   }
 
   /// <summary>A severity degree of an observation code.</summary>
@@ -365,12 +417,17 @@ namespace Welririx.AssetManagement
   /// <summary>A sample unit (a surveyed stretch) of a service inspection, with its length, width and area.</summary>
   public partial class ServiceInspectionSampleUnit : DataComponent
   {
-    public ServiceInspectionSampleUnit() : base("ServiceInspectionSampleUnit", "SampleUnitKey")
+    public ServiceInspectionSampleUnit() : base("ServiceInspectionSampleUnit", "InspectionSampleUnitKey")
     {
     }
 
-    public int SampleUnitKey { get { return KeyValue; } set { KeyValue = value; } }
-    public ServiceInspection InspectionKey { get { return Ref<ServiceInspection>("InspectionKey"); } }
+    public int InspectionSampleUnitKey { get { return KeyValue; } set { KeyValue = value; } }
+
+    public ServiceInspection InspectionKey
+    {
+      get { return Ref<ServiceInspection>("InspectionKey"); }
+      set { SetRef("InspectionKey", value); }
+    }
     public string SampleUnitNumber { get { return Get<string>("SampleUnitNumber") ?? ""; } set { SetValue("SampleUnitNumber", value); } }
     public string SampleDescription { get { return Get<string>("SampleDescription") ?? ""; } set { SetValue("SampleDescription", value); } }
     public string Units { get { return Get<string>("Units") ?? "FT"; } set { SetValue("Units", value); } }
@@ -393,11 +450,15 @@ namespace Welririx.AssetManagement
     }
   }
 
-  /// <summary>A detail page an inspection type shows on its inspections (a link to the page).</summary>
+  /// <summary>
+  /// A detail page an inspection type (InspTypeKey) shows on its inspections, when creating and
+  /// updating them: a link to the page (ServiceInspDetailKey).
+  /// </summary>
   public partial class ServiceInspectionTypeDetail : DataComponent
   {
     public ServiceInspectionTypeDetail() : base("ServiceInspectionTypeDetail", "TypeDetailKey")
     {
+      DataStore.RegisterReference("ServiceInspectionTypeDetail", "ServiceInspDetailKey", "ServiceInspDetail");
     }
 
     public int InspTypeKey { get { return Get<int>("InspTypeKey"); } set { SetValue("InspTypeKey", value); } }
