@@ -89,5 +89,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("sGrid = 2 row(s)\n  [0] key=F1 FloorID=F1\n  [1] key=F2 FloorID=F2", output);
       Assert.Contains("closed /AssetManagementApplet/Building/BuildingFloorPopup.aspx", output);
     }
+
+    [Fact]
+    public void RoadwayFeatureTypePopupsFillTheSegmentCriterionsFeature()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "call OnAssetTypeAdd",
+        "set ddbAssetType 100",
+        "set ddbRWType Lane",
+        "call OnFeaturePopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set ddbRWType Marking",
+        "call OnFeaturePopup",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("[1] key=3 Code=TURN Description=Turn lane LaneKey=3", output);
+      Assert.Contains("value ebFeature = TURN", output);
+      Assert.Contains("value ebFeature = XWALK", output);
+    }
   }
 }
