@@ -112,6 +112,23 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void WaterMainScheduleIsViewedAndSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ddbResched",
+        "set CheckBox2 true",
+        "set ebInterval 6",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ebInterval");
+      Assert.Contains("ddbResched = SchedulerDate", output);
+      Assert.DoesNotContain("validation", output);
+      Assert.EndsWith("ebInterval = 6", output.Trim());
+    }
+
+    [Fact]
     public void VehicleScheduleShowsItsUsageUnitAndSavesByCompletionOnly()
     {
       string output = HostRun.Script(
