@@ -37,6 +37,13 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void EnergyMeterListsItsReadingsOnTheCompoundPage()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.WaterMeterReadingsApplet 52 true");
+      Assert.EndsWith("view uccReadingsGrid /AssetManagementApplet/CompoundWaterMeterReadingsPage.ascx\nvalue uccReadingsGrid_grdReading = 0 row(s)", output.Replace("\r", "").Trim());
+    }
+
+    [Fact]
     public void ReaderCodePopupListsAndDeletesTheCodesOfItsKind()
     {
       string output = HostRun.Script(
