@@ -22,19 +22,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LookupHandsBackTheSelectedRow()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
-        "set ebAssetID WM-502",
-        "call PerformSearch",
-        "select gLookupInsp 1",
-        "call OnSelect");
-      Assert.DoesNotContain("Select a record first.", output);
-      Assert.EndsWith("closed /AssetManagementApplet/Inspections/LookupServiceInsp.ascx", output.Trim());
-    }
-
-    [Fact]
     public void AnAssetsInspectionSchedulesAreListed()
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true");

@@ -18,3 +18,6 @@
   <wx:GridColumn id="ServiceInspection.Asset.ID" Moniker="ServiceInspection.Asset.ID" runat="server" />
   <wx:GridColumn id="ServiceInspection.CompletedDateTime" Moniker="ServiceInspection.CompletedDateTime" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="btnDelete" Command="OnDeleteInspections" runat="server" />
+<wx:Button id="btnBulkUpdate" Command="OnBulkUpdateInspections" runat="server" />
