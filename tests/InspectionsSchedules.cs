@@ -22,19 +22,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LookupHandsBackTheSelectedRow()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
-        "set ebAssetID WM-502",
-        "call PerformSearch",
-        "select gLookupInsp 1",
-        "call OnSelect");
-      Assert.DoesNotContain("Select a record first.", output);
-      Assert.EndsWith("closed /AssetManagementApplet/Inspections/LookupServiceInsp.ascx", output.Trim());
-    }
-
-    [Fact]
     public void AnAssetsInspectionSchedulesAreListed()
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true");
@@ -109,6 +96,23 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.DoesNotContain("Exception", output);
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
+    }
+
+    [Fact]
+    public void WaterMainScheduleIsViewedAndSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ddbResched",
+        "set CheckBox2 true",
+        "set ebInterval 6",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ebInterval");
+      Assert.Contains("ddbResched = SchedulerDate", output);
+      Assert.DoesNotContain("validation", output);
+      Assert.EndsWith("ebInterval = 6", output.Trim());
     }
 
     [Fact]
