@@ -83,6 +83,21 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void AssociatedPartDeletedIsGoneAfterTheSave()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "add gAssocPrt gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap",
+        "delete gAssocPrt 0",
+        "call OpenPartPopup@ebPartNo",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.Contains("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output);
+      Assert.EndsWith("value gAssocPrt = 0 row(s)", output.Trim());
+    }
+
+    [Fact]
     public void PumpScheduleUpdatedFromItsListIsSaved()
     {
       string output = HostRun.Script(

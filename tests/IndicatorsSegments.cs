@@ -24,6 +24,28 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void IndicatorDeletedInTheViewerIsGoneAfterTheSave()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 600",
+        "call Rule_swpPerfIndicators@tpPerfInds tpPerfInds",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebLowValue 2",
+        "set ebHighValue 30",
+        "set ebActivity FLUSH",
+        "call OnSavePerfInds",
+        "delete gPerfInds 0",
+        "call OnPerfIndsAdd",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 600",
+        "call Rule_swpPerfIndicators@tpPerfInds tpPerfInds");
+      Assert.Contains("[0] key=2 gcCode=FLOW gcUOM= gcLowest=2 gcHighest=30", output);
+      Assert.EndsWith("value gPerfInds = 0 row(s)", output.Trim());
+    }
+
+    [Fact]
     public void ReadingAddedToTheHistoryAndChangedIsStored()
     {
       string output = HostRun.Script(

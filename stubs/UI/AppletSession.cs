@@ -333,6 +333,7 @@ namespace Welririx.UI.Web
         result += applet.SetComponentProperty(c.Bind, c.Value);
         m_SetByApplet.Remove(c);
       }
+      result += PostDeletedRows();
       return result;
     }
 

@@ -1,5 +1,9 @@
 // Stand-in for the web platform's info viewer: its edit button and grid row deletion.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using Welririx.Core;
+using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
@@ -19,10 +23,28 @@ namespace Welririx.UI.Web
 
   public partial class VisualApplet
   {
-    /// <summary>The user deleted rows of a grid: they leave the collection the grid is bound to.</summary>
+    /// <summary>
+    /// The user deleted rows of a grid: the stored items of the collection the grid is bound to whose
+    /// keys were deleted are deleted, then the items leave the collection.
+    /// </summary>
     protected virtual Result DeleteGridRows(GridState grid)
     {
-      return HandleDeleteGridRowsEvent(grid);
+      Controls.Grid g = grid == null ? null : grid.Grid;
+      IEnumerable items = g == null || g.Source == null || string.IsNullOrEmpty(g.KeyField) ? null : g.Source();
+      var keys = grid == null ? new List<string>() : grid.DeletedKeys.Select(k => Converter.CastToString(k)).ToList();
+      Result result = Result.Success;
+      foreach (IComponent item in (items ?? new object[0]).OfType<IComponent>().Where(i => keys.Contains(Converter.CastToString(Binding.GetPath(i, g.KeyField)))).ToList())
+      {
+        result += item.BeginTransaction();
+        result += item.Delete();
+        result += result.IsSuccess ? item.CommitTransaction() : item.RollBackTransaction();
+        if (result.HasFailed)
+        {
+          grid.AcceptEdits();
+          return result + grid.Refresh(false);
+        }
+      }
+      return result + HandleDeleteGridRowsEvent(grid);
     }
   }
 }
