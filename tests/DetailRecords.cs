@@ -13,9 +13,12 @@ namespace Welririx.AssetManagement.Tests
         "call OnUsageAreaPopup@gcUsageArea",
         "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
         "set uccTask_ddAssetType 16",
-        "call OnUnitTypePopup");
+        "call OnUnitTypePopup@uccTask_ebUnitType",
+        "select sGrid 2",
+        "call SelectRecord");
       Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
-      Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
+      Assert.Contains("[2] key=GATE gcValue=GATE gcDescription=Gate", output);
+      Assert.Contains("value uccTask_ebUnitType = GATE", output);
     }
 
     [Fact]
