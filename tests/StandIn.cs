@@ -111,9 +111,13 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.CreateLOSProjectApplet",
         "call AssetTypePopup",
         "set ebDescription Fire",
-        "call PerformSearch");
+        "call PerformSearch",
+        "select gAssetType 0",
+        "call OnSelect",
+        "call UnitTypePopup");
       Assert.Contains("modal window /AssetManagementApplet/AssetTypePopupPage.ascx", types);
-      Assert.EndsWith("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types.Trim());
+      Assert.Contains("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types);
+      Assert.Contains("> call UnitTypePopup\nresult: Information\nmodal window /Search/GenericSearch.aspx", types.Replace("\r", ""));
     }
 
     [Fact]

@@ -238,8 +238,24 @@ namespace Welririx.UI.Web
 
     public object GetControlValue(string id)
     {
+      string column;
+      Controls.Grid grid = EditorGrid(id, out column);
+      if (grid != null)
+      {
+        GridState.GridCell cell = grid.State.FindRow(GridState.EditorRecordCode).Cells[column];
+        return cell == null ? null : cell.Value;
+      }
       var c = FindControl(id) as ValueControl;
       return c == null ? null : c.Value;
+    }
+
+    /// <summary>The grid of an id such as "gdAssets!gcAssetType", which names the cell of the column
+    /// after the "!" in the grid's editor row; null for other ids.</summary>
+    Controls.Grid EditorGrid(string id, out string column)
+    {
+      int bang = id == null ? -1 : id.IndexOf('!');
+      column = bang < 0 ? null : id.Substring(bang + 1);
+      return bang < 0 ? null : FindControl(id.Substring(0, bang)) as Controls.Grid;
     }
 
     /// <summary>The value of the first control whose id contains the text, as decorated ids do.</summary>
@@ -287,7 +303,12 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>Shows a value in a control of the view.</summary>
-    public Result SetControlValue(string id, object value) { return SetValue(FindControl(id) as ValueControl, id, value); }
+    public Result SetControlValue(string id, object value)
+    {
+      string column;
+      Controls.Grid grid = EditorGrid(id, out column);
+      return grid != null ? grid.State.SetCellData(GridState.EditorRecordCode, column, value) : SetValue(FindControl(id) as ValueControl, id, value);
+    }
     public Result SetControlValueContaining(string part, object value) { return SetValue(FindContaining(part), part, value); }
 
     Result SetValue(ValueControl c, string id, object value)
