@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
   public class StandIn
   {
     [Fact]
-    public void NewSearchReplacesRowsAndRowDeletedBeforeSaveLeavesGroup()
+    public void GridShowsEachReloadOnceAndRowDeletedBeforeSaveLeaves()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetGroupApplet",
@@ -25,6 +25,20 @@ namespace Welririx.AssetManagement.Tests
         + "  [0] key=1 gcComponentOrder=1 gcAssetID=P-512 gcAssetType=Pump gcDescription=Pump at Birch Road lift\n"
         + "  [1] key=3 gcComponentOrder=2 gcAssetID=P-514 gcAssetType=Pump gcDescription=Pump at Birch Road intake",
         output.Trim().Replace("\r", ""));
+      string logs = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 2",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
+        "call OnAssetLogsAdd",
+        "set ebLogTypeCode REPR",
+        "set ebFromDate 2026-05-09",
+        "set ebLoggedBy E200",
+        "call LogSaveRule",
+        "delete gAssetLogs 0",
+        "call OnAssetLogsDelete",
+        "show gAssetLogs");
+      Assert.Contains("value gAssetLogs = 2 row(s)", logs);
+      Assert.EndsWith("gAssetLogs = 1 row(s)\n  [0] key=201 gcAssetLogType=REPR gcAssetLogDesc=Repaired gcAssetLogDate=2026-05-09 gcToDate= gcLogBy=E200 gcComment=",
+        logs.Trim().Replace("\r", ""));
     }
 
     [Fact]

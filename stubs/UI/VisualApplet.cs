@@ -110,7 +110,11 @@ namespace Welririx.UI.Web
     /// <summary>The view the applet opens by default.</summary>
     protected virtual string PageUrl { get { return null; } }
 
-    internal Result DoRetrieveStateSettings() { return RetrieveStateSettings(); }
+    internal Result DoRetrieveStateSettings()
+    {
+      Controls.Grid.Request++;
+      return RetrieveStateSettings();
+    }
     internal void DoSaveStateSettings(bool final) { SaveStateSettings(final); }
     internal void DoCleanUpStateSettings() { CleanUpStateSettings(); }
     internal Result DoSetDefaultValues() { return SetDefaultValues(); }

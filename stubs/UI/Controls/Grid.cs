@@ -145,7 +145,22 @@ namespace Welririx.UI.Web.Controls
     public Result AddData(object data) { return State.AddData(data); }
     public Result AddData(object data, bool append) { return State.AddData(data, append); }
     public Result ClearData() { return State.ClearData(); }
-    public string AddRow(object key) { return State.AddRow(key); }
+    /// <summary>Counts the browser's requests; the page, and with it a grid, is built anew for each.</summary>
+    internal static int Request;
+    int m_RowsRequest;
+
+    /// <summary>Adds a row to the grid as the page is built: the first row added in a request
+    /// replaces the rows shown before.</summary>
+    public string AddRow(object key)
+    {
+      if (m_RowsRequest != Request)
+      {
+        State.Rows.Clear();
+        State.SelectedRows.Clear();
+        m_RowsRequest = Request;
+      }
+      return State.AddRow(key);
+    }
     public Result SetCellData(string rowCode, string columnId, object value) { return State.SetCellData(rowCode, columnId, value); }
     public Result SetRowForeground(string rowCode, Color color) { return State.SetRowForeground(rowCode, color); }
   }
