@@ -309,5 +309,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
       Assert.Contains("result: Error 3: The charge end is before the charge start.", output.Substring(output.LastIndexOf("> call RuleAddResource")));
     }
+
+    [Fact]
+    public void AVehicleAndAFleetUnitAreChargedByTheirIds()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Vehicle",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID TRK-1",
+        "set UserControlContainer1_editBoxQuantityUsed 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set DropDownBoxCostType FleetEquipment",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_FEQ_SearchEdit_ebID GEN-1",
+        "set UserControlContainer1_editBoxQuantityUsed 2",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource");
+      Assert.Contains("[0] key=2 gcUnit=TRK-1 gcType=PICKUP gcQuantityUsed=3", output);
+      Assert.Contains("[0] key=2 gcUnit=GEN-1 gcType=GENSET gcQuantityUsed=2", output);
+    }
   }
 }
