@@ -330,5 +330,22 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=2 gcUnit=TRK-1 gcType=PICKUP gcQuantityUsed=3", output);
       Assert.Contains("[0] key=2 gcUnit=GEN-1 gcType=GENSET gcQuantityUsed=2", output);
     }
+
+    [Fact]
+    public void AProfessionalServiceIsChargedToAKnownContractorOnly()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Professional",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_editboxContractor C-999",
+        "set UserControlContainer1_editboxUsage 2",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_editboxContractor C-360",
+        "call RuleAddResource");
+      Assert.Contains("validation editboxContractor: There is no contractor with this id.", output);
+      Assert.Contains("[0] key=2 gcContractor=C-360 gcUsage=2 gcChargeFrom=2026-03-02", output);
+    }
   }
 }
