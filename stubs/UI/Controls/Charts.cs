@@ -78,6 +78,17 @@ namespace Welririx.UI.Web.Controls.Charts
     public LineChart() { Items = new List<LineChartItem>(); }
     public XLabelFormatType XLabelFormat { get; set; }
     public List<LineChartItem> Items { get; private set; }
+
+    /// <summary>The title, then each point as x: y, x a date (from ticks) unless the labels are numbers.</summary>
+    public override string ToString()
+    {
+      var parts = new List<string>();
+      foreach (LineChartItem item in Items)
+        foreach (double[] p in item.Points)
+          parts.Add((XLabelFormat == XLabelFormatType.Number ? p[0].ToString(CultureInfo.InvariantCulture)
+            : new DateTime((long) p[0]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ": " + p[1].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
+    }
   }
 
   public partial class BarChart : Chart
