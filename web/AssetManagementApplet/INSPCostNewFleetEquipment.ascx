@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewFleetEquipment" %>
-<wx:EditBox id="AssetControl_FEQ_SearchEdit_ebID" Format="Text" runat="server" />
+<wx:EditBox id="AssetControl_FEQ_SearchEdit_ebID" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="ebFEQCurrentUsage" Format="Number" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="FleetEquipmentInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="FleetEquipmentInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />

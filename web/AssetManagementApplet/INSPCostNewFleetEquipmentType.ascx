@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewFleetEquipmentType" %>
-<wx:EditBox id="editBoxEquipmentType" Bind="FleetEquipmentInspectionCost.EquipmentType.Code" Format="Text" runat="server" />
+<wx:EditBox id="editBoxEquipmentType" Bind="FleetEquipmentInspectionCost.EquipmentType.Code" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="FleetEquipmentInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="FleetEquipmentInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />
 <wx:EditBox id="editBoxComments" Bind="FleetEquipmentInspectionCost.Comments" Format="Text" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewPlantEquipment" %>
-<wx:EditBox id="AssetControl_PEQ_SearchEdit_ebID" Format="Text" runat="server" />
+<wx:EditBox id="AssetControl_PEQ_SearchEdit_ebID" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="ebPEQCurrentUsage" Format="Number" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="PlantEquipmentInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="PlantEquipmentInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewPlantEquipmentType" %>
-<wx:EditBox id="editBoxEquipmentType" Bind="PlantEquipmentInspectionCost.EquipmentType.Code" Format="Text" runat="server" />
+<wx:EditBox id="editBoxEquipmentType" Bind="PlantEquipmentInspectionCost.EquipmentType.Code" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="PlantEquipmentInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="PlantEquipmentInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />
 <wx:EditBox id="editBoxComments" Bind="PlantEquipmentInspectionCost.Comments" Format="Text" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewVehicle" %>
-<wx:EditBox id="AssetControl_VEH_SearchEdit_ebID" Format="Text" runat="server" />
+<wx:EditBox id="AssetControl_VEH_SearchEdit_ebID" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="ebVEHCurrentUsage" Format="Number" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="VehicleInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="VehicleInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewVehicleType" %>
-<wx:EditBox id="editBoxVehicleType" Bind="VehicleInspectionCost.VehicleType.Code" Format="Text" runat="server" />
+<wx:EditBox id="editBoxVehicleType" Bind="VehicleInspectionCost.VehicleType.Code" Format="Text" Required="true" runat="server" />
 <wx:EditBox id="editBoxOperator" Bind="VehicleInspectionCost.Operator.EmployeeID" Format="Text" runat="server" />
 <wx:EditBox id="editBoxQuantityUsed" Bind="VehicleInspectionCost.QuantityUsed" Format="Number" Required="true" runat="server" />
 <wx:EditBox id="editBoxComments" Bind="VehicleInspectionCost.Comments" Format="Text" runat="server" />
