@@ -109,5 +109,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebFeature = TURN", output);
       Assert.Contains("value ebFeature = XWALK", output);
     }
+
+    [Fact]
+    public void AgencyUnitTypePopupFillsTheUsageTasksUnitType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
+        "set uccTask_ddAssetType 40",
+        "call OnUnitTypePopup",
+        "select sGrid 1",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 2 row(s)", output);
+      Assert.Contains("value uccTask_ebUnitType = BENCH-M", output);
+    }
   }
 }
