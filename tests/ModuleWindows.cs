@@ -122,5 +122,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("sGrid = 2 row(s)", output);
       Assert.Contains("value uccTask_ebUnitType = BENCH-M", output);
     }
+
+    [Fact]
+    public void GroupScheduleViewerShowsTheGroupsSchedule()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateGroupScheduledMaintenanceApplet 400",
+        "call OnOpenViewer",
+        "show ebInterval");
+      Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "window /AssetManagementApplet/ScheduledMaintenance/CreateGroupScheduledMaintenance.aspx").Count);
+      Assert.Contains("value AssetGroupBox = ELM-MAINS", output.Substring(output.LastIndexOf("> call OnOpenViewer")));
+      Assert.EndsWith("ebInterval = 3", output.Trim());
+    }
   }
 }
