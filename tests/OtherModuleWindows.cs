@@ -117,5 +117,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("sGrid = 1 row(s)\n  [0] key=4 HandlerDisplayName=Hours per month HandlerKey=4", output);
       Assert.Contains("value uccTask_ebformulaName = Hours per month", output);
     }
+
+    [Fact]
+    public void GisMapNamesTheMainsTheNetworkBrowserShows()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
+        "call OnExpandNodeRule 251",
+        "call OpenMapWindow MAP1");
+      Assert.Contains("window /GIS/MainMap.aspx\nvalue lblMap = MAP1\nvalue gDrawn = 3 row(s)", output);
+      Assert.Contains("ID=WM-253", output);
+    }
   }
 }
