@@ -85,6 +85,7 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date", output);
       Assert.DoesNotContain("ACTCODE=INSPECT", output);
+      Assert.DoesNotContain("error box", output);
     }
   
 
@@ -94,7 +95,7 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
         "call PerformSearch");
-      Assert.DoesNotContain("Exception", output);
+      Assert.DoesNotContain("error box", output);
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
     }
 

@@ -1,7 +1,7 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.LookupScheduledMaintenance" %>
 <wx:EditBox id="ebUSMKey" Moniker="UnitMaintenanceSchedule.UnitScheduleKey" runat="server" />
 <wx:EditBox id="ebActivity" Moniker="UnitMaintenanceSchedule.Activity.ActivityCode" runat="server" />
-<wx:AssetControl id="ACAsset" runat="server" />
+<wx:AssetControl id="ACAsset" Bind="UnitMaintenanceSchedule.Asset.AssetKey" Moniker="Welririx.AssetManagement.UnitMaintenanceSchedule" runat="server" />
 <wx:EditBox id="SearchEdit_ebUnitType" runat="server" />
 <wx:DropDownBox id="ddbScheduleStatus" runat="server">
   <wx:DropDownItem Text="" Value="" />
