@@ -40,6 +40,7 @@ namespace Welririx.AssetManagement.Tests
         "change gPerformanceHistory 0 gcValue=60",
         "close",
         "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
+      Assert.Contains("value LCHistPrefs = Performance history of Flow rate [March 2026: 60]", output);
       Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
     }
 
@@ -58,6 +59,39 @@ namespace Welririx.AssetManagement.Tests
         "call OnSaveSegmentDefn",
         "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 502");
       Assert.EndsWith("[0] key=503 gcAssetType=Roadway gcUnitType= gcFeatureType=Element gcFeature=CURB gcDefnCriteriaKey=503", output.Trim());
+    }
+
+    [Fact]
+    public void WizardIndicatorUpdatedKeepsItsActivity()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "set ebID PS-900",
+        "call OnNextFromCreateAsset",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebLowValue 5",
+        "set ebHighValue 50",
+        "set ebActivity FLUSH",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "call OnPerfIndsUpd FLOW",
+        "set ebHighValue 55",
+        "call OnSavePerfInds",
+        "call OnPerfIndsUpd FLOW",
+        "show ebActivity");
+      Assert.Contains("value ebHighValue = 55", output);
+      Assert.EndsWith("ebActivity = FLUSH", output.Trim());
+    }
+
+    [Fact]
+    public void CriterionUpdateWindowShowsItsUnitType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 500",
+        "call OnAssetTypeUpd 500",
+        "show ebUnitType");
+      Assert.EndsWith("ebUnitType = DI8", output.Trim());
     }
   }
 }

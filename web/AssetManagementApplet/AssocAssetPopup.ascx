@@ -1,4 +1,4 @@
-<%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
+<%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssocAssetPopup" %>
 <wx:AssetControl id="acAssocAsset" Bind="Asset.AssetKey" Moniker="Welririx.AssetManagement.Asset" runat="server">
   <wx:DropDownBox id="acAssocAsset_ddbAssetType" Moniker="Asset.AssetType.AssetType" runat="server" />
 </wx:AssetControl>
