@@ -37,7 +37,6 @@ namespace Welririx.AssetManagement.Tests
         "call OnInspectionSearch");
       Assert.EndsWith("[1] key=3 gcInspectionKey=3 gcInspectionType=VISUAL gcInspectionTypeInt=0 gcCompletedDate=", output.Trim());
     }
-  
 
     [Fact]
     public void GroupScheduleIsSavedAndOpensAgain()
@@ -87,7 +86,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("ACTCODE=INSPECT", output);
       Assert.DoesNotContain("error box", output);
     }
-  
 
     [Fact]
     public void LookupOpenedForAnAssetTypeSearches()

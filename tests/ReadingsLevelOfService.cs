@@ -70,7 +70,6 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.MeterProblemCodePopUpApplet Water");
       Assert.EndsWith("value sGrid = 1 row(s)\n  [0] key=PC1 Code=PC1 Description=Meter box flooded", output.Replace("\r", "").Trim());
     }
-  
 
     [Fact]
     public void CalculatorRunsOverRecordsWithAndWithoutUnitTypes()
