@@ -69,5 +69,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("action button btnAction shown, command ActionGPUpstream hidden", output);
       Assert.Contains("action button btnAction shown, command ActionGIDwnstream hidden", output);
     }
-  }
+  
+
+    [Fact]
+    public void GroupSaveButtonRefusesAnEmptyGroupIdAndSavesAFilledOne()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupApplet",
+        "call AssetLookupPopup",
+        "set _ctl0_uccSearchParams_SearchEdit_Description \"Pump at%\"",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0",
+        "call SelectRecord",
+        "call SaveAssetGroupRule",
+        "set ebAssetGroupID elm-pumps",
+        "call SaveAssetGroupRule");
+      string empty = output.Substring(0, output.LastIndexOf("> set ebAssetGroupID"));
+      Assert.Contains("validation ebAssetGroupID: A value is required.", empty);
+      Assert.DoesNotContain("CreateAssetGroupSaved", empty);
+      Assert.Contains("view /AssetManagementApplet/AssetGroup/CreateAssetGroupSaved.aspx", output);
+    }
+}
 }

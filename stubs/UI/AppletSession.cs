@@ -116,8 +116,21 @@ namespace Welririx.UI.Web
       return Event(applet, () =>
       {
         Result posted = Post(applet);
+        if (posted.IsSuccess && !PageControlsValid(applet, method, sourceId)) return posted;
         return posted.IsSuccess ? Invoke(applet, method, args) : posted;
       });
+    }
+
+    /// <summary>
+    /// A button that validates the page's controls checks the required ones before its command runs;
+    /// an empty one gets its validation message and the command does not run.
+    /// </summary>
+    static bool PageControlsValid(VisualApplet applet, string method, string sourceId)
+    {
+      if (applet.Page == null) return true;
+      Controls.Button button = Controls.Page.Walk(applet.Page).OfType<Controls.Button>()
+        .FirstOrDefault(b => sourceId != null ? b.ID == sourceId : b.Command == method || b.ClickRuleId == method);
+      return button == null || !button.ValidatesPageControls || applet.ValidatePageControls();
     }
 
     /// <summary>

@@ -13,4 +13,4 @@
   <wx:GridColumn id="gcFeature" runat="server" />
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
-<wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" runat="server" />
+<wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" ValidatesPageControls="false" runat="server" />

@@ -5,4 +5,4 @@
 <wx:EditBox id="ebLoggedBy" Bind="AssetLog.LogBy.EmployeeID" runat="server" />
 <wx:UserControlContainer id="uccLogEntryTabContainer" runat="server" />
 <wx:Button id="button1" Command="LogSaveRule" runat="server" />
-<wx:Button id="button2" Command="OnLogClose" runat="server" />
+<wx:Button id="button2" Command="OnLogClose" ValidatesPageControls="false" runat="server" />

@@ -6,4 +6,4 @@
 <wx:EditBox id="EBRemoved" Bind="LocationHistory.RemovedDate" runat="server" />
 <wx:HTMLComments id="HTMLComments1" Bind="LocationHistory.Comments" runat="server" />
 <wx:Button id="btnSave" Command="OnLocationHistoryClosed" runat="server" />
-<wx:Button id="btnCancel" Command="OnLocationHistoryCancel" runat="server" />
+<wx:Button id="btnCancel" Command="OnLocationHistoryCancel" ValidatesPageControls="false" runat="server" />

@@ -10,7 +10,7 @@
 <wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />
 <wx:EditBox id="ebBillableUsage" Bind="MeterReading.BillableUsage" runat="server" />
 <wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" runat="server" />
-<wx:Button id="btnReaderCode" Command="OnOpenMeterReaderCode" runat="server" />
+<wx:Button id="btnReaderCode" Command="OnOpenMeterReaderCode" ValidatesPageControls="false" runat="server" />
 <wx:EditBox id="ebFieldNotes" runat="server" />
 <wx:CheckBox id="cbIsCycle" runat="server" />
 <wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />

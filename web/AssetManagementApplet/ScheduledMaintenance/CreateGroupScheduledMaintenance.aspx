@@ -2,7 +2,7 @@
 <wx:NavigationBar id="nbSchedMaint" runat="server" />
 <wx:Button id="button1" Command="OnSave" runat="server" />
 <wx:Button id="button2" Command="OnOpenViewer" runat="server" />
-<wx:Button id="button3" Command="CloseWindow" runat="server" />
+<wx:Button id="button3" Command="CloseWindow" ValidatesPageControls="false" runat="server" />
 <wx:GroupArea id="GROUPAREA1" runat="server" />
 <wx:EditBox id="AssetGroupBox" Bind="MaintSched.AssetGroup.AssetGroupID" Required="true" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" Required="true" runat="server" />
