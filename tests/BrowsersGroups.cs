@@ -37,8 +37,14 @@ namespace Welririx.AssetManagement.Tests
         "set InfoTree WO_140_135",
         "call GetDetailInfo",
         "set InfoTree VALUATION_140_135",
+        "call GetDetailInfo",
+        "set InfoTree 96F_139_Root",
+        "call GetDetailInfo",
+        "set InfoTree 96R_140_Root",
         "call GetDetailInfo");
       Assert.Contains("96F_138_Root \"F1\"", output);
+      Assert.Contains("value informationContainer_ebFloorID = F2", output);
+      Assert.Contains("value informationContainer_ebRoomID = R201", output);
       Assert.Contains("value informationContainer_ebMainIDTo = WV-700\nvalue informationContainer_ebParLineNo = B", output);
       Assert.Contains("value informationContainer_ebAssetType = Storm Main\nvalue informationContainer_ebUnitID = SD-144", output);
       Assert.Contains("value informationContainer_ebSegmentNo = TS-240\nvalue informationContainer_ebParLineNo = B", output);

@@ -242,11 +242,13 @@ namespace Welririx.UI.Web
         // A contained applet gets the value its parent binds it to as its key.
         object key = bind == null ? null : parent.GetComponentProperty(bind);
         object[] initArgs = new object[] { key, containerId }.Concat(args ?? new object[0]).ToArray();
-        // One with no InitViewEx for the extra arguments starts with its key and container alone.
+        // One with no InitViewEx for all the extra arguments gets the leading ones its InitViewEx takes
+        // (a floor's detail page its key, without the browser's cost values).
         object[] call;
-        if (!applet.GetType().GetMethods().Any(m => m.Name == "InitViewEx" && Fit(m.GetParameters(), initArgs, out call)))
-          initArgs = new object[] { key, containerId };
-        result += Invoke(applet, "InitViewEx", initArgs);
+        int count = initArgs.Length;
+        while (count > 2 && !applet.GetType().GetMethods().Any(m => m.Name == "InitViewEx" && Fit(m.GetParameters(), initArgs.Take(count).ToArray(), out call)))
+          count--;
+        result += Invoke(applet, "InitViewEx", initArgs.Take(count).ToArray());
       }
       else
         result += Invoke(applet, "InitView", args ?? new object[0]);
