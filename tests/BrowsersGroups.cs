@@ -37,8 +37,14 @@ namespace Welririx.AssetManagement.Tests
         "set InfoTree WO_140_135",
         "call GetDetailInfo",
         "set InfoTree VALUATION_140_135",
+        "call GetDetailInfo",
+        "set InfoTree 96F_139_Root",
+        "call GetDetailInfo",
+        "set InfoTree 96R_140_Root",
         "call GetDetailInfo");
       Assert.Contains("96F_138_Root \"F1\"", output);
+      Assert.Contains("value informationContainer_ebFloorID = F2", output);
+      Assert.Contains("value informationContainer_ebRoomID = R201", output);
       Assert.Contains("value informationContainer_ebMainIDTo = WV-700\nvalue informationContainer_ebParLineNo = B", output);
       Assert.Contains("value informationContainer_ebAssetType = Storm Main\nvalue informationContainer_ebUnitID = SD-144", output);
       Assert.Contains("value informationContainer_ebSegmentNo = TS-240\nvalue informationContainer_ebParLineNo = B", output);
@@ -69,5 +75,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("action button btnAction shown, command ActionGPUpstream hidden", output);
       Assert.Contains("action button btnAction shown, command ActionGIDwnstream hidden", output);
     }
-  }
+  
+
+    [Fact]
+    public void GroupSaveButtonRefusesAnEmptyGroupIdAndSavesAFilledOne()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupApplet",
+        "call AssetLookupPopup",
+        "set _ctl0_uccSearchParams_SearchEdit_Description \"Pump at%\"",
+        "call PerformSearch",
+        "select _ctl0_uccSearchGrid_gdSearch 0",
+        "call SelectRecord",
+        "call SaveAssetGroupRule",
+        "set ebAssetGroupID elm-pumps",
+        "call SaveAssetGroupRule");
+      string empty = output.Substring(0, output.LastIndexOf("> set ebAssetGroupID"));
+      Assert.Contains("validation ebAssetGroupID: A value is required.", empty);
+      Assert.DoesNotContain("CreateAssetGroupSaved", empty);
+      Assert.Contains("view /AssetManagementApplet/AssetGroup/CreateAssetGroupSaved.aspx", output);
+    }
+}
 }
