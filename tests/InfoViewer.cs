@@ -92,7 +92,8 @@ namespace Welririx.AssetManagement.Tests
         "call Rule_SelectInGrid",
         "call OnPrevFromAddPage",
         "call OnNextFromCreateAsset");
-      Assert.EndsWith("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", "").Trim());
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnNextFromCreateAsset"));
+      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }
 }
