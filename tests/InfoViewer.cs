@@ -80,6 +80,19 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAHydrantIsBuiltAndAListClosesBackToIt()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 6",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "call OnLHDetailButtonClick AssetGroups",
+        "close");
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
+      Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
     public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
