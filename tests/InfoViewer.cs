@@ -80,15 +80,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LifeHistoryOfAHydrantIsBuiltAndAListClosesBackToIt()
+    public void LifeHistoryOfAHydrantIsBuiltAndAListClosesBackToItWithTheAssetShown()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 6",
         "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
         "call OnLHDetailButtonClick AssetGroups",
-        "close");
+        "close",
+        "show ebAssetID");
       Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
       Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.Contains("ebAssetID = HY-600", output.Substring(output.IndexOf("> show ebAssetID")));
       Assert.DoesNotContain("Error", output);
     }
 

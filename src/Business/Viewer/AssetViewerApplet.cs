@@ -12,6 +12,9 @@ namespace Welririx.AssetManagement
     /// <summary>The wizard that creates a copy of the asset (Duplicate).</summary>
     protected override string m_APP_CREATEASSET { get { return "Welririx.AssetManagement.AssetCreateApplet"; } }
 
+    /// <summary>The component the viewer's page shows and saves: the asset apart from the one the life history reads.</summary>
+    const string BO_ViewerAsset = "ViewerAsset";
+
     public virtual Result InitView(int key)
     {
       Result result = InitView((object) key);
@@ -20,7 +23,10 @@ namespace Welririx.AssetManagement
       IAsset asset = CompList.GetById<IAsset>(BO_Asset);
       if (asset == null || asset.AssetKey <= 1)
         return new Result(this, 1, ResultSeverity.Error, "No asset " + key + ".");
-      result += InitInfoViewer(key, BO_Asset);
+      IAsset viewed = NewComponent<IAsset>();
+      viewed.AssetKey = asset.AssetKey;
+      CompList.Add(viewed, BO_ViewerAsset);
+      result += viewed.LoadByKey() + InitInfoViewer(key, BO_ViewerAsset);
       m_AssetKey = asset.AssetKey;
       m_AssetCode = asset.AssetType.AssetType;
       return result + OpenWindow(PageUrl, Width, Height);
