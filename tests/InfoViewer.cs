@@ -95,6 +95,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLinearViewerApplet 253",
+        "call RescaleViewer 120 4",
+        "show uccLinearViewer_ebPixelsPerUnit");
+      Assert.Contains("value ebAssetID = WM-253", output);
+      Assert.Contains("uccLinearViewer_ebPixelsPerUnit = 4", output.Substring(output.IndexOf("> show")));
+    }
+
+    [Fact]
     public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
     {
       string output = HostRun.Script(

@@ -154,11 +154,15 @@ namespace Welririx.UI.Web
     /// <summary>Whether the applet's view page is loaded (it is not before its window opened).</summary>
     public bool InViewPage { get { return Page != null; } }
 
-    /// <summary>Swaps a container's content for a view and hands back the swap that was made.</summary>
+    /// <summary>
+    /// Swaps a container's content for a view and hands back the swap that was made; the browser
+    /// then loads the view anew, so its first load (InitialLoad) runs.
+    /// </summary>
     public Result SwapView(string containerId, string url, out CmdSwapView swap)
     {
       swap = new CmdSwapView(containerId, url);
-      return SwapView(containerId, url);
+      Result result = SwapView(containerId, url);
+      return result.IsSuccess ? result + InitialLoad((string) null) : result;
     }
 
     /// <summary>
