@@ -40,6 +40,7 @@ namespace Welririx.AssetManagement.Tests
         "change gPerformanceHistory 0 gcValue=60",
         "close",
         "open Welririx.AssetManagement.AssetPerformanceHistoryApplet 2");
+      Assert.Contains("value LCHistPrefs = Performance history of Flow rate [March 2026: 60]", output);
       Assert.EndsWith("[0] key=2 gcPerfKey=2 gcReadDate=2026-03-03 gcValue=60 gcWorkOrder=0 gcPerfHistKey=2", output.Trim());
     }
 
@@ -65,6 +66,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "set ebID PS-900",
+        "call OnNextFromCreateAsset",
         "call OnPerfIndsAdd",
         "set ebIndicator FLOW",
         "set ebLowValue 5",

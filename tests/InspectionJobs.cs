@@ -127,7 +127,9 @@ namespace Welririx.AssetManagement.Tests
         "add gdSampleUnit gcSampleUnitNumber=SU2 gcSampleDescription=Second gcUnits=FT gcLength=80 gcWidth=8",
         "call Next1Button",
         "call NewItemOnGrid",
-        "set ebSampleUnit SU2",
+        "call GetSampleUnits",
+        "select sGrid 1",
+        "call SelectRecord",
         "set ebComments Spalled",
         "call OnSaveServiceInspObsAndClose",
         "call OnFinishButton" }).ToArray());
@@ -255,6 +257,57 @@ namespace Welririx.AssetManagement.Tests
         "add InspectionDetailContainer_gdSafetyMessage gcComments=Cones gcExpireDate=2030-01-01");
       StoreRow message = DataStore.Table("InspectionSafetyMessage").Single();
       Assert.Equal(new object[] { 10, "800", "Cones" }, new[] { Converter.CastToInt(DataStore.Get(message, "AssetType")), DataStore.Get(message, "InspectionType"), DataStore.Get(message, "Message") });
+    }
+
+    [Fact]
+    public void AnObservationCodesNodeShowsItsDetail()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Observation_800",
+        "call ExpandTreeNode",
+        "set condInspTree 800_OBS",
+        "call GetNodeInformation");
+      Assert.Contains("value InspectionDetailContainer_ebObsCode = LEAK", output);
+    }
+
+    [Fact]
+    public void ADetailPageIsDefinedForAnInspectionTypeInTheTableCreationAndUpdateRead()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 800_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree Details_800",
+        "call GetNodeInformation",
+        "call AddDetailPage",
+        "set ebClassName Welririx.AssetManagement.Water.WalkDetailApplet",
+        "set ebTitle Walk",
+        "set ebDisplayOrder 1",
+        "call SaveDetailPage");
+      Assert.Contains("[0] key=2 gcTitle=Walk gcClassName=Welririx.AssetManagement.Water.WalkDetailApplet gcDisplayOrder=1", output);
+      Assert.Equal(800, Converter.CastToInt(DataStore.Get(DataStore.Table("ServiceInspectionTypeDetail").Single(), "InspTypeKey")));
+    }
+
+    [Fact]
+    public void AfterACostTheWindowShowsTheEndItWasChargedTo()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType LaborJobClass",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_editboxJobClassification CREW",
+        "set UserControlContainer1_editboxHoursWorked 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-06-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_editboxJobClassification TECH",
+        "set UserControlContainer1_editboxChargeFrom 2026-06-03",
+        "call RuleAddResource");
+      // The end defaulted to the start stays in the window, so a later start needs a later end.
+      Assert.Contains("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
+      Assert.Contains("result: Error 3: The charge end is before the charge start.", output.Substring(output.LastIndexOf("> call RuleAddResource")));
     }
   }
 }
