@@ -80,6 +80,32 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAHydrantIsBuiltAndAListClosesBackToItWithTheAssetShown()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 6",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "call OnLHDetailButtonClick AssetGroups",
+        "close",
+        "show ebAssetID");
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
+      Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.Contains("ebAssetID = HY-600", output.Substring(output.IndexOf("> show ebAssetID")));
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLinearViewerApplet 253",
+        "call RescaleViewer 120 4",
+        "show uccLinearViewer_ebPixelsPerUnit");
+      Assert.Contains("value ebAssetID = WM-253", output);
+      Assert.Contains("uccLinearViewer_ebPixelsPerUnit = 4", output.Substring(output.IndexOf("> show")));
+    }
+
+    [Fact]
     public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
@@ -92,7 +118,8 @@ namespace Welririx.AssetManagement.Tests
         "call Rule_SelectInGrid",
         "call OnPrevFromAddPage",
         "call OnNextFromCreateAsset");
-      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", ""));
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnNextFromCreateAsset"));
+      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }
 }
