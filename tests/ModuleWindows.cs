@@ -22,5 +22,117 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gInspections = 4 row(s)", output);
       Assert.Contains("[0] key=4 gcAsset=P-511 gcInspectionType=VISUAL", output);
     }
+
+    [Fact]
+    public void MeterReaderCodeEditorAddsRefusesADuplicateAndEditsCodes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.MeterReaderCodePopUpApplet Water",
+        "call OnAddMeterReaderCode",
+        "set ebCode RC1",
+        "call OnSave",
+        "set ebCode RC3",
+        "set ebDescription \"Radio read\"",
+        "call OnSave",
+        "select sGrid 1",
+        "call OnEditMeterReaderCode RC2",
+        "set ebDescription \"Customer card\"",
+        "call OnSave");
+      Assert.Contains("validation ebCode: The table already has this code.", output);
+      Assert.Contains("[2] key=RC3 Code=RC3 Description=Radio read", output);
+      Assert.Contains("[1] key=RC2 Code=RC2 Description=Customer card", output);
+    }
+
+    [Fact]
+    public void InspectionScheduleEditorAddsAndUpdatesTheAssetsSchedules()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true",
+        "call OnInspScheduleAdd",
+        "call OnSave",
+        "set ddbInspectionType 2",
+        "set ebScheduledDate 2027-01-15",
+        "set ebInterval 6",
+        "set ddbIntervalUnit M",
+        "call OnSave",
+        "call OnInspScheduleUpd 2",
+        "set ebInterval 12",
+        "call OnSave");
+      Assert.Contains("validation ddbInspectionType: A value is required.", output);
+      Assert.Contains("key=2 gcInspKey=2 gcInspType=CCTV gcScheduledDate=2026-11-15 gcInterval=12 gcIntervalUOM=M", output);
+      Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
+    }
+
+    [Fact]
+    public void PickersZoomOpenTheAssetInTheViewerOfItsType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "call OnAssetInfoViewer@AssetControl1_UCC_AssetControl1_ebMainAsset2",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 137",
+        "call OnAssetInfoViewer@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
+      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx", output);
+      Assert.Contains("value ebAssetID = WM-135", output);
+      Assert.Contains("value ebAssetID = RD-137", output);
+    }
+
+    [Fact]
+    public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 138",
+        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor",
+        "select sGrid 1",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 2 row(s)\n  [0] key=F1 FloorID=F1\n  [1] key=F2 FloorID=F2", output);
+      Assert.Contains("closed /AssetManagementApplet/Building/BuildingFloorPopup.aspx", output);
+    }
+
+    [Fact]
+    public void RoadwayFeatureTypePopupsFillTheSegmentCriterionsFeature()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
+        "call OnAssetTypeAdd",
+        "set ddbAssetType 100",
+        "set ddbRWType Lane",
+        "call OnFeaturePopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set ddbRWType Marking",
+        "call OnFeaturePopup",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("[1] key=3 Code=TURN Description=Turn lane LaneKey=3", output);
+      Assert.Contains("value ebFeature = TURN", output);
+      Assert.Contains("value ebFeature = XWALK", output);
+    }
+
+    [Fact]
+    public void AgencyUnitTypePopupFillsTheUsageTasksUnitType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
+        "set uccTask_ddAssetType 40",
+        "call OnUnitTypePopup",
+        "select sGrid 1",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 2 row(s)", output);
+      Assert.Contains("value uccTask_ebUnitType = BENCH-M", output);
+    }
+
+    [Fact]
+    public void GroupScheduleViewerShowsTheGroupsSchedule()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateGroupScheduledMaintenanceApplet 400",
+        "call OnOpenViewer",
+        "show ebInterval");
+      Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "window /AssetManagementApplet/ScheduledMaintenance/CreateGroupScheduledMaintenance.aspx").Count);
+      Assert.Contains("value AssetGroupBox = ELM-MAINS", output.Substring(output.LastIndexOf("> call OnOpenViewer")));
+      Assert.EndsWith("ebInterval = 3", output.Trim());
+    }
   }
 }

@@ -49,5 +49,80 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_editboxJobClassification = TECH", costs);
       Assert.Contains("value UserControlContainer1_editboxPayType = B-100", costs);
     }
+
+    [Fact]
+    public void WorkManagementGroupProjectGetsAWorkOrderForEachAssetOfTheChosenGroups()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "set ebAssetGroupID BIRCH",
+        "call PerformSearch",
+        "select gdSearch 0 1",
+        "call CreateGroupProjectRule",
+        "set ebActivity FLUSH",
+        "call OnSave",
+        "open Welririx.WorkManagement.WorkOrderViewerApplet 604",
+        "show ebAsset");
+      Assert.Contains("gAssets = 6 row(s)", output);
+      Assert.Contains("message box: Group project 2 created with 6 work order(s).", output);
+      Assert.EndsWith("ebAsset = PS-510", output.Trim());
+    }
+
+    [Fact]
+    public void WorkManagementWorkOrderViewedFromTheAssetBrowserAndItsCreationRefused()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea Dock",
+        "set cbViewWO true",
+        "call LoadTree",
+        "set InfoTree WO_590_591",
+        "call MenuAction \"Open Work Order\"",
+        "close",
+        "set InfoTree 17_591_2_Root",
+        "call CreateWorkOrderContextMenu");
+      Assert.Contains("value ebActivity = FLUSH", output);
+      Assert.Contains("value ebCompleted = 2026-04-03", output);
+      // The create entry is in the node's menu only with the Work Management licence, which the host never has.
+      Assert.EndsWith("result: Error 1: The window offers no command CreateWorkOrderContextMenu", output.Trim());
+    }
+
+    [Fact]
+    public void CrmAndWorkManagementLookupsOfUsageReadingsListTheirRecords()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
+        "call PopupServiceRequest@uccReadingsGrid_gUsage",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call PopupWorkOrder@uccReadingsGrid_gUsage");
+      Assert.Contains("modal window /CRM/SRLookup.aspx", output);
+      Assert.Contains("[1] key=201 ServiceRequestNumber=201 Asset=WM-100 Initiated=2026-03-02", output);
+      Assert.Contains("closed /CRM/SRLookup.aspx", output);
+      Assert.Contains("[3] key=603 WorkOrderNumber=603 Asset=P-601 Initiated=2026-02-01", output);
+    }
+
+    [Fact]
+    public void EventMaintenanceFormulaPopupFillsTheUsageTasksFormula()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
+        "call OnAddFormula",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 1 row(s)\n  [0] key=4 HandlerDisplayName=Hours per month HandlerKey=4", output);
+      Assert.Contains("value uccTask_ebformulaName = Hours per month", output);
+    }
+
+    [Fact]
+    public void GisMapNamesTheMainsTheNetworkBrowserShows()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
+        "call OnExpandNodeRule 251",
+        "call OpenMapWindow MAP1");
+      Assert.Contains("window /GIS/MainMap.aspx\nvalue lblMap = MAP1\nvalue gDrawn = 3 row(s)", output);
+      Assert.Contains("ID=WM-253", output);
+    }
   }
 }

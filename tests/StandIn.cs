@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
   public class StandIn
   {
     [Fact]
-    public void NewSearchReplacesRowsAndRowDeletedBeforeSaveLeavesGroup()
+    public void GridShowsEachReloadOnceAndRowDeletedBeforeSaveLeaves()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetGroupApplet",
@@ -25,6 +25,20 @@ namespace Welririx.AssetManagement.Tests
         + "  [0] key=1 gcComponentOrder=1 gcAssetID=P-512 gcAssetType=Pump gcDescription=Pump at Birch Road lift\n"
         + "  [1] key=3 gcComponentOrder=2 gcAssetID=P-514 gcAssetType=Pump gcDescription=Pump at Birch Road intake",
         output.Trim().Replace("\r", ""));
+      string logs = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 2",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
+        "call OnAssetLogsAdd",
+        "set ebLogTypeCode REPR",
+        "set ebFromDate 2026-05-09",
+        "set ebLoggedBy E200",
+        "call LogSaveRule",
+        "delete gAssetLogs 0",
+        "call OnAssetLogsDelete",
+        "show gAssetLogs");
+      Assert.Contains("value gAssetLogs = 2 row(s)", logs);
+      Assert.EndsWith("gAssetLogs = 1 row(s)\n  [0] key=201 gcAssetLogType=REPR gcAssetLogDesc=Repaired gcAssetLogDate=2026-05-09 gcToDate= gcLogBy=E200 gcComment=",
+        logs.Trim().Replace("\r", ""));
     }
 
     [Fact]
@@ -74,6 +88,61 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("closed /AssetManagementApplet/AssetGroup/DeleteConfirm.aspx", output);
       Assert.DoesNotContain("closed /AssetManagementApplet/AssetGroup/AssetGroupLookup", output);
       Assert.Contains("[3] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", output);
+    }
+
+    [Fact]
+    public void DeleteOfRowInUseIsRefusedAndTypeWithChildrenExpires()
+    {
+      string group = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "set ebAssetGroupID BIRCH-PUMPS",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmOKRule");
+      Assert.Contains("message box (Information): The asset group is in use and cannot be deleted.", group);
+      Assert.EndsWith("[0] key=501 gcGroupKey=501 gcAssetGroupID=BIRCH-PUMPS gcDescription=Birch Road pumps", group.Trim());
+      string type = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "delete InspectionDetailContainer_grdInspTypes 1",
+        "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
+      Assert.Contains("message box (Information): The inspection type has service types, so it was expired as of today instead of deleted.", type);
+      Assert.EndsWith("tree condInspTree: add 800_SIT \"WALK\" under RootNode", type.Trim());
+    }
+
+    [Fact]
+    public void LookupPopupsStartFromTheirOpenersCriteria()
+    {
+      string picker = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "set AssetControl1_UCC_AssetControl1_SearchEdit_ebID HY-6%",
+        "call Rule_PopupSelected@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
+      Assert.EndsWith("value gdSearch = 1 row(s)\n  [0] key=6 gcAssetKey=6 gcAssetID=HY-600 gcDescription=Hydrant at Pine and 2nd",
+        picker.Trim().Replace("\r", ""));
+      string types = HostRun.Script(
+        "open Welririx.AssetManagement.CreateLOSProjectApplet",
+        "call AssetTypePopup",
+        "set ebDescription Fire",
+        "call PerformSearch",
+        "select gAssetType 0",
+        "call OnSelect",
+        "call UnitTypePopup");
+      Assert.Contains("modal window /AssetManagementApplet/AssetTypePopupPage.ascx", types);
+      Assert.Contains("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types);
+      Assert.Contains("> call UnitTypePopup\nresult: Information\nmodal window /Search/GenericSearch.aspx", types.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void MessagesShowTheirTexts()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 8",
+        "call OnAssetExpire",
+        "set ebExpiredBy E777",
+        "call OnExpireConfirmOK");
+      Assert.EndsWith("validation ebExpiredBy: No employee has the ID E777.", output.Trim());
     }
   }
 }

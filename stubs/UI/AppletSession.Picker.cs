@@ -59,9 +59,17 @@ namespace Welririx.UI.Web
       // The picker's view is in the container before the container is on the page: the picker
       // sets up the view's controls by their own ids; they then get the container's prefix.
       var ucc = new UserControlContainer { ID = containerId, Bind = control.Bind, Moniker = control.Moniker };
-      ViewLoader.LoadInto(ucc, picker.DefaultView, "");
+      string view = picker.DefaultView;
+      ViewLoader.LoadInto(ucc, view, "");
       object key = string.IsNullOrEmpty(control.Bind) ? null : parent.GetComponentProperty(control.Bind);
       result += picker.InitViewEx(key, ucc);
+      if (picker.DefaultView != view)
+      {
+        // The control's fields (building, description, ...) chose another layout: it is set up instead.
+        ucc.Controls.Clear();
+        ViewLoader.LoadInto(ucc, picker.DefaultView, "");
+        result += picker.InitViewEx(key, ucc);
+      }
       picker.ViewUrlPending = null;
       control.Controls.Add(ucc);
       foreach (System.Web.UI.Control c in Walk(ucc).ToList())

@@ -154,11 +154,15 @@ namespace Welririx.UI.Web
     /// <summary>Whether the applet shows in a view page: its view loaded inside another applet's window.</summary>
     public bool InViewPage { get { return Page != null && ContainerId != null; } }
 
-    /// <summary>Swaps a container's content for a view and hands back the swap that was made.</summary>
+    /// <summary>
+    /// Swaps a container's content for a view and hands back the swap that was made; the browser
+    /// then loads the view anew, so its first load (InitialLoad) runs.
+    /// </summary>
     public Result SwapView(string containerId, string url, out CmdSwapView swap)
     {
       swap = new CmdSwapView(containerId, url);
-      return SwapView(containerId, url);
+      Result result = SwapView(containerId, url);
+      return result.IsSuccess ? result + InitialLoad((string) null) : result;
     }
 
     /// <summary>
@@ -193,6 +197,7 @@ namespace Welririx.UI.Web
         return result;
       tab.Controls.Clear();
       ViewLoader.LoadInto(tab, url, "");
+      BindGrids(tab);
       foreach (ValueControl c in Controls.Page.Walk(tab).OfType<ValueControl>().Where(c => c.ID != null))
         VContext.ControlValues[c.ID] = c.Value;
       Session.Send("tab " + tabId + " " + url);

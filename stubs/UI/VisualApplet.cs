@@ -110,7 +110,11 @@ namespace Welririx.UI.Web
     /// <summary>The view the applet opens by default.</summary>
     protected virtual string PageUrl { get { return null; } }
 
-    internal Result DoRetrieveStateSettings() { return RetrieveStateSettings(); }
+    internal Result DoRetrieveStateSettings()
+    {
+      Controls.Grid.Request++;
+      return RetrieveStateSettings();
+    }
     internal void DoSaveStateSettings(bool final) { SaveStateSettings(final); }
     internal void DoCleanUpStateSettings() { CleanUpStateSettings(); }
     internal Result DoSetDefaultValues() { return SetDefaultValues(); }
@@ -134,15 +138,7 @@ namespace Welririx.UI.Web
     #region Components
     public IComponent NewComponent(string moniker) { return NewComponent(moniker, CurrentUser); }
 
-    public IComponent NewComponent(string moniker, IAccessUser user)
-    {
-      Type t = ViewLoader.FindType(moniker);
-      if (t == null)
-        throw new TypeLoadException("No component " + moniker);
-      var c = (IComponent) Activator.CreateInstance(t);
-      c.CurrentUser = user;
-      return c;
-    }
+    public IComponent NewComponent(string moniker, IAccessUser user) { return ServerApplication.NewComponent(moniker, user); }
 
     /// <summary>Sets a component property by its bind path, "ComponentId.Property[.Property]".</summary>
     public Result SetComponentProperty(string bind, object value)
@@ -246,8 +242,24 @@ namespace Welririx.UI.Web
 
     public object GetControlValue(string id)
     {
+      string column;
+      Controls.Grid grid = EditorGrid(id, out column);
+      if (grid != null)
+      {
+        GridState.GridCell cell = grid.State.FindRow(GridState.EditorRecordCode).Cells[column];
+        return cell == null ? null : cell.Value;
+      }
       var c = FindControl(id) as ValueControl;
       return c == null ? null : c.Value;
+    }
+
+    /// <summary>The grid of an id such as "gdAssets!gcAssetType", which names the cell of the column
+    /// after the "!" in the grid's editor row; null for other ids.</summary>
+    Controls.Grid EditorGrid(string id, out string column)
+    {
+      int bang = id == null ? -1 : id.IndexOf('!');
+      column = bang < 0 ? null : id.Substring(bang + 1);
+      return bang < 0 ? null : FindControl(id.Substring(0, bang)) as Controls.Grid;
     }
 
     /// <summary>The value of the first control whose id contains the text, as decorated ids do.</summary>
@@ -295,7 +307,12 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>Shows a value in a control of the view.</summary>
-    public Result SetControlValue(string id, object value) { return SetValue(FindControl(id) as ValueControl, id, value); }
+    public Result SetControlValue(string id, object value)
+    {
+      string column;
+      Controls.Grid grid = EditorGrid(id, out column);
+      return grid != null ? grid.State.SetCellData(GridState.EditorRecordCode, column, value) : SetValue(FindControl(id) as ValueControl, id, value);
+    }
     public Result SetControlValueContaining(string part, object value) { return SetValue(FindContaining(part), part, value); }
 
     Result SetValue(ValueControl c, string id, object value)
@@ -328,11 +345,7 @@ namespace Welririx.UI.Web
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
     {
-      foreach (System.Web.UI.Control child in c.Controls)
-      {
-        yield return child;
-        foreach (var d in Walk(child)) yield return d;
-      }
+      return Controls.Page.Walk(c);
     }
 
     /// <summary>Checks that each required control of the page has a value.</summary>

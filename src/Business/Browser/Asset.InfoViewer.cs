@@ -56,6 +56,8 @@ namespace Welririx.AssetManagement
     }
 
     public IAssetAssocPartCollection AssociatedParts { get { return Details<AssetAssocPartCollection>(); } }
+    /// <summary>The asset's service inspections, as the life history counts the open ones.</summary>
+    public IComponentCollection ServiceInspections { get { return Details<AssetServiceInspectionCollection>(); } }
     public ILocationHistoryCollection LocationHistories { get { return Details<LocationHistoryCollection>(); } }
     public IUsageReadingCollection UsageReadings
     {
@@ -159,10 +161,40 @@ namespace Welririx.AssetManagement
     public AssetAssocPart() : base("AssetAssocParts", "AssocPartKey")
     {
     }
+
+    public int AssocPartKey
+    {
+      get { return KeyValue; }
+      set { KeyValue = value; }
+    }
+
+    /// <summary>The inventory part's number, as the part popup hands it back.</summary>
+    public string PartNumber
+    {
+      get { return Get<string>("PartNumber"); }
+      set { SetValue("PartNumber", value); }
+    }
+
+    public string Description
+    {
+      get { return Get<string>("Description"); }
+      set { SetValue("Description", value); }
+    }
   }
 
   public class AssetAssocPartCollection : AssetDetailCollection<AssetAssocPart>, IAssetAssocPartCollection
   {
+  }
+
+  /// <summary>The common inspection records of an asset that come from its service inspections.</summary>
+  public class AssetServiceInspectionCollection : AssetDetailCollection<AssetInspection>
+  {
+    public override Result Load()
+    {
+      int asset = Asset;
+      return LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Asset")) == asset
+        && AssetInspection.IsServiceSource(Converter.CastToString(DataStore.Get(row, "Source"))));
+    }
   }
 
 

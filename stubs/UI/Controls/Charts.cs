@@ -8,9 +8,15 @@ using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-  public partial class ChartControl : WebControl
+  public partial class ChartControl : ValueWebControl
   {
     public Charts.Chart Chart { get; set; }
+    /// <summary>What the chart is drawn from, as text; the chart is not typed into.</summary>
+    public override object Value
+    {
+      get { return Chart == null ? null : Chart.ToString(); }
+      set { }
+    }
     public int PixelWidth { get; set; }
     public int PixelHeight { get; set; }
   }
@@ -72,6 +78,17 @@ namespace Welririx.UI.Web.Controls.Charts
     public LineChart() { Items = new List<LineChartItem>(); }
     public XLabelFormatType XLabelFormat { get; set; }
     public List<LineChartItem> Items { get; private set; }
+
+    /// <summary>The title, then each point as x: y, x a date (from ticks) unless the labels are numbers.</summary>
+    public override string ToString()
+    {
+      var parts = new List<string>();
+      foreach (LineChartItem item in Items)
+        foreach (double[] p in item.Points)
+          parts.Add((XLabelFormat == XLabelFormatType.Number ? p[0].ToString(CultureInfo.InvariantCulture)
+            : new DateTime((long) p[0]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ": " + p[1].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
+    }
   }
 
   public partial class BarChart : Chart
@@ -86,6 +103,16 @@ namespace Welririx.UI.Web.Controls.Charts
 
     public BarChart() { Items = new List<BarChartItem>(); }
     public List<BarChartItem> Items { get; private set; }
+
+    /// <summary>The title, then each item's value under each x label.</summary>
+    public override string ToString()
+    {
+      var parts = new List<string>();
+      foreach (BarChartItem item in Items)
+        for (int i = 0; i < item.Values.Count; i++)
+          parts.Add((i < XLabels.Count ? XLabels[i] : item.Name) + ": " + item.Values[i].ToString(CultureInfo.InvariantCulture));
+      return Title + " [" + string.Join("; ", parts) + "]";
+    }
   }
 
   public partial class PieChart : Chart

@@ -7,3 +7,4 @@
   <wx:GridColumn id="gcAssetInspectionLogComment" Bind="gcAssetInspectionLogComment" runat="server" />
 </wx:Grid>
 <wx:Button id="btnOnAssetInspectionLogDelete" Command="OnAssetInspectionLogDelete" runat="server" />
+<wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />
