@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetIndexPage" %>
-<wx:EditBox id="ebIndex" Format="Text" runat="server" />
+<wx:EditBox id="ebIndex" Format="Text" PopupRule="OnIndexPopup" runat="server" />
 <wx:SearchRange id="srInspectionCompletedDate" runat="server" />
 <wx:Grid id="gdSearch" KeyField="gcIndexHistoryKey" OnRowAddRuleId="OnAddIndex" OnRowChangeRuleId="OnEditIndex" OnRowDeleteRuleId="OnDeleteIndex" runat="server">
   <wx:GridColumn id="gcIndexHistoryKey" runat="server" />

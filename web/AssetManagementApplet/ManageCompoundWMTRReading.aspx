@@ -33,8 +33,8 @@
 <wx:CheckBox id="cbPreviousIsNoRead" runat="server" />
 <wx:CheckBox id="cbPreviousIsInitial" runat="server" />
 <wx:CheckBox id="cbPreviousIsReadyToBill" runat="server" />
-<wx:Label id="lblRecordZeroReading" runat="server" />
-<wx:Label id="lblEstimate" runat="server" />
+<wx:Label id="lblRecordZeroReading" Command="OnClickMeterReadingRecordZero" runat="server" />
+<wx:Label id="lblEstimate" Command="OnClickEstimateReading" runat="server" />
 <wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
 <wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
 <wx:Label id="lblDailyAverage" runat="server" />
@@ -47,9 +47,9 @@
 <wx:EditBox id="ebTotalBillableUsage" runat="server" />
 <wx:CheckBox id="cbBillZeroHighUsage" runat="server" />
 <wx:CheckBox id="cbRecordZeroHighReading" runat="server" />
-<wx:Label id="lblRecordZeroHighReading" runat="server" />
-<wx:Label id="lblHighEstimate" runat="server" />
-<wx:Label id="lblBillZeroHighUsage" runat="server" />
+<wx:Label id="lblRecordZeroHighReading" Command="OnClickMeterHighReadingRecordZero" runat="server" />
+<wx:Label id="lblHighEstimate" Command="OnClickEstimateHighReading" runat="server" />
+<wx:Label id="lblBillZeroHighUsage" Command="OnClickMeterHighReadingBillZero" runat="server" />
 <wx:Label id="lblHighUsageUOM" runat="server" />
 <wx:Label id="lblLowUsageUOM" runat="server" />
 <wx:Label id="lblTotalUsageUOM" runat="server" />

@@ -10,3 +10,4 @@
 <wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:Button id="btnInfoNextButtonClicked" Command="InfoNextButtonClicked" runat="server" />
+<wx:Button id="btnDefaultUpdateRule" Command="DefaultUpdateRule" runat="server" />

@@ -9,3 +9,6 @@
 </wx:Grid>
 <wx:Button id="btnDetachAssets" Command="DetachAssets" runat="server" />
 <wx:Button id="btnRemoveExpiredAssets" Command="RemoveExpiredAssets" runat="server" />
+<wx:Button id="btnPresentConditionReport" Command="PresentConditionReport" runat="server" />
+<wx:Button id="btnUpdateRule" Command="UpdateRule" runat="server" />
+<wx:Button id="btnAssetLookupPopup" Command="AssetLookupPopup" runat="server" />

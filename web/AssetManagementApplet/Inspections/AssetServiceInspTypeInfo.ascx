@@ -4,3 +4,4 @@
   <wx:GridColumn id="gcDescription" Bind="Description" runat="server" />
 </wx:Grid>
 <wx:Button id="btnOnAddInspectionType" Command="OnAddInspectionType" runat="server" />
+<wx:Button id="btnOnUpdateInspectionType" Command="OnUpdateInspectionType" runat="server" />

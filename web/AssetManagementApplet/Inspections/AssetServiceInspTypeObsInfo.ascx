@@ -4,3 +4,4 @@
   <wx:GridColumn id="gcObsDescription" Bind="Description" runat="server" />
 </wx:Grid>
 <wx:Button id="btnOnAddObservation" Command="OnAddObservation" runat="server" />
+<wx:Button id="btnOnUpdateObservation" Command="OnUpdateObservation" runat="server" />

@@ -20,3 +20,6 @@
 </wx:TabPane>
 <wx:Button id="btnOnDuplicateInspectionAndObs" Command="OnDuplicateInspectionAndObs" runat="server" />
 <wx:Button id="btnOpenGroupInspViewer" Command="OpenGroupInspViewer" runat="server" />
+<wx:Button id="btnNewItemOnGrid" Command="NewItemOnGrid" runat="server" />
+<wx:Button id="btnUpdateItemOnGrid" Command="UpdateItemOnGrid" runat="server" />
+<wx:Button id="btnOnAddSampleUnit" Command="OnAddSampleUnit" runat="server" />

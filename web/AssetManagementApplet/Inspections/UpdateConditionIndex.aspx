@@ -9,3 +9,4 @@
 <wx:Button id="cancelButton" Command="CloseIndexButton" ValidatesPageControls="false" runat="server" />
 <wx:Button id="bEventHandler" Command="GetEventHandler" ValidatesPageControls="false" runat="server" />
 <wx:Button id="bCurveFormula" Command="GetPredictionCurveFormula" ValidatesPageControls="false" runat="server" />
+<wx:Button id="btnUpdateCondIndex" Command="UpdateCondIndex" runat="server" />

@@ -4,7 +4,7 @@
 <wx:Grid id="gdAssets" Bind="LOSProject.LOSAssets" KeyField="LOSAssetKey" MultiSelect="true" runat="server">
   <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" runat="server" />
   <wx:GridColumn id="gcUnitType" Bind="UnitType" runat="server" />
-  <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" runat="server" />
+  <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" ZoomRule="OpenAssetGroup" runat="server" />
   <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" runat="server" />
   <wx:GridColumn id="gcLOSGoal" Bind="LOSGoal" runat="server" />
   <wx:GridColumn id="gcBudget" Bind="Budget" runat="server" />

@@ -7,3 +7,5 @@
 </wx:Grid>
 <wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnDeleteProject" Command="DeleteProject" runat="server" />
+<wx:Button id="btnOpenLOSProject" Command="OpenLOSProject" runat="server" />
+<wx:Button id="btnUpdateProject" Command="UpdateProject" runat="server" />

@@ -2,3 +2,4 @@
 <wx:Label id="lblMSno" runat="server" />
 <wx:Label id="lbMessage" runat="server" />
 <wx:Button id="btnFinish" Command="FinishRule" runat="server" />
+<wx:Button id="btnOnOpenViewer" Command="OnOpenViewer" runat="server" />
