@@ -1,14 +1,7 @@
-<<<<<<< HEAD
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetAssocPartsPage" %>
 <wx:EditBox id="ebPartNo" Command="OpenPartPopup" runat="server" />
 <wx:Grid id="gAssocPrt" Bind="AssocPartAsset.AssociatedParts" KeyField="AssocPartKey" runat="server">
   <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" Bind="Asset.AssetKey" runat="server" />
-=======
-<%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="ebPartNo" PopupRule="OpenPartPopup" runat="server" />
-<wx:Grid id="gAssocPrt" runat="server">
-  <wx:GridColumn id="gcAssetKey" DisplayName="Asset.AssetKey" runat="server" />
->>>>>>> i5
   <wx:GridColumn id="gcPrtNo" DisplayName="Part Number" Bind="PartNumber" runat="server" />
   <wx:GridColumn id="gcPrtDesc" DisplayName="Description" Bind="Description" runat="server" />
 </wx:Grid>

@@ -5,9 +5,5 @@
   <wx:GridColumn id="From" Bind="CapacityFromDateTime" runat="server" />
   <wx:GridColumn id="To" Bind="CapacityToDateTime" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bContactAdd" Command="OnContactAdd" runat="server" />
-=======
-<wx:Button id="btnOnContactAdd" Command="OnContactAdd" runat="server" />
 <wx:Button id="btnOnContactUpd" Command="OnContactUpd" runat="server" />
->>>>>>> i5

@@ -4,10 +4,6 @@
   <wx:GridColumn id="Units" Bind="Units" runat="server" />
   <wx:GridColumn id="TotalUsage" Bind="TotalUsage" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bFuelAdd" Command="OnFuelAdd" runat="server" />
-=======
-<wx:Button id="btnOnFuelAdd" Command="OnFuelAdd" runat="server" />
 <wx:Button id="btnOnFuelDelete" Command="OnFuelDelete" runat="server" />
 <wx:Button id="btnOnFuelUpdate" Command="OnFuelUpdate" runat="server" />
->>>>>>> i5

@@ -5,9 +5,5 @@
   <wx:GridColumn id="Installed" Bind="InstalledDate" runat="server" />
   <wx:GridColumn id="Removed" Bind="RemovedDate" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bLocHistAdd" Command="OnAddLocationHistory" runat="server" />
 <wx:Button id="bLocHistUpd" Command="OnUpdateLocationHistory" runat="server" />
-=======
-<wx:Button id="btnOnAddLocationHistory" Command="OnAddLocationHistory" runat="server" />
->>>>>>> i5

@@ -13,10 +13,6 @@
   <wx:GridColumn id="gcFeature" runat="server" />
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" ValidatesPageControls="false" runat="server" />
-=======
-<wx:Button id="btnOnAssetTypeAdd" Command="OnAssetTypeAdd" runat="server" />
 <wx:Button id="btnConvertUnit" Command="ConvertUnit" runat="server" />
 <wx:Button id="btnOnLengthChanged" Command="OnLengthChanged" runat="server" />
->>>>>>> i5

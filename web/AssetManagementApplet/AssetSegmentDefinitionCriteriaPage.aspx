@@ -9,12 +9,6 @@
   <wx:DropDownItem Text="Marking" Value="Marking" />
 </wx:DropDownBox>
 <wx:DropDownBox id="ddbRLType" runat="server" />
-<<<<<<< HEAD
 <wx:EditBox id="ebFeature" Command="OnFeaturePopup" runat="server" />
 <wx:Button id="btnSave" Command="OnSaveAssetType" runat="server" />
 <wx:Button id="btnCancel" Command="OnCancelAssetType" runat="server" />
-=======
-<wx:EditBox id="ebFeature" runat="server" />
-<wx:Button id="btnOnSaveAssetType" Command="OnSaveAssetType" runat="server" />
-<wx:Button id="btnOnCancelAssetType" Command="OnCancelAssetType" runat="server" />
->>>>>>> i5

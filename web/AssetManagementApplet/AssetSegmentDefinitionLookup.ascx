@@ -10,9 +10,6 @@
   <wx:GridColumn id="Description" Moniker="AssetSegmentDefinition.Description" runat="server" />
   <wx:GridColumn id="MaximumLengthInFeet" Moniker="AssetSegmentDefinition.MaximumLengthInFeet" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="btnAdd" Command="OnAddSegmentDefn" runat="server" />
-=======
 <wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnOnDeleteSegmentDefn" Command="OnDeleteSegmentDefn" runat="server" />
->>>>>>> i5

@@ -13,9 +13,5 @@
   <wx:GridColumn id="gcFeature" runat="server" />
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" ValidatesPageControls="false" runat="server" />
-=======
-<wx:Button id="btnOnAssetTypeAdd" Command="OnAssetTypeAdd" runat="server" />
 <wx:Button id="btnOnAssetTypeUpd" Command="OnAssetTypeUpd" runat="server" />
->>>>>>> i5

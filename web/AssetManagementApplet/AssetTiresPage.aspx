@@ -2,11 +2,7 @@
 <wx:EditBox id="ebPosition" Bind="AssetTires.TirePosition.Code" Required="true" runat="server" />
 <wx:EditBox id="ebTireType" Bind="AssetTires.TireType.Code" runat="server" />
 <wx:EditBox id="ebSize" Bind="AssetTires.TireSize" runat="server" />
-<<<<<<< HEAD
 <wx:EditBox id="ebManufacturer" Bind="AssetTires.TireManufacturer.Code" Command="OnTireManufacturerPopup" runat="server" />
-=======
-<wx:EditBox id="ebManufacturer" Bind="AssetTires.TireManufacturer.Code" PopupRule="OnTireManufacturerPopup" runat="server" />
->>>>>>> i5
 <wx:EditBox id="ebSerialNumber" Bind="AssetTires.TireSerialNumber" runat="server" />
 <wx:EditBox id="ebDate" Bind="AssetTires.InstalledDate" runat="server" />
 <wx:EditBox id="ebPreUsage" Bind="AssetTires.TireMileageAtInstallation" runat="server" />

@@ -7,8 +7,4 @@
   <wx:GridColumn id="gcInitiatedDateTime" Moniker="WorkOrder.InitiatedDateTime" runat="server" />
   <wx:GridColumn id="gcCompletedDateTime" Moniker="WorkOrder.CompletedDateTime" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="bSearch" Command="PerformSearch" runat="server" />
-=======
-<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
->>>>>>> i5

@@ -5,9 +5,5 @@
 </wx:Grid>
 <wx:Button id="selectButton" Command="SelectedCalculation" runat="server" />
 <wx:Button id="cancelButton" Command="CancelCalculation" runat="server" />
-<<<<<<< HEAD
 <wx:Button id="addButton" Command="AddNewCalculation" runat="server" />
-=======
-<wx:Button id="btnAddNewCalculation" Command="AddNewCalculation" runat="server" />
 <wx:Button id="btnEditCalculation" Command="EditCalculation" runat="server" />
->>>>>>> i5

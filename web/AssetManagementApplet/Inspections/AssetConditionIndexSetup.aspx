@@ -1,11 +1,6 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetConditionIndexSetup" %>
-<<<<<<< HEAD
-<wx:Grid id="condIndexGrid" Bind="AssetInspectionIndexCollection" KeyField="InspectionIndexKey" OnRowDeleteRuleId="DeleteCondIndex" runat="server">
-  <wx:GridColumn id="gcIndex" Bind="InspectionIndex" Command="UpdateCondIndex" runat="server" />
-=======
 <wx:Grid id="condIndexGrid" Bind="AssetInspectionIndexCollection" KeyField="InspectionIndexKey" OnRowChangeRuleId="UpdateCondIndex" OnRowDeleteRuleId="DeleteCondIndex" runat="server">
   <wx:GridColumn id="gcIndex" Bind="InspectionIndex" runat="server" />
->>>>>>> i5
   <wx:GridColumn id="gcLow" Bind="LowRange" runat="server" />
   <wx:GridColumn id="gcHigh" Bind="HighRange" runat="server" />
   <wx:GridColumn id="gcCalcOrder" Bind="CalculationOrder" runat="server" />

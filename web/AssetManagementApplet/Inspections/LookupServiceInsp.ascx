@@ -18,13 +18,7 @@
   <wx:GridColumn id="ServiceInspection.Asset.ID" Moniker="ServiceInspection.Asset.ID" runat="server" />
   <wx:GridColumn id="ServiceInspection.CompletedDateTime" Moniker="ServiceInspection.CompletedDateTime" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:Button id="btnSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnDelete" Command="OnDeleteInspections" runat="server" />
 <wx:Button id="btnBulkUpdate" Command="OnBulkUpdateInspections" runat="server" />
-=======
-<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnOnSelect" Command="OnSelect" runat="server" />
-<wx:Button id="btnOnDeleteInspections" Command="OnDeleteInspections" runat="server" />
-<wx:Button id="btnOnBulkUpdateInspections" Command="OnBulkUpdateInspections" runat="server" />
->>>>>>> i5

@@ -6,11 +6,6 @@
 <wx:EditBox id="curveFormulaEditBox" Bind="AssetInspectionIndex.CurveFormular.HandlerDisplayName" runat="server" />
 <wx:CheckBox id="cbShowLH" runat="server" />
 <wx:Button id="saveButton" Command="SaveIndexButton" runat="server" />
-<<<<<<< HEAD
 <wx:Button id="cancelButton" Command="CloseIndexButton" ValidatesPageControls="false" runat="server" />
 <wx:Button id="bEventHandler" Command="GetEventHandler" ValidatesPageControls="false" runat="server" />
 <wx:Button id="bCurveFormula" Command="GetPredictionCurveFormula" ValidatesPageControls="false" runat="server" />
-=======
-<wx:Button id="cancelButton" Command="CloseIndexButton" runat="server" />
-<wx:Button id="btnGetEventHandler" Command="GetEventHandler" runat="server" />
->>>>>>> i5

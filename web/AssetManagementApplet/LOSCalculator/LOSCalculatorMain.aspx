@@ -14,14 +14,9 @@
   <wx:GridColumn id="gcLOSKey" Bind="LOSAssetKey" runat="server" />
   <wx:GridColumn id="gcProject" Bind="LOSProject.ProjectKey" runat="server" />
 </wx:Grid>
-<<<<<<< HEAD
 <wx:NavigationBar id="NavigationBar1" runat="server" />
 <wx:Button id="btnGoalAll" Command="CalculateLOSGoalAll" runat="server" />
 <wx:Button id="btnGoalSelected" Command="CalculateLOSGoalSelected" runat="server" />
 <wx:Button id="btnBudgetAll" Command="CalculateBudgetAll" runat="server" />
 <wx:Button id="btnBudgetSelected" Command="CalculateBudgetSelected" runat="server" />
 <wx:Button id="btnUpdate" Command="UpdateProject" runat="server" />
-=======
-<wx:Button id="btnCalculateLOSGoalAll" Command="CalculateLOSGoalAll" runat="server" />
-<wx:Button id="btnCalculateBudgetAll" Command="CalculateBudgetAll" runat="server" />
->>>>>>> i5
