@@ -68,8 +68,9 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("ebAsset = PS-510", output.Trim());
     }
 
+    /// <summary>The browser's create-work-order entry is built only with the Work Management licence, which the host never has: creating is refused.</summary>
     [Fact]
-    public void WorkManagementWorkOrderViewedAndCreatedFromTheAssetBrowser()
+    public void WorkManagementWorkOrderViewedFromTheAssetBrowserAndItsCreationRefusedWithoutTheLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetMainBrowserApplet",
@@ -80,15 +81,10 @@ namespace Welririx.AssetManagement.Tests
         "call MenuAction \"Open Work Order\"",
         "close",
         "set InfoTree 17_591_2_Root",
-        "call CreateWorkOrderContextMenu",
-        "set ebActivity INSPECT",
-        "call OnSave",
-        "open Welririx.WorkManagement.WorkOrderViewerApplet 604",
-        "show ebActivity");
+        "call CreateWorkOrderContextMenu");
       Assert.Contains("value ebActivity = FLUSH", output);
       Assert.Contains("value ebCompleted = 2026-04-03", output);
-      Assert.Contains("message box: Work order 604 created.", output);
-      Assert.EndsWith("ebActivity = INSPECT", output.Trim());
+      Assert.EndsWith("result: Error 1: The window offers no command CreateWorkOrderContextMenu", output.Trim());
     }
 
     [Fact]

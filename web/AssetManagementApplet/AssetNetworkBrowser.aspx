@@ -1,3 +1,3 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetNetworkBrowser" %>
-<wx:NetworkBrowser id="NetworkBrowser" OnExpandNodeRule="OnExpandNodeRule" runat="server" />
+<wx:NetworkBrowser id="NetworkBrowser" OnExpandNodeRule="OnExpandNodeRule" OpenMapRule="OpenMapWindow" runat="server" />
 <wx:Button id="btnAction" runat="server" />

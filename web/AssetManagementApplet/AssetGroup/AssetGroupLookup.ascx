@@ -12,4 +12,5 @@
 </wx:Grid>
 <wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnCreateGroupInspectionRule" Command="CreateGroupInspectionRule" runat="server" />
+<wx:Button id="btnCreateGroupProjectRule" Command="CreateGroupProjectRule" runat="server" />
 <wx:Button id="btnDeleteAssetGroupsRule" Command="DeleteAssetGroupsRule" runat="server" />

@@ -6,4 +6,5 @@
   <wx:GridColumn id="gcAssetInspectionLogBy" Bind="gcAssetInspectionLogBy" runat="server" />
   <wx:GridColumn id="gcAssetInspectionLogComment" Bind="gcAssetInspectionLogComment" runat="server" />
 </wx:Grid>
+<wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />
 <wx:Button id="btnOnAssetInspectionLogDelete" Command="OnAssetInspectionLogDelete" runat="server" />

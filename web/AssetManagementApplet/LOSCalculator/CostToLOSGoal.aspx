@@ -5,4 +5,3 @@
 <wx:NavigationBar id="NavigationBar1" runat="server" />
 <wx:Button id="button1" Command="GraphLOS" runat="server" />
 <wx:Button id="button2" Command="ViewEffectedAssets" runat="server" />
-<wx:Button id="btnCreateGP" Command="CreateGroupProject" runat="server" />
