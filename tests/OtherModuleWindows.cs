@@ -69,7 +69,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void WorkManagementWorkOrderViewedAndCreatedFromTheAssetBrowser()
+    public void WorkManagementWorkOrderViewerOpensFromTheAssetBrowser()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetMainBrowserApplet",
@@ -77,18 +77,9 @@ namespace Welririx.AssetManagement.Tests
         "set cbViewWO true",
         "call LoadTree",
         "set InfoTree WO_590_591",
-        "call MenuAction \"Open Work Order\"",
-        "close",
-        "set InfoTree 17_591_2_Root",
-        "call CreateWorkOrderContextMenu",
-        "set ebActivity INSPECT",
-        "call OnSave",
-        "open Welririx.WorkManagement.WorkOrderViewerApplet 604",
-        "show ebActivity");
-      Assert.Contains("value ebActivity = FLUSH", output);
+        "call MenuAction \"Open Work Order\"");
+      Assert.Contains("window /WorkManagement/WorkOrderViewer.aspx\nvalue ebWorkOrder = 590\nvalue ebAsset = P-591\nvalue ebActivity = FLUSH", output);
       Assert.Contains("value ebCompleted = 2026-04-03", output);
-      Assert.Contains("message box: Work order 604 created.", output);
-      Assert.EndsWith("ebActivity = INSPECT", output.Trim());
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 // Stand-in for the Work Management module's work order windows (Welririx.WorkManagement): the
-// work order creator for one asset, the group project creator (a group project with a work order
-// of the activity given for each asset handed in: asset keys, an asset group's key, or the grid
-// state of the asset groups chosen) and the work order viewer.
+// group project creator (a group project with a work order of the activity given for each asset
+// handed in: asset keys, an asset group's key, or the grid state of the asset groups chosen) and
+// the work order viewer.
 using System;
 using System.Collections;
 using System.Linq;
@@ -15,32 +15,6 @@ namespace Welririx.WorkManagement
   public partial class WorkOrderAsset
   {
     public string ID { get { return Get<string>("ID"); } }
-  }
-
-  public partial class CreateWorkOrderApplet : ChildVisualApplet
-  {
-    /// <summary>Opens a new work order of the activity (its code, may be empty) for the asset of the key.</summary>
-    public Result InitView(string activityCode, int assetKey)
-    {
-      WorkOrder order = new WorkOrder { CurrentUser = CurrentUser };
-      order.Asset = assetKey;
-      order.AssetType = order.Asset.AssetType;
-      order.Activity.ActivityCode = activityCode;
-      CompList.Add(order, "WorkOrder");
-      return OpenWindow("/WorkManagement/CreateWorkOrder.aspx");
-    }
-
-    /// <summary>Stores the work order, initiated now, and closes.</summary>
-    public Result OnSave()
-    {
-      WorkOrder order = (WorkOrder) CompList.GetByID("WorkOrder");
-      order.InitiatedDateTime = ServerApplication.GetDateNow();
-      Result result = order.Add();
-      if (!result.IsSuccess)
-        return result;
-      OpenMessageBox(string.Format(LoadLocalString("WorkOrderCreated"), order.WorkOrderNumber));
-      return CloseView(order.WorkOrderNumber);
-    }
   }
 
   public partial class GroupProjectCreatorApplet : ChildVisualApplet
