@@ -119,5 +119,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /GIS/MainMap.aspx\nvalue lblMap = MAP1\nvalue gDrawn = 3 row(s)", output);
       Assert.Contains("ID=WM-253", output);
     }
+
+    [Fact]
+    public void CrmRequestTypeLookupAndRequestViewerOfAnAssetsServiceRequests()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LHServiceRequestDetailApplet 2",
+        "set ebRequestType PR",
+        "call OpenReqTypeLookupWin",
+        "select sGrid 0",
+        "call SelectRecord",
+        "call OnSearch",
+        "call OpenServiceRequest 201");
+      Assert.Contains("value ebRequestType = PRESS", output);
+      Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
+      Assert.Contains("window /CRM/SRInfoViewer.aspx\nvalue ebRequestNumber = 201\nvalue ebRequestType = PRESS\nvalue ebAsset = WM-100", output);
+    }
   }
 }
