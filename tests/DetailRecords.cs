@@ -13,27 +13,25 @@ namespace Welririx.AssetManagement.Tests
         "call OnUsageAreaPopup@gcUsageArea",
         "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
         "set uccTask_ddAssetType 16",
-        "call OnUnitTypePopup");
+        "call OnUnitTypePopup@uccTask_ebUnitType",
+        "select sGrid 2",
+        "call SelectRecord");
       Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
-      Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
+      Assert.Contains("[2] key=GATE gcValue=GATE gcDescription=Gate", output);
+      Assert.Contains("value uccTask_ebUnitType = GATE", output);
     }
 
+    /// <summary>Work orders are generated from schedules only with the Work Management licence, which the host never has: the action button is hidden and the command refused.</summary>
     [Fact]
-    public void GeneratedWorkOrderListedWithItsActivity()
+    public void WorkOrderGenerationIsRefusedWithoutTheWorkManagementLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
         "set ebUSMKey 400",
         "call PerformSearch",
         "select gdSearch 0",
-        "call GenerateWorkOrders",
-        "set theDateBox 2026-02-01",
-        "call OnClickOK",
-        "close",
-        "close",
-        "open Welririx.AssetManagement.AssetWorkOrdersApplet 2",
-        "call PerformSearch");
-      Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
+        "call GenerateWorkOrders");
+      Assert.EndsWith("result: Error 1: The window offers no command GenerateWorkOrders", output.Trim());
     }
 
     [Fact]
@@ -80,6 +78,21 @@ namespace Welririx.AssetManagement.Tests
         "close",
         "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
       Assert.EndsWith("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim());
+    }
+
+    [Fact]
+    public void AssociatedPartDeletedIsGoneAfterTheSave()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "add gAssocPrt gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap",
+        "delete gAssocPrt 0",
+        "call OpenPartPopup@ebPartNo",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.Contains("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output);
+      Assert.EndsWith("value gAssocPrt = 0 row(s)", output.Trim());
     }
 
     [Fact]

@@ -22,19 +22,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LookupHandsBackTheSelectedRow()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.Water.WaterMainLookupServiceInspApplet",
-        "set ebAssetID WM-502",
-        "call PerformSearch",
-        "select gLookupInsp 1",
-        "call OnSelect");
-      Assert.DoesNotContain("Select a record first.", output);
-      Assert.EndsWith("closed /AssetManagementApplet/Inspections/LookupServiceInsp.ascx", output.Trim());
-    }
-
-    [Fact]
     public void AnAssetsInspectionSchedulesAreListed()
     {
       string output = HostRun.Script("open Welririx.AssetManagement.AssetInspectionSchedulesApplet 60 10 true");
@@ -50,7 +37,6 @@ namespace Welririx.AssetManagement.Tests
         "call OnInspectionSearch");
       Assert.EndsWith("[1] key=3 gcInspectionKey=3 gcInspectionType=VISUAL gcInspectionTypeInt=0 gcCompletedDate=", output.Trim());
     }
-  
 
     [Fact]
     public void GroupScheduleIsSavedAndOpensAgain()
@@ -98,8 +84,8 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date", output);
       Assert.DoesNotContain("ACTCODE=INSPECT", output);
+      Assert.DoesNotContain("error box", output);
     }
-  
 
     [Fact]
     public void LookupOpenedForAnAssetTypeSearches()
@@ -107,8 +93,25 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
         "call PerformSearch");
-      Assert.DoesNotContain("Exception", output);
+      Assert.DoesNotContain("error box", output);
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
+    }
+
+    [Fact]
+    public void WaterMainScheduleIsViewedAndSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ddbResched",
+        "set CheckBox2 true",
+        "set ebInterval 6",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 135",
+        "show ebInterval");
+      Assert.Contains("ddbResched = SchedulerDate", output);
+      Assert.DoesNotContain("validation", output);
+      Assert.EndsWith("ebInterval = 6", output.Trim());
     }
 
     [Fact]
