@@ -5,5 +5,3 @@
   <wx:GridColumn id="TotalUsage" Bind="TotalUsage" runat="server" />
 </wx:Grid>
 <wx:Button id="bFuelAdd" Command="OnFuelAdd" runat="server" />
-<wx:Button id="btnOnFuelDelete" Command="OnFuelDelete" runat="server" />
-<wx:Button id="btnOnFuelUpdate" Command="OnFuelUpdate" runat="server" />

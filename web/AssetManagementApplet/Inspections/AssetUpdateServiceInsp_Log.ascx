@@ -8,3 +8,4 @@
 </wx:Grid>
 <wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />
 <wx:Button id="btnOnAssetInspectionLogDelete" Command="OnAssetInspectionLogDelete" runat="server" />
+<wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />

@@ -2,8 +2,8 @@
 <wx:EditBox id="ebProjectId" Bind="LOSProject.ProjectCode" Required="true" runat="server" />
 <wx:EditBox id="ebCalculationDate" Bind="LOSProject.CalculationDate" Format="Date" runat="server" />
 <wx:Grid id="gdAssets" Bind="LOSProject.LOSAssets" KeyField="LOSAssetKey" runat="server">
-  <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" runat="server" />
-  <wx:GridColumn id="gcUnitType" Bind="UnitType" runat="server" />
+  <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" PopupRule="AssetTypePopup" runat="server" />
+  <wx:GridColumn id="gcUnitType" Bind="UnitType" PopupRule="UnitTypePopup" runat="server" />
   <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" runat="server" />
   <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" runat="server" />
   <wx:GridColumn id="gcLOSGoal" Bind="LOSGoal" runat="server" />
