@@ -13,9 +13,12 @@ namespace Welririx.AssetManagement.Tests
         "call OnUsageAreaPopup@gcUsageArea",
         "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
         "set uccTask_ddAssetType 16",
-        "call OnUnitTypePopup");
+        "call OnUnitTypePopup@uccTask_ebUnitType",
+        "select sGrid 2",
+        "call SelectRecord");
       Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
-      Assert.EndsWith("> call OnUnitTypePopup\nresult: Information", output.Trim().Replace("\r", ""));
+      Assert.Contains("[2] key=GATE gcValue=GATE gcDescription=Gate", output);
+      Assert.Contains("value uccTask_ebUnitType = GATE", output);
     }
 
     [Fact]
@@ -80,6 +83,21 @@ namespace Welririx.AssetManagement.Tests
         "close",
         "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
       Assert.EndsWith("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim());
+    }
+
+    [Fact]
+    public void AssociatedPartDeletedIsGoneAfterTheSave()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "add gAssocPrt gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap",
+        "delete gAssocPrt 0",
+        "call OpenPartPopup@ebPartNo",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.Contains("[0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output);
+      Assert.EndsWith("value gAssocPrt = 0 row(s)", output.Trim());
     }
 
     [Fact]
