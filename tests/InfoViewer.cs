@@ -95,6 +95,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAFireHydrantCountsItsYearsFromItsInstalledDate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 110",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      int years = (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365;
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + years + " year(s) of service", output);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(

@@ -43,6 +43,9 @@ namespace Welririx.AssetManagement.Water
 
     public IEmployee ExpiredBy { get { return Asset.ExpiredBy; } }
 
+    /// <summary>The date the hydrant was put in service (its life history's years in service).</summary>
+    public DateTime InstalledDate { get { return Get<DateTime>("InstalledDate"); } }
+
     /// <summary>Stores the hydrant and its asset (where the expiry is kept).</summary>
     public override Result Update()
     {
