@@ -106,6 +106,18 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfARoadwayIsBuiltWithItsRecentInspectionsAndYearsInService()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 137",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      int years = (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365;
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + years + " year(s) of service", output);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(

@@ -1,3 +1,4 @@
+using System;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
@@ -21,6 +22,7 @@ namespace Welririx.AssetManagement.Roadway
     public bool IsCurrent { get { return Get<bool>("IsCurrent"); } }
     public int Version { get { return Get<int>("Version"); } }
     public double RoadwayLengthInFeet { get { return Get<double>("RoadwayLengthInFeet"); } }
+    public DateTime InstalledDate { get { return Get<DateTime>("InstalledDate"); } }
   }
 
   /// <summary>An asset that lies along a roadway, between two distances in feet.</summary>
