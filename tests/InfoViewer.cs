@@ -95,25 +95,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LifeHistoryOfAFireHydrantCountsItsYearsFromItsInstalledDate()
+    public void LifeHistoryOfAHydrantAndARoadwayCountsTheYearsFromTheirInstalledDates()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 110",
-        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
-      int years = (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365;
-      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + years + " year(s) of service", output);
-      Assert.DoesNotContain("Error", output);
-    }
-
-    [Fact]
-    public void LifeHistoryOfARoadwayIsBuiltWithItsRecentInspectionsAndYearsInService()
-    {
-      string output = HostRun.Script(
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
         "open Welririx.AssetManagement.AssetViewerApplet 137",
         "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
-      int years = (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365;
-      Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
-      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + years + " year(s) of service", output);
+      string roadway = output.Substring(output.IndexOf("> open Welririx.AssetManagement.AssetViewerApplet 137"));
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365 + " year(s) of service", output.Substring(0, output.Length - roadway.Length));
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", roadway);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365 + " year(s) of service", roadway);
       Assert.DoesNotContain("Error", output);
     }
 
