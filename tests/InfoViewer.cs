@@ -11,6 +11,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
         "call OnAssetLogsAdd");
       Assert.Contains("value ebFromDate = " + DateTime.Today.ToString("yyyy-MM-dd"), output);
       Assert.Contains("value ebLoggedBy = host", output);
@@ -53,6 +54,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
         "call OnAssetLogsAdd",
         "set ebLogTypeCode REPR",
         "set HTMLComments1 \"Clamp fitted\"",
@@ -131,9 +133,9 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch",
         "select gAssetPopup 1",
         "call Rule_SelectInGrid",
-        "call OnPrevFromAddPage",
-        "call OnNextFromCreateAsset");
-      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnNextFromCreateAsset"));
+        "call OnNextFromAddPage",
+        "call OnPrevFromStructural");
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
       Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }

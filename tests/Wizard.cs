@@ -11,13 +11,12 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 16",
         "set ebUnitDesc \"North pump station\"",
-        "call OnNextFromCreateAsset",
         "call OnNextFromAddPage",
         "call OnAddingCompleted",
         "set ebID PS-9",
         "call OnAddingCompleted",
         "open Welririx.AssetManagement.AssetViewerApplet 602");
-      Assert.Contains("view /AssetManagementApplet/../AssetManagementApplet/AssetAddPage.aspx", output);
+      Assert.Contains("window /AssetManagementApplet/../AssetManagementApplet/AssetAddPage.aspx", output);
       Assert.Contains("validation ebID: A value is required.", output);
       Assert.Contains("closed /AssetManagementApplet/AssetCreateFinish.aspx", output);
       Assert.Contains("value ebAssetID = PS-9", output);
