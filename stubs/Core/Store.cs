@@ -30,6 +30,7 @@ namespace Welririx.Core.Data
     public static List<StoreRow> Table(string name)
     {
       List<StoreRow> rows;
+      name = TableNamed(name);
       if (!s_Tables.TryGetValue(name, out rows))
         s_Tables[name] = rows = new List<StoreRow>();
       return rows;
@@ -38,7 +39,7 @@ namespace Welririx.Core.Data
     /// <summary>Whether a table exists (has been created, filled or registered).</summary>
     public static bool HasTable(string name)
     {
-      return name != null && s_Tables.ContainsKey(name);
+      return name != null && s_Tables.ContainsKey(TableNamed(name));
     }
 
     /// <summary>Registers the key field of a table, its first column; a component calls it for its table.</summary>
@@ -61,6 +62,7 @@ namespace Welririx.Core.Data
     public static string KeyOf(string table)
     {
       string key;
+      table = TableNamed(table);
       if (table != null && s_Keys.TryGetValue(table, out key)) return key;
       List<StoreRow> rows;
       if (table != null && s_Tables.TryGetValue(table, out rows) && rows.Count > 0)
