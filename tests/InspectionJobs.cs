@@ -203,6 +203,7 @@ namespace Welririx.AssetManagement.Tests
         "call LogSaveRule");
       Assert.Contains("closed /AssetManagementApplet/Inspections/CreateInspectionLogEntry.aspx", output);
       Assert.Contains("gcAssetInspectionLogDate=2026-03-05 gcAssetInspectionLogBy= gcAssetInspectionLogComment=Resurveyed", output);
+      Assert.Contains("value gAssetInspectionLogs = 2 row(s)", output.Substring(output.LastIndexOf("> call LogSaveRule")));
     }
 
     [Fact]
@@ -344,7 +345,7 @@ namespace Welririx.AssetManagement.Tests
         "call RuleAddResource",
         "set UserControlContainer1_editboxContractor C-360",
         "call RuleAddResource");
-      Assert.Contains("validation editboxContractor: There is no contractor with this id.", output);
+      Assert.Contains("validation UserControlContainer1_editboxContractor: There is no contractor with this id.", output);
       Assert.Contains("[0] key=2 gcContractor=C-360 gcUsage=2 gcChargeFrom=2026-03-02", output);
     }
   }
