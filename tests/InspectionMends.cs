@@ -20,5 +20,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("Error", output);
       Assert.Contains("closed /AssetManagementApplet/Inspections/InspectionTypePopup.ascx", output);
     }
+
+    [Fact]
+    public void AContractedServiceCostIsAddedWithTheLineItemChosenInItsPopup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType ServiceContract",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_ebContract SC-360",
+        "set UserControlContainer1_ebSection C",
+        "call OnPopupLineItem",
+        "select sGrid 0",
+        "call SelectRecord",
+        "set UserControlContainer1_ebUsage 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource");
+      Assert.Contains("value sGrid = 1 row(s)", output);
+      Assert.Contains("value UserControlContainer1_ebContractor = C-360", output);
+      Assert.Contains("[0] key=2 gcContract=SC-360 gcUsage=3 gcChargeFrom=2026-03-02", output);
+    }
   }
 }

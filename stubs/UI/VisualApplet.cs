@@ -284,8 +284,20 @@ namespace Welririx.UI.Web
       return Page == null ? null : Walk(Page).OfType<ValueControl>().FirstOrDefault(x => x.ID != null && x.ID.Contains(part));
     }
 
-    /// <summary>The id a control of this applet's view has on the page; the view's own controls keep theirs.</summary>
-    public string GetDecoratedName(string name) { return ControlDecorator + name; }
+    /// <summary>
+    /// The id a control of this applet's view has on the page; the view's own controls keep theirs,
+    /// and a control of a view the applet loaded into one of its containers has the container's id
+    /// before its own (a contained applet's controls are its own).
+    /// </summary>
+    public string GetDecoratedName(string name)
+    {
+      string id = ControlDecorator + name;
+      if (Page == null || FindControl(id) != null)
+        return id;
+      System.Web.UI.Control held = Walk(Page).FirstOrDefault(c => c.ID != null && c.ID.StartsWith(ControlDecorator) && c.ID.EndsWith("_" + name)
+        && !Children.Any(child => child.ContainerId != null && c.ID.StartsWith(child.ControlDecorator)));
+      return held == null ? id : held.ID;
+    }
 
     /// <summary>The prefix of the ids of this applet's controls on the page: its containers' ids.</summary>
     public string ControlDecorator
