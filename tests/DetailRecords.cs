@@ -75,6 +75,24 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void ContactUpdatedInTheCreateWizardKeepsItsContact()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 20",
+        "set ebID SL-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 3",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "call OnContactUpdate 2",
+        "set ebCapacity OPER",
+        "call OnSaveContact");
+      Assert.Contains("value uccInformation_ebContactKey = 3", output);
+      Assert.Contains("[0] key=2 gcContact=3 gcCapacity=OPER", output);
+    }
+
+    [Fact]
     public void AssociatedPartAddedIsListed()
     {
       string output = HostRun.Script(

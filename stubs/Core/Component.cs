@@ -219,13 +219,14 @@ namespace Welririx.Core.Business
       OnLoaded();
     }
 
-    /// <summary>Copies all values, the key included, from another component of the same kind.</summary>
+    /// <summary>Copies all values, the key and the keys of its references included, from another component of the same kind.</summary>
     public override Result CopyFrom(object other)
     {
       DataComponent c = other as DataComponent;
       if (c == null || c.m_Table != m_Table)
         return new Result(this, 1, ResultSeverity.Error, "Cannot copy from " + (other == null ? "null" : other.GetType().Name) + ".");
       c.ReadByKey();
+      c.StoreRefs();
       LoadFrom(c.Values);
       return Result.Success;
     }
