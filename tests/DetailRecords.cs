@@ -93,6 +93,21 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void WheelManufacturerChosenInItsPopupIsStoredWithTheTire()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetTiresApplet 25 31000",
+        "set ebPosition LF",
+        "call OnWheelManufacturerPopup@ebWheelMfg",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call OnSaveTires",
+        "open Welririx.AssetManagement.AssetTiresApplet 25 2 31000");
+      Assert.Contains("closed /AssetManagementApplet/AssetTiresPage.aspx", output);
+      Assert.EndsWith("value ebWheelMfg = NORTH", output.Trim());
+    }
+
+    [Fact]
     public void AssociatedPartAddedIsListed()
     {
       string output = HostRun.Script(

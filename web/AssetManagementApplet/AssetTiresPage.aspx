@@ -8,4 +8,5 @@
 <wx:EditBox id="ebPreUsage" Bind="AssetTires.TireMileageAtInstallation" runat="server" />
 <wx:EditBox id="ebInstUsage" Bind="AssetTires.OdometerAtInstallation" runat="server" />
 <wx:EditBox id="ebTotalUsg" runat="server" />
+<wx:EditBox id="ebWheelMfg" Bind="AssetTires.WheelManufacturer.Code" Command="OnWheelManufacturerPopup" runat="server" />
 <wx:Button id="button1" Command="OnSaveTires" runat="server" />
