@@ -40,6 +40,15 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void WorkOrderPaneClosesByItsCloseButton()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetWorkOrdersApplet 2",
+        "call OnCloseWindow");
+      Assert.Contains("closed /AssetManagementApplet/AssetWorkOrderPane.ascx", output);
+    }
+
+    [Fact]
     public void TireAddedFromTheViewerIsListed()
     {
       string output = HostRun.Script(

@@ -8,3 +8,4 @@
   <wx:GridColumn id="gcCompletedDateTime" Moniker="WorkOrder.CompletedDateTime" runat="server" />
 </wx:Grid>
 <wx:Button id="bSearch" Command="PerformSearch" runat="server" />
+<wx:Button id="bClose" Command="OnCloseWindow" runat="server" />
