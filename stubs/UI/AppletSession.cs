@@ -25,6 +25,7 @@ namespace Welririx.UI.Web
     public AppletSession(IAccessUser user)
     {
       Context = new AppletContext(user);
+      Controls.ServerApplication.RequestUser = user;
     }
 
     public AppletContext Context { get; private set; }

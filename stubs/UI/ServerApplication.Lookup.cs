@@ -1,7 +1,8 @@
 // Stand-in for the platform application's creation of a component by its interface
 // (Welririx.UI.Web.Controls.ServerApplication): IAssetType gives the class AssetType of the same
-// namespace; a database value read as a whole number; a service resolved by its interface (the
-// class of the same name without the I); the system settings the asset lookup reads.
+// namespace, made for the requesting user when no user is given; a database value read as a whole
+// number; a service resolved by its interface (the class of the same name without the I); the
+// system settings the asset lookup reads.
 using System;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
@@ -13,7 +14,11 @@ namespace Welririx.UI.Web.Controls
     /// <summary>A value read from the database as a whole number; 0 for none.</summary>
     public static int GetInt(object value) { return Welririx.Core.Converter.CastToInt(value); }
 
-    public static T NewComponent<T>() where T : class { return NewComponent<T>(null); }
+    /// <summary>The signed-in user of the requests in progress, as the platform knows it from the request.</summary>
+    internal static IAccessUser RequestUser { get; set; }
+
+    /// <summary>A component of the requesting user, as one an applet makes.</summary>
+    public static T NewComponent<T>() where T : class { return NewComponent<T>(RequestUser); }
 
     public static T NewComponent<T>(IAccessUser user) where T : class
     {
