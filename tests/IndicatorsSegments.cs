@@ -24,6 +24,28 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void IndicatorDeletedInTheViewerIsGoneAfterTheSave()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 600",
+        "call Rule_swpPerfIndicators@tpPerfInds tpPerfInds",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebLowValue 2",
+        "set ebHighValue 30",
+        "set ebActivity FLUSH",
+        "call OnSavePerfInds",
+        "delete gPerfInds 0",
+        "call OnPerfIndsAdd",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 600",
+        "call Rule_swpPerfIndicators@tpPerfInds tpPerfInds");
+      Assert.Contains("[0] key=2 gcCode=FLOW gcUOM= gcLowest=2 gcHighest=30", output);
+      Assert.EndsWith("value gPerfInds = 0 row(s)", output.Trim());
+    }
+
+    [Fact]
     public void ReadingAddedToTheHistoryAndChangedIsStored()
     {
       string output = HostRun.Script(
@@ -92,6 +114,27 @@ namespace Welririx.AssetManagement.Tests
         "call OnAssetTypeUpd 500",
         "show ebUnitType");
       Assert.EndsWith("ebUnitType = DI8", output.Trim());
+    }
+
+    [Fact]
+    public void WizardIndicatorDeletedIsNotStoredWithTheAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 16",
+        "set ebID PS-900",
+        "call OnNextFromCreateAsset",
+        "call OnPerfIndsAdd",
+        "set ebIndicator FLOW",
+        "set ebActivity FLUSH",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "delete gPerfInds 0",
+        "call OnPerfIndsDel",
+        "call OnNextFromAddPage",
+        "call OnAddingCompleted",
+        "open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2");
+      Assert.Contains("closed /AssetManagementApplet/AssetCreateFinish.aspx", output);
+      Assert.EndsWith("> open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2\nresult: Warning 100: No data found.", output.Trim().Replace("\r", ""));
     }
   }
 }

@@ -37,7 +37,6 @@ namespace Welririx.AssetManagement.Tests
         "call OnInspectionSearch");
       Assert.EndsWith("[1] key=3 gcInspectionKey=3 gcInspectionType=VISUAL gcInspectionTypeInt=0 gcCompletedDate=", output.Trim());
     }
-  
 
     [Fact]
     public void GroupScheduleIsSavedAndOpensAgain()
@@ -85,8 +84,8 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100 UNITID=AssetKey=2 ACTCODE=FLUSH RESCHEDBY=Scheduled Date", output);
       Assert.DoesNotContain("ACTCODE=INSPECT", output);
+      Assert.DoesNotContain("error box", output);
     }
-  
 
     [Fact]
     public void LookupOpenedForAnAssetTypeSearches()
@@ -94,7 +93,7 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
         "call PerformSearch");
-      Assert.DoesNotContain("Exception", output);
+      Assert.DoesNotContain("error box", output);
       Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
     }
 
