@@ -88,13 +88,15 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LookupOpenedForAnAssetTypeSearches()
+    public void LookupOpenedForAnAssetTypeNarrowsByItsUnitType()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
+        "set SearchEdit_ebUnitType DUCT",
         "call PerformSearch");
+      Assert.Contains("value gdSearch = 1 row(s)", output);
+      Assert.Contains("[0] key=170 UnitMaintenanceSchedule.UnitScheduleKey=170 COMPTYPE=10 COMPKEY=170 COMPDESC=WM-170", output);
       Assert.DoesNotContain("error box", output);
-      Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
     }
 
     [Fact]

@@ -151,6 +151,12 @@ namespace Welririx.Search
         object value = ((ValueControl) c).Value;
         if (string.IsNullOrEmpty(commonId) || value == null || Converter.CastToString(value).Length == 0)
           continue;
+        // A box bound from another table than the searched one holds what its popup searches,
+        // which the applet reads itself (the unit type of the schedule lookup's asset type).
+        string from = commonId.Split('.')[0];
+        if (commonId != moniker.GetValue(c, null) as string && select.Count > 0 && DataStore.HasTable(from)
+          && !string.Equals(from, Query.TableOf(select[0].QualifiedCommonID), StringComparison.OrdinalIgnoreCase))
+          continue;
         where.Add(value is string
           ? new IDOperativeByCommonID("", commonId, ComparisonOperator.Starts, value)
           : new IDOperativeByCommonID("", commonId, ComparisonOperator.Equal, value));

@@ -325,7 +325,10 @@ namespace Welririx.UI.Web
       if (applet.Page != null)
         foreach (ValueControl c in applet.Page.ValueControls().Where(c => c.ID != null))
           applet.VContext.ControlValues[c.ID] = c.Value;
-      foreach (ValueControl c in m_Posted.Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
+      // A search form's boxes are criteria: one bound to a component the search does not hold
+      // (the bind its popup searches by) is read by the search only.
+      foreach (ValueControl c in m_Posted.Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)
+        && !(applet is Welririx.Search.SearchApplet && applet.CompList.GetByID(c.Bind.Split('.')[0]) == null)))
         result += applet.SetComponentProperty(c.Bind, c.Value);
       // The values the applet put into its bound controls are posted as the browser shows them.
       foreach (ValueControl c in m_SetByApplet.Where(c => !m_Posted.Contains(c) && Binds(applet, c)).ToList())
