@@ -123,6 +123,7 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 300",
         "show ebUsageUOM",
         "show ebWOStatus",
+        "show ddbResched",
         "set ddbResched SchedulerDate",
         "call DefaultUpdateRule",
         "set ddbResched CompletionDate",
@@ -133,6 +134,7 @@ namespace Welririx.AssetManagement.Tests
         "show ebReschedByUsageValue");
       Assert.Contains("ebUsageUOM = MI", output);
       Assert.Contains("ebWOStatus = Closed", output);
+      Assert.Contains("ddbResched = CompletionDate", output);
       Assert.Contains("validation ddbResched: A schedule with a usage interval is rescheduled by its completion date.", output);
       Assert.EndsWith("ebReschedByUsageValue = 6000", output.Trim());
     }

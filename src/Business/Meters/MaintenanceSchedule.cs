@@ -16,9 +16,10 @@ namespace Welririx.AssetManagement
   {
     CompletionDate,
     SchedulerDate,
-    /// <summary>The names inspection schedules use: from the completion, or keeping the cycle of scheduled dates.</summary>
-    Completion = CompletionDate,
-    Cycle = SchedulerDate
+    /// <summary>The names inspection schedules use: from the completion, or keeping the cycle of
+    /// scheduled dates (values of their own, so each value shows by one name).</summary>
+    Completion,
+    Cycle
   }
 
   /// <summary>
