@@ -88,13 +88,15 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void LookupOpenedForAnAssetTypeSearches()
+    public void LookupOpenedForAnAssetTypeNarrowsByItsUnitType()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet 10",
+        "set SearchEdit_ebUnitType DUCT",
         "call PerformSearch");
+      Assert.Contains("value gdSearch = 1 row(s)", output);
+      Assert.Contains("[0] key=170 UnitMaintenanceSchedule.UnitScheduleKey=170 COMPTYPE=10 COMPKEY=170 COMPDESC=WM-170", output);
       Assert.DoesNotContain("error box", output);
-      Assert.Contains("[0] key=400 UnitMaintenanceSchedule.UnitScheduleKey=400 COMPTYPE=10 COMPKEY=2 COMPDESC=WM-100", output);
     }
 
     [Fact]
@@ -121,6 +123,7 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 300",
         "show ebUsageUOM",
         "show ebWOStatus",
+        "show ddbResched",
         "set ddbResched SchedulerDate",
         "call DefaultUpdateRule",
         "set ddbResched CompletionDate",
@@ -131,6 +134,7 @@ namespace Welririx.AssetManagement.Tests
         "show ebReschedByUsageValue");
       Assert.Contains("ebUsageUOM = MI", output);
       Assert.Contains("ebWOStatus = Closed", output);
+      Assert.Contains("ddbResched = CompletionDate", output);
       Assert.Contains("validation ddbResched: A schedule with a usage interval is rescheduled by its completion date.", output);
       Assert.EndsWith("ebReschedByUsageValue = 6000", output.Trim());
     }
