@@ -63,7 +63,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
     }
 
-    [Fact(Skip = "The picker views offer no OnAssetInfoViewer yet.")]
+    [Fact]
     public void PickersZoomOpenTheAssetInTheViewerOfItsType()
     {
       string output = HostRun.Script(
@@ -78,7 +78,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebAssetID = RD-137", output);
     }
 
-    [Fact(Skip = "The building picker view offers no Rule_PopupFloor yet.")]
+    [Fact]
     public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
     {
       string output = HostRun.Script(

@@ -50,7 +50,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_editboxPayType = B-100", costs);
     }
 
-    [Fact(Skip = "AssetGroupLookup.ascx offers no CreateGroupProjectRule yet.")]
+    [Fact]
     public void WorkManagementGroupProjectGetsAWorkOrderForEachAssetOfTheChosenGroups()
     {
       string output = HostRun.Script(
@@ -114,7 +114,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value uccTask_ebformulaName = Hours per month", output);
     }
 
-    [Fact(Skip = "AssetNetworkBrowser.aspx offers no OpenMapWindow yet.")]
+    [Fact]
     public void GisMapNamesTheMainsTheNetworkBrowserShows()
     {
       string output = HostRun.Script(
@@ -125,7 +125,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("ID=WM-253", output);
     }
 
-    [Fact(Skip = "LHServiceRequestDetail.aspx offers no OpenReqTypeLookupWin or OpenServiceRequest yet.")]
+    [Fact]
     public void CrmRequestTypeLookupAndRequestViewerOfAnAssetsServiceRequests()
     {
       string output = HostRun.Script(

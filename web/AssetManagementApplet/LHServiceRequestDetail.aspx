@@ -1,9 +1,9 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="ebRequestType" runat="server" />
+<wx:EditBox id="ebRequestType" PopupRule="OpenReqTypeLookupWin" runat="server" />
 <wx:SearchRange id="srCalledDateRange" runat="server" />
 <wx:SearchRange id="srResolvedDateRange" runat="server" />
 <wx:Grid id="gdSearch" KeyField="gcServiceRequestNumber" runat="server">
-  <wx:GridColumn id="gcServiceRequestNumber" runat="server" />
+  <wx:GridColumn id="gcServiceRequestNumber" ZoomRule="OpenServiceRequest" runat="server" />
   <wx:GridColumn id="gcServiceRequestType" runat="server" />
   <wx:GridColumn id="gcCalledDate" runat="server" />
   <wx:GridColumn id="gcResolvedDate" runat="server" />
