@@ -21,8 +21,8 @@
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
 <wx:Label id="lblRecordZeroReading" runat="server" />
-<wx:Label id="lblCalculateUsage" runat="server" />
-<wx:Label id="lblBillZeroUsage" runat="server" />
+<wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
+<wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
 <wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
 <wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />
 <wx:Label id="lblReadingUnit" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="SearchEdit_ebMainAssetID" runat="server" />
+<wx:EditBox id="SearchEdit_ebMainAssetID" ZoomRule="OnAssetInfoViewer" runat="server" />
 <wx:Label id="lblAddress" runat="server" />
 <wx:UserControlContainer id="uccAddressControl" runat="server" />
 <wx:Button id="btnSearch" Command="PerformSearch" runat="server" />

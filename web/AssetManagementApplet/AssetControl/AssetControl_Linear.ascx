@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
+<wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" ZoomRule="OnAssetInfoViewer" runat="server" />
 <wx:EditBox id="SearchEdit_ebRWFrom" runat="server" />
 <wx:DropDownBox id="ddbFromUom" runat="server" />
 <wx:EditBox id="SearchEdit_ebRWTo" runat="server" />

@@ -1,4 +1,4 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetControl_SegmentWithDesc" %>
-<wx:EditBox id="SearchEdit_ebSegmentID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
+<wx:EditBox id="SearchEdit_ebSegmentID" Bind="Asset.ID" HasPopupButton="true" ZoomRule="OnAssetInfoViewer" runat="server" />
 <wx:EditBox id="SearchEdit_ebSegmentID2" Bind="Asset.ID2" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
