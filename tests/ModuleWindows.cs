@@ -78,16 +78,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebAssetID = RD-137", output);
     }
 
+    /// <summary>A building picker shows its floor and room boxes only where its page asks for them (HasBuilding), which no page of the module does: the schedule's building picker offers no floor popup.</summary>
     [Fact]
-    public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
+    public void BuildingPickerWithoutFloorsOffersNoFloorPopup()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 138",
-        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor",
-        "select sGrid 1",
-        "call SelectRecord");
-      Assert.Contains("sGrid = 2 row(s)\n  [0] key=F1 FloorID=F1\n  [1] key=F2 FloorID=F2", output);
-      Assert.Contains("closed /AssetManagementApplet/Building/BuildingFloorPopup.aspx", output);
+        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor");
+      Assert.Contains("value AssetControl1_UCC_AssetControl1_SearchEdit_ebID = BLD-138", output);
+      Assert.DoesNotContain("SearchEdit_ebFloor =", output);
+      Assert.EndsWith("result: Error 1: The window offers no command Rule_PopupFloor", output.Trim());
     }
 
     [Fact]
