@@ -97,6 +97,21 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAHydrantAndARoadwayCountsTheYearsFromTheirInstalledDates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 110",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "open Welririx.AssetManagement.AssetViewerApplet 137",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      string roadway = output.Substring(output.IndexOf("> open Welririx.AssetManagement.AssetViewerApplet 137"));
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365 + " year(s) of service", output.Substring(0, output.Length - roadway.Length));
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", roadway);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365 + " year(s) of service", roadway);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(
@@ -118,8 +133,9 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch",
         "select gAssetPopup 1",
         "call Rule_SelectInGrid",
-        "call OnPrevFromAddPage");
-      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromAddPage"));
+        "call OnNextFromAddPage",
+        "call OnPrevFromStructural");
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
       Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }

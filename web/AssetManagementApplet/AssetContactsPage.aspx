@@ -6,4 +6,3 @@
   <wx:GridColumn id="To" Bind="CapacityToDateTime" runat="server" />
 </wx:Grid>
 <wx:Button id="bContactAdd" Command="OnContactAdd" runat="server" />
-<wx:Button id="btnOnContactUpd" Command="OnContactUpd" runat="server" />

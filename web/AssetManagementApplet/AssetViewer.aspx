@@ -19,3 +19,4 @@
 </wx:Grid>
 <wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
 <wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
+<wx:Button id="btnOnDuplicateAsset" Command="OnDuplicateAsset" runat="server" />

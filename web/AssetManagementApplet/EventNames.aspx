@@ -6,4 +6,3 @@
 <wx:Button id="selectButton" Command="SelectedCalculation" runat="server" />
 <wx:Button id="cancelButton" Command="CancelCalculation" runat="server" />
 <wx:Button id="addButton" Command="AddNewCalculation" runat="server" />
-<wx:Button id="btnEditCalculation" Command="EditCalculation" runat="server" />

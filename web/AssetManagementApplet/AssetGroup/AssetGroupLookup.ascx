@@ -14,3 +14,4 @@
 <wx:Button id="btnCreateGroupInspectionRule" Command="CreateGroupInspectionRule" runat="server" />
 <wx:Button id="btnCreateGroupProjectRule" Command="CreateGroupProjectRule" runat="server" />
 <wx:Button id="btnDeleteAssetGroupsRule" Command="DeleteAssetGroupsRule" runat="server" />
+<wx:Button id="btnCreateGroupProjectRule" Command="CreateGroupProjectRule" runat="server" />
