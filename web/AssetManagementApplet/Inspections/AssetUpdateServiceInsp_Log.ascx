@@ -8,4 +8,3 @@
 </wx:Grid>
 <wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />
 <wx:Button id="btnOnAssetInspectionLogDelete" Command="OnAssetInspectionLogDelete" runat="server" />
-<wx:Button id="btnOnAssetInspectionLogAdd" Command="OnAssetInspectionLogAdd" runat="server" />
