@@ -112,6 +112,16 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void InspectionsInfoButtonShowsItsTypesOperatingProcedure()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call ClickInfoButton");
+      Assert.Contains("modal window /AssetManagementApplet/../AssetManagementApplet/Inspections/AssetInspTypeInstruction.aspx \"Standard Operating Procedure\"", output);
+      Assert.Contains("value htmlStdOpProc = Lower the camera at the upstream manhole", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(
