@@ -21,22 +21,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value uccTask_ebUnitType = GATE", output);
     }
 
+    /// <summary>Work orders are generated from schedules only with the Work Management licence, which the host never has: the action button is hidden and the command refused.</summary>
     [Fact]
-    public void GeneratedWorkOrderListedWithItsActivity()
+    public void WorkOrderGenerationIsRefusedWithoutTheWorkManagementLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.LookupScheduledMaintenanceApplet",
         "set ebUSMKey 400",
         "call PerformSearch",
         "select gdSearch 0",
-        "call GenerateWorkOrders",
-        "set theDateBox 2026-02-01",
-        "call OnClickOK",
-        "close",
-        "close",
+        "call GenerateWorkOrders");
+      Assert.EndsWith("result: Error 1: The window offers no command GenerateWorkOrders", output.Trim());
+    }
+
+    [Fact]
+    public void WorkOrderPaneClosesByItsCloseButton()
+    {
+      string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetWorkOrdersApplet 2",
-        "call PerformSearch");
-      Assert.Contains("[0] key=604 gcWorkOrderNumber=604 gcActivity=FLUSH", output);
+        "call OnCloseWindow");
+      Assert.Contains("closed /AssetManagementApplet/AssetWorkOrderPane.ascx", output);
     }
 
     [Fact]
@@ -72,6 +76,39 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.AssetManagement.AssetViewerApplet 602");
       Assert.Contains("[0] key=2 Contact=3 Capacity=OWNER", output);
       Assert.EndsWith("[0] key=2 gcPosition=RR gcTireType= gcSize= gcInstalled= gcOdometer=0", output.Trim());
+    }
+
+    [Fact]
+    public void ContactUpdatedInTheCreateWizardKeepsItsContact()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 20",
+        "set ebID SL-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnContactAdd",
+        "set uccInformation_ebContactKey 3",
+        "set ebCapacity OWNER",
+        "call OnSaveContact",
+        "call OnContactUpdate 2",
+        "set ebCapacity OPER",
+        "call OnSaveContact");
+      Assert.Contains("value uccInformation_ebContactKey = 3", output);
+      Assert.Contains("[0] key=2 gcContact=3 gcCapacity=OPER", output);
+    }
+
+    [Fact]
+    public void WheelManufacturerChosenInItsPopupIsStoredWithTheTire()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetTiresApplet 25 31000",
+        "set ebPosition LF",
+        "call OnWheelManufacturerPopup@ebWheelMfg",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call OnSaveTires",
+        "open Welririx.AssetManagement.AssetTiresApplet 25 2 31000");
+      Assert.Contains("closed /AssetManagementApplet/AssetTiresPage.aspx", output);
+      Assert.EndsWith("value ebWheelMfg = NORTH", output.Trim());
     }
 
     [Fact]
