@@ -8,7 +8,6 @@
 <wx:Button id="bSave" Command="DefaultUpdateRule" runat="server" />
 <wx:Button id="bExpire" Command="OnAssetExpire" runat="server" />
 <wx:Button id="bActivate" Command="OnAssetActivate" runat="server" />
-<wx:Button id="bDuplicate" Command="OnDuplicateAsset" runat="server" />
 <wx:TabPane id="TPViewer" runat="server" />
 <wx:Grid id="gTires" Bind="Asset.AssetTires" KeyField="AssetTireKey" runat="server">
   <wx:GridColumn id="gcPosition" Bind="TirePosition.Code" runat="server" />
