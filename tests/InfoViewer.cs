@@ -133,7 +133,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
+    public void WizardKeepsItsAssociatedAssetsLessTheRemovedOneWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 60",
@@ -141,8 +141,10 @@ namespace Welririx.AssetManagement.Tests
         "call OnAssocAssetsAdd",
         "set ddbAssetStatus All",
         "call PerformSearch",
-        "select gAssetPopup 1",
+        "select gAssetPopup 0 1",
         "call Rule_SelectInGrid",
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
         "call OnNextFromAddPage",
         "call OnPrevFromStructural");
       string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));

@@ -8,6 +8,7 @@
   <wx:GridColumn id="gcAssetsKey" Bind="AssetKey" runat="server" />
 </wx:Grid>
 <wx:Button id="bAssocAdd" Command="OnAssocAssetsAdd" runat="server" />
+<wx:Button id="bAssocDel" Command="OnAssocAssetsDel" runat="server" />
 <wx:Button id="bPrev" Command="OnPrevFromAddPage" runat="server" />
 <wx:Button id="bNext" Command="OnNextFromAddPage" runat="server" />
 <wx:Grid id="gWarranty" Bind="Warranties" KeyField="WarrantyNumber" runat="server">

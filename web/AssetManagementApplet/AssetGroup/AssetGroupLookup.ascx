@@ -14,4 +14,3 @@
 <wx:Button id="btnCreateGroupInspectionRule" Command="CreateGroupInspectionRule" runat="server" />
 <wx:Button id="btnCreateGroupProjectRule" Command="CreateGroupProjectRule" runat="server" />
 <wx:Button id="btnDeleteAssetGroupsRule" Command="DeleteAssetGroupsRule" runat="server" />
-<wx:Button id="btnCreateGroupProjectRule" Command="CreateGroupProjectRule" runat="server" />
