@@ -112,6 +112,16 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void InspectionsInfoButtonShowsItsTypesOperatingProcedure()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call ClickInfoButton");
+      Assert.Contains("modal window /AssetManagementApplet/../AssetManagementApplet/Inspections/AssetInspTypeInstruction.aspx \"Standard Operating Procedure\"", output);
+      Assert.Contains("value htmlStdOpProc = Lower the camera at the upstream manhole", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(
@@ -123,7 +133,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
+    public void WizardKeepsItsAssociatedAssetsLessTheRemovedOneWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 60",
@@ -131,8 +141,10 @@ namespace Welririx.AssetManagement.Tests
         "call OnAssocAssetsAdd",
         "set ddbAssetStatus All",
         "call PerformSearch",
-        "select gAssetPopup 1",
+        "select gAssetPopup 0 1",
         "call Rule_SelectInGrid",
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
         "call OnNextFromAddPage",
         "call OnPrevFromStructural");
       string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
