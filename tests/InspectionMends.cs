@@ -40,5 +40,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_ebContractor = C-360", output);
       Assert.Contains("[0] key=2 gcContract=SC-360 gcUsage=3 gcChargeFrom=2026-03-02", output);
     }
+
+    [Fact]
+    public void TheInfoButtonShowsTheInspectionTypesProcedure()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 60",
+        "set ServiceTree 800",
+        "call Next0Button",
+        "call ClickInfoButton");
+      Assert.Contains("button btnInformation enabled", output);
+      Assert.Contains("value htmlStdOpProc = Walk the main upstream; mark wet ground", output);
+    }
   }
 }

@@ -1,6 +1,6 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet" %>
 <wx:Button id="UpdateButton" Command="UpdateInspInfo" runat="server" />
-<wx:Button id="btnInformation" Command="ClickInfoButton" runat="server" />
+<wx:Button id="btnInformation" Command="ClickInfoButton" ValidatesPageControls="false" runat="server" />
 <wx:UserControlContainer id="uccServiceViewer" runat="server" />
 <wx:TabPane id="tpInspViewer" runat="server">
   <wx:TabPage id="tpCosts" Title="Costs" runat="server">
