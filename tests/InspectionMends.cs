@@ -52,5 +52,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("button btnInformation enabled", output);
       Assert.Contains("value htmlStdOpProc = Walk the main upstream; mark wet ground", output);
     }
+
+    [Fact]
+    public void AnInspectionTypeAddedInTheSetupIsDeletedWithItsAccessGroup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "call OnAddInspectionType",
+        "set inspType CORR",
+        "set description \"Corrosion coupon check\"",
+        "set ddbObservations FreeForm",
+        "call SaveInspType",
+        "delete InspectionDetailContainer_grdInspTypes 3",
+        "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
+      Assert.Contains("[3] key=801 gcInspType=CORR", output);
+      string deleted = output.Substring(output.LastIndexOf("> call DeleteInspectionType"));
+      Assert.Contains("result: Information", deleted);
+      Assert.DoesNotContain("CORR", deleted);
+    }
   }
 }

@@ -47,6 +47,29 @@ namespace Welririx.AssetManagement
   {
     protected override string m_MON_SERVINSPTYPE { get { return "Welririx.AssetManagement.ServiceInspectionType"; } }
 
+    /// <summary>A system asset type's inspection types have their access groups in its inspection group, as other types'.</summary>
+    protected override string m_InspTypeAccessGroupPath { get { return SetupAssetType.GetInspectionAccessPath(); } }
+
+    protected override int m_InspTypeParentAccessGroupKey
+    {
+      get
+      {
+        int key = 0;
+        SetupAssetType.GetInspectionAccessGroup(ref key);
+        return key;
+      }
+    }
+
+    IAssetType SetupAssetType
+    {
+      get
+      {
+        IAssetType type = NewComponent<IAssetType>();
+        type.AssetType = Converter.CastToInt(GetStateValue("AssetType"));
+        return type;
+      }
+    }
+
     protected override Result SetDefaultValues()
     {
       Result result = base.SetDefaultValues();
