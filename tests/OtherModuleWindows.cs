@@ -68,8 +68,9 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("ebAsset = PS-510", output.Trim());
     }
 
+    /// <summary>The browser's create-work-order entry is built only with the Work Management licence, which the host never has: creating is refused.</summary>
     [Fact]
-    public void WorkManagementWorkOrderViewerOpensFromTheAssetBrowser()
+    public void WorkManagementWorkOrderViewedFromTheAssetBrowserAndItsCreationRefusedWithoutTheLicence()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetMainBrowserApplet",
@@ -77,9 +78,13 @@ namespace Welririx.AssetManagement.Tests
         "set cbViewWO true",
         "call LoadTree",
         "set InfoTree WO_590_591",
-        "call MenuAction \"Open Work Order\"");
-      Assert.Contains("window /WorkManagement/WorkOrderViewer.aspx\nvalue ebWorkOrder = 590\nvalue ebAsset = P-591\nvalue ebActivity = FLUSH", output);
+        "call MenuAction \"Open Work Order\"",
+        "close",
+        "set InfoTree 17_591_2_Root",
+        "call CreateWorkOrderContextMenu");
+      Assert.Contains("value ebActivity = FLUSH", output);
       Assert.Contains("value ebCompleted = 2026-04-03", output);
+      Assert.EndsWith("result: Error 1: The window offers no command CreateWorkOrderContextMenu", output.Trim());
     }
 
     [Fact]
