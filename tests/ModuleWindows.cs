@@ -63,7 +63,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
     }
 
-    [Fact(Skip = "The picker views offer no OnAssetInfoViewer yet.")]
+    [Fact]
     public void PickersZoomOpenTheAssetInTheViewerOfItsType()
     {
       string output = HostRun.Script(
@@ -78,16 +78,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebAssetID = RD-137", output);
     }
 
-    [Fact(Skip = "The building picker view offers no Rule_PopupFloor yet.")]
-    public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
+    /// <summary>A building picker shows its floor and room boxes only where its page asks for them (HasBuilding), which no page of the module does: the schedule's building picker offers no floor popup.</summary>
+    [Fact]
+    public void BuildingPickerWithoutFloorsOffersNoFloorPopup()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 138",
-        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor",
-        "select sGrid 1",
-        "call SelectRecord");
-      Assert.Contains("sGrid = 2 row(s)\n  [0] key=F1 FloorID=F1\n  [1] key=F2 FloorID=F2", output);
-      Assert.Contains("closed /AssetManagementApplet/Building/BuildingFloorPopup.aspx", output);
+        "call Rule_PopupFloor@AssetControl1_UCC_AssetControl1_SearchEdit_ebFloor");
+      Assert.Contains("value AssetControl1_UCC_AssetControl1_SearchEdit_ebID = BLD-138", output);
+      Assert.DoesNotContain("SearchEdit_ebFloor =", output);
+      Assert.EndsWith("result: Error 1: The window offers no command Rule_PopupFloor", output.Trim());
     }
 
     [Fact]
@@ -134,5 +134,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value AssetGroupBox = ELM-MAINS", output.Substring(output.LastIndexOf("> call OnOpenViewer")));
       Assert.EndsWith("ebInterval = 3", output.Trim());
     }
-  }
+  
+
+    /// <summary>The network browser's group actions hand the mains of their direction on; the water family's up and downstream ones are hidden, so refused.</summary>
+    [Fact]
+    public void NetworkBrowserGroupActionsTakeTheMainsOfTheirDirection()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 546",
+        "call OnExpandNodeRule 546",
+        "call RuleInspForDS",
+        "close",
+        "call RuleGPForUS",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
+        "call OnExpandNodeRule 251",
+        "call RuleGPForUS");
+      Assert.Contains("modal window /AssetManagementApplet/CreateGroupInspection.aspx \"Create Group Inspection\"", output);
+      Assert.Contains("gAssets = 1 row(s)\n  [0] key=549 AssetKey=549 ID=TS-549", output);
+      Assert.Contains("gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", output);
+      Assert.EndsWith("result: Error 1: The window offers no command RuleGPForUS", output.Trim());
+    }
+}
 }
