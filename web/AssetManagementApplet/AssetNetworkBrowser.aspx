@@ -6,7 +6,9 @@
 <wx:Button id="btnOnZoomMainRule" Command="OnZoomMainRule" runat="server" />
 <wx:Button id="btnRuleSelectAssetType" Command="RuleSelectAssetType" runat="server" />
 <wx:Button id="btnRuleCancelAssetType" Command="RuleCancelAssetType" runat="server" />
-<wx:Button id="btnRuleInspForAll" Command="RuleInspForAll" runat="server" />
-<wx:Button id="btnRuleInspForUS" Command="RuleInspForUS" runat="server" />
-<wx:Button id="btnRuleInspForDS" Command="RuleInspForDS" runat="server" />
-<wx:Button id="btnRuleGPForDS" Command="RuleGPForDS" runat="server" />
+<wx:Button id="ActionGPAll" Command="RuleGPForAll" runat="server" />
+<wx:Button id="ActionGPUpstream" Command="RuleGPForUS" runat="server" />
+<wx:Button id="ActionGPDwnstream" Command="RuleGPForDS" runat="server" />
+<wx:Button id="ActionGIAll" Command="RuleInspForAll" runat="server" />
+<wx:Button id="ActionGIUpstream" Command="RuleInspForUS" runat="server" />
+<wx:Button id="ActionGIDwnstream" Command="RuleInspForDS" runat="server" />
