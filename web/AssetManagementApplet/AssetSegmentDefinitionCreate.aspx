@@ -14,5 +14,5 @@
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
 <wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" ValidatesPageControls="false" runat="server" />
-<wx:Button id="btnConvertUnit" Command="ConvertUnit" runat="server" />
-<wx:Button id="btnOnLengthChanged" Command="OnLengthChanged" runat="server" />
+<wx:Button id="btnConvertUnit" Command="ConvertUnit" ValidatesPageControls="false" runat="server" />
+<wx:Button id="btnOnLengthChanged" Command="OnLengthChanged" ValidatesPageControls="false" runat="server" />

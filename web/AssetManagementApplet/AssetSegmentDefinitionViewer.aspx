@@ -14,4 +14,4 @@
   <wx:GridColumn id="gcDefnCriteriaKey" runat="server" />
 </wx:Grid>
 <wx:Button id="bAssetTypeAdd" Command="OnAssetTypeAdd" ValidatesPageControls="false" runat="server" />
-<wx:Button id="btnOnAssetTypeUpd" Command="OnAssetTypeUpd" runat="server" />
+<wx:Button id="btnOnAssetTypeUpd" Command="OnAssetTypeUpd" ValidatesPageControls="false" runat="server" />

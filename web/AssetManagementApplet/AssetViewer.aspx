@@ -16,5 +16,5 @@
   <wx:GridColumn id="gcInstalled" Bind="InstalledDate" runat="server" />
   <wx:GridColumn id="gcOdometer" Bind="OdometerAtInstallation" runat="server" />
 </wx:Grid>
-<wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
-<wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
+<wx:Button id="bTiresAdd" Command="OnTiresAdd" ValidatesPageControls="false" runat="server" />
+<wx:Button id="bTiresUpd" Command="OnTiresUpdate" ValidatesPageControls="false" runat="server" />

@@ -4,7 +4,7 @@
 <wx:EditBox id="ebSection" Bind="ContractorInspectionCost.ContractLineItem.Section" Format="Text" runat="server" />
 <wx:EditBox id="ebSubsection" Bind="ContractorInspectionCost.ContractLineItem.Subsection" Format="Text" runat="server" />
 <wx:EditBox id="ebReference" Bind="ContractorInspectionCost.ContractLineItem.Reference" Format="Text" runat="server" />
-<wx:Button id="buttonLineItem" Command="OnPopupLineItem" runat="server" />
+<wx:Button id="buttonLineItem" Command="OnPopupLineItem" ValidatesPageControls="false" runat="server" />
 <wx:EditBox id="ebUsage" Bind="ContractorInspectionCost.Usage" Format="Number" Required="true" runat="server" />
 <wx:EditBox id="editboxComments" Bind="ContractorInspectionCost.Comments" Format="Text" runat="server" />
 <wx:EditBox id="ebRate" Bind="persist.Rate" Format="Money" runat="server" />

@@ -1,5 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
-<wx:EditBox id="SearchEdit_ebFloor" runat="server" />
-<wx:EditBox id="SearchEdit_ebRoom" runat="server" />
+<wx:EditBox id="SearchEdit_ebFloor" PopupRule="Rule_PopupFloor" runat="server" />
+<wx:EditBox id="SearchEdit_ebRoom" PopupRule="Rule_PopupRoom" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

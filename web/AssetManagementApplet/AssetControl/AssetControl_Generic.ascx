@@ -12,3 +12,4 @@
   <wx:GridColumn id="gcDescription" Moniker="Asset.UnitDesc" runat="server" />
   <wx:GridColumn id="gcAddress" Moniker="Asset.Address.AddressKey" runat="server" />
 </wx:Grid>
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -4,3 +4,4 @@
 <wx:DropDownBox id="ddbFromUom" runat="server" />
 <wx:EditBox id="SearchEdit_ebRWTo" runat="server" />
 <wx:DropDownBox id="ddbToUom" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

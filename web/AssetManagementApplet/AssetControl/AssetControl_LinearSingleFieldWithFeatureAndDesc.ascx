@@ -4,3 +4,4 @@
 <wx:EditBox id="ebFeatureType" runat="server" />
 <wx:EditBox id="ebFeatureValue" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -5,3 +5,4 @@
 <wx:EditBox id="SearchEdit_ebRWTo" runat="server" />
 <wx:DropDownBox id="ddbToUom" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

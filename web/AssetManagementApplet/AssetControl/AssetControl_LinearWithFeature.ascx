@@ -7,3 +7,4 @@
 <wx:DropDownBox id="ddbFeature" runat="server" />
 <wx:EditBox id="ebFeatureType" runat="server" />
 <wx:EditBox id="ebFeatureValue" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

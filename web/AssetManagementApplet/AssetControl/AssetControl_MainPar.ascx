@@ -4,3 +4,4 @@
 <wx:EditBox id="SearchEdit_ebMainType2" Bind="Asset.UnitID2Type.Description" runat="server" />
 <wx:EditBox id="SearchEdit_ebMainAsset2" Bind="Asset.ID2" runat="server" />
 <wx:EditBox id="SearchEdit_ebParallelLineNumber" Bind="Asset.ParallelLineNumber" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -1,3 +1,4 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:EditBox id="SearchEdit_ebSegmentID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
 <wx:EditBox id="SearchEdit_ebSegmentID2" Bind="Asset.ID2" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -2,3 +2,4 @@
 <wx:EditBox id="SearchEdit_ebSegmentID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
 <wx:EditBox id="SearchEdit_ebSegmentID2" Bind="Asset.ID2" runat="server" />
 <wx:EditBox id="SearchEdit_ebParallelLineNumber" Bind="Asset.ParallelLineNumber" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -3,3 +3,4 @@
 <wx:EditBox id="SearchEdit_ebSegmentID2" Bind="Asset.ID2" runat="server" />
 <wx:EditBox id="SearchEdit_ebParallelLineNumber" Bind="Asset.ParallelLineNumber" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

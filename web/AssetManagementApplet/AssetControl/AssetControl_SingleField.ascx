@@ -1,2 +1,3 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetControl_SingleField" %>
 <wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
+<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -8,5 +8,5 @@
   <wx:GridColumn id="gcDescription" Bind="AssetDescription" runat="server" />
 </wx:Grid>
 <wx:Button id="btnSave" Command="SaveAssetGroupRule" runat="server" />
-<wx:Button id="btnAssetLookupPopup" Command="AssetLookupPopup" runat="server" />
-<wx:Button id="btnAssetDeleted" Command="AssetDeleted" runat="server" />
+<wx:Button id="btnAssetLookupPopup" Command="AssetLookupPopup" ValidatesPageControls="false" runat="server" />
+<wx:Button id="btnAssetDeleted" Command="AssetDeleted" ValidatesPageControls="false" runat="server" />

@@ -1,7 +1,7 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.CreateGroupScheduledMaintenance" %>
 <wx:NavigationBar id="nbSchedMaint" runat="server" />
 <wx:Button id="button1" Command="OnSave" runat="server" />
-<wx:Button id="button2" Command="OnOpenViewer" runat="server" />
+<wx:Button id="button2" Command="OnOpenViewer" ValidatesPageControls="false" runat="server" />
 <wx:Button id="button3" Command="CloseWindow" ValidatesPageControls="false" runat="server" />
 <wx:GroupArea id="GROUPAREA1" runat="server" />
 <wx:EditBox id="AssetGroupBox" Bind="MaintSched.AssetGroup.AssetGroupID" Required="true" runat="server" />
