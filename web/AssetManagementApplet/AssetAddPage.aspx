@@ -56,3 +56,4 @@
 <wx:Button id="bPerfIndsAdd" Command="OnPerfIndsAdd" runat="server" />
 <wx:Button id="bPerfIndsUpd" Command="OnPerfIndsUpd" runat="server" />
 <wx:Button id="bPerfIndsDel" Command="OnPerfIndsDel" runat="server" />
+<wx:Button id="btnOnNextFromCreateAsset" Command="OnNextFromCreateAsset" runat="server" />

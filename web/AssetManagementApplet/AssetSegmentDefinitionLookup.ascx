@@ -12,4 +12,3 @@
 </wx:Grid>
 <wx:Button id="btnAdd" Command="OnAddSegmentDefn" runat="server" />
 <wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
-<wx:Button id="btnOnDeleteSegmentDefn" Command="OnDeleteSegmentDefn" runat="server" />

@@ -12,4 +12,3 @@
   <wx:GridColumn id="gcDescription" Moniker="Asset.UnitDesc" runat="server" />
   <wx:GridColumn id="gcAddress" Moniker="Asset.Address.AddressKey" runat="server" />
 </wx:Grid>
-<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetControl_LinearWithFeatureAndDesc" %>
-<wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" runat="server" />
+<wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" ZoomRule="OnAssetInfoViewer" runat="server" />
 <wx:EditBox id="SearchEdit_ebRWFrom" runat="server" />
 <wx:DropDownBox id="ddbFromUom" runat="server" />
 <wx:EditBox id="SearchEdit_ebRWTo" runat="server" />
@@ -8,4 +8,3 @@
 <wx:EditBox id="ebFeatureType" runat="server" />
 <wx:EditBox id="ebFeatureValue" runat="server" />
 <wx:EditBox id="ebDesc" Bind="Asset.UnitDesc" runat="server" />
-<wx:Button id="btnZoom" Command="OnAssetInfoViewer" ValidatesPageControls="false" runat="server" />
