@@ -36,7 +36,7 @@ namespace Welririx.AssetManagement.Tests
         "call OnClickMeterReadingSave@btnSave");
       // 4 dials: 10000 - 1200 + 1150
       Assert.Contains("value ebUsage = 9950", output);
-      Assert.Contains("The meter already has a reading at this date and time.", output);
+      Assert.Contains("The reading date must be after the previous reading of02/01/2024", output);
     }
 
     [Fact]

@@ -21,6 +21,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void SewerReadingAddedInTheListIsStoredForItsMeter()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.SewerMeterReadingsApplet 403 true",
+        "add uccReadingsGrid_grdReading gcReadingDate=2026-03-01 gcReading=30",
+        "close",
+        "open Welririx.AssetManagement.SMTRReadingsApplet 403 true");
+      Assert.Contains("[0] key=402 gcReadingKey=402 gcReadingDate=2026-03-01 gcReadBy= gcSource= gcReason= gcReading=30", output);
+    }
+
+    [Fact]
     public void StormReadingIsRecordedAndEachListShowsIt()
     {
       string output = HostRun.Script(

@@ -139,7 +139,8 @@ namespace Welririx.Core.Business
       get { return Converter.CastToInt(DataStore.Get(Values, m_KeyField)); }
       set
       {
-        if (m_IsRef && KeyValue > 0 && value != KeyValue || Values.Keys.All(k => string.Equals(k, m_KeyField, StringComparison.OrdinalIgnoreCase)))
+        if (m_IsRef && KeyValue > 0 && value != KeyValue
+          || Values.Keys.All(k => string.Equals(k, m_KeyField, StringComparison.OrdinalIgnoreCase)) && m_Refs.Values.All(r => r.KeyValue == 0))
         {
           Values = new StoreRow();
           m_Refs.Clear();
