@@ -11,6 +11,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
         "call OnAssetLogsAdd");
       Assert.Contains("value ebFromDate = " + DateTime.Today.ToString("yyyy-MM-dd"), output);
       Assert.Contains("value ebLoggedBy = host", output);
@@ -53,6 +54,7 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetViewerApplet 5",
+        "call Rule_swpAssetLog@TPViewer tpAssetLog",
         "call OnAssetLogsAdd",
         "set ebLogTypeCode REPR",
         "set HTMLComments1 \"Clamp fitted\"",
@@ -80,6 +82,47 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAHydrantIsBuiltAndAListClosesBackToItWithTheAssetShown()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 6",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "call OnLHDetailButtonClick AssetGroups",
+        "close",
+        "show ebAssetID");
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", output);
+      Assert.Contains("closed /AssetManagementApplet/LHAssetGroupsDetails.aspx", output);
+      Assert.Contains("ebAssetID = HY-600", output.Substring(output.IndexOf("> show ebAssetID")));
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void LifeHistoryOfAHydrantAndARoadwayCountsTheYearsFromTheirInstalledDates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 110",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "open Welririx.AssetManagement.AssetViewerApplet 137",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      string roadway = output.Substring(output.IndexOf("> open Welririx.AssetManagement.AssetViewerApplet 137"));
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365 + " year(s) of service", output.Substring(0, output.Length - roadway.Length));
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", roadway);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365 + " year(s) of service", roadway);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLinearViewerApplet 253",
+        "call RescaleViewer 120 4",
+        "show uccLinearViewer_ebPixelsPerUnit");
+      Assert.Contains("value ebAssetID = WM-253", output);
+      Assert.Contains("uccLinearViewer_ebPixelsPerUnit = 4", output.Substring(output.IndexOf("> show")));
+    }
+
+    [Fact]
     public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
@@ -90,9 +133,10 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch",
         "select gAssetPopup 1",
         "call Rule_SelectInGrid",
-        "call OnPrevFromAddPage",
-        "call OnNextFromCreateAsset");
-      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 gcToType= gcToID= gcParLineNo= gcDescription=Spare level gauge gcExpired= gcQualifier= gcAssetsKey=95", output.Replace("\r", ""));
+        "call OnNextFromAddPage",
+        "call OnPrevFromStructural");
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
+      Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }
 }

@@ -11,3 +11,4 @@
   <wx:GridColumn id="MaximumLengthInFeet" Moniker="AssetSegmentDefinition.MaximumLengthInFeet" runat="server" />
 </wx:Grid>
 <wx:Button id="btnAdd" Command="OnAddSegmentDefn" runat="server" />
+<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />

@@ -1,13 +1,14 @@
 <%@ Page Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
-<wx:EditBox id="ebAssetID" Bind="Asset.ID" Required="true" runat="server" />
-<wx:EditBox id="ebAssetDesc" Bind="Asset.UnitDesc" runat="server" />
-<wx:EditBox id="ebExpireDate" Bind="Asset.ExpireDate" Format="Date" runat="server" />
+<wx:EditBox id="ebAssetID" Bind="ViewerAsset.ID" Required="true" runat="server" />
+<wx:EditBox id="ebAssetDesc" Bind="ViewerAsset.UnitDesc" runat="server" />
+<wx:EditBox id="ebExpireDate" Bind="ViewerAsset.ExpireDate" Format="Date" runat="server" />
 <wx:NavigationBar id="NavigationBar1" runat="server">
   <wx:Button id="bEdit" Command="InfoEditButtonClicked" PredefinedType="EditDetails" runat="server" />
 </wx:NavigationBar>
 <wx:Button id="bSave" Command="DefaultUpdateRule" runat="server" />
 <wx:Button id="bExpire" Command="OnAssetExpire" runat="server" />
 <wx:Button id="bActivate" Command="OnAssetActivate" runat="server" />
+<wx:Button id="bDuplicate" Command="OnDuplicateAsset" runat="server" />
 <wx:TabPane id="TPViewer" runat="server" />
 <wx:Grid id="gTires" Bind="Asset.AssetTires" KeyField="AssetTireKey" runat="server">
   <wx:GridColumn id="gcPosition" Bind="TirePosition.Code" runat="server" />
@@ -18,3 +19,4 @@
 </wx:Grid>
 <wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
 <wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
+<wx:Button id="btnOnDuplicateAsset" Command="OnDuplicateAsset" runat="server" />

@@ -10,7 +10,7 @@
 <wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />
 <wx:EditBox id="ebBillableUsage" Bind="MeterReading.BillableUsage" runat="server" />
 <wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" runat="server" />
-<wx:Button id="btnReaderCode" Command="OnOpenMeterReaderCode" runat="server" />
+<wx:Button id="btnReaderCode" Command="OnOpenMeterReaderCode" ValidatesPageControls="false" runat="server" />
 <wx:EditBox id="ebFieldNotes" runat="server" />
 <wx:CheckBox id="cbIsCycle" runat="server" />
 <wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />
@@ -21,7 +21,7 @@
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
 <wx:Label id="lblRecordZeroReading" runat="server" />
-<wx:Label id="lblCalculateUsage" runat="server" />
+<wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
 <wx:Label id="lblBillZeroUsage" runat="server" />
 <wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
 <wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />

@@ -21,3 +21,4 @@
 <wx:Button id="btnSearch" Command="PerformSearch" runat="server" />
 <wx:Button id="btnDelete" Command="OnDeleteInspections" runat="server" />
 <wx:Button id="btnBulkUpdate" Command="OnBulkUpdateInspections" runat="server" />
+<wx:Button id="btnOnSelect" Command="OnSelect" runat="server" />
