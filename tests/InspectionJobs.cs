@@ -89,7 +89,7 @@ namespace Welririx.AssetManagement.Tests
         "set obsCodeEditBox \"\"",
         "call SaveInspTypeObs");
       Assert.Contains("validation obsCodeEditBox: The inspection type already has the observation code leak.", output);
-      Assert.Contains("result: Error 1: The observation code is required.", output);
+      Assert.Contains("validation obsCodeEditBox: A value is required.", output);
       Assert.Single(DataStore.Table("ObservationDefinition"));
     }
 
