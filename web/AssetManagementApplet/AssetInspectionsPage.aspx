@@ -10,5 +10,3 @@
   <wx:GridColumn id="gcInspectionType" runat="server" />
   <wx:GridColumn id="gcCompletedDate" runat="server" />
 </wx:Grid>
-<wx:Button id="btnOnInspectionSearch" Command="OnInspectionSearch" runat="server" />
-<wx:Button id="btnOnInspectionTypePopupOpen" Command="OnInspectionTypePopupOpen" runat="server" />

@@ -18,5 +18,3 @@
   <wx:GridColumn id="Type" Bind="Asset.AssetType.Description" Moniker="Asset.AssetType.Description" runat="server" />
   <wx:GridColumn id="Description" Bind="Asset.UnitDesc" Moniker="Asset.UnitDesc" runat="server" />
 </wx:Grid>
-<wx:Button id="btnPerformSearch" Command="PerformSearch" runat="server" />
-<wx:Button id="btnRuleSelectInGrid" Command="Rule_SelectInGrid" runat="server" />
