@@ -216,6 +216,16 @@ namespace Welririx.UI.Web.Controls
     public string CommandId { get; private set; }
     public bool CommandVisible { get; private set; }
 
+    /// <summary>The action button and its menu command (a control of the command's id) show or hide.</summary>
+    protected internal override Result Apply(Page page)
+    {
+      var button = page.FindById(ButtonId);
+      if (button != null) button.Visible = ButtonVisible;
+      var command = page.FindById(CommandId);
+      if (command != null) command.Visible = CommandVisible;
+      return Result.Success;
+    }
+
     public override string ToString()
     {
       return "action button " + ButtonId + (ButtonVisible ? " shown" : " hidden") + ", command " + CommandId + (CommandVisible ? " shown" : " hidden");
