@@ -18,3 +18,5 @@
   </wx:TabPage>
   <wx:TabPage id="tpAssociations" Title="Associations" Method="SwapRule_Associations" runat="server" />
 </wx:TabPane>
+<wx:Button id="btnOnDuplicateInspectionAndObs" Command="OnDuplicateInspectionAndObs" runat="server" />
+<wx:Button id="btnOpenGroupInspViewer" Command="OpenGroupInspViewer" runat="server" />
