@@ -72,5 +72,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Information", deleted);
       Assert.DoesNotContain("CORR", deleted);
     }
+
+    [Fact]
+    public void AnObservationsComponentTypeIsChosenInTheComponentTypeSearch()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 300",
+        "set ServiceTree 2",
+        "call Next0Button",
+        "set ebInitiated 2026-12-05",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "call GetCompCode",
+        "set SearchEdit_ebCompCode HY",
+        "call PerformSearch",
+        "select gComponents 0",
+        "call SelectRecord");
+      Assert.Contains("[0] key=VALVE CODE=VALVE DESCRIPTION=Gate valve", output);
+      Assert.Contains("value gComponents = 1 row(s)", output);
+      Assert.Contains("value EbComponentType = HYD", output);
+    }
   }
 }

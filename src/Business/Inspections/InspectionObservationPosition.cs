@@ -82,6 +82,7 @@ namespace Welririx.AssetManagement.Water
     protected override string m_MON_SAMPLEUNIT { get { return "Welririx.AssetManagement.ServiceInspectionSampleUnit"; } }
     protected override string m_MON_SERVINSPOBSPOS { get { return "Welririx.AssetManagement.InspectionObservationPosition"; } }
     protected override string m_APP_OBSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSearchApplet"; } }
+    protected override string m_APP_COMPTYPESEARCH { get { return "Welririx.AssetManagement.Water.WaterMainCompTypeSearchApplet"; } }
     protected override string m_APP_SEVERSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSeveritySearchApplet"; } }
     protected override string m_APP_INSPOBSPOSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainInspObsPosSearchApplet"; } }
 

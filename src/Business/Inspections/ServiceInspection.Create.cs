@@ -255,6 +255,12 @@ namespace Welririx.AssetManagement
       set { SetRef("ObservationSeverity", value); }
     }
 
+    /// <summary>The kind of the asset's component observed, where the inspection type uses components.</summary>
+    public AgencyDefined.ComponentType ComponentType
+    {
+      get { return Ref<AgencyDefined.ComponentType>("ComponentType"); }
+    }
+
     public ServiceInspectionSampleUnit SampleUnit
     {
       get { return Ref<ServiceInspectionSampleUnit>("SampleUnit"); }

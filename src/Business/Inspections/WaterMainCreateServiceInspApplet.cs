@@ -37,6 +37,7 @@ namespace Welririx.AssetManagement.Water
     protected override string m_APP_INFOBUTTON { get { return "Welririx.AssetManagement.Water.WaterMainOpenInstructionApplet"; } }
     protected override string m_MON_SERVINSPOBSPOS { get { return "Welririx.AssetManagement.InspectionObservationPosition"; } }
     protected override string m_APP_OBSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSearchApplet"; } }
+    protected override string m_APP_COMPTYPESEARCH { get { return "Welririx.AssetManagement.Water.WaterMainCompTypeSearchApplet"; } }
     protected override string m_APP_SEVERSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainObsSeveritySearchApplet"; } }
     protected override string m_APP_INSPOBSPOSSEARCH { get { return "Welririx.AssetManagement.Water.WaterMainInspObsPosSearchApplet"; } }
   }

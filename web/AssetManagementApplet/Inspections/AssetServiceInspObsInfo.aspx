@@ -9,6 +9,8 @@
 <wx:Button id="btnPositionTo" Command="GetObsPositionTo" runat="server" />
 <wx:EditBox id="ebSampleUnit" Bind="ServiceInspObservation.SampleUnit.SampleUnitNumber" runat="server" />
 <wx:Button id="btnSampleUnit" Command="GetSampleUnits" runat="server" />
+<wx:EditBox id="EbComponentType" Bind="ServiceInspObservation.ComponentType.Code" runat="server" />
+<wx:Button id="btnComponentType" Command="GetCompCode" ValidatesPageControls="false" runat="server" />
 <wx:EditBox id="ebComments" Bind="ServiceInspObservation.Comments" runat="server" />
 <wx:Button id="savebutton" Command="OnSaveServiceInspObs" runat="server" />
 <wx:Button id="saveCloseButton" Command="OnSaveServiceInspObsAndClose" runat="server" />
