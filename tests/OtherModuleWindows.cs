@@ -92,14 +92,20 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
+        "select uccReadingsGrid_gUsage 0",
         "call PopupServiceRequest@uccReadingsGrid_gUsage",
         "select sGrid 1",
         "call SelectRecord",
-        "call PopupWorkOrder@uccReadingsGrid_gUsage");
+        "call PopupWorkOrder@uccReadingsGrid_gUsage",
+        "select sGrid 3",
+        "call SelectRecord");
       Assert.Contains("modal window /CRM/SRLookup.aspx", output);
       Assert.Contains("[1] key=201 ServiceRequestNumber=201 Asset=WM-100 Initiated=2026-03-02", output);
       Assert.Contains("closed /CRM/SRLookup.aspx", output);
       Assert.Contains("[3] key=603 WorkOrderNumber=603 Asset=P-601 Initiated=2026-02-01", output);
+      // The chosen numbers land in the selected reading's cells.
+      Assert.Contains("[0]* key=401 gcDate=2026-02-10 gcValue=1200 gcWorkOrder=0 gcInsp=0 gcGroupProject=0 gcServiceRequest=201", output);
+      Assert.Contains("[0]* key=401 gcDate=2026-02-10 gcValue=1200 gcWorkOrder=603 gcInsp=0 gcGroupProject=0 gcServiceRequest=201", output);
     }
 
     [Fact]

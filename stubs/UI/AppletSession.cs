@@ -117,6 +117,8 @@ namespace Welririx.UI.Web
         return new Result(this, 1, ResultSeverity.Error, "The window offers no command " + method);
       applet = Handler(applet, method, sourceId);
       applet.VContext.SourceID = sourceId;
+      var grid = sourceId == null ? null : CurrentControl(sourceId) as Controls.Grid;
+      if (grid != null) grid.PopupColumn = grid.Columns.FirstOrDefault(c => c.Command == method);
       return Event(applet, () =>
       {
         Result posted = Post(applet);

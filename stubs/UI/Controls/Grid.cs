@@ -52,6 +52,8 @@ namespace Welririx.UI.Web.Controls
     public string ZoomRule { get; set; }
     public bool HasPopup { get; set; }
     public string PopupRule { get; set; }
+    /// <summary>The applet method the column's popup button calls.</summary>
+    public string Command { get; set; }
     /// <summary>The user cannot edit the column's cells.</summary>
     public bool ReadOnly { get; set; }
   }
@@ -133,10 +135,21 @@ namespace Welririx.UI.Web.Controls
     public GridColumnCollection Columns { get; private set; }
     public GridState State { get; private set; }
 
+    /// <summary>The column whose popup the user opened last.</summary>
+    public GridColumn PopupColumn { get; set; }
+
+    /// <summary>A value handed to the grid (a popup's choice) goes into the popup column's cell of
+    /// the row being edited: the selected row, else the editor row.</summary>
     public override object Value
     {
       get { return State; }
-      set { }
+      set
+      {
+        if (value is GridState || PopupColumn == null) return;
+        GridState.GridRow row = State.SelectedRows.FirstOrDefault() ?? State.FindRow(GridState.EditorRecordCode);
+        State.SetCellData(row.Code, PopupColumn.ID, value);
+        if (row != State.EditorRow && !State.AddedRows.Contains(row) && !State.UpdatedRows.Contains(row)) State.UpdatedRows.Add(row);
+      }
     }
 
     /// <summary>Finds the bound collection; the page's loader sets it.</summary>
