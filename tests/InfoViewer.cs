@@ -97,6 +97,31 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void LifeHistoryOfAHydrantAndARoadwayCountsTheYearsFromTheirInstalledDates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 110",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "open Welririx.AssetManagement.AssetViewerApplet 137",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      string roadway = output.Substring(output.IndexOf("> open Welririx.AssetManagement.AssetViewerApplet 137"));
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2019, 5, 20)).Days / 365 + " year(s) of service", output.Substring(0, output.Length - roadway.Length));
+      Assert.Contains("value LBL_RecentInspections = No completed inspections", roadway);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + (DateTime.Now - new DateTime(2011, 10, 3)).Days / 365 + " year(s) of service", roadway);
+      Assert.DoesNotContain("Error", output);
+    }
+
+    [Fact]
+    public void InspectionsInfoButtonShowsItsTypesOperatingProcedure()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call ClickInfoButton");
+      Assert.Contains("modal window /AssetManagementApplet/../AssetManagementApplet/Inspections/AssetInspTypeInstruction.aspx \"Standard Operating Procedure\"", output);
+      Assert.Contains("value htmlStdOpProc = Lower the camera at the upstream manhole", output);
+    }
+
+    [Fact]
     public void LinearViewerShowsAMainAndTheZoomItIsGivenAfterItsViewIsSwapped()
     {
       string output = HostRun.Script(
@@ -108,7 +133,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void WizardKeepsItsAssociatedAssetsWhenGoingBackAndForth()
+    public void WizardKeepsItsAssociatedAssetsLessTheRemovedOneWhenGoingBackAndForth()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetCreateApplet 60",
@@ -116,10 +141,13 @@ namespace Welririx.AssetManagement.Tests
         "call OnAssocAssetsAdd",
         "set ddbAssetStatus All",
         "call PerformSearch",
-        "select gAssetPopup 1",
+        "select gAssetPopup 0 1",
         "call Rule_SelectInGrid",
-        "call OnPrevFromAddPage");
-      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromAddPage"));
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
+        "call OnNextFromAddPage",
+        "call OnPrevFromStructural");
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
       Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
   }

@@ -139,7 +139,8 @@ namespace Welririx.Core.Business
       get { return Converter.CastToInt(DataStore.Get(Values, m_KeyField)); }
       set
       {
-        if (m_IsRef && KeyValue > 0 && value != KeyValue || Values.Keys.All(k => string.Equals(k, m_KeyField, StringComparison.OrdinalIgnoreCase)))
+        if (m_IsRef && KeyValue > 0 && value != KeyValue
+          || Values.Keys.All(k => string.Equals(k, m_KeyField, StringComparison.OrdinalIgnoreCase)) && m_Refs.Values.All(r => r.KeyValue == 0))
         {
           Values = new StoreRow();
           m_Refs.Clear();
@@ -219,13 +220,14 @@ namespace Welririx.Core.Business
       OnLoaded();
     }
 
-    /// <summary>Copies all values, the key included, from another component of the same kind.</summary>
+    /// <summary>Copies all values, the key and the keys of its references included, from another component of the same kind.</summary>
     public override Result CopyFrom(object other)
     {
       DataComponent c = other as DataComponent;
       if (c == null || c.m_Table != m_Table)
         return new Result(this, 1, ResultSeverity.Error, "Cannot copy from " + (other == null ? "null" : other.GetType().Name) + ".");
       c.ReadByKey();
+      c.StoreRefs();
       LoadFrom(c.Values);
       return Result.Success;
     }

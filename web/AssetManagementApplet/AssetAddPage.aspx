@@ -8,6 +8,7 @@
   <wx:GridColumn id="gcAssetsKey" Bind="AssetKey" runat="server" />
 </wx:Grid>
 <wx:Button id="bAssocAdd" Command="OnAssocAssetsAdd" runat="server" />
+<wx:Button id="bAssocDel" Command="OnAssocAssetsDel" runat="server" />
 <wx:Button id="bPrev" Command="OnPrevFromAddPage" runat="server" />
 <wx:Button id="bNext" Command="OnNextFromAddPage" runat="server" />
 <wx:Grid id="gWarranty" Bind="Warranties" KeyField="WarrantyNumber" runat="server">
@@ -56,3 +57,4 @@
 <wx:Button id="bPerfIndsAdd" Command="OnPerfIndsAdd" runat="server" />
 <wx:Button id="bPerfIndsUpd" Command="OnPerfIndsUpd" runat="server" />
 <wx:Button id="bPerfIndsDel" Command="OnPerfIndsDel" runat="server" />
+<wx:Button id="btnOnNextFromCreateAsset" Command="OnNextFromCreateAsset" runat="server" />
