@@ -32,6 +32,19 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void TickingFinalOnTheReadingWindowClearsInitial()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
+        "set cbIsInitial true",
+        "set cbIsFinal true",
+        "call OnClickMeterReadingFinal@cbIsFinal",
+        "show cbIsInitial");
+      Assert.Contains("cbIsInitial = False", output);
+      Assert.DoesNotContain("offers no command", output);
+    }
+
+    [Fact]
     public void StormReadingIsRecordedAndEachListShowsIt()
     {
       string output = HostRun.Script(

@@ -4,15 +4,15 @@
 <wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />
 <wx:EditBox id="ebBillableUsage" Bind="MeterReading.BillableUsage" runat="server" />
 <wx:EditBox id="ebDaysBetweenReads" Bind="MeterReading.DaysBetweenLastReading" runat="server" />
-<wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" runat="server" />
-<wx:EditBox id="ebProblemCode" Bind="MeterReading.ProblemCode.Code" runat="server" />
+<wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" Command="OnOpenMeterReaderCode" runat="server" />
+<wx:EditBox id="ebProblemCode" Bind="MeterReading.ProblemCode.Code" Command="OnOpenMeterProblemCode" runat="server" />
 <wx:EditBox id="ebFieldNotes" Bind="MeterReading.FieldNotes" runat="server" />
 <wx:CheckBox id="cbIsCycle" Bind="MeterReading.IsCycle" runat="server" />
 <wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />
 <wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
-<wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" runat="server" />
-<wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" runat="server" />
-<wx:CheckBox id="cbIsNoRead" Bind="MeterReading.IsNoRead" runat="server" />
+<wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" Command="OnClickMeterReadingFinal" runat="server" />
+<wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" Command="OnClickMeterReadingInitial" runat="server" />
+<wx:CheckBox id="cbIsNoRead" Bind="MeterReading.IsNoRead" Command="OnNoReadChange" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
@@ -33,8 +33,8 @@
 <wx:CheckBox id="cbPreviousIsNoRead" runat="server" />
 <wx:CheckBox id="cbPreviousIsInitial" runat="server" />
 <wx:CheckBox id="cbPreviousIsReadyToBill" runat="server" />
-<wx:Label id="lblRecordZeroReading" runat="server" />
-<wx:Label id="lblEstimate" runat="server" />
+<wx:Label id="lblRecordZeroReading" Command="OnClickMeterReadingRecordZero" runat="server" />
+<wx:Label id="lblEstimate" Command="OnClickEstimateReading" runat="server" />
 <wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
 <wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
 <wx:Label id="lblDailyAverage" runat="server" />
@@ -47,9 +47,9 @@
 <wx:EditBox id="ebTotalBillableUsage" runat="server" />
 <wx:CheckBox id="cbBillZeroHighUsage" runat="server" />
 <wx:CheckBox id="cbRecordZeroHighReading" runat="server" />
-<wx:Label id="lblRecordZeroHighReading" runat="server" />
-<wx:Label id="lblHighEstimate" runat="server" />
-<wx:Label id="lblBillZeroHighUsage" runat="server" />
+<wx:Label id="lblRecordZeroHighReading" Command="OnClickMeterHighReadingRecordZero" runat="server" />
+<wx:Label id="lblHighEstimate" Command="OnClickEstimateHighReading" runat="server" />
+<wx:Label id="lblBillZeroHighUsage" Command="OnClickMeterHighReadingBillZero" runat="server" />
 <wx:Label id="lblHighUsageUOM" runat="server" />
 <wx:Label id="lblLowUsageUOM" runat="server" />
 <wx:Label id="lblTotalUsageUOM" runat="server" />

@@ -15,14 +15,14 @@
 <wx:CheckBox id="cbIsCycle" runat="server" />
 <wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />
 <wx:CheckBox id="cbIsEstimate" runat="server" />
-<wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" runat="server" />
-<wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" runat="server" />
+<wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" Command="OnClickMeterReadingFinal" runat="server" />
+<wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" Command="OnClickMeterReadingInitial" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" runat="server" />
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
-<wx:Label id="lblRecordZeroReading" runat="server" />
+<wx:Label id="lblRecordZeroReading" Command="OnClickMeterReadingRecordZero" runat="server" />
 <wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
-<wx:Label id="lblBillZeroUsage" runat="server" />
+<wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
 <wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
 <wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />
 <wx:Label id="lblReadingUnit" runat="server" />

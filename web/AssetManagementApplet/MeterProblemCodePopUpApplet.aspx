@@ -4,3 +4,4 @@
   <wx:GridColumn id="Code" Moniker="WaterMeterProblemCode.Code" runat="server" />
   <wx:GridColumn id="Description" Moniker="WaterMeterProblemCode.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />

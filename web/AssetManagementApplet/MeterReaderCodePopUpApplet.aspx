@@ -4,3 +4,4 @@
   <wx:GridColumn id="Code" Moniker="WaterMeterReaderCode.Code" runat="server" />
   <wx:GridColumn id="Description" Moniker="WaterMeterReaderCode.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />

@@ -4,3 +4,4 @@
   <wx:GridColumn id="Code" Moniker="SewerMeterReaderCode.Code" runat="server" />
   <wx:GridColumn id="Description" Moniker="SewerMeterReaderCode.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />

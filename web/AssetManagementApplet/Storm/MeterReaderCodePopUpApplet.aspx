@@ -4,3 +4,4 @@
   <wx:GridColumn id="Code" Moniker="StormMeterReaderCode.Code" runat="server" />
   <wx:GridColumn id="Description" Moniker="StormMeterReaderCode.Description" runat="server" />
 </wx:Grid>
+<wx:Button id="btnSearch" Command="PerformSearch" runat="server" />
