@@ -44,7 +44,7 @@ namespace Welririx.AssetManagement.Tests
         "select sGrid 1",
         "call SelectRecord",
         "set ebFromDate 2026-02-01",
-        "set uccLogEntryTabContainer_HTMLComments1 \"Main repaired\"",
+        "set HTMLComments1 \"Main repaired\"",
         "call LogSaveRule");
       Assert.Contains("value ebLogTypeCode = REPR", output);
       Assert.Contains("closed /AssetManagementApplet/CreateLogEntry.aspx", output);

@@ -144,5 +144,19 @@ namespace Welririx.AssetManagement.Tests
         "call OnExpireConfirmOK");
       Assert.EndsWith("validation ebExpiredBy: No employee has the ID E777.", output.Trim());
     }
+
+    /// <summary>J2 usage: a reading added in the readings view swapped into the window is the asset's.</summary>
+    [Fact]
+    public void UsageReadingAddedInTheSwappedViewIsStoredForItsAsset()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
+        "add uccReadingsGrid_gUsage gcDate=2026-11-05 gcValue=1400",
+        "close",
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true");
+      string reopened = output.Substring(output.LastIndexOf("> open"));
+      Assert.Contains("uccReadingsGrid_gUsage = 3 row(s)", reopened);
+      Assert.Contains("[0] key=402 gcDate=2026-11-05 gcValue=1400 gcWorkOrder=0 gcInsp=0 gcGroupProject=0 gcServiceRequest=0 gcReadKey=402 gridColumn1=402", reopened);
+    }
   }
 }

@@ -154,15 +154,11 @@ namespace Welririx.UI.Web
     /// <summary>Whether the applet shows in a view page: its view loaded inside another applet's window.</summary>
     public bool InViewPage { get { return Page != null && ContainerId != null; } }
 
-    /// <summary>
-    /// Swaps a container's content for a view and hands back the swap that was made; the browser
-    /// then loads the view anew, so its first load (InitialLoad) runs.
-    /// </summary>
+    /// <summary>Swaps a container's content for a view and hands back the swap that was made.</summary>
     public Result SwapView(string containerId, string url, out CmdSwapView swap)
     {
       swap = new CmdSwapView(containerId, url);
-      Result result = SwapView(containerId, url);
-      return result.IsSuccess ? result + InitialLoad((string) null) : result;
+      return SwapView(containerId, url);
     }
 
     /// <summary>

@@ -235,9 +235,14 @@ namespace Welririx.UI.Web
     #endregion
 
     #region Controls
+    /// <summary>The containers the applet swapped views into, whose controls it finds by their own ids too.</summary>
+    readonly List<string> m_Swapped = new List<string>();
+
     public System.Web.UI.Control FindControl(string id)
     {
-      return Page == null ? null : Walk(Page).FirstOrDefault(c => c.ID == id);
+      if (Page == null)
+        return null;
+      return Walk(Page).FirstOrDefault(c => c.ID == id) ?? Walk(Page).FirstOrDefault(c => c.ID != null && m_Swapped.Any(s => c.ID == s + "_" + id));
     }
 
     public object GetControlValue(string id)
@@ -292,7 +297,7 @@ namespace Welririx.UI.Web
     public string GetDecoratedName(string name)
     {
       string id = ControlDecorator + name;
-      if (Page == null || FindControl(id) != null)
+      if (Page == null || Walk(Page).Any(c => c.ID == id))
         return id;
       System.Web.UI.Control held = Walk(Page).FirstOrDefault(c => c.ID != null && c.ID.StartsWith(ControlDecorator) && c.ID.EndsWith("_" + name)
         && !Children.Any(child => child.ContainerId != null && c.ID.StartsWith(child.ControlDecorator)));
@@ -305,17 +310,22 @@ namespace Welririx.UI.Web
       get { return ContainerId == null ? "" : (Parent == null ? "" : Parent.ControlDecorator) + ContainerId + "_"; }
     }
 
-    /// <summary>Loads a user control's view into a container of this applet's view, in place of what it held.</summary>
+    /// <summary>
+    /// Loads a user control's view into a container of this applet's view, in place of what it
+    /// held; the loaded view then runs the applet's first load with its id (InitialLoad(id)).
+    /// </summary>
     public Result SwapView(string containerId, string url)
     {
       System.Web.UI.Control container = FindControl(GetDecoratedName(containerId));
       if (container == null)
         return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
       container.Controls.Clear();
-      ViewLoader.LoadInto(container, url, GetDecoratedName(containerId) + "_");
+      ViewLoader.LoadInto(container, url, container.ID + "_");
+      if (!m_Swapped.Contains(container.ID))
+        m_Swapped.Add(container.ID);
       BindGrids(container);
       Session.Send("view " + containerId + " " + url);
-      return Result.Success;
+      return InitialLoad(container.ID);
     }
 
     /// <summary>Shows a value in a control of the view.</summary>
