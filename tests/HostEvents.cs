@@ -90,7 +90,7 @@ namespace Welririx.AssetManagement.Tests
         "todo",
         "show gdToDoList");
       Assert.Contains("to-do list Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet", output);
-      Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] AssetInspection.InspectionNumber=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
+      Assert.Contains("gdToDoList = 1 row(s)" + System.Environment.NewLine + "  [0] key=3 INSPKEY=3 AssetInspection.InspectionType=VISUAL", output.Substring(output.LastIndexOf("> show")));
     }
   
     /// <summary>A command runs only when the open window offers it, and the user types only into enabled controls: the create-permit action the asset viewer did not build, and the usage box the schedule window disabled, are refused.</summary>
@@ -104,6 +104,18 @@ namespace Welririx.AssetManagement.Tests
         "set ebReschedByUsageValue 100");
       Assert.Contains("result: Error 1: The window offers no command OnCDRAction_CreateBldg", output);
       Assert.EndsWith("result: Error 1: Control ebReschedByUsageValue is disabled or hidden", output.Trim());
+    }
+
+    /// <summary>A to-do row's link finds its inspection in the grid's data by the row's key and opens the inspection's window.</summary>
+    [Fact]
+    public void ToDoListRowLinkFindsItsInspection()
+    {
+      string output = HostRun.Script(
+        "todo Welririx.AssetManagement.OpenUnassignedAssetInspectionsApplet",
+        "select gdToDoList 0",
+        "call ZoomToDoListGrid gdToDoList");
+      string zoom = output.Substring(output.LastIndexOf("> call ZoomToDoListGrid"));
+      Assert.DoesNotContain("Exception", zoom);
     }
   }
 }

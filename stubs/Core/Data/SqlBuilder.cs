@@ -157,7 +157,8 @@ namespace Welririx.Core.Data
   {
     /// <summary>
     /// One table named after the queried table, with a column per selected common id (a repeated
-    /// id gets "#2", "#3"...), typed by its values when they share one type.
+    /// id gets "#2", "#3"...), typed by its values when they share one type; a column of the table
+    /// itself that data/schema.txt names is named so, captioned by its common id.
     /// </summary>
     public static DataSetPager Run(string table, DBOperativeCollection selects, DBOperativeCollection wheres, DBOperativeCollection orderBys)
     {
@@ -168,11 +169,12 @@ namespace Welririx.Core.Data
       var result = new System.Data.DataTable(table);
       for (int i = 0; i < columns.Count; i++)
       {
-        string name = columns[i].QualifiedCommonID;
+        string id = columns[i].QualifiedCommonID;
+        string name = id.StartsWith(table + ".") && id.IndexOf('.', table.Length + 1) < 0 ? SqlDatabase.ColumnName(table, id.Substring(table.Length + 1)) ?? id : id;
         for (int n = 2; result.Columns.Contains(name); n++)
           name = columns[i].QualifiedCommonID + "#" + n;
         var types = values.Select(v => v[i]).Where(v => v != null && !(v is DBNull)).Select(v => v.GetType()).Distinct().ToList();
-        result.Columns.Add(name, types.Count == 1 ? types[0] : typeof(object));
+        result.Columns.Add(name, types.Count == 1 ? types[0] : typeof(object)).Caption = id;
       }
       foreach (object[] v in values)
         result.Rows.Add(v.Select(x => x ?? DBNull.Value).ToArray());

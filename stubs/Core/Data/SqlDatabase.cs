@@ -132,6 +132,13 @@ namespace Welririx.Core.Data
       return value;
     }
 
+    /// <summary>The physical name of a store table's column (data/schema.txt), or null.</summary>
+    public static string ColumnName(string storeTable, string storeColumn)
+    {
+      PhysicalTable table = Tables.FirstOrDefault(t => string.Equals(t.StoreTable, storeTable, StringComparison.OrdinalIgnoreCase));
+      return table == null ? null : table.Columns.Where(c => c.Value == storeColumn).Select(c => c.Key).FirstOrDefault();
+    }
+
     /// <summary>
     /// The mapping read from data/schema.txt (beside web/): "table SCHEMA.TABLE = StoreTable", then
     /// one "COLUMN = StoreColumn" line a column; a blank line ends the table, '#' starts a comment.

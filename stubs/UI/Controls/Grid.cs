@@ -334,8 +334,9 @@ namespace Welririx.UI.Web.Controls
         Rows.Clear();
         SelectedRows.Clear();
       }
-      m_DataSource = data;
       IEnumerable<DataRow> dataRows = AsDataRows(data);
+      // Rows given as data are held in a pager of their table, the grid's data source as the applets read it.
+      m_DataSource = dataRows == null ? data : new Welririx.Core.Data.Paging.DataViewPager(data as DataTable ?? (data is DataView ? ((DataView) data).Table : dataRows.Select(r => r.Table).FirstOrDefault()));
       int before = Rows.Count;
       if (dataRows != null)
       {
@@ -344,7 +345,7 @@ namespace Welririx.UI.Web.Controls
           var row = NewRow();
           row.Item = dr;
           foreach (DataColumn dc in dr.Table.Columns)
-            row.Cells.Add(new GridCell { ColumnID = dc.ColumnName, Column = ColumnFor(dc.ColumnName), Value = dr[dc] == DBNull.Value ? null : dr[dc] });
+            row.Cells.Add(new GridCell { ColumnID = dc.ColumnName, Column = ColumnFor(dc.Caption), Value = dr[dc] == DBNull.Value ? null : dr[dc] });
           row.Key = KeyOf(row);
           Rows.Add(row);
         }
@@ -404,7 +405,7 @@ namespace Welririx.UI.Web.Controls
     object KeyOf(GridRow row)
     {
       GridCell cell = null;
-      if (!string.IsNullOrEmpty(m_Grid.KeyColumn)) cell = row.Cells[m_Grid.KeyColumn];
+      if (!string.IsNullOrEmpty(m_Grid.KeyColumn)) cell = row.Cells[m_Grid.KeyColumn] ?? row.Cells.Find(c => c.Column != null && c.Column.ID == m_Grid.KeyColumn);
       if (cell == null && !string.IsNullOrEmpty(m_Grid.KeyField)) cell = row.Cells[m_Grid.KeyField] ?? row.Cells.GetByBindName(b => b == m_Grid.KeyField || b.EndsWith("." + m_Grid.KeyField));
       return cell == null ? null : cell.Value;
     }
