@@ -158,5 +158,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("uccReadingsGrid_gUsage = 3 row(s)", reopened);
       Assert.Contains("[0] key=402 gcDate=2026-11-05 gcValue=1400 gcWorkOrder=0 gcInsp=0 gcGroupProject=0 gcServiceRequest=0 gcReadKey=402 gridColumn1=402", reopened);
     }
+
+    /// <summary>J2 associated parts: the part the popup writes into the grid's editor row is the row the grid adds.</summary>
+    [Fact]
+    public void PartChosenInThePopupIsTheAddedRow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true",
+        "set ebPartNo HYD",
+        "call OpenPartPopup@ebPartNo",
+        "select sGrid 1",
+        "call SelectRecord",
+        "add gAssocPrt",
+        "close",
+        "open Welririx.AssetManagement.AssetAssocPartsApplet 8 true");
+      Assert.Contains("gcAssetKey=8 gcPrtNo=HYD-NZ-25 gcPrtDesc=Hydrant nozzle cap 2.5 in", output.Substring(output.LastIndexOf("> open")));
+    }
   }
 }

@@ -505,10 +505,17 @@ namespace Welririx.UI.Web.Controls
       return list;
     }
 
-    /// <summary>The user adds a row; it gets the columns' default values and counts as added.</summary>
+    /// <summary>
+    /// The user adds the row of the grid's editor: it gets the values put there (the columns'
+    /// default values, a popup's choice) and counts as added; the editor starts anew.
+    /// </summary>
     public GridRow AddNewRow()
     {
       GridRow row = FindRow(AddRow(null));
+      if (EditorRow != null)
+        foreach (GridCell cell in EditorRow.Cells.Where(c => c.Value != null))
+          SetCellData(row.Code, cell.ColumnID, cell.Value);
+      EditorRow = null;
       AddedRows.Add(row);
       return row;
     }
