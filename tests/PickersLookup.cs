@@ -123,5 +123,37 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("error box", output);
       Assert.EndsWith("value gAssetPopup = 1 row(s)\n  [0] key=8 AssetKey=8 ID=WV-700 Type=Water Valve Description=Gate valve on Pine Street", output.Trim());
     }
-  }
+  
+    [Fact]
+    public void BuildingPickerTakesTheFloorAndRoomTypedOrPickedFromTheirPopups()
+    {
+      string output = HostRun.Script(
+        Schedule + "138",
+        "set " + Picker + "ebFloor F9",
+        "call DefaultUpdateRule",
+        "set " + Picker + "ebFloor F1",
+        "set " + Picker + "ebRoom R102",
+        "set CheckBox2 true",
+        "call DefaultUpdateRule",
+        "close",
+        Schedule + "138",
+        "call Rule_PopupFloor@" + Picker + "ebFloor",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call Rule_PopupRoom@" + Picker + "ebRoom",
+        "select sGrid 0",
+        "call SelectRecord",
+        "call DefaultUpdateRule",
+        "close",
+        Schedule + "138");
+      Assert.Contains("validation " + Picker + "ebFloor: The floor ID is not a floor of the building.", output);
+      string typed = output.Substring(output.IndexOf("> close"));
+      Assert.Contains("value " + Picker + "ebFloor = F1", typed);
+      Assert.Contains("value " + Picker + "ebRoom = R102", typed);
+      Assert.Contains("[0] key=R201 RoomID=R201 FloorID=F2", output);
+      string picked = output.Substring(output.LastIndexOf("> open"));
+      Assert.Contains("value " + Picker + "ebFloor = F2", picked);
+      Assert.Contains("value " + Picker + "ebRoom = R201", picked);
+    }
+}
 }

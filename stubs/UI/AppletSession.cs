@@ -188,7 +188,7 @@ namespace Welririx.UI.Web
         RenderTop(before);
         // The panes show their components' values again, as a page renders after a postback.
         foreach (VisualApplet pane in m_Applets.Where(a => !a.IsClosed && a.ContainerId != null && a.Parent.Page != null && a.Page == a.Parent.Page))
-          RenderContained(pane);
+          RenderContained(pane, before);
       }
       catch (Exception e)
       {
@@ -401,14 +401,19 @@ namespace Welririx.UI.Web
         c.Value = applet.GetComponentProperty(c.Bind);
     }
 
-    /// <summary>Shows a contained child's bound values in the controls of its container.</summary>
-    static void RenderContained(VisualApplet child)
+    /// <summary>
+    /// Shows a contained child's bound values in the controls of its container, and those bound to
+    /// another applet's components ("[appletId,moniker]..." binds) but the ones the event changed.
+    /// </summary>
+    static void RenderContained(VisualApplet child, Dictionary<ValueControl, string> before = null)
     {
       System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
       if (container == null) return;
+      string old;
       foreach (ValueControl c in Walk(container).OfType<ValueControl>().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
-        if (child.CompList.GetByID(c.Bind.Split('.')[0]) != null)
-          c.Value = child.GetComponentProperty(c.Bind);
+        if (child.CompList.GetByID(c.Bind.Split('.')[0]) != null
+          || (c.Bind.StartsWith("[") && !(before != null && before.TryGetValue(c, out old) && old != Describe(c))))
+          c.Value = child.GetComponentProperty((object) c.Bind);
     }
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)

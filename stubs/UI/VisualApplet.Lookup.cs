@@ -72,16 +72,19 @@ namespace Welririx.UI.Web
     {
       string path = Convert.ToString(bind);
       if (string.IsNullOrEmpty(path)) return null;
-      VisualApplet owner = this;
-      if (path.StartsWith("["))
-      {
-        int close = path.IndexOf(']');
-        string appletId = path.Substring(1, close - 1).Split(',')[0];
-        path = path.Substring(close + 1);
-        owner = Session.Find(appletId);
-        if (owner == null) return null;
-      }
-      return owner.GetComponentProperty(path);
+      VisualApplet owner = BindOwner(ref path);
+      return owner == null ? null : owner.GetComponentProperty(path);
+    }
+
+    /// <summary>The applet whose component a bind path names: the one its "[appletId,moniker]" prefix names (the prefix taken off), else this one.</summary>
+    VisualApplet BindOwner(ref string path)
+    {
+      if (!path.StartsWith("["))
+        return this;
+      int close = path.IndexOf(']');
+      string appletId = path.Substring(1, close - 1).Split(',')[0];
+      path = path.Substring(close + 1);
+      return Session.Find(appletId);
     }
 
     /// <summary>Keeps a value among the parent applet's state values, for the parent to read.</summary>

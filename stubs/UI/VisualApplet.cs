@@ -140,9 +140,12 @@ namespace Welririx.UI.Web
 
     public IComponent NewComponent(string moniker, IAccessUser user) { return ServerApplication.NewComponent(moniker, user); }
 
-    /// <summary>Sets a component property by its bind path, "ComponentId.Property[.Property]".</summary>
+    /// <summary>Sets a component property by its bind path, "ComponentId.Property[.Property]", or of the applet an "[appletId,moniker]" prefix names.</summary>
     public Result SetComponentProperty(string bind, object value)
     {
+      VisualApplet owner = BindOwner(ref bind);
+      if (owner != this && owner != null)
+        return owner.SetComponentProperty(bind, value);
       int dot = bind.IndexOf('.');
       IComponent c = dot < 0 ? null : CompList.GetByID(bind.Substring(0, dot));
       if (c == null)

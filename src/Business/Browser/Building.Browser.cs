@@ -58,7 +58,7 @@ namespace Welririx.AssetManagement.Building
     public IBuildingFloor Floor { get { return Ref<BuildingFloor>("BuildingFloor"); } }
   }
 
-  /// <summary>The rooms of one building on one floor; a floor key of 1 or less means rooms with no floor.</summary>
+  /// <summary>The rooms of one building on one floor (a floor key of 1: rooms with no floor), or on any floor when none is set.</summary>
   public partial interface IBuildingRoomCollection : IComponentCollection
   {
     int Building { get; set; }
@@ -74,7 +74,7 @@ namespace Welririx.AssetManagement.Building
     {
       int building = Building, floor = Floor;
       LoadWhere(row => Converter.CastToInt(DataStore.Get(row, "Building")) == building
-        && (floor > 1 ? Converter.CastToInt(DataStore.Get(row, "BuildingFloor")) == floor : Converter.CastToInt(DataStore.Get(row, "BuildingFloor")) <= 1));
+        && (floor == 0 || (floor > 1 ? Converter.CastToInt(DataStore.Get(row, "BuildingFloor")) == floor : Converter.CastToInt(DataStore.Get(row, "BuildingFloor")) <= 1)));
       return Count == 0 ? Result.NoDataFound : Result.Success;
     }
   }

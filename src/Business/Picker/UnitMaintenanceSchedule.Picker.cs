@@ -5,10 +5,16 @@ namespace Welririx.AssetManagement
 {
   /// <summary>
   /// The asset pickers set the asset they found on the schedule by its property path ("Asset"):
-  /// the schedule then refers to that asset.
+  /// the schedule then refers to that asset; a building picker sets its floor and room too.
   /// </summary>
   public partial class UnitMaintenanceSchedule : IComponent
   {
+    /// <summary>The floor of the building asset the schedule is for, that a building picker sets.</summary>
+    public Building.IBuildingFloor BuildingFloor { get { return Ref<Building.BuildingFloor>("BuildingFloor"); } }
+
+    /// <summary>The room on that floor, that a building picker sets.</summary>
+    public Building.IBuildingRoom BuildingRoom { get { return Ref<Building.BuildingRoom>("BuildingRoom"); } }
+
     Result IComponent.SetProperty(string path, object value)
     {
       IAsset asset = value as IAsset;
