@@ -155,5 +155,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value " + Picker + "ebFloor = F2", picked);
       Assert.Contains("value " + Picker + "ebRoom = R201", picked);
     }
+    [Fact]
+    public void RoadwayPickerTakesItsFromAndToDistancesWithinTheRoadway()
+    {
+      string output = HostRun.Script(
+        Schedule + "137",
+        "set " + Picker + "ebRWFrom 900",
+        "set " + Picker + "ebRWTo 500",
+        "call DefaultUpdateRule",
+        "set " + Picker + "ebRWFrom 100",
+        "set " + Picker + "ebRWTo 500",
+        "set CheckBox2 true",
+        "call DefaultUpdateRule",
+        "close",
+        Schedule + "137");
+      Assert.Contains("validation " + Picker + "ebRWFrom: The from distance is greater than the to distance.", output);
+      string saved = output.Substring(output.LastIndexOf("> open"));
+      Assert.Contains("value " + Picker + "ebRWFrom = 100", saved);
+      Assert.Contains("value " + Picker + "ebRWTo = 500", saved);
+    }
 }
 }

@@ -15,6 +15,12 @@ namespace Welririx.AssetManagement
     /// <summary>The room on that floor, that a building picker sets.</summary>
     public Building.IBuildingRoom BuildingRoom { get { return Ref<Building.BuildingRoom>("BuildingRoom"); } }
 
+    /// <summary>The stretch of a linear asset (a roadway) the schedule is for, that a linear picker sets.</summary>
+    public double LinearFromFeet { get { return Get<double>("LinearFromFeet"); } set { SetValue("LinearFromFeet", value); } }
+    public double LinearFromMeters { get { return Get<double>("LinearFromMeters"); } set { SetValue("LinearFromMeters", value); } }
+    public double LinearToFeet { get { return Get<double>("LinearToFeet"); } set { SetValue("LinearToFeet", value); } }
+    public double LinearToMeters { get { return Get<double>("LinearToMeters"); } set { SetValue("LinearToMeters", value); } }
+
     Result IComponent.SetProperty(string path, object value)
     {
       IAsset asset = value as IAsset;

@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.ScheduledMaintenanceInfoView" %>
-<wx:AssetControl id="AssetControl1" Bind="MaintSched.Asset.AssetKey" Moniker="Welririx.AssetManagement.UnitMaintenanceSchedule" Bind_AssetTypeCode="MaintSched.AssetType.AssetType" AssetRequired="true" HasBuilding="true" runat="server" />
+<wx:AssetControl id="AssetControl1" Bind="MaintSched.Asset.AssetKey" Moniker="Welririx.AssetManagement.UnitMaintenanceSchedule" Bind_AssetTypeCode="MaintSched.AssetType.AssetType" AssetRequired="true" HasBuilding="true" HasLinearDistance="true" runat="server" />
 <wx:EditBox id="ebAssetKey" Bind="MaintSched.Asset.AssetKey" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" runat="server" />
 <wx:EditBox id="ebStandardWorkOrder" Text="" runat="server" />
