@@ -40,5 +40,57 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value UserControlContainer1_ebContractor = C-360", output);
       Assert.Contains("[0] key=2 gcContract=SC-360 gcUsage=3 gcChargeFrom=2026-03-02", output);
     }
+
+    [Fact]
+    public void TheInfoButtonShowsTheInspectionTypesProcedure()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 60",
+        "set ServiceTree 800",
+        "call Next0Button",
+        "call ClickInfoButton");
+      Assert.Contains("button btnInformation enabled", output);
+      Assert.Contains("value htmlStdOpProc = Walk the main upstream; mark wet ground", output);
+    }
+
+    [Fact]
+    public void AnInspectionTypeAddedInTheSetupIsDeletedWithItsAccessGroup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call GetNodeInformation",
+        "call OnAddInspectionType",
+        "set inspType CORR",
+        "set description \"Corrosion coupon check\"",
+        "set ddbObservations FreeForm",
+        "call SaveInspType",
+        "delete InspectionDetailContainer_grdInspTypes 3",
+        "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
+      Assert.Contains("[3] key=801 gcInspType=CORR", output);
+      string deleted = output.Substring(output.LastIndexOf("> call DeleteInspectionType"));
+      Assert.Contains("result: Information", deleted);
+      Assert.DoesNotContain("CORR", deleted);
+    }
+
+    [Fact]
+    public void AnObservationsComponentTypeIsChosenInTheComponentTypeSearch()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainCreateServiceInspApplet 300",
+        "set ServiceTree 2",
+        "call Next0Button",
+        "set ebInitiated 2026-12-05",
+        "call Next1Button",
+        "call NewItemOnGrid",
+        "call GetCompCode",
+        "set SearchEdit_ebCompCode HY",
+        "call PerformSearch",
+        "select gComponents 0",
+        "call SelectRecord");
+      Assert.Contains("[0] key=VALVE CODE=VALVE DESCRIPTION=Gate valve", output);
+      Assert.Contains("value gComponents = 1 row(s)", output);
+      Assert.Contains("value EbComponentType = HYD", output);
+    }
   }
 }

@@ -1,6 +1,6 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet" %>
 <wx:Button id="UpdateButton" Command="UpdateInspInfo" runat="server" />
-<wx:Button id="btnInformation" Command="ClickInfoButton" runat="server" />
+<wx:Button id="btnInformation" Command="ClickInfoButton" ValidatesPageControls="false" runat="server" />
 <wx:UserControlContainer id="uccServiceViewer" runat="server" />
 <wx:TabPane id="tpInspViewer" runat="server">
   <wx:TabPage id="tpCosts" Title="Costs" runat="server">
@@ -20,3 +20,6 @@
 </wx:TabPane>
 <wx:Button id="btnOnDuplicateInspectionAndObs" Command="OnDuplicateInspectionAndObs" runat="server" />
 <wx:Button id="btnOpenGroupInspViewer" Command="OpenGroupInspViewer" runat="server" />
+<wx:Button id="btnNewItemOnGrid" Command="NewItemOnGrid" runat="server" />
+<wx:Button id="btnUpdateItemOnGrid" Command="UpdateItemOnGrid" runat="server" />
+<wx:Button id="btnOnAddSampleUnit" Command="OnAddSampleUnit" runat="server" />
