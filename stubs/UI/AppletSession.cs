@@ -352,7 +352,7 @@ namespace Welririx.UI.Web
         && !(applet is Welririx.Search.SearchApplet && applet.CompList.GetByID(c.Bind.Split('.')[0]) == null)))
         result += applet.SetComponentProperty(c.Bind, c.Value);
       // The values the applet put into its bound controls are posted as the browser shows them.
-      foreach (ValueControl c in m_SetByApplet.Where(c => !m_Posted.Contains(c) && Binds(applet, c)).ToList())
+      foreach (ValueControl c in m_SetByApplet.Where(c => !m_Posted.Contains(c) && (Binds(applet, c) || c.Bind.StartsWith("["))).ToList())
       {
         result += applet.SetComponentProperty(c.Bind, c.Value);
         m_SetByApplet.Remove(c);
@@ -405,17 +405,22 @@ namespace Welririx.UI.Web
 
     /// <summary>
     /// Shows a contained child's bound values in the controls of its container, and those bound to
-    /// another applet's components ("[appletId,moniker]..." binds) but the ones the event changed.
+    /// another applet's components ("[appletId,moniker]..." binds) but the ones the event changed,
+    /// which are posted with the next event.
     /// </summary>
-    static void RenderContained(VisualApplet child, Dictionary<ValueControl, string> before = null)
+    void RenderContained(VisualApplet child, Dictionary<ValueControl, string> before = null)
     {
       System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
       if (container == null) return;
       string old;
       foreach (ValueControl c in Walk(container).OfType<ValueControl>().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))
-        if (child.CompList.GetByID(c.Bind.Split('.')[0]) != null
-          || (c.Bind.StartsWith("[") && !(before != null && before.TryGetValue(c, out old) && old != Describe(c))))
+      {
+        bool other = c.Bind.StartsWith("[");
+        if (other && before != null && before.TryGetValue(c, out old) && old != Describe(c))
+          m_SetByApplet.Add(c);
+        else if (other || child.CompList.GetByID(c.Bind.Split('.')[0]) != null)
           c.Value = child.GetComponentProperty((object) c.Bind);
+      }
     }
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
