@@ -92,5 +92,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value gComponents = 1 row(s)", output);
       Assert.Contains("value EbComponentType = HYD", output);
     }
+
+    [Fact]
+    public void TheTypeSetupsComponentsPaneListsTheTypesComponentTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree 2_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree CompDef_2",
+        "call GetNodeInformation");
+      Assert.Contains("value InspectionDetailContainer_InspCompTypeGrid = 1 row(s)", output);
+      Assert.Contains("[0] key=1300 gridConType=VALVE gridConDesc=Gate valve", output);
+    }
   }
 }

@@ -24,11 +24,13 @@ namespace Welririx.AssetManagement
     protected override string m_APP_SERVINSPTYPESEVINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsSevInfoApplet"; } }
     protected override string m_APP_SERVINSPTYPEOBSDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeObsDetailApplet"; } }
     protected override string m_APP_SERVINSPTYPEDETAIL { get { return "Welririx.AssetManagement.ServiceInspectionTypeDetailPageApplet"; } }
+    protected override string m_APP_SERVINSPTYPECOMPINFO { get { return "Welririx.AssetManagement.ServiceInspectionTypeCompInfoApplet"; } }
 
     protected override Result SetDefaultValues()
     {
       Result result = base.SetDefaultValues();
       CompList.Add(m_MON_SERVINSPTYPE, m_CL_SERVINSPTYPE);
+      CompList.Add("Welririx.AssetManagement.InspectionTypeComponentType", m_CL_SERVINSPTYPECOMP);
       CompList.Add(m_MON_SERVINSPTYPEOBS, m_CL_SERVINSPTYPEOBS);
       CompList.Add(m_MON_SERVINSPTYPESEV, m_CL_SERVINSPTYPESEV);
       return result;
