@@ -63,7 +63,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("key=3 gcInspKey=3 gcInspType=CCTV gcScheduledDate=2027-01-15 gcInterval=6 gcIntervalUOM=M", output);
     }
 
-    [Fact(Skip = "The picker views offer no OnAssetInfoViewer yet.")]
+    [Fact]
     public void PickersZoomOpenTheAssetInTheViewerOfItsType()
     {
       string output = HostRun.Script(
@@ -78,7 +78,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebAssetID = RD-137", output);
     }
 
-    [Fact(Skip = "The building picker view offers no Rule_PopupFloor yet.")]
+    [Fact]
     public void BuildingFloorPopupListsTheFloorsOfThePickersBuilding()
     {
       string output = HostRun.Script(
@@ -134,5 +134,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value AssetGroupBox = ELM-MAINS", output.Substring(output.LastIndexOf("> call OnOpenViewer")));
       Assert.EndsWith("ebInterval = 3", output.Trim());
     }
-  }
+  
+
+    /// <summary>The network browser's group actions hand the mains of their direction on; the water family's up and downstream ones are hidden, so refused.</summary>
+    [Fact]
+    public void NetworkBrowserGroupActionsTakeTheMainsOfTheirDirection()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 546",
+        "call OnExpandNodeRule 546",
+        "call RuleInspForDS",
+        "close",
+        "call RuleGPForUS",
+        "close",
+        "close",
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
+        "call OnExpandNodeRule 251",
+        "call RuleGPForUS");
+      Assert.Contains("modal window /AssetManagementApplet/CreateGroupInspection.aspx \"Create Group Inspection\"", output);
+      Assert.Contains("gAssets = 1 row(s)\n  [0] key=549 AssetKey=549 ID=TS-549", output);
+      Assert.Contains("gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", output);
+      Assert.EndsWith("result: Error 1: The window offers no command RuleGPForUS", output.Trim());
+    }
+}
 }
