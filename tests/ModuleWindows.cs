@@ -156,5 +156,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", output);
       Assert.EndsWith("result: Error 1: The window offers no command RuleGPForUS", output.Trim());
     }
+
+    /// <summary>The group's present condition report shows each asset with the latest value of its index.</summary>
+    [Fact]
+    public void PresentConditionReportShowsEachAssetsLatestIndexValue()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupViewerApplet 501",
+        "call PresentConditionReport");
+      Assert.Contains("window /AssetManagementApplet/AssetAnalysis/PresentCondition.aspx", output);
+      Assert.Contains("[2] AssetID=P-513 Index=COND IndexValue=2 InspectionDate=2025-01-01", output);
+      Assert.Contains("[3] AssetID=P-514 Index=COND IndexValue=1 InspectionDate=2026-03-01", output);
+    }
 }
 }
