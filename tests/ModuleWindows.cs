@@ -168,5 +168,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[2] AssetID=P-513 Index=COND IndexValue=2 InspectionDate=2025-01-01", output);
       Assert.Contains("[3] AssetID=P-514 Index=COND IndexValue=1 InspectionDate=2026-03-01", output);
     }
+
+    /// <summary>The hydrant search's roadway popup lists the roadways matching the id typed, and the chosen one's id fills the box.</summary>
+    [Fact]
+    public void RoadwayPopupFillsTheLookupsRoadwayId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_ebRoadwayID RD",
+        "call OnRoadwayPopup@_ctl0_uccSearchParams_ebRoadwayID",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 1 row(s)\n  [0] key=137 AssetKey=137 ID=RD-137", output);
+      Assert.Contains("value _ctl0_uccSearchParams_ebRoadwayID = RD-137", output);
+    }
 }
 }

@@ -1,7 +1,7 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.WaterHydrant_Params" %>
 <wx:EditBox id="SearchEdit_ID" Moniker="WaterHydrant.Asset.ID" runat="server" />
 <wx:EditBox id="SearchEdit_UnitType" Moniker="WaterHydrant.Asset.UnitType" runat="server" />
-<wx:EditBox id="ebRoadwayID" runat="server" />
+<wx:EditBox id="ebRoadwayID" HasPopupButton="true" PopupRule="OnRoadwayPopup" runat="server" />
 <wx:EditBox id="ebRWFrom" Format="Number" runat="server" />
 <wx:DropDownBox id="ddbFromUom" DefaultValue="1" runat="server">
   <wx:DropDownItem Text="Feet" Value="1" />
