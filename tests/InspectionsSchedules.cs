@@ -5,6 +5,20 @@ namespace Welririx.AssetManagement.Tests
   public class InspectionsSchedules
   {
     [Fact]
+    public void IndexChosenInItsLookupNarrowsTheIndexHistory()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 true",
+        "call OnIndexPopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call OnSearch");
+      Assert.Contains("value ebIndex = OM", output);
+      Assert.Contains("value gdSearch = 1 row(s)", output);
+      Assert.Contains("[0] key=301 gcIndexHistoryKey=301 gcDate=2026-07-14 gcIndex=OM", output);
+    }
+
+    [Fact]
     public void BulkUpdateCompletesTheSelectedInspections()
     {
       string output = HostRun.Script(

@@ -1,10 +1,10 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetIndexPage" %>
-<wx:EditBox id="ebIndex" Format="Text" runat="server" />
+<wx:EditBox id="ebIndex" Format="Text" Command="OnIndexPopup" runat="server" />
 <wx:SearchRange id="srInspectionCompletedDate" runat="server" />
 <wx:Grid id="gdSearch" KeyField="gcIndexHistoryKey" OnRowAddRuleId="OnAddIndex" OnRowChangeRuleId="OnEditIndex" OnRowDeleteRuleId="OnDeleteIndex" runat="server">
   <wx:GridColumn id="gcIndexHistoryKey" runat="server" />
   <wx:GridColumn id="gcDate" DataType="DateTime" runat="server" />
-  <wx:GridColumn id="gcIndex" runat="server" />
+  <wx:GridColumn id="gcIndex" PopupRule="OnIndexColumnPopup" runat="server" />
   <wx:GridColumn id="gcValue" DataType="Numeric" runat="server" />
   <wx:GridColumn id="gcActivity" runat="server" />
   <wx:GridColumn id="gcInspectionType" runat="server" />

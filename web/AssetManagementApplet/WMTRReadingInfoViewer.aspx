@@ -10,3 +10,5 @@
 <wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:Button id="btnInfoNextButtonClicked" Command="InfoNextButtonClicked" runat="server" />
+<wx:Button id="btnInfoPreviousButtonClicked" Command="InfoPreviousButtonClicked" runat="server" />
+<wx:Button id="btnSave" Command="DefaultUpdateRule" runat="server" />
