@@ -5,6 +5,21 @@ namespace Welririx.AssetManagement.Tests
   public class InspectionsSchedules
   {
     [Fact]
+    public void ChosenAssetTypeOpensTheUsageIntervalForUsageEquipmentOnly()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 62",
+        "call OnAssetTypeSelect",
+        "set ebReschedByUsageValue 500",
+        "set ebAssetType 10",
+        "call OnAssetTypeSelect");
+      Assert.Contains("enable ebReschedByUsageValue", output);
+      Assert.DoesNotContain("disabled or hidden", output);
+      Assert.Contains("disable ebReschedByUsageValue", output.Substring(output.LastIndexOf("> call OnAssetTypeSelect")));
+    }
+
+    [Fact]
     public void IndexChosenInItsLookupNarrowsTheIndexHistory()
     {
       string output = HostRun.Script(

@@ -75,8 +75,10 @@ namespace Welririx.AssetManagement.Tests
         "set ebInterval 7",
         "set ddbResched SchedulerDate",
         "set ebScheduledDate 2030-01-07",
-        "call OnSave");
+        "call OnSave",
+        "call OnOpenViewer");
       Assert.Contains("value lbMessage = has been saved.", output);
+      Assert.Contains("window /AssetManagementApplet/ScheduledMaintenance/ScheduledMaintenanceInfoView.aspx", output);
       Assert.Contains(Welririx.Core.Data.DataStore.Table("UnitMaintenanceSchedule"), r =>
         Welririx.Core.Converter.CastToInt(Welririx.Core.Data.DataStore.Get(r, "Asset")) == 5 && Welririx.Core.Converter.CastToInt(Welririx.Core.Data.DataStore.Get(r, "TimeInterval")) == 7);
     }

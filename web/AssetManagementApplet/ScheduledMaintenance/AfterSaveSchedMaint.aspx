@@ -1,4 +1,4 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AfterSaveSchedMaint" %>
-<wx:Label id="lblMSno" runat="server" />
+<wx:Label id="lblMSno" Command="OnOpenViewer" runat="server" />
 <wx:Label id="lbMessage" runat="server" />
 <wx:Button id="btnFinish" Command="FinishRule" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.CreateScheduledMaintenance" %>
-<wx:EditBox id="ebAssetType" Bind="MaintSched.AssetType.AssetType" Required="true" runat="server" />
+<wx:EditBox id="ebAssetType" Bind="MaintSched.AssetType.AssetType" Required="true" Command="OnAssetTypeSelect" runat="server" />
 <wx:EditBox id="ebAsset" Bind="MaintSched.Asset.AssetKey" Required="true" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" Required="true" PopupRule="OnActivityDefnPopup" runat="server" />
 <wx:EditBox id="ebStandardWorkOrder" Format="Text" PopupRule="OnStandardWorkOrderPopup" runat="server" />
