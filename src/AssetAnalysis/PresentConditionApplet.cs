@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 
@@ -37,12 +36,11 @@ namespace Welririx.AssetManagement.AssetAnalysis
       rows.Columns.Add("IndexValue", typeof(double));
       rows.Columns.Add("InspectionDate", typeof(DateTime));
 
-      StoreRow groupRow = DataStore.Find("AssetGroup", "AssetGroupID", AssetGroupID);
-      if (groupRow == null)
-        return Result.NoDataFound;
       IAssetGroup group = (IAssetGroup)NewComponent("Welririx.AssetManagement.AssetGroup");
-      group.GroupKey = Converter.CastToInt(DataStore.Get(groupRow, "GroupKey"));
-      result += group.LoadByKey();
+      group.AssetGroupID = AssetGroupID;
+      result += group.LoadByID();
+      if (!result.IsSuccess || result.IsNoDataFound)
+        return result;
       foreach (IAssetGroupItem item in group.GroupAssets.Cast<IAssetGroupItem>().OrderBy(i => i.ComponentOrder))
       {
         AssetIndexHistoryCollection history = NewComponent<AssetIndexHistoryCollection>();
