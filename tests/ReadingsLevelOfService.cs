@@ -124,5 +124,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value cPresent = Level of service on", output);
       Assert.Contains("[0 - 1: 0; 1 - 2: 0; 2 - 3: 1; 3 - 4: 0;", output);
     }
+
+    [Fact]
+    public void LOSProjectFoundInTheLookupOpensInTheCalculatorWithItsRecordsGroup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LookupLOSProjectApplet",
+        "set ebProjectCode PUMPS",
+        "call PerformSearch",
+        "call OpenLOSProject 502",
+        "call OpenAssetGroup 502");
+      Assert.Contains("value ebProjectId = PUMPS-LOS", output);
+      Assert.Contains("value ebAssetGroupID = BIRCH-PUMPS", output);
+      Assert.DoesNotContain("offers no command", output);
+    }
   }
 }

@@ -4,11 +4,11 @@
 <wx:Grid id="gdAssets" Bind="LOSProject.LOSAssets" KeyField="LOSAssetKey" MultiSelect="true" runat="server">
   <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" runat="server" />
   <wx:GridColumn id="gcUnitType" Bind="UnitType" runat="server" />
-  <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" runat="server" />
+  <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" ZoomRule="OpenAssetGroup" ZoomColumn="gcLOSKey" runat="server" />
   <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" runat="server" />
   <wx:GridColumn id="gcLOSGoal" Bind="LOSGoal" runat="server" />
   <wx:GridColumn id="gcBudget" Bind="Budget" runat="server" />
-  <wx:GridColumn id="gcActivity" Bind="Activity" runat="server" />
+  <wx:GridColumn id="gcActivity" Bind="Activity" ZoomRule="OpenActivity" ZoomColumn="gcLOSKey" PopupRule="ActivityPopup" runat="server" />
   <wx:GridColumn id="gcCost" Bind="RepairCost" runat="server" />
   <wx:GridColumn id="gcDeterioration" Bind="DeteriorationRate" runat="server" />
   <wx:GridColumn id="gcLOSKey" Bind="LOSAssetKey" runat="server" />
