@@ -174,5 +174,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value " + Picker + "ebRWFrom = 100", saved);
       Assert.Contains("value " + Picker + "ebRWTo = 500", saved);
     }
+
+    /// <summary>The associate-asset popup offers only the types the user may edit: the seed denies the host gate valves (251).</summary>
+    [Fact]
+    public void AssociateAssetPopupLeavesOutTypesTheUserMayNotEdit()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssocAssetPopupApplet 250",
+        "call PerformSearch");
+      Assert.Contains("[0] key=250 AssetKey=250 ID=HY-250", output);
+      Assert.DoesNotContain("VLV-25", output);
+    }
 }
 }

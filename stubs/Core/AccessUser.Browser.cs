@@ -23,8 +23,8 @@ namespace Welririx.Core.AccessControl
     {
       if (!DataStore.HasTable("DeniedRight"))
         return true;
-      return !DataStore.Table("DeniedRight").Any(r =>
-        Converter.CastToInt(DataStore.Get(r, "AccessId")) == accessId
+      return !DataStore.Table("DeniedRight").Any(r => DataStore.Get(r, "AccessId") != null
+        && Converter.CastToInt(DataStore.Get(r, "AccessId")) == accessId
         && string.Equals(Converter.CastToString(DataStore.Get(r, "User")), UserName, StringComparison.OrdinalIgnoreCase));
     }
 
