@@ -184,5 +184,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("sGrid = 1 row(s)\n  [0] key=137 AssetKey=137 ID=RD-137", output);
       Assert.Contains("value _ctl0_uccSearchParams_ebRoadwayID = RD-137", output);
     }
+
+    /// <summary>The asset lookup's roadway search, run by its roadway part, lists the active roadways whose id starts with the text typed.</summary>
+    [Fact]
+    public void LookupsRoadwaySearchListsTheRoadwaysOfTheIdTyped()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Roadway/Roadway/100",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchEdit_ebRWID RD",
+        "call PerformSearch");
+      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/Roadway/Roadway_Grid.ascx", output);
+      Assert.Contains("_ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=137 gcAssetKey=137 gcAssetID=RD-137 gcDescription=Maple Road", output);
+    }
 }
 }

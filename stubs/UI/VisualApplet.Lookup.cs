@@ -170,6 +170,8 @@ namespace Welririx.UI.Web
       VisualApplet child = Children.Count > before ? Children[Children.Count - 1] : null;
       appletId = child == null ? "" : child.AppletID;
       if (child != null) Register(child);
+      // A child with no window of its own works on its parent's page (the lookup's roadway search).
+      if (child != null && child.Page == null && child.ViewUrl == null) child.Page = Page;
       return result;
     }
 
