@@ -5,6 +5,35 @@ namespace Welririx.AssetManagement.Tests
   public class InspectionsSchedules
   {
     [Fact]
+    public void ChosenAssetTypeOpensTheUsageIntervalForUsageEquipmentOnly()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateScheduledMaintenanceApplet",
+        "set ebAssetType 62",
+        "call OnAssetTypeSelect",
+        "set ebReschedByUsageValue 500",
+        "set ebAssetType 10",
+        "call OnAssetTypeSelect");
+      Assert.Contains("enable ebReschedByUsageValue", output);
+      Assert.DoesNotContain("disabled or hidden", output);
+      Assert.Contains("disable ebReschedByUsageValue", output.Substring(output.LastIndexOf("> call OnAssetTypeSelect")));
+    }
+
+    [Fact]
+    public void IndexChosenInItsLookupNarrowsTheIndexHistory()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 true",
+        "call OnIndexPopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call OnSearch");
+      Assert.Contains("value ebIndex = OM", output);
+      Assert.Contains("value gdSearch = 1 row(s)", output);
+      Assert.Contains("[0] key=301 gcIndexHistoryKey=301 gcDate=2026-07-14 gcIndex=OM", output);
+    }
+
+    [Fact]
     public void BulkUpdateCompletesTheSelectedInspections()
     {
       string output = HostRun.Script(
