@@ -1,6 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:EditBox id="SearchEdit_ebID" Bind="Asset.ID" HasPopupButton="true" ZoomRule="OnAssetInfoViewer" runat="server" />
-<wx:EditBox id="SearchEdit_ebRWFrom" Format="Number" runat="server" />
+<wx:EditBox id="SearchEdit_ebRWFrom" Format="Number" HasPopupButton="true" PopupRule="OnPopupDistCalcStart" runat="server" />
 <wx:DropDownBox id="ddbFromUom" runat="server" />
-<wx:EditBox id="SearchEdit_ebRWTo" Format="Number" runat="server" />
+<wx:EditBox id="SearchEdit_ebRWTo" Format="Number" HasPopupButton="true" PopupRule="OnPopupDistCalcEnd" runat="server" />
 <wx:DropDownBox id="ddbToUom" runat="server" />
