@@ -20,5 +20,25 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("modal window /AssetManagementApplet/Roadway/DistanceCalculator.aspx", output);
       Assert.Contains("value " + Picker + "ebRWFrom = 1250", output);
     }
+
+    /// <summary>Usage readings: the service request and work order chosen in their lookups are stored with the reading when the grid's row change posts it (reopened, the reading shows them).</summary>
+    [Fact]
+    public void UsageReadingKeepsTheChosenServiceRequestAndWorkOrder()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true",
+        "select uccReadingsGrid_gUsage 0",
+        "call PopupServiceRequest@uccReadingsGrid_gUsage",
+        "select sGrid 1",
+        "call SelectRecord",
+        "call PopupWorkOrder@uccReadingsGrid_gUsage",
+        "select sGrid 3",
+        "call SelectRecord",
+        "change uccReadingsGrid_gUsage 0",
+        "close",
+        "open Welririx.AssetManagement.AssetUsageApplet 402 Welririx.AssetManagement.Asset true");
+      string reopened = output.Substring(output.LastIndexOf("> open"));
+      Assert.Contains("[0] key=401 gcDate=2026-02-10 gcValue=1200 gcWorkOrder=603 gcInsp=0 gcGroupProject=0 gcServiceRequest=201", reopened);
+    }
   }
 }
