@@ -78,10 +78,13 @@ namespace Welririx.AssetManagement.Tests
         "set ddbSchedType W",
         "set ebNextSched 2026-12-07",
         "call OnSave",
+        "call OnOpenViewer",
+        "close",
         "call FinishRule",
         "open Welririx.AssetManagement.CreateGroupScheduledMaintenanceApplet 401",
         "show AssetGroupBox");
       Assert.Contains("view /AssetManagementApplet/ScheduledMaintenance/AfterSaveGroupSchedMaint.aspx", output);
+      Assert.Contains("value ebInterval = 2", output.Substring(output.IndexOf("> call OnOpenViewer")));
       Assert.Contains("value lblMSno = 401", output);
       Assert.EndsWith("AssetGroupBox = FLUSH-2026", output.Trim());
     }
