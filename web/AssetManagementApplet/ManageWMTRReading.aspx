@@ -4,8 +4,8 @@
 <wx:EditBox id="ebUsage" Bind="MeterReading.Usage" runat="server" />
 <wx:EditBox id="ebBillableUsage" Bind="MeterReading.BillableUsage" runat="server" />
 <wx:EditBox id="ebDaysBetweenReads" Bind="MeterReading.DaysBetweenLastReading" runat="server" />
-<wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" Command="OnOpenMeterReaderCode" runat="server" />
-<wx:EditBox id="ebProblemCode" Bind="MeterReading.ProblemCode.Code" Command="OnOpenMeterProblemCode" runat="server" />
+<wx:EditBox id="ebReaderCode" Bind="MeterReading.ReaderCode.Code" PopupRule="OnOpenMeterReaderCode" runat="server" />
+<wx:EditBox id="ebProblemCode" Bind="MeterReading.ProblemCode.Code" PopupRule="OnOpenMeterProblemCode" runat="server" />
 <wx:EditBox id="ebFieldNotes" Bind="MeterReading.FieldNotes" runat="server" />
 <wx:CheckBox id="cbIsCycle" Bind="MeterReading.IsCycle" runat="server" />
 <wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />
