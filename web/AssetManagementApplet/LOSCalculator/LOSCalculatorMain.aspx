@@ -8,7 +8,7 @@
   <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" runat="server" />
   <wx:GridColumn id="gcLOSGoal" Bind="LOSGoal" runat="server" />
   <wx:GridColumn id="gcBudget" Bind="Budget" runat="server" />
-  <wx:GridColumn id="gcActivity" Bind="Activity" ZoomRule="OpenActivity" ZoomColumn="gcLOSKey" PopupRule="ActivityPopup" runat="server" />
+  <wx:GridColumn id="gcActivity" Bind="Activity" runat="server" />
   <wx:GridColumn id="gcCost" Bind="RepairCost" runat="server" />
   <wx:GridColumn id="gcDeterioration" Bind="DeteriorationRate" runat="server" />
   <wx:GridColumn id="gcLOSKey" Bind="LOSAssetKey" runat="server" />
