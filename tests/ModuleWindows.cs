@@ -156,5 +156,47 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", output);
       Assert.EndsWith("result: Error 1: The window offers no command RuleGPForUS", output.Trim());
     }
+
+    /// <summary>The group's present condition report shows each asset with the latest value of its index.</summary>
+    [Fact]
+    public void PresentConditionReportShowsEachAssetsLatestIndexValue()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupViewerApplet 501",
+        "call PresentConditionReport");
+      Assert.Contains("window /AssetManagementApplet/AssetAnalysis/PresentCondition.aspx", output);
+      Assert.Contains("[2] AssetID=P-513 Index=COND IndexValue=2 InspectionDate=2025-01-01", output);
+      Assert.Contains("[3] AssetID=P-514 Index=COND IndexValue=1 InspectionDate=2026-03-01", output);
+    }
+
+    /// <summary>The hydrant search's roadway popup lists the roadways matching the id typed, and the chosen one's id fills the box.</summary>
+    [Fact]
+    public void RoadwayPopupFillsTheLookupsRoadwayId()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_ebRoadwayID RD",
+        "call OnRoadwayPopup@_ctl0_uccSearchParams_ebRoadwayID",
+        "select sGrid 0",
+        "call SelectRecord");
+      Assert.Contains("sGrid = 1 row(s)\n  [0] key=137 AssetKey=137 ID=RD-137", output);
+      Assert.Contains("value _ctl0_uccSearchParams_ebRoadwayID = RD-137", output);
+    }
+
+    /// <summary>The asset lookup's roadway search, run by its roadway part, lists the active roadways whose id starts with the text typed.</summary>
+    [Fact]
+    public void LookupsRoadwaySearchListsTheRoadwaysOfTheIdTyped()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Roadway/Roadway/100",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchEdit_ebRWID RD",
+        "call PerformSearch");
+      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/Roadway/Roadway_Grid.ascx", output);
+      Assert.Contains("_ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=137 gcAssetKey=137 gcAssetID=RD-137 gcDescription=Maple Road", output);
+    }
 }
 }
