@@ -116,6 +116,8 @@ namespace Welririx.AssetManagement.Tests
         "call ZoomToDoListGrid gdToDoList");
       string zoom = output.Substring(output.LastIndexOf("> call ZoomToDoListGrid"));
       Assert.DoesNotContain("Exception", zoom);
+      Assert.Contains("Inspections/AssetUpdateServiceInsp.aspx", zoom);
+      Assert.Contains("value uccServiceViewer_ebAssetID = WM-502", zoom);
     }
   }
 }

@@ -258,7 +258,16 @@ namespace Welririx.UI.Web
         result += Invoke(applet, "InitViewEx", initArgs.Take(count).ToArray());
       }
       else
-        result += Invoke(applet, "InitView", args ?? new object[0]);
+      {
+        // Likewise an applet with no InitView for all the arguments gets the leading ones it takes
+        // (an inspection opened from a to-do list with its key and the list's flag).
+        object[] initArgs = args ?? new object[0];
+        object[] call;
+        int count = initArgs.Length;
+        while (count > 1 && !applet.GetType().GetMethods().Any(m => m.Name == "InitView" && Fit(m.GetParameters(), initArgs.Take(count).ToArray(), out call)))
+          count--;
+        result += Invoke(applet, "InitView", initArgs.Take(count).ToArray());
+      }
       // What InitView set is kept before a contained applet's load reads its state back.
       if (!applet.IsClosed) applet.DoSaveStateSettings(false);
       if (containerId != null)
