@@ -6,6 +6,11 @@ namespace Welririx.AssetManagement.Water
   public partial class WaterValve : Asset
   {
   }
+
+  /// <summary>A water pump: an asset record of the pump type.</summary>
+  public partial class WaterPump : Asset
+  {
+  }
 }
 
 namespace Welririx.AssetManagement.Street
