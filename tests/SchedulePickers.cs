@@ -8,6 +8,22 @@ namespace Welririx.AssetManagement.Tests
     const string Picker = "AssetControl1_UCC_AssetControl1_SearchEdit_";
 
     [Fact]
+    public void WaterMainSchedulePickerTakesAnotherMainTypedByItsID()
+    {
+      string output = HostRun.Script(
+        Schedule + "170",
+        "set " + Picker + "ebMainAsset1 WM-171",
+        "set CheckBox2 true",
+        "call DefaultUpdateRule",
+        "close",
+        Schedule + "170",
+        "show ebAssetKey");
+      Assert.Contains("value " + Picker + "ebMainAsset2 = WV-700", output);
+      Assert.DoesNotContain("validation", output);
+      Assert.Contains("ebAssetKey = 171", output.Substring(output.LastIndexOf("> show")));
+    }
+
+    [Fact]
     public void PumpSchedulePickerTakesAnotherPumpByItsID()
     {
       string output = HostRun.Script(
