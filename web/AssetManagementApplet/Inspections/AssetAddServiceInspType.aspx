@@ -16,4 +16,4 @@
 <wx:EditBox id="ebFixedInterval" runat="server" />
 <wx:DropDownBox id="ddbUOM" runat="server" />
 <wx:Button id="btnSaveInspType" Command="SaveInspType" runat="server" />
-<wx:Button id="btnCancelInspType" Command="CancelInspType" runat="server" />
+<wx:Button id="btnCancelInspType" Command="CancelInspType" ValidatesPageControls="false" runat="server" />
