@@ -155,11 +155,15 @@ namespace Welririx.UI.Web
         .OrderByDescending(p => sourceId != null && sourceId.StartsWith(p.ControlDecorator)).FirstOrDefault() ?? applet;
     }
 
-    /// <summary>The user closes the top window; its parent's callback runs with no values.</summary>
+    /// <summary>
+    /// The user closes the top window: an applet's own popup closes back to its page (the applet, a
+    /// pane too, stays open); else the applet closes and its parent's callback runs with no values.
+    /// </summary>
     public Result CloseCurrent()
     {
       VisualApplet applet = Current;
       if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
+      if (applet.CoveredWindows.Count > 0) return Event(null, () => applet.CloseModalView());
       return Event(null, () => Close(applet, new object[0]));
     }
 
