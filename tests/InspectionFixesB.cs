@@ -36,5 +36,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("has no method", output);
       Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("modal window") && l.Contains("AssetAddServiceInspTypeObs.aspx")));
     }
+    /// <summary>J10: a log entry opened from the log grid's row is changed and saved over itself.</summary>
+    [Fact]
+    public void ALogEntryIsEditedFromTheUpdateWindow()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 2",
+        "call Rule_swpAssetInspectionLog@tpInspViewer tpAssetInspectionLog",
+        "call OnAssetInspectionLogEdit 350",
+        "set HTMLComments1 \"Camera stopped at joint 5\"",
+        "call LogSaveRule");
+      Assert.Contains("value HTMLComments1 = Camera stopped at joint 4", output);
+      Assert.Contains("value gAssetInspectionLogs = 1 row(s)", output.Substring(output.LastIndexOf("> call LogSaveRule")));
+      Assert.Contains("[0] key=350 gcAssetInspectionLogType=NOTE", output.Substring(output.LastIndexOf("> call LogSaveRule")));
+      Assert.Contains("gcAssetInspectionLogComment=Camera stopped at joint 5", output);
+    }
   }
 }

@@ -1,6 +1,6 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.AssetUpdateServiceInsp_Log" %>
 <wx:Grid id="gAssetInspectionLogs" runat="server">
-  <wx:GridColumn id="gcAssetInspectionLogType" Bind="gcAssetInspectionLogType" runat="server" />
+  <wx:GridColumn id="gcAssetInspectionLogType" Bind="gcAssetInspectionLogType" ZoomRule="OnAssetInspectionLogEdit" runat="server" />
   <wx:GridColumn id="gcAssetInspectionLogTypeDesc" Bind="gcAssetInspectionLogTypeDesc" runat="server" />
   <wx:GridColumn id="gcAssetInspectionLogDate" Bind="gcAssetInspectionLogDate" runat="server" />
   <wx:GridColumn id="gcAssetInspectionLogBy" Bind="gcAssetInspectionLogBy" runat="server" />
