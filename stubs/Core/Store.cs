@@ -134,7 +134,9 @@ namespace Welririx.Core.Data
     /// Reads a seed file: "table NAME", then a line of column names and one line a row, fields
     /// split by '|'; a blank line ends the table and '#' starts a comment. Whole numbers, decimals,
     /// true/false and yyyy-MM-dd dates are typed; an empty field is null. A line
-    /// "reference TABLE.COLUMN TARGET" says that the column holds keys of the target table.
+    /// "reference TABLE.COLUMN TARGET" says that the column holds keys of the target table. A
+    /// seed table is the table of its own name, even where a component class of that name keeps
+    /// another table (the valve type's table WaterValve, its component keeping Asset).
     /// </summary>
     public static void LoadFile(string path)
     {
@@ -154,7 +156,7 @@ namespace Welririx.Core.Data
         {
           if (!line.StartsWith("table ")) throw new FormatException(path + ": expected 'table NAME', got '" + line + "'");
           table = line.Substring(6).Trim();
-          Table(table);
+          if (!s_Tables.ContainsKey(table)) s_Tables[table] = new List<StoreRow>();
         }
         else if (columns == null)
         {

@@ -1,0 +1,26 @@
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  public class VerifiedLookupsBrowser
+  {
+    [Fact]
+    public void TypeLookupListsOnlyTheAssetsOfItsTypeTable()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLookupApplet",
+        "set SearchCombo_ddbAssetType Water/WaterValve/14",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchCombo_ddbStatus All",
+        "call PerformSearch",
+        "set SearchCombo_ddbAssetType Water/WaterMain/10",
+        "call OnAssetTypeSelect",
+        "set _ctl0_uccSearchParams_SearchCombo_ddbStatus All",
+        "call PerformSearch");
+      Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=8 gcAssetKey=8 gcAssetID=WV-700", output);
+      Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 4 row(s)", output);
+      Assert.Contains("[1] key=9 gcAssetKey=9 gcAssetID=WM-501", output);
+      Assert.DoesNotContain("gcAssetID= ", output);
+    }
+  }
+}
