@@ -22,5 +22,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[1] key=9 gcAssetKey=9 gcAssetID=WM-501", output);
       Assert.DoesNotContain("gcAssetID= ", output);
     }
+
+    [Fact]
+    public void ZoomFromTheNetworkBrowserOpensTheViewerOfTheMainsType()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 135",
+        "call OnZoomMainRule 136");
+      string zoom = output.Substring(output.IndexOf("> call OnZoomMainRule"));
+      Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx", zoom);
+      Assert.Contains("value ebAssetDesc = Parallel main on Maple from HY-600 to WV-700", zoom);
+    }
   }
 }

@@ -17,7 +17,8 @@ namespace Welririx.AssetManagement
 
     public virtual Result InitView(int key)
     {
-      Result result = InitView((object) key);
+      // The asset is loaded as the info viewer loads it, without opening the type's viewer (this one) again.
+      Result result = LoadAsset(key);
       if (!result.IsSuccess)
         return result;
       IAsset asset = CompList.GetById<IAsset>(BO_Asset);
@@ -30,6 +31,15 @@ namespace Welririx.AssetManagement
       m_AssetKey = asset.AssetKey;
       m_AssetCode = asset.AssetType.AssetType;
       return result + OpenWindow(PageUrl, Width, Height);
+    }
+
+    /// <summary>
+    /// Opened as a type's viewer by the info viewer, with the asset's key and whether to show the
+    /// next and previous buttons (or the info viewer's own parameter): it shows the asset.
+    /// </summary>
+    public virtual Result InitView(int key, object viewerParameter)
+    {
+      return InitView(key);
     }
 
     /// <summary>A page of the viewer is there (the viewer, a confirmation): it shows the asset loaded in InitView.</summary>
