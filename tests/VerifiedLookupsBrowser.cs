@@ -33,5 +33,15 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /AssetManagementApplet/AssetViewer.aspx", zoom);
       Assert.Contains("value ebAssetDesc = Parallel main on Maple from HY-600 to WV-700", zoom);
     }
+
+    [Fact]
+    public void HydrantsNetworkBrowserHidesTheGroupActionsOfTheWaterFamily()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 6",
+        "call RuleInspForUS");
+      Assert.Contains("action button btnAction shown, command ActionGIUpstream hidden", output);
+      Assert.Contains("Error 1: The window offers no command RuleInspForUS", output);
+    }
   }
 }
