@@ -16,7 +16,11 @@ namespace Welririx.AssetManagement.Tests
         "set SearchCombo_ddbAssetType Water/WaterMain/10",
         "call OnAssetTypeSelect",
         "set _ctl0_uccSearchParams_SearchCombo_ddbStatus All",
+        "call PerformSearch",
+        "set SearchCombo_ddbAssetType Storm/StormMain/30",
+        "call OnAssetTypeSelect",
         "call PerformSearch");
+      Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=144 gcAssetKey=144 gcAssetID=SD-144", output);
       Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=8 gcAssetKey=8 gcAssetID=WV-700", output);
       Assert.Contains("value _ctl0_uccSearchGrid_gdSearch = 4 row(s)", output);
       Assert.Contains("[1] key=9 gcAssetKey=9 gcAssetID=WM-501", output);
