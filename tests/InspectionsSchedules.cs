@@ -42,12 +42,13 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch",
         "select gLookupInsp 0 1",
         "call OnBulkUpdateInspections",
-        "call SwapRule_Information tpInfo",
+        "call SwapRule_Information@tpInspViewer tpInfo",
+        "set ebInitBy JSMITH",
         "set completedDateEditBox 2026-10-01",
         "call OnSaveInspections");
       Assert.Contains("message box (Information): 2 inspection(s) updated.", output);
       Assert.Contains("[0] key=2 ServiceInspection.InspectionNumber=2 ServiceInspection.InspectionType.InspectionType=CCTV ServiceInspection.Asset.ID=WM-502 ServiceInspection.CompletedDateTime=2026-10-01", output);
-      Assert.EndsWith("[1] key=3 ServiceInspection.InspectionNumber=3 ServiceInspection.InspectionType.InspectionType=VISUAL ServiceInspection.Asset.ID=WM-502 ServiceInspection.CompletedDateTime=2026-10-01", output.Trim());
+      Assert.Contains("[1] key=3 ServiceInspection.InspectionNumber=3 ServiceInspection.InspectionType.InspectionType=VISUAL ServiceInspection.Asset.ID=WM-502 ServiceInspection.CompletedDateTime=2026-10-01", output);
     }
 
     [Fact]

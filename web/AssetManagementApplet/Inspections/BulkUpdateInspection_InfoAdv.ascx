@@ -9,7 +9,7 @@
 <wx:EditBox id="ebProject" Bind="ServiceInsp.Project" runat="server" />
 <wx:EditBox id="ebSource" Bind="ServiceInsp.Source" runat="server" />
 <wx:EditBox id="ebReferenceNum" Bind="ServiceInsp.ReferenceNumber" runat="server" />
-<wx:EditBox id="ebPlanKey" Bind="ServiceInsp.PlanKey.Code" runat="server" />
+<wx:EditBox id="ebPlanKey" Bind="ServiceInsp.PlanKey" runat="server" />
 <wx:Label id="lblBudgetNum" runat="server" />
 <wx:UserControlContainer id="uccSourceBudgetNum" runat="server" />
 <wx:EditBox id="ebPriority" Bind="ServiceInsp.Priority" runat="server" />
