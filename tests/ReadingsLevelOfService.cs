@@ -138,5 +138,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebAssetGroupID = BIRCH-PUMPS", output);
       Assert.DoesNotContain("offers no command", output);
     }
+
+    [Fact]
+    public void CreatedLOSProjectKeepsItsRecordsIndexWhenOpened()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.CreateLOSProjectApplet",
+        "add gdAssets gcAssetType=Pump gcLOSIndex=COND gcLOSGoal=6 gcBudget=900 gcCost=300 gcDeterioration=1",
+        "set ebProjectId ASH-LOS",
+        "set ebCalculationDate 2026-05-15",
+        "call SaveLOSProject",
+        "call OpenLOSProject");
+      Assert.Contains("value ebProjectId = ASH-LOS", output);
+      Assert.Contains("gcAssetType=Pump gcUnitType= gcAssetGroup= gcLOSIndex=COND gcLOSGoal=6 gcBudget=900 gcActivity= gcCost=300 gcDeterioration=1 gcLOSKey=", output);
+    }
   }
 }

@@ -152,7 +152,7 @@ namespace Welririx.UI.Web
     {
       foreach (GridState.GridCell cell in row.Cells)
       {
-        if (cell.Column == null || string.IsNullOrEmpty(cell.Column.Bind)) continue;
+        if (cell.Column == null || string.IsNullOrEmpty(cell.Column.Bind) || cell.Column.ReadOnly) continue;
         try
         {
           Binding.SetPath(item, cell.Column.Bind, cell.Value);

@@ -84,7 +84,7 @@ namespace Welririx.AssetManagement
 
     public string InspectionIndex
     {
-      get { return Get<string>("InspectionIndex"); }
+      get { return Get<string>("InspectionIndex") ?? ""; }
       set { SetValue("InspectionIndex", value); }
     }
 

@@ -149,12 +149,22 @@ namespace Welririx.Planning
     public ILOSProject LOSProject { get { return Ref<LOSProject>("LOSProject"); } }
     public IAssetType AssetType { get { return Loaded(Ref<AssetManagement.AssetType>("AssetType")); } }
     public IAssetGroup AssetGroup { get { return Loaded(Ref<AssetManagement.AssetGroup>("AssetGroup")); } }
-    public IAssetInspectionIndex AssetInspectionIndex { get { return Loaded(Ref<AssetManagement.AssetInspectionIndex>("AssetInspectionIndex")); } }
+    public IAssetInspectionIndex AssetInspectionIndex
+    {
+      get
+      {
+        var index = Loaded(Ref<AssetManagement.AssetInspectionIndex>("AssetInspectionIndex"));
+        // An index not chosen yet answers the null key, which is how the project's grid knows a new row.
+        if (index.PrimaryKey == 0)
+          index.PrimaryKey = NullDefault.IntDefault;
+        return index;
+      }
+    }
 
     /// <summary>A referred component with its stored values, once its key is set.</summary>
     private static T Loaded<T>(T component) where T : DataComponent
     {
-      if (component.PrimaryKey > 0)
+      if (component.PrimaryKey > NullDefault.IntDefault)
         component.LoadByKey();
       return component;
     }
