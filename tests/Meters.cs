@@ -8,7 +8,7 @@ namespace Welririx.AssetManagement.Tests
     public void WaterReadingCalculatesUsageAndSaves()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
         "set ebReadingDateTime 2024-02-01",
         "set ebReading 1250",
         "call OnClickCalculateUsage@lblCalculateUsage",
@@ -25,18 +25,18 @@ namespace Welririx.AssetManagement.Tests
     public void LowerReadingRollsOverAndDuplicateDateIsRefused()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
         "set ebReadingDateTime 2024-02-01",
         "set ebReading 1150",
         "call OnClickCalculateUsage@lblCalculateUsage",
         "call OnClickMeterReadingSave@btnSave",
-        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
         "set ebReadingDateTime 2024-02-01",
         "set ebReading 1300",
         "call OnClickMeterReadingSave@btnSave");
       // 4 dials: 10000 - 1200 + 1150
       Assert.Contains("value ebUsage = 9950", output);
-      Assert.Contains("The reading date must be after the previous reading of02/01/2024", output);
+      Assert.Contains("The meter already has a reading at 02/01/2024", output);
     }
 
     [Fact]
@@ -58,7 +58,7 @@ namespace Welririx.AssetManagement.Tests
     public void CalculateWithoutReadingAsksForOne()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 1",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
         "set ebReadingDateTime 2024-02-01",
         "call OnClickCalculateUsage@lblCalculateUsage");
       Assert.Contains("Enter a reading, or mark it as a zero reading.", output);

@@ -140,6 +140,29 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void ChangingABilledReadingRecalculatesItsUsageAndKeepsItsBillableUsage()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 0",
+        "set ebReadingDateTime 2023-12-01",
+        "set ebReading 1100",
+        "call OnClickMeterReadingSave@btnSave",
+        "answer yes",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 50 2",
+        "set ebReading 1225",
+        "call OnClickCalculateUsage@lblCalculateUsage",
+        "answer yes",
+        "call OnClickMeterReadingSave@btnSave",
+        "answer yes",
+        "open Welririx.AssetManagement.WMTRReadingInfoViewerApplet 2");
+      Assert.Contains("The reading has been billed. Change it anyway?", output);
+      string viewer = output.Substring(output.IndexOf("> open Welririx.AssetManagement.WMTRReadingInfoViewerApplet 2"));
+      Assert.Contains("value ebReading = 1225", viewer);
+      Assert.Contains("value ebUsage = 125", viewer);
+      Assert.Contains("value ebBillableUsage = 30", viewer);
+    }
+
+    [Fact]
     public void CreatedLOSProjectKeepsItsRecordsIndexWhenOpened()
     {
       string output = HostRun.Script(

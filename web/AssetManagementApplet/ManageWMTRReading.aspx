@@ -16,8 +16,8 @@
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
-<wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
-<wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />
+<wx:EditBox id="ebReading_CalculateUsage" runat="server" />
+<wx:EditBox id="ebReadingDateTime_CalculateUsage" runat="server" />
 <wx:EditBox id="ebPreviousReadingDT" runat="server" />
 <wx:EditBox id="ebPreviousReading" runat="server" />
 <wx:EditBox id="ebPreviousUsage" runat="server" />
