@@ -196,8 +196,7 @@ namespace Welririx.AssetManagement
         public Result OnRescheduleItem(string key,string empid,DateTime startDate,IDetailCalendarItemCollection items)
         {
             Result oResult = Result.Success;
-            // This component is never loaded; its InspectionType and AssetType feed the
-            // description of the new item below.
+            // Its AssetType, set from the key below, feeds the description of the new item.
             IAssetInspection oNewInspection = (IAssetInspection)NewComponent("Welririx.AssetManagement.AssetInspection");
             string[] aKeys = key.Split('_');
             // Keys with fewer than three parts do nothing and return Success.
@@ -205,6 +204,7 @@ namespace Welririx.AssetManagement
             {
                 string assetInspectionMoniker = BaseClassUtil.GetAssetInspectionTableMoniker(Converter.CastToInt(aKeys[1]), "S");
                 IComponent inspection = NewComponent(assetInspectionMoniker);
+                oNewInspection.AssetType.AssetType = Converter.CastToInt(aKeys[1]);
                 // Convert.ToInt32 throws on a non-numeric part, unlike the Converter.CastToInt
                 // used for the asset type.
                 oResult = inspection.SetProperty("InspectionNumber", Convert.ToInt32(aKeys[2]));
@@ -224,7 +224,7 @@ namespace Welririx.AssetManagement
                     string sType = "InspectionsAssignedDailyType";
                     LoadLocalString(ref sType,sType,new string[] {});
                     string sDesc = "InspectionsAssignedDailyDesc";
-                    LoadLocalString(ref sDesc,sDesc,new string[]{oNewInspection.InspectionType,oNewInspection.AssetType.Description});
+                    LoadLocalString(ref sDesc,sDesc,new string[]{Converter.CastToString(inspection.GetProperty("InspectionType.InspectionType")),oNewInspection.AssetType.Description});
                     string sNewKey = "S_" + aKeys[1] + "_" + aKeys[2];
                     // The item id here is the old key string, while the load path uses the
                     // inspection number.

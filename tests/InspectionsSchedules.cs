@@ -60,6 +60,15 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void RescheduledCalendarItemKeepsItsDescription()
+    {
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-03-01 2026-03-31 host",
+        "reschedule S_10_2 host 2026-03-20");
+      Assert.Contains("item S_10_2 2026-03-20 host \"Inspection\" \"CCTV inspection of a Water Main\" (can move)", output);
+    }
+
+    [Fact]
     public void AnOpenInspectionShowsNoCompletedDate()
     {
       string output = HostRun.Script(
