@@ -18,5 +18,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("record saved", saved);
       Assert.Contains("result: Information", saved.Split('\n').Select(l => l.Trim()));
     }
+
+    /// <summary>J11: an inspection moved on the assigned inspections calendar shows on its new day, for its new assignee.</summary>
+    [Fact]
+    public void ARescheduledInspectionShowsOnItsNewDay()
+    {
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-05-01 2026-05-31 host",
+        "reschedule S_10_3 host 2026-05-20",
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-05-01 2026-05-31 host");
+      string after = output.Substring(output.LastIndexOf("> calendar"));
+      Assert.Contains("calendar 2026-05-20: 1 inspection(s)", after.Split('\n').Select(l => l.Trim()));
+    }
   }
 }

@@ -26,6 +26,26 @@ namespace Welririx.AssetManagement
 
     public IEmployee AssignedTo { get { return Ref<Employee>("AssignedTo"); } }
 
+    /// <summary>
+    /// Stores the inspection, then the scheduled date and assignee it holds into the common record
+    /// of the inspection, which the inspection lists and calendars read.
+    /// </summary>
+    public override Result Update()
+    {
+      Result result = base.Update();
+      if (!result.IsSuccess || result.IsNoDataFound)
+        return result;
+      var common = new AssetInspection { CurrentUser = CurrentUser, InspectionNumber = InspectionNumber, Source = AssetInspectionSource.Service };
+      common.AssetType.AssetType = Asset.AssetType.AssetType;
+      if (common.Load().IsNoDataFound)
+        return result;
+      if (Values.ContainsKey("ScheduledDateTime"))
+        common.ScheduledDateTime = ScheduledDateTime;
+      if (Values.ContainsKey("AssignedTo"))
+        common.AssignedTo.EmployeeKey = AssignedTo.EmployeeKey;
+      return result + common.Update();
+    }
+
     string Text(string column) { return Converter.CastToString(GetValue(column)); }
 
     DateTime Date(string column)
