@@ -43,7 +43,7 @@ namespace Welririx.AssetManagement.Tests
     public void CompoundMeterUsesBothRegisters()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.ManageWMTRReadingApplet 51 1",
+        "open Welririx.AssetManagement.ManageWMTRReadingApplet 51 0",
         "set ebReadingDateTime 2024-02-01",
         "set ebReading 520",
         "set ebHighReading 45",

@@ -21,6 +21,19 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void ChangedSewerReadingIsRecalculatedWhenSavedAfterAnotherClick()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ManageSMTRReadingApplet 403 401",
+        "set ebReading 9998",
+        "set cbIsFinal true",
+        "call OnClickMeterReadingFinal@cbIsFinal",
+        "call OnClickMeterReadingSave@btnSave",
+        "open Welririx.AssetManagement.SMTRReadingsApplet 403 true");
+      Assert.Contains("[0] key=401 gcReadingKey=401 gcReadingDate=2026-02-01 gcReadBy= gcSource= gcReason= gcReading=9998 gcUsage=48 gcBillable=48", output);
+    }
+
+    [Fact]
     public void SewerReadingAddedInTheListIsStoredForItsMeter()
     {
       string output = HostRun.Script(

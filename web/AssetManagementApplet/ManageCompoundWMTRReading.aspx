@@ -16,8 +16,8 @@
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:CheckBox id="cbBillZeroUsage" runat="server" />
 <wx:CheckBox id="cbRecordZeroReading" runat="server" />
-<wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
-<wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />
+<wx:EditBox id="ebReading_CalculateUsage" runat="server" />
+<wx:EditBox id="ebReadingDateTime_CalculateUsage" runat="server" />
 <wx:EditBox id="ebPreviousReadingDT" runat="server" />
 <wx:EditBox id="ebPreviousReading" runat="server" />
 <wx:EditBox id="ebPreviousUsage" runat="server" />
@@ -41,7 +41,7 @@
 <wx:EditBox id="ebHighReading" Bind="MeterReading.HighReading" runat="server" />
 <wx:EditBox id="ebHighUsage" Bind="MeterReading.HighUsage" runat="server" />
 <wx:EditBox id="ebHighBillableUsage" Bind="MeterReading.HighBillableUsage" runat="server" />
-<wx:EditBox id="ebHighReading_CalculateUsage" Bind="MeterReading.HighReading" runat="server" />
+<wx:EditBox id="ebHighReading_CalculateUsage" runat="server" />
 <wx:EditBox id="ebPreviousHighReading" runat="server" />
 <wx:EditBox id="ebPreviousHighUsage" runat="server" />
 <wx:EditBox id="ebTotalBillableUsage" runat="server" />

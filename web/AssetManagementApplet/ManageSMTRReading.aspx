@@ -22,8 +22,8 @@
 <wx:Label id="lblRecordZeroReading" Command="OnClickMeterReadingRecordZero" runat="server" />
 <wx:Label id="lblCalculateUsage" Command="OnClickCalculateUsage" runat="server" />
 <wx:Label id="lblBillZeroUsage" Command="OnClickMeterReadingBillZero" runat="server" />
-<wx:EditBox id="ebReading_CalculateUsage" Bind="MeterReading.Reading" runat="server" />
-<wx:EditBox id="ebReadingDateTime_CalculateUsage" Bind="MeterReading.ReadingDateTime" runat="server" />
+<wx:EditBox id="ebReading_CalculateUsage" runat="server" />
+<wx:EditBox id="ebReadingDateTime_CalculateUsage" runat="server" />
 <wx:Label id="lblReadingUnit" runat="server" />
 <wx:GroupArea id="GroupArea2" runat="server" />
 <wx:GroupBox id="groupBoxBottom" runat="server" />
