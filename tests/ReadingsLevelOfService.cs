@@ -188,5 +188,15 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebProjectId = ASH-LOS", output);
       Assert.Contains("gcAssetType=Pump gcUnitType= gcAssetGroup= gcLOSIndex=COND gcLOSGoal=6 gcBudget=900 gcActivity= gcCost=300 gcDeterioration=1 gcLOSKey=", output);
     }
-  }
+  
+    /// <summary>The water readings list shows its audit column, bound to the reading's audit flag.</summary>
+    [Fact]
+    public void WaterReadingsListShowsItsReadingsWithTheAuditFlag()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.WMTRReadingsApplet 50 true");
+      Assert.DoesNotContain("error box", output);
+      Assert.Contains("[0] key=2 gcReadingKey=2 gcReadingDate=2024-01-01", output);
+      Assert.Contains("gcAudit=False", output);
+    }
+}
 }

@@ -157,6 +157,7 @@ namespace Welririx.AssetManagement.Water
     public bool IsNoRead { get { return Get<bool>("IsNoRead"); } set { SetValue("IsNoRead", value); } }
     public bool IsReadyToBill { get { return Get<bool>("IsReadyToBill"); } set { SetValue("IsReadyToBill", value); } }
     public bool IsBilled { get { return Get<bool>("IsBilled"); } set { SetValue("IsBilled", value); } }
+    public bool IsAudit { get { return Get<bool>("IsAudit"); } set { SetValue("IsAudit", value); } }
     public int Inspection { get { return Get<int>("Inspection"); } set { SetValue("Inspection", value); } }
 
     public ReadingWorkOrder WorkOrder
