@@ -6,33 +6,14 @@ using Welririx.Search;
 
 namespace Welririx.Inventory.Setup
 {
-  public partial class PartPopupApplet : SearchApplet
+  public partial class PartPopupApplet : PopupSearchApplet
   {
-    string StartNumber
-    {
-      get { return GetStateValue("PartPopup.StartNumber") as string; }
-      set { SaveStateValue("PartPopup.StartNumber", value); }
-    }
-
     /// <summary>Opens the popup and searches the parts whose number starts with the one given.</summary>
     public Result InitView(string partNumber)
     {
-      StartNumber = partNumber;
-      return InitView(true, true, "/Inventory/Setup/PartPopup.aspx");
+      return OpenPopup("/Inventory/Setup/PartPopup.aspx", "ebPartNumber", partNumber);
     }
 
-    protected override Result InitialLoad()
-    {
-      if (!string.IsNullOrEmpty(StartNumber))
-        SetControlValue("ebPartNumber", StartNumber);
-      return base.InitialLoad();
-    }
-
-    /// <summary>Hands the chosen part's number back to the caller and closes.</summary>
-    public override Result SelectRecord()
-    {
-      object partNumber = SearchGrid == null ? null : SearchGrid.State.SelectedKey;
-      return partNumber == null ? base.SelectRecord() : CloseModalView(Converter.CastToString(partNumber));
-    }
+    public override Result SelectRecord() { return HandBack("PartNumber"); }
   }
 }
