@@ -2,6 +2,7 @@
 // back the chosen code), the employee popups (all employees, or those of a job class), the job
 // classes of an employee, the contractor lookup (hands back the contractor's identity key, -1
 // when none is chosen) and the budget number popup; the others hand back their grid state.
+using System.Collections.Generic;
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Data;
@@ -29,6 +30,19 @@ namespace Welririx.Resources
     }
   }
 
+  /// <summary>The employees' job classes (EmployeeJobClass rows, each naming an Employee and a JobClassification).</summary>
+  static class EmployeeJobClasses
+  {
+    /// <summary>The keys of the other side (column other) paired with the rows of table whose column holds value.</summary>
+    public static List<object> Paired(string table, string column, string value, string other)
+    {
+      var keys = DataStore.Table(table).Where(r => Converter.CastToString(DataStore.Get(r, column)) == value)
+        .Select(r => DataStore.Get(r, DataStore.KeyOf(table))).ToList();
+      return DataStore.Table("EmployeeJobClass").Where(r => keys.Contains(DataStore.Get(r, table)))
+        .Select(r => DataStore.Get(r, other)).ToList();
+    }
+  }
+
   /// <summary>The employees that hold the job class of the code handed in (EmployeeJobClass rows).</summary>
   public partial class EmployeeByJobClassPopupApplet : PopupSearchApplet
   {
@@ -41,10 +55,7 @@ namespace Welririx.Resources
     protected override DBOperativeCollection HiddenFilters()
     {
       string code = GetStateValue("EmployeeByJobClass.Code") as string;
-      var classes = DataStore.Table("JobClassification").Where(r => Converter.CastToString(DataStore.Get(r, "Code")) == code)
-        .Select(r => DataStore.Get(r, DataStore.KeyOf("JobClassification"))).ToList();
-      var employees = DataStore.Table("EmployeeJobClass").Where(r => classes.Contains(DataStore.Get(r, "JobClassification")))
-        .Select(r => DataStore.Get(r, "Employee")).ToList();
+      var employees = EmployeeJobClasses.Paired("JobClassification", "Code", code, "Employee");
       var filters = new DBOperativeCollection();
       filters.Add(new IDOperativeByCommonID("", "Employee.EmployeeKey", ComparisonOperator.InListOfValues, employees));
       return filters;
@@ -66,10 +77,7 @@ namespace Welririx.Resources
     protected override DBOperativeCollection HiddenFilters()
     {
       string id = GetStateValue("JobClassForEmployee.Employee") as string;
-      var employees = DataStore.Table("Employee").Where(r => Converter.CastToString(DataStore.Get(r, "EmployeeID")) == id)
-        .Select(r => DataStore.Get(r, DataStore.KeyOf("Employee"))).ToList();
-      var classes = DataStore.Table("EmployeeJobClass").Where(r => employees.Contains(DataStore.Get(r, "Employee")))
-        .Select(r => DataStore.Get(r, "JobClassification")).ToList();
+      var classes = EmployeeJobClasses.Paired("Employee", "EmployeeID", id, "JobClassification");
       var filters = new DBOperativeCollection();
       filters.Add(new IDOperativeByCommonID("", "JobClassification." + DataStore.KeyOf("JobClassification"), ComparisonOperator.InListOfValues, classes));
       return filters;
