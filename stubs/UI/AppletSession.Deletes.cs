@@ -23,11 +23,10 @@ namespace Welririx.UI.Web
       const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
       foreach (Controls.Grid grid in window.Page.ValueControls().OfType<Controls.Grid>().ToList())
       {
-        if (grid.State.DeletedKeys.Count == 0 || !string.IsNullOrEmpty(grid.OnRowDeleteRuleId)
-          || grid.Source == null || string.IsNullOrEmpty(grid.Bind) || grid.Bind.IndexOf('.') < 0)
+        if (grid.State.DeletedKeys.Count == 0 || !string.IsNullOrEmpty(grid.OnRowDeleteRuleId) || grid.Source == null)
           continue;
         VisualApplet holder = Holder(window, grid.ID);
-        IComponent owner = holder.CompList.GetByID(grid.Bind.Split('.')[0]);
+        IComponent owner = Owner(holder, grid);
         if (owner == null || owner.PrimaryKey <= 1) continue;
         MethodInfo delete = holder.GetType().GetMethod("DeleteGridRows", flags, null, new[] { typeof(GridState) }, null);
         result += (Result) delete.Invoke(holder, new object[] { grid.State });

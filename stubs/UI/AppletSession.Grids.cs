@@ -80,7 +80,7 @@ namespace Welririx.UI.Web
     static Result RowHandler(VisualApplet applet, Controls.Grid grid, bool added)
     {
       string componentId = string.IsNullOrEmpty(grid.Bind) ? null : grid.Bind.Split('.')[0];
-      IComponent owner = componentId == null || grid.Bind.IndexOf('.') < 0 ? null : applet.CompList.GetByID(componentId);
+      IComponent owner = Owner(applet, grid);
       const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
       if (owner != null && owner.PrimaryKey <= 1 && applet is ChildVisualApplet)
       {
@@ -91,6 +91,13 @@ namespace Welririx.UI.Web
       MethodInfo store = applet.GetType().GetMethod(added ? "AddGridRows" : "UpdateGridRows", flags, null,
         new[] { typeof(GridState), typeof(string) }, null);
       return (Result) store.Invoke(applet, new object[] { grid.State, componentId });
+    }
+
+    /// <summary>The component owning the collection the grid binds ("Component.Collection"), in the applet's list; null when none.</summary>
+    static IComponent Owner(VisualApplet applet, Controls.Grid grid)
+    {
+      if (string.IsNullOrEmpty(grid.Bind) || grid.Bind.IndexOf('.') < 0) return null;
+      return applet.CompList.GetByID(grid.Bind.Split('.')[0]);
     }
 
     /// <summary>The type of a cell: its column's data type, else that of the plain value the column binds in the grid's items; null keeps the text.</summary>
