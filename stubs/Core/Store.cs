@@ -82,6 +82,12 @@ namespace Welririx.Core.Data
       return Table(table).FirstOrDefault(r => Equals(Get(r, keyField), key) || (key != null && Converter.CastToString(Get(r, keyField)) == Converter.CastToString(key)));
     }
 
+    /// <summary>The values of one column of the table's rows whose other column holds the text given.</summary>
+    public static List<object> Values(string table, string column, string text, string valueColumn)
+    {
+      return Table(table).Where(r => Converter.CastToString(Get(r, column)) == text).Select(r => Get(r, valueColumn)).ToList();
+    }
+
     /// <summary>The next free key of a table; keys start at 2, since 1 and below stand for "none".</summary>
     public static int NextKey(string table, string keyField)
     {

@@ -1,7 +1,6 @@
 // Stand-in for the Event Maintenance module's formula popup (Welririx.EventMaintenance): the
 // event handlers (formulas) of the event of the name handed in; hands back the chosen handler's
 // key and display name.
-using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.Search;
@@ -26,8 +25,7 @@ namespace Welririx.EventMaintenance
     protected override DBOperativeCollection HiddenFilters()
     {
       string name = GetStateValue("FormulaPopup.Event") as string;
-      var events = DataStore.Table("WelririxEvent").Where(r => Converter.CastToString(DataStore.Get(r, "Name")) == name)
-        .Select(r => DataStore.Get(r, "EventKey")).ToList();
+      var events = DataStore.Values("WelririxEvent", "Name", name, "EventKey");
       var filters = new DBOperativeCollection();
       filters.Add(new IDOperativeByCommonID("", "EventHandler.Event", ComparisonOperator.InListOfValues, events));
       return filters;

@@ -36,8 +36,7 @@ namespace Welririx.Resources
     /// <summary>The keys of the other side (column other) paired with the rows of table whose column holds value.</summary>
     public static List<object> Paired(string table, string column, string value, string other)
     {
-      var keys = DataStore.Table(table).Where(r => Converter.CastToString(DataStore.Get(r, column)) == value)
-        .Select(r => DataStore.Get(r, DataStore.KeyOf(table))).ToList();
+      var keys = DataStore.Values(table, column, value, DataStore.KeyOf(table));
       return DataStore.Table("EmployeeJobClass").Where(r => keys.Contains(DataStore.Get(r, table)))
         .Select(r => DataStore.Get(r, other)).ToList();
     }

@@ -3,7 +3,6 @@
 // lists the standard work orders of the activity it is handed and hands back the chosen one's
 // key and name, and the work order and group project lookups, which start from the number handed
 // in and hand back their grid state keyed by the chosen number.
-using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.Search;
@@ -38,9 +37,7 @@ namespace Welririx.WorkManagement
     protected override DBOperativeCollection HiddenFilters()
     {
       string activity = GetStateValue("StandardWorkOrderPopup.Activity") as string;
-      var keys = DataStore.Table("ActivityDefinition")
-        .Where(r => Converter.CastToString(DataStore.Get(r, "ActivityCode")) == activity)
-        .Select(r => DataStore.Get(r, "StandardWorkOrder")).ToList();
+      var keys = DataStore.Values("ActivityDefinition", "ActivityCode", activity, "StandardWorkOrder");
       var filters = new DBOperativeCollection();
       filters.Add(new IDOperativeByCommonID("", "StandardWorkOrder.StandardWorkOrderKey", ComparisonOperator.InListOfValues, keys));
       return filters;
