@@ -21,10 +21,13 @@ namespace Welririx.Core.AccessControl
     /// <summary>Whether the user holds the right; rows of DeniedRight (User, AccessId) take rights away.</summary>
     public bool HasAccess(int accessId)
     {
-      if (!DataStore.HasTable("DeniedRight"))
-        return true;
-      return !DataStore.Table("DeniedRight").Any(r => DataStore.Get(r, "AccessId") != null
-        && Converter.CastToInt(DataStore.Get(r, "AccessId")) == accessId
+      return !IsDenied(r => DataStore.Get(r, "AccessId") != null && Converter.CastToInt(DataStore.Get(r, "AccessId")) == accessId);
+    }
+
+    /// <summary>Whether a DeniedRight row of the user that names the right takes it away.</summary>
+    bool IsDenied(Func<StoreRow, bool> namesRight)
+    {
+      return DataStore.HasTable("DeniedRight") && DataStore.Table("DeniedRight").Any(r => namesRight(r)
         && string.Equals(Converter.CastToString(DataStore.Get(r, "User")), UserName, StringComparison.OrdinalIgnoreCase));
     }
 

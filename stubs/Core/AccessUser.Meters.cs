@@ -2,7 +2,6 @@
 // A right is held unless a row of the store's DeniedRight table (User, Path) takes it away;
 // licence checks stay answering false.
 using System;
-using System.Linq;
 using Welririx.Core.Data;
 
 namespace Welririx.Core.AccessControl
@@ -19,9 +18,7 @@ namespace Welririx.Core.AccessControl
       if (path == null || path.Length == 0)
         return false;
       string joined = string.Join("/", path);
-      return !DataStore.HasTable("DeniedRight") || !DataStore.Table("DeniedRight").Any(r =>
-        string.Equals(Converter.CastToString(DataStore.Get(r, "Path")), joined, StringComparison.OrdinalIgnoreCase)
-        && string.Equals(Converter.CastToString(DataStore.Get(r, "User")), UserName, StringComparison.OrdinalIgnoreCase));
+      return !IsDenied(r => string.Equals(Converter.CastToString(DataStore.Get(r, "Path")), joined, StringComparison.OrdinalIgnoreCase));
     }
   }
 }
