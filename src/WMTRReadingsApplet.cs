@@ -264,6 +264,12 @@ namespace Welririx.AssetManagement
 				grid.Columns["gcNoRead"].HideAlways = false;
 				grid.Columns["gcNoRead"].Bind = "IsNoRead";			
 
+				// The page is shared with the sewer and storm readings, which have none of these.
+				grid.Columns["gcEstimate"].Bind = "IsEstimate";
+				grid.Columns["gcCycle"].Bind = "IsCycle";
+				grid.Columns["gcReadyToBill"].Bind = "IsReadyToBill";
+				grid.Columns["gcFieldNotes"].Bind = "FieldNotes";
+
 			}
 			return base.InitialLoad(id);
 		}

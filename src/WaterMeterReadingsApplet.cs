@@ -391,7 +391,7 @@ namespace Welririx.AssetManagement
 							myReading.ReadingDateTime = Convert.ToDateTime(gridRow.Cells["gcReadingDate"].Value);
 							// Here the reading is cast to int, but the modify path uses
 							// CastToDouble.
-							myReading.Reading = Converter.CastToInt((System.Object)gridRow.Cells["gcReading"].Value);
+							myReading.Reading = Converter.CastToInt((System.Object)(gridRow.Cells["gcReading"] ?? gridRow.Cells["gcLowReading"]).Value);
 							
 							int workorder = Converter.CastToInt((System.Object)gridRow.Cells["gcWorkOrder"].Value);
 							// An empty or non-positive cell stores 1, which elsewhere in this
@@ -466,7 +466,7 @@ namespace Welririx.AssetManagement
 						if (result.IsSuccess)
 						{
 							myReading.ReadingDateTime = Convert.ToDateTime(gridRow.Cells["gcReadingDate"].Value);
-							myReading.Reading = Converter.CastToDouble((System.Object)gridRow.Cells["gcReading"].Value);
+							myReading.Reading = Converter.CastToDouble((System.Object)(gridRow.Cells["gcReading"] ?? gridRow.Cells["gcLowReading"]).Value);
 
 							int workorder = Converter.CastToInt((System.Object)gridRow.Cells["gcWorkOrder"].Value);
 							myReading.WorkOrder.WorkOrderNumber = workorder > 0 ? workorder : 1;

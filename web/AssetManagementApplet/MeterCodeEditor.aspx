@@ -2,5 +2,3 @@
 <wx:EditBox id="ebCode" Bind="MeterCode.Code" runat="server" />
 <wx:EditBox id="ebDescription" Bind="MeterCode.Description" runat="server" />
 <wx:Button id="bSave" Command="OnSave" runat="server" />
-<wx:Button id="btnOnEditMeterReaderCode" Command="OnEditMeterReaderCode" runat="server" />
-<wx:Button id="btnOnDeleteMeterReaderCode" Command="OnDeleteMeterReaderCode" runat="server" />
