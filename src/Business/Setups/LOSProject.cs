@@ -216,6 +216,26 @@ namespace Welririx.Planning
       get { return Get<double>("DeteriorationRate"); }
       set { SetValue("DeteriorationRate", value); }
     }
+
+    /// <summary>The group of the id typed in (AssetGroup.AssetGroupID) is the one stored, as a group schedule's.</summary>
+    void ResolveGroup()
+    {
+      IAssetGroup group = Ref<AssetManagement.AssetGroup>("AssetGroup");
+      if (!string.IsNullOrEmpty(group.AssetGroupID))
+        group.LoadByID();
+    }
+
+    public override Result Add()
+    {
+      ResolveGroup();
+      return base.Add();
+    }
+
+    public override Result Update()
+    {
+      ResolveGroup();
+      return base.Update();
+    }
   }
 
   public class LOSAssetCollection : DataComponentCollection<LOSAsset>, ILOSAssetCollection
