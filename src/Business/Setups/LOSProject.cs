@@ -225,17 +225,8 @@ namespace Welririx.Planning
         group.LoadByID();
     }
 
-    public override Result Add()
-    {
-      ResolveGroup();
-      return base.Add();
-    }
-
-    public override Result Update()
-    {
-      ResolveGroup();
-      return base.Update();
-    }
+    public override Result Add() { ResolveGroup(); return base.Add(); }
+    public override Result Update() { ResolveGroup(); return base.Update(); }
   }
 
   public class LOSAssetCollection : DataComponentCollection<LOSAsset>, ILOSAssetCollection
