@@ -83,6 +83,8 @@ namespace Welririx.AssetManagement.AgencyDefined
   {
   }
 
+  /// <summary>Its picker names it "Welririx.AssetManagement.NetworkAgencyAsset".</summary>
+  [Welririx.Core.MonikerResolution.ComponentMoniker("Welririx.AssetManagement.NetworkAgencyAsset")]
   public class NetworkAgencyAsset : NetworkLine, INetworkAgencyAsset
   {
     public double Diameter { get { return Get<double>("Diameter"); } set { SetValue("Diameter", value); } }

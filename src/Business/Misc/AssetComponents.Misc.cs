@@ -23,7 +23,11 @@ namespace Welririx.AssetManagement.Street
 
 namespace Welririx.AssetManagement.AgencyDefined
 {
-  /// <summary>An agency-defined simple asset: an asset record of the agency's type.</summary>
+  /// <summary>
+  /// An agency-defined simple asset: an asset record of the agency's type. Its picker names it
+  /// "Welririx.AssetManagement.SimpleAgencyAsset".
+  /// </summary>
+  [Welririx.Core.MonikerResolution.ComponentMoniker("Welririx.AssetManagement.SimpleAgencyAsset")]
   public partial class SimpleAgencyAsset : Asset
   {
   }

@@ -1,0 +1,6 @@
+// The solid waste components the asset controls name (AssetTypeMoniker of AssetControl_*Applet), each an
+// asset record of its type, held in the Asset table.
+namespace Welririx.AssetManagement.SolidWaste
+{
+  public partial class WasteContainer : Asset { }
+}
