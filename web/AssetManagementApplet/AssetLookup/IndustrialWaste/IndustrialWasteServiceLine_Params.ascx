@@ -2,8 +2,8 @@
 <wx:EditBox id="SearchEdit_ServiceLineID" Moniker="IndustrialWasteServiceLine.Asset.ID" runat="server" />
 <wx:EditBox id="SearchEdit_Description" Moniker="IndustrialWasteServiceLine.Asset.UnitDesc" runat="server" />
 <wx:EditBox id="SearchEdit_ServiceLineType" Moniker="IndustrialWasteServiceLine.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_PipeType" Moniker="IndustrialWasteServiceLine.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_ServiceType" Moniker="IndustrialWasteServiceLine.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_PipeType" Moniker="IndustrialWasteServiceLine.PipeType" runat="server" />
+<wx:EditBox id="SearchEdit_ServiceType" Moniker="IndustrialWasteServiceLine.ServiceType" runat="server" />
 <wx:EditBox id="SearchEdit_MapNo" Moniker="IndustrialWasteServiceLine.Asset.MapNumber" runat="server" />
 <wx:EditBox id="SearchEdit_Area" Moniker="IndustrialWasteServiceLine.Asset.Area" runat="server" />
 <wx:EditBox id="SearchEdit_SubArea" Moniker="IndustrialWasteServiceLine.Asset.SubArea" runat="server" />

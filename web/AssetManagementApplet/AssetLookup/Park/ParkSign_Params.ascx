@@ -9,9 +9,9 @@
 <wx:EditBox id="SearchEdit_SubArea" Moniker="ParkSign.Asset.SubArea" runat="server" />
 <wx:EditBox id="SearchEdit_Location" Moniker="ParkSign.Asset.Location" runat="server" />
 <wx:EditBox id="SearchEdit_Ownership" Moniker="ParkSign.Asset.Ownership" runat="server" />
-<wx:EditBox id="SearchEdit_SupportID" Moniker="ParkSign.Asset.ID" runat="server" />
-<wx:EditBox id="SearchEdit_IlluminationType" Moniker="ParkSign.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_BulbType" Moniker="ParkSign.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_SupportID" Moniker="ParkSign.SupportID" runat="server" />
+<wx:EditBox id="SearchEdit_IlluminationType" Moniker="ParkSign.IlluminationType" runat="server" />
+<wx:EditBox id="SearchEdit_BulbType" Moniker="ParkSign.BulbType" runat="server" />
 <wx:EditBox id="SearchEdit_ServiceStatus" Moniker="ParkSign.Asset.ServiceStatus" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />

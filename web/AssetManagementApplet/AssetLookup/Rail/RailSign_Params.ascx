@@ -9,9 +9,9 @@
 <wx:EditBox id="SearchEdit_SubArea" Moniker="RailSign.Asset.SubArea" runat="server" />
 <wx:EditBox id="SearchEdit_Location" Moniker="RailSign.Asset.Location" runat="server" />
 <wx:EditBox id="SearchEdit_Ownership" Moniker="RailSign.Asset.Ownership" runat="server" />
-<wx:EditBox id="SearchEdit_SupportID" Moniker="RailSign.Asset.ID" runat="server" />
-<wx:EditBox id="SearchEdit_IlluminationType" Moniker="RailSign.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_BulbType" Moniker="RailSign.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_SupportID" Moniker="RailSign.SupportID" runat="server" />
+<wx:EditBox id="SearchEdit_IlluminationType" Moniker="RailSign.IlluminationType" runat="server" />
+<wx:EditBox id="SearchEdit_BulbType" Moniker="RailSign.BulbType" runat="server" />
 <wx:EditBox id="SearchEdit_ServiceStatus" Moniker="RailSign.Asset.ServiceStatus" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />

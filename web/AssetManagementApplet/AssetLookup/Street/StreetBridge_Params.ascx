@@ -4,7 +4,7 @@
 <wx:EditBox id="SearchEdit_UnitType" Moniker="StreetBridge.Asset.UnitType" runat="server" />
 <wx:EditBox id="SearchEdit_Area" Moniker="StreetBridge.Asset.Area" runat="server" />
 <wx:EditBox id="SearchEdit_District" Moniker="StreetBridge.Asset.District" runat="server" />
-<wx:EditBox id="SearchEdit_ServiceType" Moniker="StreetBridge.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_ServiceType" Moniker="StreetBridge.ServiceType" runat="server" />
 <wx:EditBox id="SearchEdit_SubArea" Moniker="StreetBridge.Asset.SubArea" runat="server" />
 <wx:EditBox id="SearchEdit_Location" Moniker="StreetBridge.Asset.Location" runat="server" />
 <wx:EditBox id="SearchEdit_MapNo" Moniker="StreetBridge.Asset.MapNumber" runat="server" />

@@ -9,9 +9,9 @@
 <wx:EditBox id="SearchEdit_SubArea" Moniker="StreetSign.Asset.SubArea" runat="server" />
 <wx:EditBox id="SearchEdit_Location" Moniker="StreetSign.Asset.Location" runat="server" />
 <wx:EditBox id="SearchEdit_Ownership" Moniker="StreetSign.Asset.Ownership" runat="server" />
-<wx:EditBox id="SearchEdit_SupportID" Moniker="StreetSign.Asset.ID" runat="server" />
-<wx:EditBox id="SearchEdit_IlluminationType" Moniker="StreetSign.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_BulbType" Moniker="StreetSign.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_SupportID" Moniker="StreetSign.SupportID" runat="server" />
+<wx:EditBox id="SearchEdit_IlluminationType" Moniker="StreetSign.IlluminationType" runat="server" />
+<wx:EditBox id="SearchEdit_BulbType" Moniker="StreetSign.BulbType" runat="server" />
 <wx:EditBox id="SearchEdit_ServiceStatus" Moniker="StreetSign.Asset.ServiceStatus" runat="server" />
 <wx:DropDownBox id="SearchCombo_ddbStatus" DefaultValue="Active" runat="server">
   <wx:DropDownItem Text="Active" Value="Active" />

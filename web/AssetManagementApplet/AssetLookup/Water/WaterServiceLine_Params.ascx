@@ -2,8 +2,8 @@
 <wx:EditBox id="SearchEdit_ServiceLineID" Moniker="WaterServiceLine.Asset.ID" runat="server" />
 <wx:EditBox id="SearchEdit_Description" Moniker="WaterServiceLine.Asset.UnitDesc" runat="server" />
 <wx:EditBox id="SearchEdit_ServiceLineType" Moniker="WaterServiceLine.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_PipeType" Moniker="WaterServiceLine.Asset.UnitType" runat="server" />
-<wx:EditBox id="SearchEdit_ServiceType" Moniker="WaterServiceLine.Asset.UnitType" runat="server" />
+<wx:EditBox id="SearchEdit_PipeType" Moniker="WaterServiceLine.PipeType" runat="server" />
+<wx:EditBox id="SearchEdit_ServiceType" Moniker="WaterServiceLine.ServiceType" runat="server" />
 <wx:EditBox id="SearchEdit_MapNo" Moniker="WaterServiceLine.Asset.MapNumber" runat="server" />
 <wx:EditBox id="SearchEdit_Area" Moniker="WaterServiceLine.Asset.Area" runat="server" />
 <wx:EditBox id="SearchEdit_SubArea" Moniker="WaterServiceLine.Asset.SubArea" runat="server" />
