@@ -16,6 +16,8 @@ namespace Welririx.AssetManagement.Tests
         "set ebUOM GPM",
         "set ebLowValue 10",
         "set ebHighValue 50",
+        "set rbaCreateWO Never",
+        "call OnChangeWOOption@rbaCreateWO",
         "set ebActivity \"\"",
         "set ebStandardWorkOrder \"\"",
         "call OnSavePerfInds");
@@ -54,6 +56,8 @@ namespace Welririx.AssetManagement.Tests
         "set ebLowValue 15",
         "set ebHighValue 65",
         "set ebUOM GPM",
+        "set rbaCreateWO Never",
+        "call OnChangeWOOption@rbaCreateWO",
         "set ebActivity \"\"",
         "set ebStandardWorkOrder \"\"",
         "call OnSavePerfInds",

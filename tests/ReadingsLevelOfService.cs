@@ -117,10 +117,10 @@ namespace Welririx.AssetManagement.Tests
         "close",
         "call CalculateBudgetAll");
       Assert.DoesNotContain("Exception", output);
-      // P-506: 3 - 90 days x 1 a year = 2.75, below the goal of 6; P-507: 8 - 59 / 365 = 7.84
+      // P-506: 3 - 90 days x 1 a year = 2.75, below the goal of 6; P-507: 8 - 59 / 365 = 7.84; HP50: a budget of 500 buys no repair at 800
       Assert.Contains("[0] key=503 gcLOSAssetKey=503 gcAssetType=Pump gcUnitType= gcAssetGroup=MAPLE-PUMPS gcLOSGoal=6 gcRequiredBudget=800 gcBudgetedAmount=2000 gcBudgetDifference=1200 gcNumAssetsEffected=1", output);
       Assert.Contains("gcUnitType= gcAssetGroup=MAPLE-PUMPS gcBudgetedAmount=2000 gcLOSGoal=6 gcExpectedLOS=10 gcCurrentLOS=5.29", output);
-      Assert.Contains("gcUnitType=HP50 gcAssetGroup=MAPLE-PUMPS gcBudgetedAmount=500 gcLOSGoal=6 gcExpectedLOS=10 gcCurrentLOS=2.75", output);
+      Assert.Contains("gcUnitType=HP50 gcAssetGroup=MAPLE-PUMPS gcBudgetedAmount=500 gcLOSGoal=6 gcExpectedLOS=2.75342465753425 gcCurrentLOS=2.75", output);
     }
 
     [Fact]

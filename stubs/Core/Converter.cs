@@ -13,6 +13,8 @@ namespace Welririx.Core
       if (value is int) return (int) value;
       if (value is IConvertible && !(value is string))
       {
+        // A fraction is cut off, as it is from a number given as text.
+        if (value is double || value is float || value is decimal) value = Math.Truncate(Convert.ToDouble(value, CultureInfo.InvariantCulture));
         try { return Convert.ToInt32(value, CultureInfo.InvariantCulture); } catch (Exception) { return 0; }
       }
       double d;

@@ -2,7 +2,8 @@
 // host opens a to-do list provider (IToDoList) on the to-do page, whose grid it fills and whose
 // action commands it adds, and a calendar populator (ICalendarPopulator) on the calendar page, which
 // asks it for a month's summary items and a day's detail items, zooms to an item and moves one to
-// another day or employee. What the applets fill is sent back to the browser.
+// another day or employee. What the applets fill is sent back to the browser. The calendar page is
+// the populator's parent: a window its items open closes back to it (RefreshForChild).
 using System;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -63,15 +64,34 @@ namespace Welririx.UI.Web
       return Event(null, () =>
       {
         VisualApplet applet;
-        Result result = StartOnPlatformPage(className, "calendar", out applet);
+        var page = new CalendarPage { Session = this };
+        Result result = StartOnPlatformPage(className, "calendar", out applet, page);
         var calendar = applet as ICalendarPopulator;
         if (calendar == null) return result + new Result(this, 1, ResultSeverity.Error, className + " fills no calendar");
-        var items = new SummaryCalendarItemCollection(first, last);
-        result += calendar.GetSummaryCalendarItems(items, employees, false, false);
-        foreach (SummaryCalendarItem item in items)
-          Send("calendar " + Day(item.Day) + ": " + item.Text);
-        return result;
+        page.Refresh = () => CalendarSummary(calendar, first, last, employees);
+        return result + page.Refresh();
       });
+    }
+
+    /// <summary>The summary items of the days from first to last, sent to the browser.</summary>
+    Result CalendarSummary(ICalendarPopulator calendar, DateTime first, DateTime last, string[] employees)
+    {
+      var items = new SummaryCalendarItemCollection(first, last);
+      Result result = calendar.GetSummaryCalendarItems(items, employees, false, false);
+      foreach (SummaryCalendarItem item in items)
+        Send("calendar " + Day(item.Day) + ": " + item.Text);
+      return result;
+    }
+
+    /// <summary>The platform's calendar page as the parent of its populator: a child's close shows its items again.</summary>
+    public partial class CalendarPage : VisualApplet
+    {
+      internal Func<Result> Refresh;
+
+      public Result RefreshForChild()
+      {
+        return Refresh();
+      }
     }
 
     /// <summary>The calendar's day view: the detail items of the day.</summary>
@@ -108,10 +128,10 @@ namespace Welririx.UI.Web
     }
 
     /// <summary>Starts the applet (InitView with no arguments) on a page of the platform's own.</summary>
-    Result StartOnPlatformPage(string className, string page, out VisualApplet applet)
+    Result StartOnPlatformPage(string className, string page, out VisualApplet applet, VisualApplet parent = null)
     {
       int before = m_Applets.Count;
-      Result result = Start(className, null, null, new object[0]);
+      Result result = Start(className, parent, null, new object[0]);
       applet = m_Applets.Count > before ? m_Applets[before] : null;
       if (applet == null) return result;
       applet.ViewUrl = page;

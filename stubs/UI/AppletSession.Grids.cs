@@ -3,7 +3,8 @@
 // cell takes the type of its column; then the grid's event reaches the applet that holds the grid:
 // the rule the grid names (OnRowAddRuleId, OnRowChangeRuleId), else the applet's own handler, which
 // stores the rows (AddGridRows, UpdateGridRows) or, while the component owning the grid's
-// collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows).
+// collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows). A grid
+// takes the row events it offers only, as the applet set its add, edit and delete flags.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,8 @@ namespace Welririx.UI.Web
       if (grid == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId);
       if (rowIndex >= grid.State.Rows.Count) return new Result(this, 1, ResultSeverity.Error, "No such row");
       bool added = rowIndex < 0;
+      Result refused = Unoffered(grid, added ? grid.CanAdd : grid.CanEdit, added ? "add" : "change");
+      if (refused != null) return refused;
       string rule = added ? grid.OnRowAddRuleId : grid.OnRowChangeRuleId;
       VisualApplet owner = Holder(window, gridId);
       VisualApplet handler = string.IsNullOrEmpty(rule) ? owner : Handler(window, rule, gridId);
@@ -67,6 +70,12 @@ namespace Welririx.UI.Web
       });
     }
 
+    /// <summary>The refusal of a row event the grid does not offer (its CanAdd, CanEdit or CanDelete off); null when it offers it.</summary>
+    Result Unoffered(Controls.Grid grid, bool offered, string edit)
+    {
+      return offered ? null : new Result(this, 1, ResultSeverity.Error, "The grid " + grid.ID + " offers no row " + edit);
+    }
+
     /// <summary>The applet whose view holds the control: the innermost pane whose prefix it has, else the window's.</summary>
     static VisualApplet Holder(VisualApplet window, string controlId)
     {
@@ -90,7 +99,11 @@ namespace Welririx.UI.Web
       }
       MethodInfo store = applet.GetType().GetMethod(added ? "AddGridRows" : "UpdateGridRows", flags, null,
         new[] { typeof(GridState), typeof(string) }, null);
-      return (Result) store.Invoke(applet, new object[] { grid.State, componentId });
+      Result result = (Result) store.Invoke(applet, new object[] { grid.State, componentId });
+      // The rows the base handler stored were readable to the applet's own; now they are saved.
+      if (applet.StoredEdits != null) applet.StoredEdits.AcceptEdits();
+      applet.StoredEdits = null;
+      return result;
     }
 
     /// <summary>The component owning the collection the grid binds ("Component.Collection"), in the applet's list; null when none.</summary>

@@ -103,7 +103,7 @@ namespace Welririx.UI.Web
       var g = CurrentControl(gridId) as Controls.Grid;
       if (g == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId);
       if (row < 0 || row >= g.State.Rows.Count) return new Result(this, 1, ResultSeverity.Error, "No such row");
-      return g.State.DeleteRow(row);
+      return Unoffered(g, g.CanDelete, "delete") ?? g.State.DeleteRow(row);
     }
 
     /// <summary>A button's command: posts the control values, then calls the applet's method.</summary>

@@ -47,10 +47,14 @@ namespace Welririx.UI.Web
     /// <summary>True when the view holds no edits that are not saved.</summary>
     public bool IsClean { get; set; }
 
+    /// <summary>The grid whose edits the base handler stored in this request; accepted once the applet's handler has run.</summary>
+    internal Controls.GridState StoredEdits { get; set; }
+
     /// <summary>
     /// Stores the rows the user added to the grid: each becomes a new item of the collection the
     /// grid is bound to, its properties set from the cells, and is added to the store; then the
-    /// edits are accepted and the rows shown again.
+    /// rows are shown again. The added rows stay readable until the applet's own handler has run,
+    /// then the host accepts the edits (StoredEdits).
     /// </summary>
     protected virtual Result AddGridRows(Controls.GridState grid)
     {
@@ -70,7 +74,7 @@ namespace Welririx.UI.Web
         if (result.HasFailed) return result;
         items.AddToList(item);
       }
-      grid.AcceptEdits();
+      StoredEdits = grid;
       return result + grid.Refresh(false);
     }
 

@@ -88,8 +88,8 @@ namespace Welririx.UI.Web
   {
     /// <summary>
     /// Stores the grid's changed rows: each updated row's cell values go into the component the
-    /// row shows (by the columns' bind paths) and the component is updated; then the edits are
-    /// accepted and the rows shown again.
+    /// row shows (by the columns' bind paths) and the component is updated; then the rows are shown
+    /// again, the changed rows readable until the applet's own handler has run (StoredEdits).
     /// </summary>
     protected virtual Result UpdateGridRows(GridState grid)
     {
@@ -108,7 +108,7 @@ namespace Welririx.UI.Web
       }
       if (result.IsSuccess)
       {
-        grid.AcceptEdits();
+        StoredEdits = grid;
         result += grid.Refresh(false);
       }
       return result;

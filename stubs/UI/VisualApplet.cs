@@ -359,11 +359,13 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
-    /// <summary>Sets a browser attribute of a control, such as "disabled" or "readonly".</summary>
+    /// <summary>Sets a browser attribute of a control, such as "disabled" or "readonly"; "Required" marks it required as its view would.</summary>
     public Result SetControlAttribute(string id, string attribute, bool value)
     {
-      if (FindControl(id) == null)
+      System.Web.UI.Control c = FindControl(id);
+      if (c == null)
         return new Result(this, 1, ResultSeverity.Error, "No control " + id);
+      if (c is ValueControl && attribute == "Required") ((ValueControl) c).Required = value;
       Session.Send("attribute " + id + " " + attribute + "=" + value.ToString().ToLowerInvariant());
       return Result.Success;
     }

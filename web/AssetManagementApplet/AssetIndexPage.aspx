@@ -1,7 +1,7 @@
 <%@ Page Language="c#" Inherits="Welririx.AssetManagement.AssetIndexPage" %>
 <wx:EditBox id="ebIndex" Format="Text" PopupRule="OnIndexPopup" runat="server" />
 <wx:SearchRange id="srInspectionCompletedDate" runat="server" />
-<wx:Grid id="gdSearch" KeyField="gcIndexHistoryKey" OnRowAddRuleId="OnAddIndex" OnRowChangeRuleId="OnEditIndex" OnRowDeleteRuleId="OnDeleteIndex" runat="server">
+<wx:Grid id="gdSearch" KeyField="gcIndexHistoryKey" CanAdd="False" CanEdit="False" CanDelete="False" OnRowAddRuleId="OnAddIndex" OnRowChangeRuleId="OnEditIndex" OnRowDeleteRuleId="OnDeleteIndex" runat="server">
   <wx:GridColumn id="gcIndexHistoryKey" runat="server" />
   <wx:GridColumn id="gcDate" DataType="DateTime" runat="server" />
   <wx:GridColumn id="gcIndex" runat="server" />
