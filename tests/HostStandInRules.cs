@@ -69,5 +69,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Information", closed);
       Assert.EndsWith("calendar 2026-07-15: 1 inspection(s)", closed.Trim());
     }
+
+    /// <summary>J2: a usage area entry naming no usage area is refused with the module's message, and nothing is stored.</summary>
+    [Fact]
+    public void UsageAreaEntryOfNoUsageAreaIsRefusedWithItsMessage()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetUsageAreaHistoryApplet 402 Welririx.AssetManagement.Asset true",
+        "add gAreaHist gcUsageArea=UA-NOPE gcInstalled=2026-03-01",
+        "close",
+        "open Welririx.AssetManagement.AssetUsageAreaHistoryApplet 402 Welririx.AssetManagement.Asset true");
+      Assert.Contains("validation gAreaHist!gcUsageArea: No usage area has this ID.", output);
+      Assert.DoesNotContain("UA-NOPE", output.Substring(output.LastIndexOf("> open")));
+    }
   }
 }
