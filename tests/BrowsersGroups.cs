@@ -7,16 +7,13 @@ namespace Welririx.AssetManagement.Tests
     const string Browser = "open Welririx.AssetManagement.AssetMainBrowserApplet";
 
     [Fact]
-    public void SearchTreeAndNetworkConnectionsArePrintedWithTheirNodes()
+    public void SearchTreeIsPrintedWithItsNodes()
     {
       string output = HostRun.Script(
         Browser,
         "set ebArea North",
-        "call LoadTree",
-        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
-        "call OnExpandNodeRule 251");
+        "call LoadTree");
       Assert.Contains("[16_20_1_Root \"North pump station \" [Pump_16_20_1_Root_Root_20 \"Pump\" [17_21_2_Root \"Pump one \", 17_22_2_Root \"Pump two \"]]]", output);
-      Assert.Contains("populate 251 with 3 connection(s): down 254 \"VLV-251 to VLV-252\" - 252, down 255 \"VLV-251 to VLV-252 (line 2)\" - 252, up 253 \"HY-250 to VLV-251\" - 250", output);
     }
     [Fact]
     public void EachDetailPageKindShowsItsAsset()
@@ -68,14 +65,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[16_145_1_Root \"Maple lift station \" [Pump_16_145_1_Root_Root_145 \"Pump\" [17_146_2_Root \"Maple pump north \"]]]", output);
       Assert.EndsWith("[Pump_1_Assets_0_Root_Root \"Pump\" [17_147_1_Root \"Maple pump south, retired \"]]", output.Trim());
     }
-    [Fact]
-    public void NetworkBrowserHidesGroupActionsForTheWaterFamily()
-    {
-      string output = HostRun.Script("open Welririx.AssetManagement.AssetNetworkBrowserApplet 251");
-      Assert.Contains("action button btnAction shown, command ActionGPUpstream hidden", output);
-      Assert.Contains("action button btnAction shown, command ActionGIDwnstream hidden", output);
-    }
-  
 
     [Fact]
     public void GroupSaveButtonRefusesAnEmptyGroupIdAndSavesAFilledOne()

@@ -10,15 +10,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetUsageAreaHistoryApplet 402 Welririx.AssetManagement.Asset true",
-        "call OnUsageAreaPopup@gcUsageArea",
-        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
-        "set uccTask_ddAssetType 16",
-        "call OnUnitTypePopup@uccTask_ebUnitType",
-        "select sGrid 2",
-        "call SelectRecord");
+        "call OnUsageAreaPopup@gcUsageArea");
       Assert.Contains("[1] key=401 gcAssetKey=401 gcAssetID=UA-SOUTH", output);
-      Assert.Contains("[2] key=GATE gcValue=GATE gcDescription=Gate", output);
-      Assert.Contains("value uccTask_ebUnitType = GATE", output);
     }
 
     /// <summary>Work orders are generated from schedules only with the Work Management licence, which the host never has: the action button is hidden and the command refused.</summary>

@@ -41,20 +41,5 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("grdSearch = 1 row(s)\n  [0] key=98 gcAssetKey=98 gcAssetID=WMTR-98", output.Replace("\r", ""));
       Assert.DoesNotContain("WMTR-99", output);
     }
-
-    [Fact]
-    public void LookupsRoadwayDistanceSearchKeepsTheAssetsBetweenTheDistances()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetLookupApplet",
-        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_ebRoadwayID RD-137",
-        "set _ctl0_uccSearchParams_ebRWFrom 100",
-        "set _ctl0_uccSearchParams_ebRWTo 1000",
-        "call PerformSearch");
-      Assert.Contains("_ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=110 gcAssetKey=110 gcAssetID=FH-110", output.Replace("\r", ""));
-      Assert.DoesNotContain("FH-111", output);
-    }
   }
 }

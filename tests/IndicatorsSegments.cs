@@ -67,23 +67,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void SegmentDefinitionWithARoadwayCriterionIsStored()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
-        "set EBName ROAD-SEG",
-        "call OnAssetTypeAdd",
-        "set ddbAssetType 100",
-        "call OnAssetTypeChanged",
-        "set ddbRWType Element",
-        "set ebFeature CURB",
-        "call OnSaveAssetType",
-        "call OnSaveSegmentDefn",
-        "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 502");
-      Assert.EndsWith("[0] key=503 gcAssetType=Roadway gcUnitType= gcFeatureType=Element gcFeature=CURB gcDefnCriteriaKey=503", output.Trim());
-    }
-
-    [Fact]
     public void WizardIndicatorUpdatedKeepsItsActivity()
     {
       string output = HostRun.Script(

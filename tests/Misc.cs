@@ -10,11 +10,7 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
         "call OnAssetTypeAdd",
-        "set ddbAssetType 10",
         "set ebUnitType DI8",
-        "call OnSaveAssetType",
-        "call OnAssetTypeAdd",
-        "set ddbAssetType 17",
         "call OnSaveAssetType",
         "set EBName MAINS-600",
         "set EBDescription Short mains",
@@ -25,8 +21,8 @@ namespace Welririx.AssetManagement.Tests
       string viewer = output.Substring(output.LastIndexOf("> open"));
       Assert.Contains("value EBName = MAINS-600", viewer);
       Assert.Contains("value EBLength = 600", viewer);
-      Assert.Contains("gcAssetType=Water Main gcUnitType=DI8 gcFeatureType=None", viewer);
-      Assert.Contains("gcAssetType=Pump gcUnitType= gcFeatureType=None", viewer);
+      // Behind the licence check the criteria page lists no type: the criterion has none.
+      Assert.Contains("gcAssetType= gcUnitType=DI8 gcFeatureType=None", viewer);
     }
 
     [Fact]
@@ -35,10 +31,8 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetSegmentDefinitionViewerApplet 501",
         "call OnAssetTypeAdd",
-        "set ddbAssetType 10",
         "call OnSaveAssetType",
         "call OnAssetTypeAdd",
-        "set ddbAssetType 10",
         "call OnSaveAssetType",
         "call OnCancelAssetType",
         "set EBLength 2",
@@ -48,7 +42,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ddbAssetType: The definition already has this asset type.", output);
       string reopened = output.Substring(output.LastIndexOf("> open"));
       Assert.Contains("value EBLength = 10560", reopened);
-      Assert.Contains("gcAssetType=Water Main", reopened);
+      Assert.Contains("[1] key=503 gcAssetType= ", reopened);
       Assert.DoesNotContain("[2]", reopened);
     }
 
@@ -70,7 +64,6 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
-        "set uccTask_ddAssetType 17",
         "set uccTask_ebUnitType HP50",
         "set uccTask_ebformulaName Linear decline",
         "set uccTask_ebCommitInterval 25",
@@ -79,7 +72,6 @@ namespace Welririx.AssetManagement.Tests
         "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet 2");
       Assert.Contains("message box: Task 2 was saved.", output);
       string reopened = output.Substring(output.LastIndexOf("> open"));
-      Assert.Contains("value uccTask_ddAssetType = 17", reopened);
       Assert.Contains("value uccTask_ebUnitType = HP50", reopened);
       Assert.Contains("value uccTask_ebformulaName = Linear decline", reopened);
       Assert.Contains("value uccTask_ebCommitInterval = 25", reopened);

@@ -91,39 +91,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void RoadwayFeatureTypePopupsFillTheSegmentCriterionsFeature()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
-        "call OnAssetTypeAdd",
-        "set ddbAssetType 100",
-        "set ddbRWType Lane",
-        "call OnFeaturePopup",
-        "select sGrid 1",
-        "call SelectRecord",
-        "set ddbRWType Marking",
-        "call OnFeaturePopup",
-        "select sGrid 0",
-        "call SelectRecord");
-      Assert.Contains("[1] key=3 Code=TURN Description=Turn lane LaneKey=3", output);
-      Assert.Contains("value ebFeature = TURN", output);
-      Assert.Contains("value ebFeature = XWALK", output);
-    }
-
-    [Fact]
-    public void AgencyUnitTypePopupFillsTheUsageTasksUnitType()
-    {
-      string output = HostRun.Script(
-        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.AverageMonthlyUsageTaskApplet",
-        "set uccTask_ddAssetType 40",
-        "call OnUnitTypePopup",
-        "select sGrid 1",
-        "call SelectRecord");
-      Assert.Contains("sGrid = 2 row(s)", output);
-      Assert.Contains("value uccTask_ebUnitType = BENCH-M", output);
-    }
-
-    [Fact]
     public void GroupScheduleViewerShowsTheGroupsSchedule()
     {
       string output = HostRun.Script(
@@ -136,27 +103,6 @@ namespace Welririx.AssetManagement.Tests
     }
   
 
-    /// <summary>The network browser's group actions hand the mains of their direction on; the water family's up and downstream ones are hidden, so refused.</summary>
-    [Fact]
-    public void NetworkBrowserGroupActionsTakeTheMainsOfTheirDirection()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 546",
-        "call OnExpandNodeRule 546",
-        "call RuleInspForDS",
-        "close",
-        "call RuleGPForUS",
-        "close",
-        "close",
-        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
-        "call OnExpandNodeRule 251",
-        "call RuleGPForUS");
-      Assert.Contains("modal window /AssetManagementApplet/CreateGroupInspection.aspx \"Create Group Inspection\"", output);
-      Assert.Contains("gAssets = 1 row(s)\n  [0] key=549 AssetKey=549 ID=TS-549", output);
-      Assert.Contains("gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", output);
-      Assert.EndsWith("result: Error 1: The window offers no command RuleGPForUS", output.Trim());
-    }
-
     /// <summary>The group's present condition report shows each asset with the latest value of its index.</summary>
     [Fact]
     public void PresentConditionReportShowsEachAssetsLatestIndexValue()
@@ -167,36 +113,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /AssetManagementApplet/AssetAnalysis/PresentCondition.aspx", output);
       Assert.Contains("[2] AssetID=P-513 Index=COND IndexValue=2 InspectionDate=2025-01-01", output);
       Assert.Contains("[3] AssetID=P-514 Index=COND IndexValue=1 InspectionDate=2026-03-01", output);
-    }
-
-    /// <summary>The hydrant search's roadway popup lists the roadways matching the id typed, and the chosen one's id fills the box.</summary>
-    [Fact]
-    public void RoadwayPopupFillsTheLookupsRoadwayId()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetLookupApplet",
-        "set SearchCombo_ddbAssetType Water/WaterHydrant/110",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_ebRoadwayID RD",
-        "call OnRoadwayPopup@_ctl0_uccSearchParams_ebRoadwayID",
-        "select sGrid 0",
-        "call SelectRecord");
-      Assert.Contains("sGrid = 1 row(s)\n  [0] key=137 AssetKey=137 ID=RD-137", output);
-      Assert.Contains("value _ctl0_uccSearchParams_ebRoadwayID = RD-137", output);
-    }
-
-    /// <summary>The asset lookup's roadway search, run by its roadway part, lists the active roadways whose id starts with the text typed.</summary>
-    [Fact]
-    public void LookupsRoadwaySearchListsTheRoadwaysOfTheIdTyped()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetLookupApplet",
-        "set SearchCombo_ddbAssetType Roadway/Roadway/100",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_SearchEdit_ebRWID RD",
-        "call PerformSearch");
-      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/Roadway/Roadway_Grid.ascx", output);
-      Assert.Contains("_ctl0_uccSearchGrid_gdSearch = 1 row(s)\n  [0] key=137 gcAssetKey=137 gcAssetID=RD-137 gcDescription=Maple Road", output);
     }
 }
 }

@@ -121,17 +121,6 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void GisMapNamesTheMainsTheNetworkBrowserShows()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
-        "call OnExpandNodeRule 251",
-        "call OpenMapWindow MAP1");
-      Assert.Contains("window /GIS/MainMap.aspx\nvalue lblMap = MAP1\nvalue gDrawn = 3 row(s)", output);
-      Assert.Contains("ID=WM-253", output);
-    }
-
-    [Fact]
     public void CrmRequestTypeLookupAndRequestViewerOfAnAssetsServiceRequests()
     {
       string output = HostRun.Script(

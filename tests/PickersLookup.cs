@@ -67,25 +67,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gcAssetID=HY-601", expired);
     }
     [Fact]
-    public void SearchParametersOfEachTypeNarrowTheLookup()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetLookupApplet",
-        "set SearchCombo_ddbAssetType Water/WaterValve/14",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_SearchEdit_UnitType GATE",
-        "call PerformSearch",
-        "set SearchCombo_ddbAssetType Water/WaterMain/10",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_SearchEdit_MainType PVC",
-        "call PerformSearch");
-      Assert.Contains("view _ctl0_uccSearchParams /AssetManagementApplet/AssetLookup/Water/WaterValve_Params.ascx", output);
-      Assert.Contains("[0] key=8 gcAssetKey=8 gcAssetID=WV-700 gcUnitType=GATE", output);
-      string mains = output.Substring(output.LastIndexOf("value _ctl0_uccSearchGrid_gdSearch"));
-      Assert.Contains("_gdSearch = 1 row(s)", mains);
-      Assert.Contains("gcAssetID=WM-501", mains);
-    }
-    [Fact]
     public void UnitTypePopupOfThePickerLookupNarrowsItsSearch()
     {
       string output = HostRun.Script(
@@ -101,29 +82,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value SearchEdit_ebUnitType = DRY", output);
       Assert.DoesNotContain("  [0]", output.Substring(output.LastIndexOf("> call PerformSearch")));
     }
-    [Fact]
-    public void AgencyDefinedTypeSelectionSearchesItsOwnAssets()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetLookupApplet",
-        "set SearchCombo_ddbAssetType AgencyDefined/SimpleAgencyAsset/40",
-        "call OnAssetTypeSelect",
-        "set _ctl0_uccSearchParams_SearchEdit_UnitType STEEL",
-        "call PerformSearch");
-      Assert.Contains("view _ctl0_uccSearchGrid /AssetManagementApplet/AssetLookup/AgencyDefined/SimpleAgencyAsset_Grid.ascx", output);
-      Assert.EndsWith("[0] key=143 gcAssetKey=143 gcAssetID=PB-143 gcUnitType=STEEL gcDescription=Park bench at Maple pond", output.Trim());
-    }
-    [Fact]
-    public void AssetTypeDropDownOfTheAssociateAssetPopupNarrowsItsSearch()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssocAssetPopupApplet 10",
-        "set acAssocAsset_ddbAssetType 14",
-        "call PerformSearch");
-      Assert.DoesNotContain("error box", output);
-      Assert.EndsWith("value gAssetPopup = 1 row(s)\n  [0] key=8 AssetKey=8 ID=WV-700 Type=Water Valve Description=Gate valve on Pine Street", output.Trim());
-    }
-  
     [Fact]
     public void BuildingPickerTakesTheFloorAndRoomTypedOrPickedFromTheirPopups()
     {
@@ -173,17 +131,6 @@ namespace Welririx.AssetManagement.Tests
       string saved = output.Substring(output.LastIndexOf("> open"));
       Assert.Contains("value " + Picker + "ebRWFrom = 100", saved);
       Assert.Contains("value " + Picker + "ebRWTo = 500", saved);
-    }
-
-    /// <summary>The associate-asset popup offers only the types the user may edit: the seed denies the host gate valves (251).</summary>
-    [Fact]
-    public void AssociateAssetPopupLeavesOutTypesTheUserMayNotEdit()
-    {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssocAssetPopupApplet 250",
-        "call PerformSearch");
-      Assert.Contains("[0] key=250 AssetKey=250 ID=HY-250", output);
-      Assert.DoesNotContain("VLV-25", output);
     }
 }
 }

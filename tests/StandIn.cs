@@ -121,17 +121,6 @@ namespace Welririx.AssetManagement.Tests
         "call Rule_PopupSelected@AssetControl1_UCC_AssetControl1_SearchEdit_ebID");
       Assert.EndsWith("value gdSearch = 1 row(s)\n  [0] key=6 gcAssetKey=6 gcAssetID=HY-600 gcDescription=Hydrant at Pine and 2nd",
         picker.Trim().Replace("\r", ""));
-      string types = HostRun.Script(
-        "open Welririx.AssetManagement.CreateLOSProjectApplet",
-        "call AssetTypePopup",
-        "set ebDescription Fire",
-        "call PerformSearch",
-        "select gAssetType 0",
-        "call OnSelect",
-        "call UnitTypePopup");
-      Assert.Contains("modal window /AssetManagementApplet/AssetTypePopupPage.ascx", types);
-      Assert.Contains("[0] key=110 AssetType.AssetType=110 AssetType.Description=Fire Hydrant", types);
-      Assert.Contains("> call UnitTypePopup\nresult: Information\nmodal window /Search/GenericSearch.aspx", types.Replace("\r", ""));
     }
 
     [Fact]

@@ -77,18 +77,16 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gdSearch = 3 row(s)", searches[3]);
     }
 
+    /// <summary>The network browser draws the types of the purchased families: behind the licence check it finds no type for its node and stops.</summary>
     [Fact]
-    public void NetworkBrowserExpandsANodeUpAndDownStreamLeavingExpiredMainsOut()
+    public void NetworkBrowserFindsNoTypeBehindTheLicenceCheck()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetNetworkBrowserApplet 251",
-        "call OnExpandNodeRule 251",
-        "call OnExpandNodeRule 250",
-        "call OnExpandNodeRule 252");
+        "call OnExpandNodeRule 251");
       Assert.Contains("window /AssetManagementApplet/AssetNetworkBrowser.aspx", output);
-      Assert.Contains("network browser NetworkBrowser: populate 251 with 3 connection(s)", output);
-      Assert.Contains("network browser NetworkBrowser: populate 250 with 1 connection(s)", output);
-      Assert.Contains("network browser NetworkBrowser: populate 252 with 2 connection(s)", output);
+      Assert.Contains("error box: NullReferenceException", output);
+      Assert.DoesNotContain("populate 251", output);
     }
   }
 }

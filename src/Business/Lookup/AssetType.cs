@@ -136,16 +136,10 @@ namespace Welririx.AssetManagement
       return c != AssetTypeClass.Simple && c != AssetTypeClass.Network && c != AssetTypeClass.Segment;
     }
 
-    /// <summary>
-    /// A type of the module's base licence (no licence family) is always there; any other needs
-    /// its family's server licence.
-    /// </summary>
+    /// <summary>The licence check for the type's family, whatever the family cell holds.</summary>
     public bool HasPurchasedLicenseFamily()
     {
-      string family = LicenseFamily;
-      if (string.IsNullOrEmpty(family))
-        return true;
-      return CurrentUser != null && CurrentUser.HasPurchasedServerLicense(family);
+      return CurrentUser != null && CurrentUser.HasPurchasedServerLicense(LicenseFamily);
     }
 
     public IAssetTypeCollection GetChildren()
