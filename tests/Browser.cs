@@ -21,7 +21,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("window /AssetManagementApplet/AssetWarrantiesPage.aspx", output);
     }
 
-    /// <summary>A search with no criteria asks for some; a node of a type the configuration lacks shows the blank pane.</summary>
+    /// <summary>A search with no criteria asks for some; the tree then holds no node to set, and the pane stays blank.</summary>
     [Fact]
     public void EmptySearchAndUnknownNode()
     {
@@ -31,6 +31,7 @@ namespace Welririx.AssetManagement.Tests
         "set InfoTree 99_5_1_Root",
         "call GetDetailInfo");
       Assert.Contains("Enter at least one search criterion.", output);
+      Assert.Contains("result: Error 1: Control InfoTree holds no node 99_5_1_Root", output);
       Assert.EndsWith("view informationContainer /AssetManagementApplet/AssetBrowser/AssetNoInfo.ascx", output.Trim());
     }
 

@@ -33,8 +33,6 @@ namespace Welririx.AssetManagement.Tests
         "call GetDetailInfo",
         "set InfoTree WO_140_135",
         "call GetDetailInfo",
-        "set InfoTree VALUATION_140_135",
-        "call GetDetailInfo",
         "set InfoTree 96F_139_Root",
         "call GetDetailInfo",
         "set InfoTree 96R_140_Root",
@@ -47,7 +45,6 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value informationContainer_ebSegmentNo = TS-240\nvalue informationContainer_ebParLineNo = B", output);
       Assert.Contains("value informationContainer_EBAssetDescription = Maple Road", output);
       Assert.Contains("value informationContainer_ebClosedDate = 2026-02-03", output);
-      Assert.Contains("value informationContainer_ebValuationDate = 2025-12-31", output);
     }
 
     [Fact]

@@ -26,6 +26,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
         "set condInspTree 800_SIT",
         "call ExpandTreeNode",
         "set condInspTree Observation_800",

@@ -79,6 +79,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
         "set condInspTree 800_SIT",
         "call ExpandTreeNode",
         "set condInspTree Observation_800",
@@ -251,6 +253,8 @@ namespace Welririx.AssetManagement.Tests
     {
       HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
         "set condInspTree 800_SIT",
         "call ExpandTreeNode",
         "set condInspTree SafetyMessage_800",
@@ -265,6 +269,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
         "set condInspTree 800_SIT",
         "call ExpandTreeNode",
         "set condInspTree Observation_800",
@@ -279,6 +285,8 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
         "set condInspTree 800_SIT",
         "call ExpandTreeNode",
         "set condInspTree Details_800",

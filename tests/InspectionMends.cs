@@ -65,9 +65,9 @@ namespace Welririx.AssetManagement.Tests
         "set description \"Corrosion coupon check\"",
         "set ddbObservations FreeForm",
         "call SaveInspType",
-        "delete InspectionDetailContainer_grdInspTypes 3",
+        "delete InspectionDetailContainer_grdInspTypes 4",
         "call DeleteInspectionType@InspectionDetailContainer_grdInspTypes");
-      Assert.Contains("[3] key=801 gcInspType=CORR", output);
+      Assert.Contains("[4] key=801 gcInspType=CORR", output);
       string deleted = output.Substring(output.LastIndexOf("> call DeleteInspectionType"));
       Assert.Contains("result: Information", deleted);
       Assert.DoesNotContain("CORR", deleted);
@@ -98,12 +98,14 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
-        "set condInspTree 2_SIT",
+        "set condInspTree RootNode",
         "call ExpandTreeNode",
-        "set condInspTree CompDef_2",
+        "set condInspTree 4_SIT",
+        "call ExpandTreeNode",
+        "set condInspTree CompDef_4",
         "call GetNodeInformation");
       Assert.Contains("value InspectionDetailContainer_InspCompTypeGrid = 1 row(s)", output);
-      Assert.Contains("[0] key=1300 gridConType=VALVE gridConDesc=Gate valve", output);
+      Assert.Contains("[0] key=1301 gridConType=VALVE gridConDesc=Gate valve", output);
     }
   }
 }

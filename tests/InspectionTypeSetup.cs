@@ -27,7 +27,7 @@ namespace Welririx.AssetManagement.Tests
         "set obsCodeEditBox JOINT",
         "call SaveInspTypeObs",
         "call ExpandTreeNode");
-      Assert.Contains("[3] key=801 gcInspType=SMOKE gcDescription=Smoke test", output);
+      Assert.Contains("[4] key=801 gcInspType=SMOKE gcDescription=Smoke test", output);
       Assert.Contains("tree condInspTree: add 801_SIT \"SMOKE\" under RootNode", output);
       Assert.Contains("tree condInspTree: add Observation_801 \"Observations\" under 801_SIT", output);
       Assert.Contains("[0] key=801 gcObsCode=JOINT", output);
@@ -50,7 +50,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation inspType: The asset type already has an inspection type with this code.", output);
       Assert.Contains("validation inspType: A value is required.", output);
       Assert.DoesNotContain("closed", output);
-      Assert.Equal(3, Welririx.Core.Data.DataStore.Table("InspectionType").Count());
+      Assert.Equal(4, Welririx.Core.Data.DataStore.Table("InspectionType").Count());
     }
 
     /// <summary>J9: a condition index of the asset type attached to an inspection type from the picker of its index pane; the tree lists it and opens its detail.</summary>
@@ -59,6 +59,10 @@ namespace Welririx.AssetManagement.Tests
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.ServiceInspectionTypeSetupApplet 10",
+        "set condInspTree RootNode",
+        "call ExpandTreeNode",
+        "set condInspTree 2_SIT",
+        "call ExpandTreeNode",
         "set condInspTree Index_2",
         "call GetNodeInformation",
         "call LinkServIndexToInspType",

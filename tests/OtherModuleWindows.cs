@@ -78,7 +78,7 @@ namespace Welririx.AssetManagement.Tests
         "set cbViewWO true",
         "call LoadTree",
         "set InfoTree WO_590_591",
-        "call MenuAction \"Open Work Order\"",
+        "call MenuAction OpenWorkOrderMenuItem",
         "close",
         "set InfoTree 17_591_2_Root",
         "call CreateWorkOrderContextMenu");

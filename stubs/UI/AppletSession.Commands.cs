@@ -1,7 +1,9 @@
 // Stand-in for the web platform's applet host (Welririx.UI.Web), for what the browser lets the user
 // do: a command runs only when the open window offers it, as a visible, enabled control of its page
-// that fires it (a button's command, a grid's or a column's rule) or an entry of a menu the applet
-// built (MenuCommand.ServerRule); the user types only into visible, enabled controls.
+// that fires it (a button's command, a grid's or a shown column's rule) or an entry of a menu the
+// applet built (MenuCommand.ServerRule), with the argument the control or entry carries
+// (ServerRuleParameter), if any; the user types only into visible, enabled controls, and selects
+// in a tree only a node it holds.
 using System.Linq;
 using System.Reflection;
 using Welririx.Core;
@@ -11,8 +13,11 @@ namespace Welririx.UI.Web
 {
   public partial class AppletSession
   {
-    /// <summary>True when a visible, enabled control of the window's page, or a menu entry of one, fires the command.</summary>
-    static bool Offers(VisualApplet window, string method)
+    /// <summary>
+    /// True when a visible, enabled control of the window's page, or a menu entry of one, fires the
+    /// command with the arguments.
+    /// </summary>
+    static bool Offers(VisualApplet window, string method, object[] args)
     {
       if (window.Page == null) return false;
       foreach (System.Web.UI.Control c in Controls.Page.Walk(window.Page).Where(Usable))
@@ -20,10 +25,10 @@ namespace Welririx.UI.Web
         foreach (PropertyInfo p in c.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
         {
           if (p.PropertyType == typeof(string) && IsRule(p.Name) && p.CanRead
-            && (string) p.GetValue(c, null) == method)
+            && (string) p.GetValue(c, null) == method && Carries(c, args))
             return true;
           var menu = p.PropertyType == typeof(MenuCommandCollection) ? (MenuCommandCollection) p.GetValue(c, null) : null;
-          if (menu != null && menu.Any(m => m.ServerRule == method))
+          if (menu != null && menu.Any(m => m.ServerRule == method && Carries(m, args)))
             return true;
         }
         // A view's rule attributes the control has no property for (a tree's selection rule),
@@ -32,7 +37,7 @@ namespace Welririx.UI.Web
         if (web != null && web.Attributes.Keys.Cast<string>().Any(k => IsRule(k) && web.Attributes[k] == method))
           return true;
         var tree = c as Tree;
-        if (tree != null && tree.Roots.Any(n => InMenu(n, method)))
+        if (tree != null && tree.Roots.Any(n => InMenu(n, method, args)))
           return true;
       }
       return false;
@@ -43,9 +48,28 @@ namespace Welririx.UI.Web
       return name == "Command" || name == "Method" || name.EndsWith("Rule") || name.EndsWith("RuleId");
     }
 
-    static bool InMenu(TreeNodeWeb node, string method)
+    static bool InMenu(TreeNodeWeb node, string method, object[] args)
     {
-      return node.ContextMenu.Any(m => m.ServerRule == method) || node.Children.Any(n => InMenu(n, method));
+      return node.ContextMenu.Any(m => m.ServerRule == method && Carries(m, args)) || node.Children.Any(n => InMenu(n, method, args));
+    }
+
+    /// <summary>
+    /// True when the control or menu entry carries no argument for its command (ServerRuleParameter),
+    /// or the call's one argument is the one it carries.
+    /// </summary>
+    static bool Carries(object source, object[] args)
+    {
+      PropertyInfo p = source.GetType().GetProperty("ServerRuleParameter");
+      string argument = p == null ? null : (string) p.GetValue(source, null);
+      return argument == null
+        || (args.Length == 1 && System.Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture) == argument);
+    }
+
+    /// <summary>True unless the control is a tree and the value names no node it holds.</summary>
+    static bool Holds(ValueControl control, object value)
+    {
+      var tree = control as Tree;
+      return tree == null || value == null || value is TreeSelectionState || tree.FindNode(value.ToString()) != null;
     }
 
     /// <summary>True when the control and all that hold it are visible and enabled.</summary>
@@ -54,7 +78,8 @@ namespace Welririx.UI.Web
       for (System.Web.UI.Control c = control; c != null; c = c.Parent)
       {
         var web = c as System.Web.UI.WebControls.WebControl;
-        if (!c.Visible || (web != null && !web.Enabled))
+        var column = c as GridColumn;
+        if (!c.Visible || (web != null && !web.Enabled) || (column != null && column.HideAlways))
           return false;
       }
       return true;

@@ -60,6 +60,8 @@ namespace Welririx.UI.Web
       if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId);
       if (!Usable((System.Web.UI.Control) c))
         return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " is disabled or hidden");
+      if (!Holds(c, value))
+        return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " holds no node " + value);
       c.Value = value;
       m_Posted.Add(c);
       return Result.Success;
@@ -114,7 +116,7 @@ namespace Welririx.UI.Web
     {
       VisualApplet applet = Current;
       if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No window is open");
-      if (!Offers(applet, method))
+      if (!Offers(applet, method, args))
         return new Result(this, 1, ResultSeverity.Error, "The window offers no command " + method);
       applet = Handler(applet, method, sourceId);
       applet.VContext.SourceID = sourceId;
