@@ -9,7 +9,8 @@ namespace Welririx.AssetManagement
   /// <summary>
   /// Adds an inspection schedule to an asset, or updates one of its schedules: the inspection
   /// type (of the asset type's service inspection types), the next date, the repeat interval and
-  /// its unit, and when the schedule expires. Closing hands true back when a schedule was stored.
+  /// its unit, and when the schedule expires; a new schedule is of the service source its types
+  /// come from. Closing hands true back when a schedule was stored.
   /// </summary>
   public class CreateInspectionScheduleApplet : ChildVisualApplet
   {
@@ -39,7 +40,10 @@ namespace Welririx.AssetManagement
           return result;
       }
       else
+      {
         schedule.SetProperty("Asset.AssetKey", assetKey);
+        schedule.InspectionSource = "S";
+      }
       CompList.Add(schedule, m_INSPSCHED);
       string title = scheduleKey > 1 ? "WindowTitleUpdate" : "WindowTitleAdd";
       LoadLocalString(ref title, title);

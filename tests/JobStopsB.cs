@@ -1,0 +1,45 @@
+using System;
+using Xunit;
+
+namespace Welririx.AssetManagement.Tests
+{
+  /// <summary>What stopped the life history, wizard tires, indicator, network browser and group jobs (J2, J3, J6, J7, J8).</summary>
+  public class JobStopsB
+  {
+    static int YearsSince(int year, int month, int day)
+    {
+      return (DateTime.Now - new DateTime(year, month, day)).Days / 365;
+    }
+
+    [Fact]
+    public void LifeHistoryOfAPumpAndOfAScheduledMainBuildsFromTheirTypesAndDates()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetViewerApplet 600",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 60",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      Assert.DoesNotContain("Error", output);
+      Assert.Contains("value LBL_FailureReport = 2 failure(s) in " + YearsSince(2015, 1, 1) + " year(s) of service", output);
+      Assert.Contains("value LBL_FailureReport = 0 failure(s) in " + YearsSince(2011, 8, 15) + " year(s) of service", output);
+      Assert.Contains("value LBL_NextScheduledInspection = Next inspection CCTV on " + new DateTime(2026, 11, 15).ToShortDateString(), output);
+    }
+
+    [Fact]
+    public void ScheduleMadeInTheEditorIsTheNextInspectionOfTheLifeHistory()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetInspectionSchedulesApplet 200 10 true",
+        "call OnInspScheduleAdd",
+        "set ddbInspectionType 3",
+        "set ebScheduledDate 2027-02-20",
+        "call OnSave",
+        "close",
+        "open Welririx.AssetManagement.AssetViewerApplet 200",
+        "call Rule_swpLifeHistory@TPViewer tpLifeHistory");
+      Assert.DoesNotContain("Error", output);
+      Assert.Contains("value LBL_NextScheduledInspection = Next inspection VISUAL on " + new DateTime(2027, 2, 20).ToShortDateString(), output);
+    }
+  }
+}
