@@ -59,8 +59,8 @@ namespace Welririx.AssetManagement.Tests
     public void RecordsAddedInTheCreateWizardAreStoredWithTheAsset()
     {
       string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetCreateApplet 20",
-        "set ebID SL-WIZ",
+        "open Welririx.AssetManagement.AssetCreateApplet 37",
+        "set ebID EQ-WIZ",
         "call OnNextFromCreateAsset",
         "call OnContactAdd",
         "set uccInformation_ebContactKey 3",

@@ -41,5 +41,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("Error", output);
       Assert.Contains("value LBL_NextScheduledInspection = Next inspection VISUAL on " + new DateTime(2027, 2, 20).ToShortDateString(), output);
     }
+
+    [Fact]
+    public void WizardListsATireOnlyForATypeWithTires()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 37",
+        "set ebID EQ-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnTiresAdd",
+        "set ebPosition RR",
+        "call OnSaveTires",
+        "close",
+        "open Welririx.AssetManagement.AssetCreateApplet 20",
+        "set ebID SL-WIZ",
+        "call OnNextFromCreateAsset",
+        "call OnTiresAdd",
+        "call OnFuelAdd").Replace("\r", "");
+      Assert.Contains("> call OnSaveTires\nresult: Information\nclosed /AssetManagementApplet/AssetTiresPage.aspx\nvalue gTires = 1 row(s)\n  [0] key=RR gcPosition=RR", output);
+      Assert.Contains("> call OnTiresAdd\nresult: Error 1: The window offers no command OnTiresAdd", output);
+      Assert.Contains("> call OnFuelAdd\nresult: Error 1: The window offers no command OnFuelAdd", output);
+    }
   }
 }

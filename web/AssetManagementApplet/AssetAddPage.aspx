@@ -40,15 +40,15 @@
 <wx:Grid id="gTires" Bind="AssetTires" KeyField="TirePosition.Code" runat="server">
   <wx:GridColumn id="gcPosition" Bind="TirePosition.Code" runat="server" />
   <wx:GridColumn id="gcOdometer" Bind="OdometerAtInstallation" runat="server" />
+  <wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
+  <wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
 </wx:Grid>
-<wx:Button id="bTiresAdd" Command="OnTiresAdd" runat="server" />
-<wx:Button id="bTiresUpd" Command="OnTiresUpdate" runat="server" />
 <wx:Grid id="gFuelUsage" Bind="FuelUsages" KeyField="FuelKey" runat="server">
   <wx:GridColumn id="gcFilled" Bind="FilledDateTime" runat="server" />
   <wx:GridColumn id="gcUnits" Bind="Units" runat="server" />
+  <wx:Button id="bFuelAdd" Command="OnFuelAdd" runat="server" />
+  <wx:Button id="bFuelUpd" Command="OnFuelUpdate" runat="server" />
 </wx:Grid>
-<wx:Button id="bFuelAdd" Command="OnFuelAdd" runat="server" />
-<wx:Button id="bFuelUpd" Command="OnFuelUpdate" runat="server" />
 <wx:Grid id="gPerfInds" Bind="PerformanceIndicators" KeyField="Code.Code" runat="server">
   <wx:GridColumn id="gcIndicator" Bind="Code.Code" runat="server" />
   <wx:GridColumn id="gcLowest" Bind="LowestValue" runat="server" />
