@@ -1,5 +1,7 @@
 using System;
 using Xunit;
+using Welririx.Core;
+using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement.Tests
 {
@@ -61,6 +63,21 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("> call OnSaveTires\nresult: Information\nclosed /AssetManagementApplet/AssetTiresPage.aspx\nvalue gTires = 1 row(s)\n  [0] key=RR gcPosition=RR", output);
       Assert.Contains("> call OnTiresAdd\nresult: Error 1: The window offers no command OnTiresAdd", output);
       Assert.Contains("> call OnFuelAdd\nresult: Error 1: The window offers no command OnFuelAdd", output);
+    }
+    [Fact]
+    public void RecalculationLeavesAValueWhoseInspectionIsNotFound()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetConditionIndexSetupApplet 10",
+        "call UpdateCondIndex@condIndexGrid 2",
+        "set eventNameEditBox \"Leak score\"",
+        "call SaveIndexButton",
+        "call OnRecalculateIndexes",
+        "set SRDates \"2026-07-01|2026-07-31\"",
+        "call RecalculateContinue");
+      Assert.Contains("message box: The condition indexes were recalculated.", output);
+      Assert.Equal(100.0, Converter.CastToDouble(DataStore.Get(DataStore.Find("AssetIndexHistory", "IndexHistoryKey", 300), "IndexValue")));
+      Assert.Equal(7.0, Converter.CastToDouble(DataStore.Get(DataStore.Find("AssetIndexHistory", "IndexHistoryKey", 302), "IndexValue")));
     }
   }
 }

@@ -46,7 +46,7 @@ namespace Welririx.AssetManagement
     /// Calculates again, over the inspection each value came from, the values of the asset type's
     /// indexes recorded between the dates: all indexes of the type in calculation order, each by
     /// its event handler; a recorded value takes what its index's handler gives. All values are
-    /// stored in one transaction.
+    /// stored in one transaction. A value whose inspection is not found is left as it is.
     /// </summary>
     public Result RecalculateIndexes(int assetType, DateTime startDate, DateTime endDate)
     {
@@ -60,7 +60,10 @@ namespace Welririx.AssetManagement
         IComponent insp = ServerApplication.NewComponent(moniker, CurrentUser);
         insp.PrimaryKey = inspection.Key;
         var values = new Dictionary<int, double>();
-        result += insp.LoadByKey();
+        Result loaded = insp.LoadByKey();
+        if (loaded.IsNoDataFound)
+          continue;
+        result += loaded;
         result += indexes.Calculate(insp, values);
         if (result.HasFailed)
           break;
