@@ -79,5 +79,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(100.0, Converter.CastToDouble(DataStore.Get(DataStore.Find("AssetIndexHistory", "IndexHistoryKey", 300), "IndexValue")));
       Assert.Equal(7.0, Converter.CastToDouble(DataStore.Get(DataStore.Find("AssetIndexHistory", "IndexHistoryKey", 302), "IndexValue")));
     }
+    [Fact]
+    public void IndicatorKeepsTheStandardWorkOrderChosenInItsPopup()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AddPerfIndsSetupApplet 2",
+        "set ebIndicator PRESS",
+        "set ebActivity FLUSH",
+        "call OnStandardWorkOrderPopup",
+        "select sGrid 0",
+        "call SelectRecord",
+        "call OnSavePerfInds",
+        "open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2",
+        "show ebStandardWorkOrder",
+        "set ebStandardWorkOrder \"\"",
+        "call OnSavePerfInds",
+        "open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2",
+        "show ebStandardWorkOrder").Replace("\r", "");
+      string reopened = output.Substring(output.IndexOf("> open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2"));
+      Assert.StartsWith("> open Welririx.AssetManagement.UpdatePerfIndsSetupApplet 2\nresult: Information", reopened);
+      Assert.Contains("> show ebStandardWorkOrder\nebStandardWorkOrder = Flush main\n", reopened);
+      Assert.EndsWith("> show ebStandardWorkOrder\nebStandardWorkOrder =", output.Trim());
+    }
   }
 }

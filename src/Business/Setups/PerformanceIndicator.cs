@@ -28,6 +28,8 @@ namespace Welririx.AssetManagement
     double HighestValue { get; set; }
     AlwaysConfirmNever CreateWorkOrder { get; set; }
     IActivityDefinition Activity { get; }
+    /// <summary>The standard work order of the work order to create, chosen by its name.</summary>
+    IStandardWorkOrder StandardWorkOrder { get; }
     IHistoricalPerformanceIndicatorCollection HistoricalPerformanceIndicator { get; }
     Result CopyFrom(object source, bool withKey);
   }
@@ -68,6 +70,7 @@ namespace Welririx.AssetManagement
   public class AssetPerformanceIndicator : DataComponent, IAssetPerformanceIndicator
   {
     private ActivityDefinition m_Activity;
+    private StandardWorkOrder m_StandardWorkOrder;
 
     public AssetPerformanceIndicator() : base("AssetPerformanceIndicator", "PerformanceKey")
     {
@@ -127,6 +130,21 @@ namespace Welririx.AssetManagement
       }
     }
 
+    /// <summary>The standard work order, held by its key; a name typed or chosen is stored as its key.</summary>
+    public IStandardWorkOrder StandardWorkOrder
+    {
+      get
+      {
+        if (m_StandardWorkOrder == null)
+        {
+          m_StandardWorkOrder = new StandardWorkOrder();
+          m_StandardWorkOrder.CurrentUser = CurrentUser;
+          m_StandardWorkOrder.StandardWorkOrderKey = Get<int>("StandardWorkOrder");
+        }
+        return m_StandardWorkOrder;
+      }
+    }
+
     /// <summary>The indicator's readings, oldest first.</summary>
     public IHistoricalPerformanceIndicatorCollection HistoricalPerformanceIndicator
     {
@@ -143,6 +161,7 @@ namespace Welririx.AssetManagement
     protected override void OnLoaded()
     {
       m_Activity = null;
+      m_StandardWorkOrder = null;
     }
 
     /// <summary>Copies the values of another indicator; without the key it becomes a new one.</summary>
@@ -159,9 +178,11 @@ namespace Welririx.AssetManagement
     {
       if (m_Activity != null)
         SetValue("Activity", m_Activity.ActivityCode);
+      if (m_StandardWorkOrder != null)
+        SetValue("StandardWorkOrder", m_StandardWorkOrder.LoadByID().IsNoDataFound ? 0 : m_StandardWorkOrder.StandardWorkOrderKey);
     }
 
-    /// <summary>Copies the values of another indicator, with the activity code set on it.</summary>
+    /// <summary>Copies the values of another indicator, with the activity code and standard work order set on it.</summary>
     public override Result CopyFrom(object source)
     {
       AssetPerformanceIndicator other = source as AssetPerformanceIndicator;
