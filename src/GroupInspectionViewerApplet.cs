@@ -11,7 +11,8 @@ namespace Welririx.AssetManagement
       GroupInspection group = NewComponent<GroupInspection>();
       group.GroupInspectionKey = groupInspectionKey;
       Result result = group.LoadByKey();
-      if (!result.IsSuccess)
+      // The window opens only when the group inspection exists, as the other viewers do.
+      if (!result.IsSuccess || result.IsNoDataFound)
         return result;
       CompList.Add(group, "GroupInspection");
       return OpenWindow(PagePath + "/GroupInspectionViewer.aspx");

@@ -101,5 +101,27 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("> show ebStandardWorkOrder\nebStandardWorkOrder = Flush main\n", reopened);
       Assert.EndsWith("> show ebStandardWorkOrder\nebStandardWorkOrder =", output.Trim());
     }
+    [Fact]
+    public void NetworkBrowsersHiddenMainIsTakenAgainOnceShown()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 546",
+        "call OnExpandNodeRule 546",
+        "call MainsHidden \"549\"",
+        "call RuleInspForDS",
+        "close",
+        "call MainsShown \"549\"",
+        "call RuleInspForDS").Replace("\r", "");
+      string shown = output.Substring(output.IndexOf("> call MainsShown"));
+      Assert.Contains("value gAssets = 0 row(s)", output.Substring(0, output.Length - shown.Length));
+      Assert.Contains("value gAssets = 1 row(s)\n  [0] key=549 AssetKey=549 ID=TS-549", shown);
+    }
+    [Fact]
+    public void GroupInspectionViewerOpensNoWindowOnAMissingGroupInspection()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.GroupInspectionViewerApplet 99");
+      Assert.Contains("result: Warning 100: No data found.", output);
+      Assert.DoesNotContain("window", output);
+    }
   }
 }

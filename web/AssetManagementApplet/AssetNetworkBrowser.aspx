@@ -3,6 +3,7 @@
 <wx:Button id="btnAction" runat="server" />
 <wx:Button id="btnOpenMapWindow" Command="OpenMapWindow" runat="server" />
 <wx:Button id="btnMainsHidden" Command="MainsHidden" runat="server" />
+<wx:Button id="btnMainsShown" Command="MainsShown" runat="server" />
 <wx:Button id="btnOnZoomMainRule" Command="OnZoomMainRule" runat="server" />
 <wx:Button id="btnRuleSelectAssetType" Command="RuleSelectAssetType" runat="server" />
 <wx:Button id="btnRuleCancelAssetType" Command="RuleCancelAssetType" runat="server" />
