@@ -123,5 +123,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Warning 100: No data found.", output);
       Assert.DoesNotContain("window", output);
     }
+    [Fact]
+    public void RefusedGroupDeleteKeepsTheGroupsAssets()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "set ebAssetGroupID CEDAR-MAINS",
+        "call PerformSearch",
+        "select gdSearch 0",
+        "call DeleteAssetGroupsRule",
+        "call DeleteConfirmOKRule",
+        "close",
+        "open Welririx.AssetManagement.AssetGroupViewerApplet 300");
+      Assert.Contains("message box (Information): The asset group is in use and cannot be deleted.", output);
+      Assert.EndsWith("value gridGroupAssets = 1 row(s)\n  [0] key=300 gcComponentOrder=0 gcGroupItemKey=300 gcAssetID=WM-502 gcAssetType=Water Main", output.Trim().Replace("\r", ""));
+    }
   }
 }

@@ -160,16 +160,17 @@ namespace Welririx.AssetManagement
       return result;
     }
 
-    /// <summary>Deletes the group's stored items, then the group.</summary>
+    /// <summary>Deletes the group's stored items, then the group; a refused delete removes none of them.</summary>
     public override Result Delete()
     {
       var items = new AssetGroupItemCollection { CurrentUser = CurrentUser, AssetGroup = GroupKey };
       items.Load();
-      Result result = Result.Success;
+      Result result = BeginTransaction("DeleteAssetGroup");
       foreach (AssetGroupItem item in items)
         result += item.Delete();
       if (result.IsSuccess)
         result += base.Delete();
+      result += result.IsSuccess ? CommitTransaction("DeleteAssetGroup") : RollBackTransaction("DeleteAssetGroup");
       m_Items = null;
       return result;
     }
