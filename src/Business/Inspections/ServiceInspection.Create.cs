@@ -292,7 +292,8 @@ namespace Welririx.AssetManagement
       return result;
     }
 
-    /// <summary>Stores the observation; a severity given by its code is the one of that code of its definition.</summary>
+    /// <summary>Stores the observation; a severity given by its code is the one of that code of its definition
+    /// (a code the definition does not have finds none, and the save answers for itself).</summary>
     public override Result Add()
     {
       return FindSeverity() + base.Add();
@@ -306,7 +307,8 @@ namespace Welririx.AssetManagement
     Result FindSeverity()
     {
       ObservationSeverityDegree severity = ObservationSeverity;
-      return severity.ObservationSeverity.Length == 0 ? Result.Success : severity.LoadByID();
+      Result found = severity.ObservationSeverity.Length == 0 ? Result.Success : severity.LoadByID();
+      return found.IsNoDataFound ? Result.Success : found;
     }
   }
 

@@ -8,6 +8,7 @@
 </wx:Grid>
 <wx:NavigationBar id="NavigationBar1" runat="server">
   <wx:Button id="button2" Command="NewItemOnGrid" runat="server" />
+  <wx:Button id="btnUpdateObservation" Command="UpdateItemOnGrid" runat="server" />
   <wx:Button id="previous2Button" Command="Pre2Button" runat="server" />
   <wx:Button id="next2Button" Command="OnFinishButton" runat="server" />
 </wx:NavigationBar>
