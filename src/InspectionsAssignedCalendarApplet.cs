@@ -115,7 +115,7 @@ namespace Welririx.AssetManagement
 
                 IAssetInspectionCollection coll = (IAssetInspectionCollection)NewComponent("Welririx.AssetManagement.AssetInspectionCollection");
                 DBOperativeCollection ops = new DBOperativeCollection();
-                ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.GreaterThan,new DateTime(oItems.BeginRange.Year,oItems.BeginRange.Month,oItems.BeginRange.Day,0,0,0)));
+                ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.GreaterThanEqual,new DateTime(oItems.BeginRange.Year,oItems.BeginRange.Month,oItems.BeginRange.Day,0,0,0)));
                 ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.LessThan,new DateTime(oItems.EndRange.Year,oItems.EndRange.Month,oItems.EndRange.Day,23,59,59)));
                 ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.AssignedTo.EmployeeID", ComparisonOperator.IN,oEIDs));
                 if (!showCompleted)

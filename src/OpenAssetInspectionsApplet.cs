@@ -213,7 +213,7 @@ public class OpenAssetInspectionsApplet : VisualApplet, IToDoList
 			// Restricts rows to inspections assigned to the current user that have no completion
 			// time, meaning open ones; this throws when the user has no employee record, and the
 			// catch below reports it.
-			oSecurityCol.Add(new IDOperativeByCommonID("AssetManagement", "AssetInspection.AssignedTo", ComparisonOperator.Equal, ((IEmployee) base.CurrentUser.Employee).EmployeeID));
+			oSecurityCol.Add(new IDOperativeByCommonID("AssetManagement", "AssetInspection.AssignedTo", ComparisonOperator.Equal, ((IEmployee) base.CurrentUser.Employee).EmployeeKey));
 			oSecurityCol.Add(new IDOperativeByCommonID("AssetManagement", "AssetInspection.CompletedDateTime", ComparisonOperator.IsNull, (string)null));
 
 			Welririx.Core.Data.DataSource oDataSource = new Welririx.Core.Data.DataSource();

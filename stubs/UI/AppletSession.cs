@@ -386,12 +386,13 @@ namespace Welririx.UI.Web
     /// <summary>
     /// The top window shows its components' values again after an event, as its page renders after
     /// a postback: its bound controls (but those the user typed into, or the applet set, until they
-    /// are posted) and its bound grids with no edits pending.
+    /// are posted), its bound grids with no edits pending and its lists (a view swapped in too).
     /// </summary>
     void RenderTop(Dictionary<ValueControl, string> before)
     {
       VisualApplet top = Current;
       if (top == null || top.Page == null) return;
+      top.FillLists();
       foreach (ValueControl c in top.Page.ValueControls().Where(c => Binds(top, c) || c is Controls.Grid).ToList())
       {
         var g = c as Controls.Grid;

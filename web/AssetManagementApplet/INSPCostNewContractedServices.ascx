@@ -14,4 +14,5 @@
   <wx:GridColumn id="gcContract" Bind="Contract.ContractID" runat="server" />
   <wx:GridColumn id="gcUsage" Bind="Usage" runat="server" />
   <wx:GridColumn id="gcChargeFrom" Bind="ChargeDateTime" runat="server" />
+  <wx:GridColumn id="gcTotalCost" Bind="TotalCost" runat="server" />
 </wx:Grid>

@@ -10,6 +10,7 @@
   <wx:GridColumn id="gcJobClass" Bind="JobClassification.Code" runat="server" />
   <wx:GridColumn id="gcPayType" Bind="PayType.Code" runat="server" />
   <wx:GridColumn id="gcHoursWorked" Bind="HoursWorked" runat="server" />
+  <wx:GridColumn id="gcRate" Bind="Rate" runat="server" />
   <wx:GridColumn id="gcChargeFrom" Bind="ChargeDateTime" runat="server" />
   <wx:GridColumn id="gcChargeTo" Bind="ChargeDateTimeEnd" runat="server" />
 </wx:Grid>

@@ -9,4 +9,5 @@
   <wx:GridColumn id="gcContractor" Bind="ContractorContact.ContractorId" runat="server" />
   <wx:GridColumn id="gcUsage" Bind="Usage" runat="server" />
   <wx:GridColumn id="gcChargeFrom" Bind="ChargeDateTime" runat="server" />
+  <wx:GridColumn id="gcTotalCost" Bind="TotalCost" runat="server" />
 </wx:Grid>

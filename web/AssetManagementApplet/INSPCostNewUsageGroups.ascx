@@ -1,5 +1,5 @@
 <%@ Control Language="c#" Inherits="Welririx.AssetManagement.INSPCostNewUsageGroups" %>
-<wx:DropDownBox id="ddbUsageGroup" runat="server" />
+<wx:DropDownBox id="ddbUsageGroup" ListBind="UsageGroups" ListTextField="Description" ListValueField="UsageGroupKey" Command="RuleSelectUsageGroup" runat="server" />
 <wx:EditBox id="ebUsage" Format="Number" runat="server" />
 <wx:EditBox id="ebRate" Bind="persist.Rate" Format="Money" runat="server" />
 <wx:EditBox id="editboxChargeFrom" Bind="persist.ChargeDateTime" Format="Date" Required="true" runat="server" />

@@ -13,4 +13,5 @@
   <wx:GridColumn id="gcType" Bind="VehicleType.Code" runat="server" />
   <wx:GridColumn id="gcQuantityUsed" Bind="QuantityUsed" runat="server" />
   <wx:GridColumn id="gcChargeFrom" Bind="ChargeDateTime" runat="server" />
+  <wx:GridColumn id="gcTotalCost" Bind="TotalCost" runat="server" />
 </wx:Grid>

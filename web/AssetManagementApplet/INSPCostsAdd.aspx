@@ -11,6 +11,7 @@
   <wx:GridColumn id="gcSummaryUsage" runat="server" />
   <wx:GridColumn id="gcSummaryUnits" runat="server" />
   <wx:GridColumn id="gcSummaryChargeFrom" runat="server" />
+  <wx:GridColumn id="gcSummaryChargeEnd" runat="server" />
   <wx:GridColumn id="gcSummaryComments" runat="server" />
 </wx:Grid>
 <wx:Button id="btnLoadCurrentUsagesGrid" Command="LoadCurrentUsagesGrid" runat="server" />

@@ -1,7 +1,6 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
 using Welririx.Resources;
 
 namespace Welririx.AssetManagement
@@ -14,11 +13,6 @@ namespace Welririx.AssetManagement
 
   public partial class AssetInspection
   {
-    static AssetInspection()
-    {
-      DataStore.RegisterReference("AssetInspection", "AssignedTo", "Employee");
-    }
-
     /// <summary>The employee; setting its EmployeeID points the inspection at that employee when stored.</summary>
     public IEmployee AssignedTo { get { return Ref<Employee>("AssignedTo"); } }
   }

@@ -30,6 +30,8 @@ namespace Welririx.AssetManagement
   public partial interface IMaintenanceSchedule : IComponent
   {
     IActivityDefinition Activity { get; set; }
+    /// <summary>The standard work order of the orders; its Name typed in names the one stored.</summary>
+    IStandardWorkOrder StandardWorkOrder { get; }
     IComponentCode Priority { get; }
     IEmployee AssignedTo { get; }
     IComponentCode Responsibility { get; }
@@ -65,6 +67,7 @@ namespace Welririx.AssetManagement
     ActivityDefinition m_Activity;
     string m_ActivityCode;
     Employee m_AssignedTo;
+    Welririx.WorkManagement.StandardWorkOrder m_StandardWorkOrder;
 
     protected MaintenanceSchedule(string table, string keyField) : base(table, keyField)
     {
@@ -78,6 +81,7 @@ namespace Welririx.AssetManagement
     {
       m_Activity = null;
       m_AssignedTo = null;
+      m_StandardWorkOrder = null;
     }
 
     /// <summary>
@@ -134,6 +138,30 @@ namespace Welririx.AssetManagement
         }
         return m_AssignedTo;
       }
+    }
+
+    /// <summary>The standard work order of the stored key; the one of the name it holds is stored (an unknown name stores none).</summary>
+    public IStandardWorkOrder StandardWorkOrder
+    {
+      get
+      {
+        if (m_StandardWorkOrder == null)
+        {
+          m_StandardWorkOrder = new Welririx.WorkManagement.StandardWorkOrder();
+          m_StandardWorkOrder.CurrentUser = CurrentUser;
+          m_StandardWorkOrder.StandardWorkOrderKey = Get<int>("StandardWorkOrder");
+          if (m_StandardWorkOrder.StandardWorkOrderKey > NullDefault.IntDefault)
+            m_StandardWorkOrder.LoadByKey();
+        }
+        return m_StandardWorkOrder;
+      }
+    }
+
+    int StandardWorkOrderKeyOfName()
+    {
+      var named = new Welririx.WorkManagement.StandardWorkOrder();
+      named.Name = StandardWorkOrder.Name;
+      return named.LoadByID().IsNoDataFound ? 0 : named.StandardWorkOrderKey;
     }
 
     IComponentCode Code(string column, string codeTable)
@@ -200,6 +228,7 @@ namespace Welririx.AssetManagement
     public override Result Add()
     {
       SetValue("Activity", Activity.ActivityDefinitionKey);
+      SetValue("StandardWorkOrder", StandardWorkOrderKeyOfName());
       if (GetValue("OnHold") == null)
         OnHold = false;
       return base.Add();
@@ -208,6 +237,7 @@ namespace Welririx.AssetManagement
     public override Result Update()
     {
       SetValue("Activity", Activity.ActivityDefinitionKey);
+      SetValue("StandardWorkOrder", StandardWorkOrderKeyOfName());
       return base.Update();
     }
 

@@ -52,6 +52,7 @@ namespace Welririx.ResourcesManager.Scheduling
     public UsageGroupType() : base("UsageGroupType", "UsageGroupKey") { }
 
     public int UsageGroupKey { get { return KeyValue; } set { KeyValue = value; } }
+    public string Description { get { return Get<string>("Description"); } }
     public DateTime? EffectiveDate { get { return GetValue("EffectiveDate") == null ? (DateTime?) null : Get<DateTime>("EffectiveDate"); } }
     public DateTime? ExpireDate { get { return GetValue("ExpireDate") == null ? (DateTime?) null : Get<DateTime>("ExpireDate"); } }
 

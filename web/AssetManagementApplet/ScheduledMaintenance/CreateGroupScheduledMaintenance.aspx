@@ -6,7 +6,7 @@
 <wx:GroupArea id="GROUPAREA1" runat="server" />
 <wx:EditBox id="AssetGroupBox" Bind="MaintSched.AssetGroup.AssetGroupID" Required="true" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" Required="true" runat="server" />
-<wx:EditBox id="ebStandardWorkOrder" Format="Text" runat="server" />
+<wx:EditBox id="ebStandardWorkOrder" Bind="MaintSched.StandardWorkOrder.Name" Format="Text" runat="server" />
 <wx:GroupArea id="GROUPAREA2" runat="server" />
 <wx:EditBox id="ebPriority" Bind="MaintSched.Priority.Code" runat="server" />
 <wx:EditBox id="ebAssignTo" Bind="MaintSched.AssignedTo.EmployeeID" runat="server" />

@@ -2,7 +2,7 @@
 <wx:EditBox id="ebAssetType" Bind="MaintSched.AssetType.AssetType" Required="true" OnChangeRule="OnAssetTypeSelect" runat="server" />
 <wx:EditBox id="ebAsset" Bind="MaintSched.Asset.AssetKey" Required="true" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" Required="true" PopupRule="OnActivityDefnPopup" runat="server" />
-<wx:EditBox id="ebStandardWorkOrder" Format="Text" PopupRule="OnStandardWorkOrderPopup" runat="server" />
+<wx:EditBox id="ebStandardWorkOrder" Bind="MaintSched.StandardWorkOrder.Name" Format="Text" PopupRule="OnStandardWorkOrderPopup" runat="server" />
 <wx:EditBox id="ebProductionUOM" runat="server" />
 <wx:EditBox id="ebPlannedQty" Bind="MaintSched.PlannedQuantity" Format="Number" runat="server" />
 <wx:EditBox id="ebPriority" Bind="MaintSched.Priority.Code" runat="server" />

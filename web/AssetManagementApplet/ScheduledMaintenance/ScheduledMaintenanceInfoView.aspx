@@ -2,7 +2,7 @@
 <wx:AssetControl id="AssetControl1" Bind="MaintSched.Asset.AssetKey" Moniker="Welririx.AssetManagement.UnitMaintenanceSchedule" Bind_AssetTypeCode="MaintSched.AssetType.AssetType" AssetRequired="true" HasBuilding="true" HasLinearDistance="true" runat="server" />
 <wx:EditBox id="ebAssetKey" Bind="MaintSched.Asset.AssetKey" runat="server" />
 <wx:EditBox id="ebActivity" Bind="MaintSched.Activity.ActivityCode" runat="server" />
-<wx:EditBox id="ebStandardWorkOrder" Text="" runat="server" />
+<wx:EditBox id="ebStandardWorkOrder" Bind="MaintSched.StandardWorkOrder.Name" runat="server" />
 <wx:EditBox id="ebReschedByUsageValue" Bind="MaintSched.UsageInterval" Format="Number" runat="server" />
 <wx:EditBox id="ebInterval" Bind="MaintSched.TimeInterval" Format="Integer" runat="server" />
 <wx:EditBox id="ebProductionUOM" runat="server" />
