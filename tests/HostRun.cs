@@ -18,7 +18,7 @@ namespace Welririx.AssetManagement.Tests
       return output.ToString();
     }
 
-    static string Root
+    internal static string Root
     {
       get
       {
