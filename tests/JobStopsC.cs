@@ -65,17 +65,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gcSummaryUsageType=Labor gcSummaryItemType=TECH gcSummaryItem=E100", added);
     }
 
-    /// <summary>J11: the open list holds the host's open inspection, the supervisor list (first window) its crew's.</summary>
+    /// <summary>J11: the open list holds the host's open inspection, the supervisor list the one moved to the host's crew member.</summary>
     [Fact]
     public void OpenAndSupervisorListsFindTheirInspections()
     {
       string output = HostRun.Script(
-        "todo Welririx.AssetManagement.OpenAssetInspectionsSupervisorApplet",
-        "close",
-        "todo Welririx.AssetManagement.OpenAssetInspectionsApplet");
-      Assert.Contains("[0] key=299 INSPKEY=299", output.Substring(0, output.IndexOf("> close")));
-      Assert.Contains("AssetInspection.AssignedTo.EmployeeID=E2510", output);
-      Assert.Contains("[0] key=300 INSPKEY=300", After(output, "todo Welririx.AssetManagement.OpenAssetInspectionsApplet"));
+        "todo Welririx.AssetManagement.OpenAssetInspectionsApplet",
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-05-01 2026-05-31 host",
+        "reschedule S_10_3 E2510 2026-05-20",
+        "todo Welririx.AssetManagement.OpenAssetInspectionsSupervisorApplet");
+      Assert.Contains("[0] key=300 INSPKEY=300", output.Substring(0, output.IndexOf("> calendar")));
+      string supervised = After(output, "todo Welririx.AssetManagement.OpenAssetInspectionsSupervisorApplet");
+      Assert.Contains("[0] key=3 INSPKEY=3", supervised);
+      Assert.Contains("AssetInspection.AssignedTo.EmployeeID=E2510", supervised);
     }
 
     /// <summary>J11: an inspection moved on the assigned calendar (to its new day's midnight) is in that day's view.</summary>
