@@ -27,6 +27,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("value gAssocPrt = 1 row(s)\n  [0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim().Replace("\r", ""));
     }
 
+    /// <summary>J11: the row rules a read-only grid names (OnRowAddRuleId, OnRowDeleteRuleId) are not offered as commands either.</summary>
+    [Fact]
+    public void RowRulesOfAReadOnlyGridAreNotOffered()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 false",
+        "call OnSearch",
+        "select gdSearch 0",
+        "call OnDeleteIndex",
+        "call OnAddIndex",
+        "close",
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 true",
+        "call OnAddIndex");
+      Assert.Contains("result: Error 1: The window offers no command OnDeleteIndex", output);
+      Assert.Contains("result: Error 1: The window offers no command OnAddIndex", output);
+      Assert.EndsWith("message box: Date is required", output.Trim());
+    }
+
     /// <summary>J3: with work orders always created the indicator window marks the activity required (SetControlAttribute); a save without one is refused.</summary>
     [Fact]
     public void ActivityMarkedRequiredByTheWindowRefusesTheSave()

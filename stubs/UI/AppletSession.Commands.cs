@@ -24,7 +24,7 @@ namespace Welririx.UI.Web
       {
         foreach (PropertyInfo p in c.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
         {
-          if (p.PropertyType == typeof(string) && IsRule(p.Name) && p.CanRead
+          if (p.PropertyType == typeof(string) && IsRule(p.Name) && p.CanRead && RowEventOffered(c, p.Name)
             && (string) p.GetValue(c, null) == method && Carries(c, args))
             return true;
           var menu = p.PropertyType == typeof(MenuCommandCollection) ? (MenuCommandCollection) p.GetValue(c, null) : null;
@@ -41,6 +41,14 @@ namespace Welririx.UI.Web
           return true;
       }
       return false;
+    }
+
+    /// <summary>False for a grid's row add, change or delete rule while the grid's CanAdd, CanEdit or CanDelete is off.</summary>
+    static bool RowEventOffered(object control, string rule)
+    {
+      var grid = control as Controls.Grid;
+      return grid == null || (rule == "OnRowAddRuleId" ? grid.CanAdd : rule == "OnRowChangeRuleId" ? grid.CanEdit
+        : rule != "OnRowDeleteRuleId" || grid.CanDelete);
     }
 
     static bool IsRule(string name)
