@@ -68,7 +68,7 @@ namespace Welririx.AssetManagement
                 // The asset control may be absent from this screen, and then nothing is looked up
                 // or changed.
                 var ctlName = GetDecoratedName("AssetControl_VEH_SearchEdit_ebID");
-                if (FindControl(ctlName) != null)
+                if (ctlName != null)
                 {
                     var asset = GetControlValueContaining("AssetControl_VEH_SearchEdit_ebID").ToString();
                     // An empty asset ID leaves this at zero, so the usage box is reset to 0

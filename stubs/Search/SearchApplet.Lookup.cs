@@ -44,7 +44,7 @@ namespace Welririx.Search
     /// </summary>
     public new string GetDecoratedName(string name)
     {
-      string decorated = base.GetDecoratedName(name);
+      string decorated = DecoratedId(name);
       if (Page == null || string.IsNullOrEmpty(name) || base.FindControl(decorated) != null)
         return decorated;
       System.Web.UI.Control c = Controls(Page).FirstOrDefault(x => x.ID != null && x.ID.EndsWith("_" + name, StringComparison.Ordinal));

@@ -72,7 +72,7 @@ namespace Welririx.Search
       get
       {
         string name = GetGridName();
-        Grid grid = name == null ? null : FindControl(GetDecoratedName(name)) as Grid ?? FindControl(name) as Grid;
+        Grid grid = name == null ? null : FindControl(DecoratedId(name)) as Grid ?? FindControl(name) as Grid;
         if (grid != null || Page == null) return grid;
         return Page.ValueControls().OfType<Grid>().FirstOrDefault(g => g.Columns.Any(c => !string.IsNullOrEmpty(c.Moniker)));
       }

@@ -343,7 +343,7 @@ namespace Welririx.UI.Web
       var contained = child as ContainedVisualApplet;
       if (contained != null && contained.ViewUrlPending != null)
       {
-        System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
+        System.Web.UI.Control container = child.Parent.FindControl(child.Parent.DecoratedId(child.ContainerId));
         if (container == null) return new Result(this, 1, ResultSeverity.Error, "No container " + child.ContainerId);
         ViewLoader.LoadInto(container, contained.ViewUrlPending, child.ControlDecorator);
         contained.ViewUrlPending = null;
@@ -426,7 +426,7 @@ namespace Welririx.UI.Web
     /// </summary>
     void RenderContained(VisualApplet child, Dictionary<ValueControl, string> before = null)
     {
-      System.Web.UI.Control container = child.Parent.FindControl(child.Parent.GetDecoratedName(child.ContainerId));
+      System.Web.UI.Control container = child.Parent.FindControl(child.Parent.DecoratedId(child.ContainerId));
       if (container == null) return;
       string old;
       foreach (ValueControl c in Walk(container).OfType<ValueControl>().Where(c => !(c is Controls.Grid) && !string.IsNullOrEmpty(c.Bind)))

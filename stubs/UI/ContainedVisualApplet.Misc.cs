@@ -9,7 +9,7 @@ namespace Welririx.UI.Web
     {
       System.Web.UI.Control control = base.FindControl(id);
       if (control == null && ContainerId != null && id != null && !id.StartsWith(ControlDecorator))
-        control = base.FindControl(GetDecoratedName(id));
+        control = base.FindControl(DecoratedId(id));
       return control;
     }
   }

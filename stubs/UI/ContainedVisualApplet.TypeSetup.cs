@@ -13,7 +13,7 @@ namespace Welririx.UI.Web
     protected override Result InitialLoad()
     {
       Result result = base.InitialLoad();
-      System.Web.UI.Control container = Parent == null || ContainerId == null ? null : Parent.FindControl(Parent.GetDecoratedName(ContainerId));
+      System.Web.UI.Control container = Parent == null || ContainerId == null ? null : Parent.FindControl(Parent.DecoratedId(ContainerId));
       if (container == null)
         return result;
       foreach (Controls.Grid grid in PaneControls(container).OfType<Controls.Grid>().Where(g => g.Source == null && !string.IsNullOrEmpty(g.Bind)))

@@ -25,7 +25,7 @@ namespace Welririx.UI.Web
         ContainerId = containerId;
       if (PageUrl == null)
         return Result.Success;
-      System.Web.UI.Control container = Parent == null ? null : Parent.FindControl(Parent.GetDecoratedName(containerId));
+      System.Web.UI.Control container = Parent == null ? null : Parent.FindControl(Parent.DecoratedId(containerId));
       if (container == null)
       {
         // The parent's page is not there yet: the view is loaded with it.

@@ -167,7 +167,7 @@ namespace Welririx.UI.Web
     /// </summary>
     public Result LoadUserContol(string containerId, string url)
     {
-      System.Web.UI.Control container = FindControl(GetDecoratedName(containerId));
+      System.Web.UI.Control container = FindControl(DecoratedId(containerId));
       if (container == null)
         return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
       container.Controls.Clear();
@@ -182,7 +182,7 @@ namespace Welririx.UI.Web
     /// </summary>
     public Result FillTab(string tabPaneId, string tabId, string url)
     {
-      TabPane pane = (FindControl(tabPaneId) ?? FindControl(GetDecoratedName(tabPaneId ?? ""))) as TabPane;
+      TabPane pane = (FindControl(tabPaneId) ?? FindControl(DecoratedId(tabPaneId ?? ""))) as TabPane;
       if (pane == null)
         pane = Page == null ? null : Controls.Page.Walk(Page).OfType<TabPane>().FirstOrDefault(p => p.Pages[tabId] != null);
       TabPage tab = pane == null ? null : pane.Pages[tabId];

@@ -292,12 +292,19 @@ namespace Welririx.UI.Web
       return Page == null ? null : Walk(Page).OfType<ValueControl>().FirstOrDefault(x => x.ID != null && x.ID.Contains(part));
     }
 
-    /// <summary>
-    /// The id a control of this applet's view has on the page; the view's own controls keep theirs,
-    /// and a control of a view the applet loaded into one of its containers has the container's id
-    /// before its own (a contained applet's controls are its own).
-    /// </summary>
+    /// <summary>The id of the control of this applet's view (DecoratedId); null when the page holds no such control.</summary>
     public string GetDecoratedName(string name)
+    {
+      string id = DecoratedId(name);
+      return Page == null || FindControl(id) != null ? id : null;
+    }
+
+    /// <summary>
+    /// The id a control of this applet's view has, or would have, on the page; the view's own controls
+    /// keep theirs, and a control of a view the applet loaded into one of its containers has the
+    /// container's id before its own (a contained applet's controls are its own).
+    /// </summary>
+    internal string DecoratedId(string name)
     {
       string id = ControlDecorator + name;
       if (Page == null || Walk(Page).Any(c => c.ID == id))
@@ -319,7 +326,7 @@ namespace Welririx.UI.Web
     /// </summary>
     public Result SwapView(string containerId, string url)
     {
-      System.Web.UI.Control container = FindControl(GetDecoratedName(containerId));
+      System.Web.UI.Control container = FindControl(DecoratedId(containerId));
       if (container == null)
         return new Result(this, 1, ResultSeverity.Error, "No container " + containerId);
       container.Controls.Clear();

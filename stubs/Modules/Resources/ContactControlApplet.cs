@@ -24,7 +24,7 @@ namespace Welririx.Resources
       var container = Parent.FindControl(ContainerId);
       if (container == null)
         return new Result(this, 1, ResultSeverity.Error, "No container " + ContainerId);
-      var box = new EditBox { ID = GetDecoratedName("ebContactKey"), Required = required };
+      var box = new EditBox { ID = DecoratedId("ebContactKey"), Required = required };
       int bound = Converter.CastToInt(Parent.GetComponentProperty(Delegate.Bind));
       if (bound > 1)
       {
@@ -38,7 +38,7 @@ namespace Welririx.Resources
     /// <summary>Checks the typed contact and applies its key to the parent's bound property.</summary>
     public override Result OnValidate()
     {
-      string id = GetDecoratedName("ebContactKey");
+      string id = DecoratedId("ebContactKey");
       int key = Converter.CastToInt(GetControlValue(id));
       if (key <= 1)
         return Result.Success;
