@@ -84,6 +84,7 @@ namespace Welririx.AssetManagement.Tests
         "zoom S_10_300",
         "close");
       string closed = output.Substring(output.LastIndexOf("> close"));
+      Assert.Contains("value uccServiceViewer_ebAssetID = WM-300", output);
       Assert.Contains("result: Information", closed);
       Assert.EndsWith("calendar 2026-07-15: 1 inspection(s)", closed.Trim());
     }

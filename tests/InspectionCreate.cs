@@ -21,15 +21,15 @@ namespace Welririx.AssetManagement.Tests
         "set ebSeverity MAJOR",
         "call OnSaveServiceInspObsAndClose",
         "call OnFinishButton",
-        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4");
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301");
       Assert.Contains("tree ServiceTree: add 800 \"WALK\" under Root", output);
       Assert.Contains("gridObs=LEAK gridDegree=MAJOR", output);
-      Assert.Contains("value lbInspectionNo = 4", output);
+      Assert.Contains("value lbInspectionNo = 301", output);
       string viewer = output.Substring(output.LastIndexOf("> open"));
       Assert.Contains("value uccServiceViewer_ebInspectionType = WALK", viewer);
       Assert.Contains("value uccServiceViewer_ebAssetID = WM-502", viewer);
       StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
-      Assert.Equal(4, Converter.CastToInt(DataStore.Get(obs, "InspectionKey")));
+      Assert.Equal(301, Converter.CastToInt(DataStore.Get(obs, "InspectionKey")));
       Assert.Equal(801, Converter.CastToInt(DataStore.Get(obs, "ObservationSeverity")));
     }
 
@@ -48,7 +48,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("message box: Select an inspection type.", output);
       Assert.Contains("validation ebInitiated: A value is required.", output);
       string lookup = output.Substring(output.LastIndexOf("> call PerformSearch"));
-      Assert.Contains("value gLookupInsp = 2 row(s)", lookup);
+      Assert.Contains("value gLookupInsp = 3 row(s)", lookup);
     }
   }
 }

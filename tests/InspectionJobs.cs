@@ -50,7 +50,7 @@ namespace Welririx.AssetManagement.Tests
     public void ADuplicatedInspectionHasEachObservationOnce()
     {
       string output = Run(
-        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
         "call OnDuplicateInspectionAndObs",
         "call Next1Button",
         "call OnFinishButton");
@@ -98,10 +98,10 @@ namespace Welririx.AssetManagement.Tests
     [Fact]
     public void ACreatedInspectionsCommonRecordHasTheAssetsTypeAndIsUpdatedWithIt()
     {
-      string output = Run("open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+      string output = Run("open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
         "set uccServiceViewer_ebCompleted 2026-12-09",
         "call UpdateInspInfo");
-      StoreRow common = DataStore.Table("AssetInspection").Single(r => Converter.CastToInt(DataStore.Get(r, "InspectionNumber")) == 4);
+      StoreRow common = DataStore.Table("AssetInspection").Single(r => Converter.CastToInt(DataStore.Get(r, "InspectionNumber")) == 301);
       Assert.Equal(10, Converter.CastToInt(DataStore.Get(common, "AssetType")));
       Assert.EndsWith("record saved", output.Trim());
     }
@@ -136,7 +136,7 @@ namespace Welririx.AssetManagement.Tests
         "call OnSaveServiceInspObsAndClose",
         "call OnFinishButton" }).ToArray());
       Assert.Contains("gridSampleUnit=SU2 gridSampleDesc=Second gridObs= gridSeverity= gridComment=Spalled", output);
-      var units = DataStore.Table("ServiceInspectionSampleUnit").Where(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4).ToList();
+      var units = DataStore.Table("ServiceInspectionSampleUnit").Where(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301).ToList();
       Assert.Equal(new[] { "SU1", "SU2" }, units.Select(r => Converter.CastToString(DataStore.Get(r, "SampleUnitNumber"))));
       StoreRow obs = DataStore.Table("ServiceInspectionObservation").Single();
       Assert.Equal(DataStore.Get(units[1], "InspectionSampleUnitKey"), DataStore.Get(obs, "SampleUnit"));
@@ -212,7 +212,7 @@ namespace Welririx.AssetManagement.Tests
     public void ObservationsAreAddedAndChangedFromTheUpdateWindowsTab()
     {
       string output = Run(
-        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
         "call SwapRule_Observations@tpInspViewer ctl02",
         "call NewItemOnGrid",
         "set ebObservation LEAK",
@@ -232,11 +232,11 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(SegmentInspection.Concat(new[] {
         "call Next1Button",
         "call OnFinishButton",
-        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
         "call SwapRule_SampleUnits@tpInspViewer ctl02",
         "add gdSampleUnit gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8" }).ToArray());
       Assert.Contains("[1] key=3 gcKey=3 gcCode=SU2 gcDescription=Second gcLength=50 gcWidth=8 gcUnits=FT gcArea=400", output);
-      Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 4));
+      Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301));
     }
 
     [Fact]

@@ -66,12 +66,12 @@ namespace Welririx.AssetManagement.Tests
         "set ddbCompleted \"\"",
         "call PerformSearch");
       string filtered = output.Substring(output.IndexOf("> call PerformSearch"));
-      Assert.Contains("value gLookupInsp = 1 row(s)", filtered);
+      Assert.Contains("value gLookupInsp = 2 row(s)", filtered);
       Assert.Contains("[0] key=3 ServiceInspection.InspectionNumber=3 ServiceInspection.InspectionType.InspectionType=VISUAL", filtered);
       Assert.Contains("Delete the 1 selected inspection(s)?", output);
-      // After the deletion only the completed inspection is left.
+      // After the deletion the completed inspection and the calendar's inspection 300 are left.
       string after = output.Substring(output.LastIndexOf("> call PerformSearch"));
-      Assert.Contains("value gLookupInsp = 1 row(s)", after);
+      Assert.Contains("value gLookupInsp = 2 row(s)", after);
       Assert.Contains("[0] key=2 ", after);
     }
 
@@ -88,7 +88,7 @@ namespace Welririx.AssetManagement.Tests
         "call PerformSearch");
       Assert.DoesNotContain("message box (YesNo", output.Substring(0, output.IndexOf("> select")));
       string after = output.Substring(output.LastIndexOf("> call PerformSearch"));
-      Assert.Contains("value gLookupInsp = 2 row(s)", after);
+      Assert.Contains("value gLookupInsp = 3 row(s)", after);
     }
 
     [Fact]

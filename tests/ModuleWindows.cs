@@ -16,11 +16,11 @@ namespace Welririx.AssetManagement.Tests
         "call CreateGroupInspectionRule",
         "set ddbInspectionType 3",
         "call OnCreate",
-        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 4",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
         "call OpenGroupInspViewer");
       Assert.Contains("message box: 4 inspection(s) created in group inspection 2.", output);
       Assert.Contains("gInspections = 4 row(s)", output);
-      Assert.Contains("[0] key=4 gcAsset=P-511 gcInspectionType=VISUAL", output);
+      Assert.Contains("[0] key=301 gcAsset=P-511 gcInspectionType=VISUAL", output);
     }
 
     [Fact]
