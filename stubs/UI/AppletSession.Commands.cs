@@ -2,8 +2,8 @@
 // do: a command runs only when the open window offers it, as a visible, enabled control of its page
 // that fires it (a button's command, a grid's or a shown column's rule) or an entry of a menu the
 // applet built (MenuCommand.ServerRule), with the argument the control or entry carries
-// (ServerRuleParameter), if any; the user types only into visible, enabled controls, and selects
-// in a tree only a node it holds.
+// (ServerRuleParameter), if any, and a grid's row change rule with a key of one of its rows; the
+// user types only into visible, enabled controls, and selects in a tree only a node it holds.
 using System.Linq;
 using System.Reflection;
 using Welririx.Core;
@@ -25,7 +25,7 @@ namespace Welririx.UI.Web
         foreach (PropertyInfo p in c.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
         {
           if (p.PropertyType == typeof(string) && IsRule(p.Name) && p.CanRead && RowEventOffered(c, p.Name)
-            && (string) p.GetValue(c, null) == method && Carries(c, args))
+            && (string) p.GetValue(c, null) == method && Carries(c, args) && CarriesRowKey(c, p.Name, args))
             return true;
           var menu = p.PropertyType == typeof(MenuCommandCollection) ? (MenuCommandCollection) p.GetValue(c, null) : null;
           if (menu != null && menu.Any(m => m.ServerRule == method && Carries(m, args)))
@@ -49,6 +49,15 @@ namespace Welririx.UI.Web
       var grid = control as Controls.Grid;
       return grid == null || (rule == "OnRowAddRuleId" ? grid.CanAdd : rule == "OnRowChangeRuleId" ? grid.CanEdit
         : rule != "OnRowDeleteRuleId" || grid.CanDelete);
+    }
+
+    /// <summary>False when a grid's row change rule is called with one argument that is no key of the grid's rows: a row's change carries its own key.</summary>
+    static bool CarriesRowKey(object control, string rule, object[] args)
+    {
+      var grid = control as Controls.Grid;
+      var invariant = System.Globalization.CultureInfo.InvariantCulture;
+      return grid == null || rule != "OnRowChangeRuleId" || args.Length != 1
+        || grid.State.Rows.Any(r => r.Key != null && System.Convert.ToString(r.Key, invariant) == System.Convert.ToString(args[0], invariant));
     }
 
     static bool IsRule(string name)

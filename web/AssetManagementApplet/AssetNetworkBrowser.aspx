@@ -5,8 +5,6 @@
 <wx:Button id="btnMainsHidden" Command="MainsHidden" runat="server" />
 <wx:Button id="btnMainsShown" Command="MainsShown" runat="server" />
 <wx:Button id="btnOnZoomMainRule" Command="OnZoomMainRule" runat="server" />
-<wx:Button id="btnRuleSelectAssetType" Command="RuleSelectAssetType" runat="server" />
-<wx:Button id="btnRuleCancelAssetType" Command="RuleCancelAssetType" runat="server" />
 <wx:Button id="ActionGPAll" Command="RuleGPForAll" runat="server" />
 <wx:Button id="ActionGPUpstream" Command="RuleGPForUS" runat="server" />
 <wx:Button id="ActionGPDwnstream" Command="RuleGPForDS" runat="server" />
