@@ -186,6 +186,11 @@ namespace Welririx.AssetManagement
     public Result OnClickCalculateUsage()
     {
        Result l_Result = Result.Success;
+      // Calculate never saves: its click clears the flag a refused Save left set.
+      if (this.VContext.SourceID.Equals("lblCalculateUsage"))
+      {
+        SaveStateValue("RollOverDisplayedBySave", "false");
+      }
       int l_ReadingKey = Converter.CastToInt(this.GetStateValue("ReadingKey"));
 
       // Date validation against neighbouring readings runs only for a positive reading key.

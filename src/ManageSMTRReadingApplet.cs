@@ -313,6 +313,11 @@ namespace Welririx.AssetManagement
         public Result OnClickCalculateUsage()
         {
             Result l_result = Result.Success;
+            // Calculate never saves: its click clears the flag a refused Save left set.
+            if (this.VContext.SourceID.Equals("lblCalculateUsage"))
+            {
+                SaveStateValue("RollOverDisplayedBySave", "false");
+            }
 
             //Validate Reading date if reading key is greater than 0.
             int l_readingKey = Converter.CastToInt(GetStateValue("ReadingKey"));

@@ -8,6 +8,8 @@
 <wx:CheckBox id="cbIsInitial" Bind="MeterReading.IsInitial" runat="server" />
 <wx:CheckBox id="cbIsFinal" Bind="MeterReading.IsFinal" runat="server" />
 <wx:CheckBox id="cbIsEstimate" Bind="MeterReading.IsEstimate" runat="server" />
+<wx:CheckBox id="cbIsCycle" Bind="MeterReading.IsCycle" runat="server" />
+<wx:CheckBox id="cbIsCorrected" Bind="MeterReading.IsCorrected" runat="server" />
 <wx:CheckBox id="cbIsReadyToBill" Bind="MeterReading.IsReadyToBill" runat="server" />
 <wx:Button id="btnInfoNextButtonClicked" Command="InfoNextButtonClicked" runat="server" />
 <wx:Button id="btnInfoPreviousButtonClicked" Command="InfoPreviousButtonClicked" runat="server" />

@@ -33,18 +33,26 @@ namespace Welririx.AssetManagement
       return result;
     }
 
-    /// <summary>Replaces the stored criteria of the definition's key by the ones in its list.</summary>
+    /// <summary>
+    /// Stores the criteria in its list as the definition's: a criterion stored under its key keeps
+    /// the key and takes its values, a new one is added under a new key, and a stored one no
+    /// longer in the list is deleted.
+    /// </summary>
     Result StoreCriteria()
     {
       int key = AssetSegmentDefinitionKey;
       List<AssetSegmentDefinitionCriteria> held = ((AssetSegmentDefinitionCriteriaCollection) Criterias).ToList();
-      DataStore.Table("AssetSegmentDefinitionCriteria").RemoveAll(r => Converter.CastToInt(DataStore.Get(r, "AssetSegmentDefinition")) == key);
+      List<StoreRow> stored = DataStore.Table("AssetSegmentDefinitionCriteria").Where(r => Converter.CastToInt(DataStore.Get(r, "AssetSegmentDefinition")) == key).ToList();
+      HashSet<int> kept = new HashSet<int>();
       Result result = Result.Success;
       foreach (AssetSegmentDefinitionCriteria criterion in held)
       {
-        result += criterion.AddTo(key);
-        if (result.HasFailed) break;
+        int criterionKey = criterion.AssetSegmentDefinitionCriteriaKey;
+        bool isStored = stored.Any(r => Converter.CastToInt(DataStore.Get(r, "AssetSegmentDefinitionCriteriaKey")) == criterionKey);
+        result += isStored && kept.Add(criterionKey) ? criterion.Update() : criterion.AddTo(key);
+        if (result.HasFailed) return result;
       }
+      DataStore.Table("AssetSegmentDefinitionCriteria").RemoveAll(r => stored.Contains(r) && !kept.Contains(Converter.CastToInt(DataStore.Get(r, "AssetSegmentDefinitionCriteriaKey"))));
       ((AssetSegmentDefinitionCriteriaCollection) Criterias).AssetSegmentDefinition = key;
       return result;
     }
