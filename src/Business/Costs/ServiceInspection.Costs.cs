@@ -27,8 +27,8 @@ namespace Welririx.AssetManagement
     public IEmployee AssignedTo { get { return Ref<Employee>("AssignedTo"); } }
 
     /// <summary>
-    /// Stores the inspection, then the scheduled date and assignee it holds into the common record
-    /// of the inspection, which the inspection lists and calendars read.
+    /// Stores the inspection, then the scheduled date, assignee and completion date it holds into the
+    /// common record of the inspection, which the inspection lists and calendars read.
     /// </summary>
     public override Result Update()
     {
@@ -43,6 +43,8 @@ namespace Welririx.AssetManagement
         common.ScheduledDateTime = ScheduledDateTime;
       if (Values.ContainsKey("AssignedTo"))
         common.AssignedTo.EmployeeKey = AssignedTo.EmployeeKey;
+      if (Values.ContainsKey("CompletedDateTime"))
+        common.CompletedDateTime = CompletedDateTime;
       return result + common.Update();
     }
 

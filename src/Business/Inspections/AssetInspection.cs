@@ -92,10 +92,12 @@ namespace Welririx.AssetManagement
       set { SetValue("ScheduledDateTime", value); }
     }
 
+    /// <summary>When the inspection was completed; none (the null default) is kept as no value, which
+    /// the open-inspection lists and calendars look for.</summary>
     public DateTime CompletedDateTime
     {
       get { return Get<DateTime>("CompletedDateTime"); }
-      set { SetValue("CompletedDateTime", value); }
+      set { SetValue("CompletedDateTime", value == NullDefault.DateTimeDefault ? null : (object) value); }
     }
 
     /// <summary>

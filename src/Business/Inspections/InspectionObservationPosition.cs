@@ -53,11 +53,22 @@ namespace Welririx.AssetManagement.Water
     protected override string m_BIND { get { return "ObservationDefinition"; } }
   }
 
-  /// <summary>The severity search of the water main's inspection observations.</summary>
+  /// <summary>The severity search of the water main's inspection observations: the severities of the
+  /// observation code chosen, within the inspection type.</summary>
   public class WaterMainObsSeveritySearchApplet : AssetObsSeveritySearchApplet
   {
     protected override string m_MONIKER { get { return "Welririx.AssetManagement.ObservationSeverityDegree"; } }
     protected override string m_BIND { get { return "ObservationSeverity"; } }
+
+    public override Result PerformSearch()
+    {
+      DBOperativeCollection wheres = new DBOperativeCollection();
+      wheres.Add(new IDOperativeByCommonID("AssetManagement", "ObservationSeverity.ObservationDefinitionKey", ComparisonOperator.Equal,
+        new IDOperativeByCommonID("AssetManagement", "ObservationDefinition.ObservationDefinitionKey")));
+      wheres.Add(new IDOperativeByCommonID("AssetManagement", "ObservationDefinition.ObservationCode", ComparisonOperator.EqualTo, m_ObsCode));
+      wheres.Add(new IDOperativeByCommonID("AssetManagement", "ObservationDefinition.InspectionType.InspectionType", ComparisonOperator.EqualTo, m_ParentKey));
+      return PerformSearchAddingWhereOps(wheres);
+    }
   }
 
   /// <summary>The position search of the water main's inspection observations.</summary>

@@ -293,7 +293,7 @@ namespace Welririx.AssetManagement
     }
 
     /// <summary>Stores the observation; a severity given by its code is the one of that code of its definition
-    /// (a code the definition does not have finds none, and the save answers for itself).</summary>
+    /// (a code the definition does not have is stored blank, on an edit as on a new observation).</summary>
     public override Result Add()
     {
       return FindSeverity() + base.Add();
@@ -407,7 +407,8 @@ namespace Welririx.AssetManagement
       set { SetRef("ObservationDefinitionKey", value); }
     }
 
-    /// <summary>Loads the severity of the code; within the definition when one is set.</summary>
+    /// <summary>Loads the severity of the code; within the definition when one is set. An unknown code
+    /// leaves no severity (not the one held before).</summary>
     public override Result LoadByID()
     {
       string code = ObservationSeverity;
@@ -416,7 +417,10 @@ namespace Welririx.AssetManagement
         string.Equals(Converter.CastToString(DataStore.Get(r, "ObservationSeverity")), code, StringComparison.OrdinalIgnoreCase) &&
         (definition <= 1 || Converter.CastToInt(DataStore.Get(r, "ObservationDefinitionKey")) == definition));
       if (row == null)
+      {
+        Clear();
         return Result.NoDataFound;
+      }
       LoadFrom(row);
       return Result.Success;
     }

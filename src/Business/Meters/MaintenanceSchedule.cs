@@ -225,10 +225,18 @@ namespace Welririx.AssetManagement
       return row == null ? null : DataStore.Get(row, column);
     }
 
+    /// <summary>Stores the key of the employee the assignee holds (its ID typed in names it; an unknown ID stores none).</summary>
+    void StoreAssignedTo()
+    {
+      if (m_AssignedTo != null)
+        SetValue("AssignedTo", m_AssignedTo.EmployeeKey);
+    }
+
     public override Result Add()
     {
       SetValue("Activity", Activity.ActivityDefinitionKey);
       SetValue("StandardWorkOrder", StandardWorkOrderKeyOfName());
+      StoreAssignedTo();
       if (GetValue("OnHold") == null)
         OnHold = false;
       return base.Add();
@@ -238,6 +246,7 @@ namespace Welririx.AssetManagement
     {
       SetValue("Activity", Activity.ActivityDefinitionKey);
       SetValue("StandardWorkOrder", StandardWorkOrderKeyOfName());
+      StoreAssignedTo();
       return base.Update();
     }
 
