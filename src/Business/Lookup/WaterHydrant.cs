@@ -34,6 +34,9 @@ namespace Welririx.AssetManagement.Water
 
     public IAsset Asset { get { return Ref<Welririx.AssetManagement.Asset>("Asset"); } }
 
+    /// <summary>The asset the hydrant's asset is associated with (an info viewer links it through "ParentAsset.AssetKey").</summary>
+    public IAsset ParentAsset { get { return Asset.ParentAsset; } }
+
     /// <summary>The expiry of the hydrant's asset.</summary>
     public DateTime ExpireDate
     {
