@@ -22,7 +22,7 @@ namespace Welririx.Search
 
     /// <summary>
     /// Adds to the where list that the record's expire date (the column of the table given) is
-    /// empty or still to come: the record is active.
+    /// empty or today or later: the record is active.
     /// </summary>
     public Result AddExpireOperative(DBOperativeCollection where, string family, string table, string column = "ExpireDate")
     {
@@ -31,7 +31,7 @@ namespace Welririx.Search
       string commonId = table + "." + column;
       var active = new DBOperativeCollection();
       active.Add(new IDOperativeByCommonID(family, commonId, ComparisonOperator.IsNull, null));
-      active.Add(new IDOperativeByCommonID(family, commonId, ComparisonOperator.GreaterThan, Welririx.UI.Web.Controls.ServerApplication.GetDateNow()));
+      active.Add(new IDOperativeByCommonID(family, commonId, ComparisonOperator.GreaterThanOrEqual, Welririx.UI.Web.Controls.ServerApplication.GetDateToday()));
       where.Add(new IDOpNestCollection(active, Concatinator.Or, Concatinator.And));
       return Result.Success;
     }

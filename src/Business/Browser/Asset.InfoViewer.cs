@@ -6,6 +6,7 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Property;
+using Welririx.UI.Web.Controls;
 
 namespace Welririx.AssetManagement
 {
@@ -235,7 +236,7 @@ namespace Welririx.AssetManagement
 
   public partial interface IGroupInspectionScheduleCollection
   {
-    /// <summary>The earliest active schedule of the asset's groups: its date and inspection type; NoDataFound when none.</summary>
+    /// <summary>The earliest active schedule of the asset's groups: its date and inspection type's name; NoDataFound when none.</summary>
     Result GetNextGroupScheduledInspection(ref DateTime scheduled, ref string inspectionType, int assetKey);
   }
 
@@ -253,7 +254,15 @@ namespace Welririx.AssetManagement
       if (next == null)
         return Result.NoDataFound;
       scheduled = ScheduledOf(next);
-      inspectionType = Converter.CastToString(DataStore.Get(DataStore.Find(next.TableName, "GroupInspectionScheduleKey", next.PrimaryKey), "InspectionType")) ?? "";
+      string moniker = BaseClassUtil.GetAssetInspectionTypeTableMoniker(next.AssetType.AssetType, "S");
+      IComponent type = moniker.Length > 0 ? ServerApplication.NewComponent(moniker, CurrentUser) : null;
+      if (type != null)
+      {
+        type.SetProperty("InspectionTypeKey", next.InspectionType);
+        Result loaded = type.LoadByKey();
+        if (loaded.IsSuccess && !loaded.IsNoDataFound)
+          inspectionType = Converter.CastToString(type.GetProperty("InspectionType")) ?? "";
+      }
       return Result.Success;
     }
   }

@@ -4,6 +4,7 @@ using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using Welririx.UI.Web.Controls;
 using Welririx.WorkManagement;
 
 namespace Welririx.AssetManagement
@@ -79,8 +80,20 @@ namespace Welririx.AssetManagement
       }
     }
 
-    /// <summary>With no curve evaluator here, the recorded value stands.</summary>
-    public double DeterioratedValue { get { return IndexValue; } }
+    /// <summary>
+    /// The value the index's curve formula gives, run as the index's own handler is, over this
+    /// record (its value and dates) and today's date (Today); the recorded value when it cannot run.
+    /// </summary>
+    public double DeterioratedValue
+    {
+      get
+      {
+        object value;
+        var today = new Dictionary<string, object> { { "Today", ServerApplication.GetDateToday() } };
+        Result result = ServerApplication.InvokeSpecificEvent(Index.CurveFormular.HandlerKey, CurrentUser, out value, this, today);
+        return result.IsSuccess ? Converter.CastToDouble(value) : IndexValue;
+      }
+    }
   }
 
   public partial interface IAssetInspectionIndex

@@ -64,8 +64,10 @@ namespace Welririx.AssetManagement
     {
       int schedule = GroupInspectionSchedule;
       int asset = Asset;
-      return LoadWhere(row => (schedule <= 0 || Converter.CastToInt(DataStore.Get(row, "GroupInspectionSchedule")) == schedule)
+      Result result = LoadWhere(row => (schedule <= 0 || Converter.CastToInt(DataStore.Get(row, "GroupInspectionSchedule")) == schedule)
         && (asset <= 0 || Converter.CastToInt(DataStore.Get(row, "Asset")) == asset));
+      SortItems();
+      return result;
     }
   }
 

@@ -30,7 +30,7 @@ namespace Welririx.AssetManagement
     bool ProcessCollectionsRecursively { get; set; }
     /// <summary>Looks the group id up: NoDataFound when no other group has it.</summary>
     Result Inquire();
-    /// <summary>Deletes the stored items whose asset has expired.</summary>
+    /// <summary>Deletes the stored items whose asset has expired (before today: one expiring today is active).</summary>
     Result RemoveExpiredAssets();
   }
 
@@ -183,7 +183,7 @@ namespace Welririx.AssetManagement
       {
         item.Asset.LoadByKey();
         DateTime expired = item.Asset.ExpireDate;
-        if (item.GroupItemKey > 0 && expired != NullDefault.DateTimeDefault && expired <= today)
+        if (item.GroupItemKey > 0 && expired != NullDefault.DateTimeDefault && expired < today)
         {
           result += item.Delete();
           m_Items.Remove(item);
