@@ -93,8 +93,9 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("ID=HY-601", run.Host);
       Assert.Contains("ID=WM-500", run.Host);
       string[] searches = run.Behind.Split(new[] { "> call PerformSearch" }, StringSplitOptions.None);
-      Assert.Contains("gAssetPopup = 5 row(s)", searches[1]);
+      Assert.Contains("gAssetPopup = 6 row(s)", searches[1]);
       Assert.DoesNotContain("HY-601", searches[1]);
+      Assert.Contains("ID=HY-200", searches[1]);
       Assert.DoesNotContain("WM-500", searches[1]);
       Assert.Contains("gAssetPopup = 1 row(s)", searches[2]);
       Assert.Contains("key=7 AssetKey=7 ID=HY-601", searches[2]);
