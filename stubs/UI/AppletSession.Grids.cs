@@ -4,7 +4,8 @@
 // the rule the grid names (OnRowAddRuleId, OnRowChangeRuleId), else the applet's own handler, which
 // stores the rows (AddGridRows, UpdateGridRows) or, while the component owning the grid's
 // collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows). A grid
-// takes the row events it offers only, as the applet set its add, edit and delete flags.
+// takes the row events it offers only, as the applet set its add, edit and delete flags. The user
+// types into the cells of the new row of a grid that offers add.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,6 +69,22 @@ namespace Welririx.UI.Web
         if (!string.IsNullOrEmpty(rule)) return result + Invoke(handler, rule, new object[0]);
         return result + RowHandler(owner, grid, added);
       });
+    }
+
+    /// <summary>
+    /// The user types into a cell ("gridId!columnId") of the new row of a grid of the top window that
+    /// offers add, a shown column the user may edit; the page posts it, and the applet reads it as
+    /// the control "gridId!columnId" (the grid's editor row), which the row added next takes.
+    /// </summary>
+    Result SetNewRowCell(string cellId, object value)
+    {
+      int bang = cellId.IndexOf('!');
+      var grid = CurrentControl(cellId.Substring(0, bang)) as Controls.Grid;
+      GridColumn column = grid == null ? null : grid.Columns[cellId.Substring(bang + 1)];
+      if (column == null) return new Result(this, 1, ResultSeverity.Error, "No control " + cellId);
+      if (!Usable(column) || column.ReadOnly)
+        return new Result(this, 1, ResultSeverity.Error, "Control " + cellId + " is disabled or hidden");
+      return Unoffered(grid, grid.CanAdd, "add") ?? grid.State.SetCellData(GridState.EditorRecordCode, column.ID, value);
     }
 
     /// <summary>The refusal of a row event the grid does not offer (its CanAdd, CanEdit or CanDelete off); null when it offers it.</summary>

@@ -56,6 +56,7 @@ namespace Welririx.UI.Web
     /// <summary>The user types a value into a control of the top window.</summary>
     public Result Set(string controlId, object value)
     {
+      if (controlId.IndexOf('!') > 0) return SetNewRowCell(controlId, value);
       var c = CurrentControl(controlId) as ValueControl;
       if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId);
       if (!Usable((System.Web.UI.Control) c))
@@ -174,6 +175,8 @@ namespace Welririx.UI.Web
     {
       VisualApplet applet = Current;
       if (applet == null || applet.Page == null) return new List<string>();
+      if (controlId != null && controlId.IndexOf('!') > 0 && applet.FindControl(controlId.Split('!')[0]) is Controls.Grid)
+        return new List<string> { controlId + " = " + Format(applet.GetControlValue(controlId)) };
       return applet.Page.ValueControls().Where(c => controlId == null || c.ID == controlId).Select(Describe).ToList();
     }
     #endregion
@@ -203,6 +206,7 @@ namespace Welririx.UI.Web
         result = Failed(e);
       }
       m_Posted.Clear();
+      DropPostedDeletes();
       foreach (VisualApplet a in m_Applets.Where(a => a.Page != null && a.ContainerId == null))
         foreach (Command c in a.Page.TakeCommands())
           Send(c.ToString());

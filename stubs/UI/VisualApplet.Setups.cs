@@ -41,6 +41,9 @@ namespace Welririx.UI.Web
     {
       return CloseModalView(values ?? new object[0]);
     }
+
+    /// <summary>Closes this applet's window as CloseModalView(ok, values) does.</summary>
+    public Result CloseView(bool ok, params object[] values) { return CloseModalView(ok, values); }
   
     /// <summary>
     /// Takes the items whose keys the user deleted from the grid out of the collection the grid is

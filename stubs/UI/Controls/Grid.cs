@@ -520,7 +520,7 @@ namespace Welririx.UI.Web.Controls
       return row;
     }
 
-    /// <summary>The user deletes a row; its key is kept in DeletedKeys.</summary>
+    /// <summary>The user deletes a row; its key is kept in DeletedKeys for the next request that posts the page.</summary>
     public Result DeleteRow(int rowIndex)
     {
       if (rowIndex < 0 || rowIndex >= Rows.Count)

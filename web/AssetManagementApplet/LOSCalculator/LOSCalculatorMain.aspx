@@ -2,10 +2,10 @@
 <wx:EditBox id="ebProjectId" runat="server" />
 <wx:EditBox id="ebCalculationDate" Bind="LOSProject.CalculationDate" Format="Date" runat="server" />
 <wx:Grid id="gdAssets" Bind="LOSProject.LOSAssets" KeyField="LOSAssetKey" MultiSelect="true" runat="server">
-  <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" runat="server" />
-  <wx:GridColumn id="gcUnitType" Bind="UnitType" runat="server" />
+  <wx:GridColumn id="gcAssetType" Bind="AssetType.Description" PopupRule="AssetTypePopup" runat="server" />
+  <wx:GridColumn id="gcUnitType" Bind="UnitType" PopupRule="UnitTypePopup" runat="server" />
   <wx:GridColumn id="gcAssetGroup" Bind="AssetGroup.AssetGroupID" ZoomRule="OpenAssetGroup" ZoomColumn="gcLOSKey" runat="server" />
-  <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" runat="server" />
+  <wx:GridColumn id="gcLOSIndex" Bind="AssetInspectionIndex.InspectionIndex" PopupRule="InspectionIndexPopup" runat="server" />
   <wx:GridColumn id="gcLOSGoal" Bind="LOSGoal" runat="server" />
   <wx:GridColumn id="gcBudget" Bind="Budget" runat="server" />
   <wx:GridColumn id="gcActivity" Bind="Activity" runat="server" />
