@@ -10,7 +10,6 @@ namespace Welririx.AssetManagement.Tests
       string output = HostRun.Script(
         "open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet",
         "call OnAssetTypeAdd",
-        "set ebUnitType DI8",
         "call OnSaveAssetType",
         "set EBName MAINS-600",
         "set EBDescription Short mains",
@@ -21,8 +20,8 @@ namespace Welririx.AssetManagement.Tests
       string viewer = output.Substring(output.LastIndexOf("> open"));
       Assert.Contains("value EBName = MAINS-600", viewer);
       Assert.Contains("value EBLength = 600", viewer);
-      // Behind the licence check the criteria page lists no type: the criterion has none.
-      Assert.Contains("gcAssetType= gcUnitType=DI8 gcFeatureType=None", viewer);
+      // Behind the licence check the criteria page lists no type, so its unit type box stays hidden: the criterion has neither.
+      Assert.Contains("gcAssetType= gcUnitType= gcFeatureType=None", viewer);
     }
 
     [Fact]

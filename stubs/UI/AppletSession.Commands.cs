@@ -2,8 +2,9 @@
 // do: a command runs only when the open window offers it, as a visible, enabled control of its page
 // that fires it (a button's command, a grid's or a shown column's rule) or an entry of a menu the
 // applet built (MenuCommand.ServerRule), with the argument the control or entry carries
-// (ServerRuleParameter), if any; the user types only into visible, enabled controls, and selects
-// in a tree only a node it holds.
+// (ServerRuleParameter), if any; the user types only into visible, enabled controls (as their view or
+// the applet's SetControlAttribute left them), selects in a tree only a node it holds and in a
+// drop-down only an item it lists.
 using System.Linq;
 using System.Reflection;
 using Welririx.Core;
@@ -73,21 +74,24 @@ namespace Welririx.UI.Web
         || (args.Length == 1 && System.Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture) == argument);
     }
 
-    /// <summary>True unless the control is a tree and the value names no node it holds.</summary>
+    /// <summary>True unless the control is a tree or a drop-down and the value names no node or item it holds.</summary>
     static bool Holds(ValueControl control, object value)
     {
       var tree = control as Tree;
+      var list = control as DropDownBox;
+      if (list != null) return value == null || list.Items.FindByValue(Converter.CastToString(value)) != null;
       return tree == null || value == null || value is TreeSelectionState || tree.FindNode(value.ToString()) != null;
     }
 
-    /// <summary>True when the control and all that hold it are visible and enabled.</summary>
+    /// <summary>True when the control and all that hold it are visible, enabled and not read-only.</summary>
     static bool Usable(System.Web.UI.Control control)
     {
       for (System.Web.UI.Control c = control; c != null; c = c.Parent)
       {
         var web = c as System.Web.UI.WebControls.WebControl;
         var column = c as GridColumn;
-        if (!c.Visible || (web != null && !web.Enabled) || (column != null && column.HideAlways))
+        var box = c as System.Web.UI.WebControls.TextBox;
+        if (!c.Visible || (web != null && !web.Enabled) || (column != null && column.HideAlways) || (box != null && box.ReadOnly))
           return false;
       }
       return true;

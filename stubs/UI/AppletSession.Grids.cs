@@ -4,7 +4,8 @@
 // the rule the grid names (OnRowAddRuleId, OnRowChangeRuleId), else the applet's own handler, which
 // stores the rows (AddGridRows, UpdateGridRows) or, while the component owning the grid's
 // collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows). A grid
-// takes the row events it offers only, as the applet set its add, edit and delete flags.
+// takes the row events it offers only, as the applet set its add, edit and delete flags, and cells
+// of its shown columns that are not read-only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,6 +39,8 @@ namespace Welririx.UI.Web
       bool added = rowIndex < 0;
       Result refused = Unoffered(grid, added ? grid.CanAdd : grid.CanEdit, added ? "add" : "change");
       if (refused != null) return refused;
+      string locked = cells.Select(c => c.Split('=')[0]).FirstOrDefault(id => Locked(grid, id));
+      if (locked != null) return new Result(this, 1, ResultSeverity.Error, "Column " + locked + " of grid " + gridId + " is hidden or read-only");
       string rule = added ? grid.OnRowAddRuleId : grid.OnRowChangeRuleId;
       VisualApplet owner = Holder(window, gridId);
       VisualApplet handler = string.IsNullOrEmpty(rule) ? owner : Handler(window, rule, gridId);
@@ -74,6 +77,13 @@ namespace Welririx.UI.Web
     Result Unoffered(Controls.Grid grid, bool offered, string edit)
     {
       return offered ? null : new Result(this, 1, ResultSeverity.Error, "The grid " + grid.ID + " offers no row " + edit);
+    }
+
+    /// <summary>True for a column (by id or bind) the user cannot type into: hidden (HideAlways) or read-only.</summary>
+    static bool Locked(Controls.Grid grid, string columnId)
+    {
+      GridColumn column = grid.Columns[columnId] ?? grid.Columns.FirstOrDefault(c => c.Bind == columnId);
+      return column != null && (column.HideAlways || column.ReadOnly);
     }
 
     /// <summary>The applet whose view holds the control: the innermost pane whose prefix it has, else the window's.</summary>

@@ -61,7 +61,7 @@ namespace Welririx.UI.Web
       if (!Usable((System.Web.UI.Control) c))
         return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " is disabled or hidden");
       if (!Holds(c, value))
-        return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " holds no node " + value);
+        return new Result(this, 1, ResultSeverity.Error, "Control " + controlId + " holds no " + (c is Tree ? "node " : "item ") + value);
       c.Value = value;
       m_Posted.Add(c);
       return Result.Success;

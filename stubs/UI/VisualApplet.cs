@@ -366,15 +366,32 @@ namespace Welririx.UI.Web
       return Result.Success;
     }
 
-    /// <summary>Sets a browser attribute of a control, such as "disabled" or "readonly"; "Required" marks it required as its view would.</summary>
+    /// <summary>
+    /// Sets a browser attribute of a control, such as "disabled" or "readonly"; "Required" marks it
+    /// required, "Visible", "Enabled" and "ReadOnly" show, enable or lock it, as its view would.
+    /// </summary>
     public Result SetControlAttribute(string id, string attribute, bool value)
     {
       System.Web.UI.Control c = FindControl(id);
       if (c == null)
         return new Result(this, 1, ResultSeverity.Error, "No control " + id);
       if (c is ValueControl && attribute == "Required") ((ValueControl) c).Required = value;
+      SetViewAttribute(c, attribute, value);
       Session.Send("attribute " + id + " " + attribute + "=" + value.ToString().ToLowerInvariant());
       return Result.Success;
+    }
+
+    /// <summary>Shows, enables or locks the control as its view's attribute of the name (any case) would.</summary>
+    internal static void SetViewAttribute(System.Web.UI.Control c, string attribute, bool value)
+    {
+      var web = c as System.Web.UI.WebControls.WebControl;
+      var box = c as System.Web.UI.WebControls.TextBox;
+      switch (attribute.ToLowerInvariant())
+      {
+        case "visible": c.Visible = value; break;
+        case "enabled": if (web != null) web.Enabled = value; break;
+        case "readonly": if (box != null) box.ReadOnly = value; break;
+      }
     }
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
