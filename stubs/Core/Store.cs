@@ -139,7 +139,8 @@ namespace Welririx.Core.Data
     /// <summary>
     /// Reads a seed file: "table NAME", then a line of column names and one line a row, fields
     /// split by '|'; a blank line ends the table and '#' starts a comment. Whole numbers, decimals,
-    /// true/false and yyyy-MM-dd dates are typed; an empty field is null. A line
+    /// true/false and yyyy-MM-dd dates are typed, but in a column the table's component holds as
+    /// text (HoldsText), which keeps its text; an empty field is null. A line
     /// "reference TABLE.COLUMN TARGET" says that the column holds keys of the target table. A
     /// seed table is the table of its own name, even where a component class of that name keeps
     /// another table (the valve type's table WaterValve, its component keeping Asset).
@@ -148,6 +149,7 @@ namespace Welririx.Core.Data
     {
       string table = null;
       string[] columns = null;
+      bool[] text = null;
       foreach (string raw in File.ReadAllLines(path))
       {
         string line = raw.Trim();
@@ -168,22 +170,24 @@ namespace Welririx.Core.Data
         {
           columns = line.Split('|').Select(c => c.Trim()).ToArray();
           Register(table, columns[0]);
+          text = columns.Select(c => HoldsText(table, c)).ToArray();
         }
         else
         {
           string[] fields = line.Split('|');
           var row = new StoreRow();
           for (int i = 0; i < columns.Length; i++)
-            row[columns[i]] = i < fields.Length ? Parse(fields[i].Trim()) : null;
+            row[columns[i]] = i < fields.Length ? Parse(fields[i].Trim(), text[i]) : null;
           Table(table).Add(row);
         }
       }
     }
 
-    static object Parse(string s)
+    static object Parse(string s, bool text)
     {
       int i; double d; DateTime t;
       if (s.Length == 0) return null;
+      if (text) return s;
       if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
       if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
       if (s == "true" || s == "false") return s == "true";

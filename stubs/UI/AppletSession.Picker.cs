@@ -2,6 +2,7 @@
 // control of a loaded page gets a container ("<id>_UCC") that hosts the picker applet of the
 // control's asset type (the AppletMoniker of the type, AssetControl_NULLApplet without one),
 // started with the container and the value of the page's component property the control binds.
+// A control that binds its type (Bind_AssetTypeCode) gets the type read as its AssetTypeValue.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +34,10 @@ namespace Welririx.UI.Web
 
     Result StartPicker(VisualApplet parent, AssetControl control, string containerId)
     {
-      string moniker = PickerOf(parent, control);
+      // A control with no type of its own shows the type its type bind reads.
+      if (control.AssetTypeValue <= 1 && control.AssetTypeCode <= 1 && !string.IsNullOrEmpty(control.Bind_AssetTypeCode))
+        control.AssetTypeValue = Converter.CastToInt(parent.GetComponentProperty(control.Bind_AssetTypeCode));
+      string moniker = PickerOf(control);
       Type t = ViewLoader.FindType(moniker);
       var picker = t == null || t.IsAbstract ? null : Activator.CreateInstance(t) as ContainedVisualApplet;
       if (picker == null)
@@ -87,12 +91,10 @@ namespace Welririx.UI.Web
       return result;
     }
 
-    /// <summary>The picker applet of the control's asset type: its own type, else the one its type bind reads.</summary>
-    static string PickerOf(VisualApplet parent, AssetControl control)
+    /// <summary>The picker applet of the control's asset type.</summary>
+    static string PickerOf(AssetControl control)
     {
       int type = control.AssetTypeValue > 1 ? control.AssetTypeValue : control.AssetTypeCode;
-      if (type <= 1 && !string.IsNullOrEmpty(control.Bind_AssetTypeCode))
-        type = Converter.CastToInt(parent.GetComponentProperty(control.Bind_AssetTypeCode));
       StoreRow row = type > 1 && DataStore.HasTable("AssetType") ? DataStore.Find("AssetType", "AssetType", type) : null;
       string moniker = row == null ? null : Converter.CastToString(DataStore.Get(row, "AppletMoniker"));
       return string.IsNullOrEmpty(moniker) ? NullPicker : moniker;

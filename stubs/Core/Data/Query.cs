@@ -123,7 +123,9 @@ namespace Welririx.Core.Data
     /// The value a common id leads to from a row of a table: "Table.Column" gives the column,
     /// "Table.Ref.Column" follows Ref to the row of table Ref with that key, and so on. Null when
     /// a link is missing. The first segment names the table and is skipped when it is the row's
-    /// table; an id of another table cannot be resolved from the row and gives null.
+    /// table; an id of another table cannot be resolved from the row and gives null. A column the
+    /// component holds as a code (DataStore.ColumnType) holds the code itself: "Table.Column.Code"
+    /// is the column.
     /// </summary>
     public static object Resolve(StoreRow row, string table, string commonId)
     {
@@ -152,6 +154,9 @@ namespace Welririx.Core.Data
       {
         object key = DataStore.Get(row, parts[i]);
         if (IsNull(key)) return null;
+        if (i == parts.Length - 2 && string.Equals(parts[i + 1], "Code", StringComparison.OrdinalIgnoreCase)
+            && DataStore.ColumnType(table, parts[i]) == typeof(Welririx.Core.Business.IComponentCode))
+          return key;
         string target = DataStore.ReferencedTable(table, parts[i]);
         if (!DataStore.HasTable(target)) return null;
         string keyField = DataStore.KeyOf(target);
