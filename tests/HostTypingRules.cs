@@ -2,7 +2,10 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>The host's typing rules: controls the applet hides by code, hidden and read-only grid columns, drop-down values.</summary>
+  /// <summary>
+  /// The host's typing rules: controls the applet hides by code, hidden and read-only grid columns, drop-down
+  /// values, emptied number boxes, grid change rules that take the row's key, tree node menus.
+  /// </summary>
   public class HostTypingRules
   {
     /// <summary>
@@ -30,6 +33,43 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Error 1: Column gcActivity of grid gdAssets is hidden or read-only", output);
       Assert.Contains("[0] key=0 gcAssetType=Pump gcUnitType= gcAssetGroup= gcLOSIndex=COND gcLOSGoal=6 gcBudget=0 gcActivity= ", output);
       Assert.EndsWith("result: Error 1: Column gcLOSIndex of grid gdAssets is hidden or read-only", output.Trim());
+    }
+
+    /// <summary>
+    /// J10: a required number box the user emptied stays empty and answers "A value is required.", and no labour
+    /// row is stored. J1: a grid change whose rule takes the row's key opens that row's editor and leaves the
+    /// cells as they were. J6: a node's menu command is offered only while that node is selected.
+    /// </summary>
+    [Fact]
+    public void EmptiedNumberBoxesRowKeyRulesAndNodeMenus()
+    {
+      const string required = "result: Information\nvalidation UserControlContainer1_editboxHoursWorked: A value is required.\n";
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 700 5 800",
+        "set DropDownBoxCostType Labor",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_editboxEmployee E200",
+        "set UserControlContainer1_editboxHoursWorked \"\"",
+        "call RuleAddResource",
+        "call RuleAddResource",
+        "open Welririx.AssetManagement.AssetWarrantiesApplet 2",
+        "call OnWarrantyAdd",
+        "set ebNumber W-1",
+        "call OnSaveWarranty",
+        "change gWarranty 0 Type=Changed",
+        "open Welririx.AssetManagement.AssetMainBrowserApplet",
+        "set ebArea North",
+        "call LoadTree",
+        "set InfoTree 1_Assets_0_Root",
+        "call MenuAction Warranties",
+        "set InfoTree 17_21_2_Root",
+        "call MenuAction Warranties");
+      Assert.Contains("> call RuleAddResource\n" + required + "> call RuleAddResource\n" + required, output);
+      Assert.DoesNotContain("gridLaborUsage = 1 row(s)", output);
+      Assert.Contains("> change gWarranty 0 Type=Changed\nresult: Information\nmodal window /AssetManagementApplet/AssetWarrantyPage.aspx \"Update Warranty\"\nvalue ebNumber = W-1", output);
+      Assert.DoesNotContain("Type=Changed Manufacturer", output);
+      Assert.Contains("> set InfoTree 1_Assets_0_Root\nresult: Information\n> call MenuAction Warranties\nresult: Error 1: The window offers no command MenuAction", output);
+      Assert.EndsWith("window /AssetManagementApplet/AssetWarrantiesPage.aspx\nvalue gWarranty = 0 row(s)", output.Trim());
     }
   }
 }

@@ -1,10 +1,11 @@
 // Stand-in for the web platform's applet host (Welririx.UI.Web), for what the browser lets the user
 // do: a command runs only when the open window offers it, as a visible, enabled control of its page
 // that fires it (a button's command, a grid's or a shown column's rule) or an entry of a menu the
-// applet built (MenuCommand.ServerRule), with the argument the control or entry carries
-// (ServerRuleParameter), if any, and a grid's row change rule with a key of one of its rows; the
-// user types only into visible, enabled controls (as their view or the applet's SetControlAttribute
-// left them), selects in a tree only a node it holds and in a drop-down only an item it lists.
+// applet built (MenuCommand.ServerRule; a tree node's only while that node is selected), with the
+// argument the control or entry carries (ServerRuleParameter), if any, and a grid's row change rule
+// with a key of one of its rows; the user types only into visible, enabled controls (as their view
+// or the applet's SetControlAttribute left them), selects in a tree only a node it holds and in a
+// drop-down only an item it lists.
 using System.Linq;
 using System.Reflection;
 using Welririx.Core;
@@ -15,8 +16,8 @@ namespace Welririx.UI.Web
   public partial class AppletSession
   {
     /// <summary>
-    /// True when a visible, enabled control of the window's page, or a menu entry of one, fires the
-    /// command with the arguments.
+    /// True when a visible, enabled control of the window's page, or a menu entry of one (of a tree,
+    /// the selected node's), fires the command with the arguments.
     /// </summary>
     static bool Offers(VisualApplet window, string method, object[] args)
     {
@@ -38,7 +39,8 @@ namespace Welririx.UI.Web
         if (web != null && web.Attributes.Keys.Cast<string>().Any(k => IsRule(k) && web.Attributes[k] == method))
           return true;
         var tree = c as Tree;
-        if (tree != null && tree.Roots.Any(n => InMenu(n, method, args)))
+        TreeNodeWeb node = tree == null || tree.State.ActionNodeId == null ? null : tree.FindNode(tree.State.ActionNodeId);
+        if (node != null && node.ContextMenu.Any(m => m.ServerRule == method && Carries(m, args)))
           return true;
       }
       return false;
@@ -64,11 +66,6 @@ namespace Welririx.UI.Web
     static bool IsRule(string name)
     {
       return name == "Command" || name == "Method" || name.EndsWith("Rule") || name.EndsWith("RuleId");
-    }
-
-    static bool InMenu(TreeNodeWeb node, string method, object[] args)
-    {
-      return node.ContextMenu.Any(m => m.ServerRule == method && Carries(m, args)) || node.Children.Any(n => InMenu(n, method, args));
     }
 
     /// <summary>

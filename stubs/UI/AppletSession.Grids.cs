@@ -1,12 +1,13 @@
 // Stand-in for the web platform's applet host (Welririx.UI.Web), for the grids' row events: the
 // user adds a row to a grid of the open window (its own or a pane's) or changes a row's cells; each
 // cell takes the type of its column; then the grid's event reaches the applet that holds the grid:
-// the rule the grid names (OnRowAddRuleId, OnRowChangeRuleId), else the applet's own handler, which
-// stores the rows (AddGridRows, UpdateGridRows) or, while the component owning the grid's
-// collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows). A grid
-// takes the row events it offers only, as the applet set its add, edit and delete flags, and cells
-// of its shown columns that are not read-only. The user types into the cells of the new row of a
-// grid that offers add.
+// the rule the grid names (OnRowAddRuleId, OnRowChangeRuleId; a change rule that takes the row's
+// key gets it, opens the row's editor and leaves the cells as they were), else the applet's own
+// handler, which stores the rows (AddGridRows, UpdateGridRows) or, while the component owning the
+// grid's collection is not stored yet, binds them to it (BindAddedGridRows, BindUpdatedGridRows). A
+// grid takes the row events it offers only, as the applet set its add, edit and delete flags, and
+// cells of its shown columns that are not read-only. The user types into the cells of the new row
+// of a grid that offers add.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +47,10 @@ namespace Welririx.UI.Web
       VisualApplet owner = Holder(window, gridId);
       VisualApplet handler = string.IsNullOrEmpty(rule) ? owner : Handler(window, rule, gridId);
       handler.VContext.SourceID = gridId;
+      // A change rule that takes the row's key opens the row's editor: the grid's cells stay as they are.
+      object key = added ? null : grid.State.Rows[rowIndex].Key;
+      if (!added && !string.IsNullOrEmpty(rule) && !handler.GetType().GetMethods().Any(m => m.Name == rule && m.GetParameters().Length == 0))
+        return Event(handler, () => { Result posted = Post(handler); return posted.IsSuccess ? posted + Invoke(handler, rule, new[] { key }) : posted; });
       return Event(handler, () =>
       {
         Result result = Post(handler);

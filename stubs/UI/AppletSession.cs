@@ -412,7 +412,7 @@ namespace Welririx.UI.Web
         else if (before.TryGetValue(c, out old) && old != Describe(c))
           m_SetByApplet.Add(c);
         else if (!m_Posted.Contains(c) && !m_SetByApplet.Contains(c))
-          c.Value = top.GetComponentProperty(c.Bind);
+          ShowBound(c, top.GetComponentProperty(c.Bind));
       }
     }
 
@@ -439,8 +439,19 @@ namespace Welririx.UI.Web
         if (other && before != null && before.TryGetValue(c, out old) && old != Describe(c))
           m_SetByApplet.Add(c);
         else if (other || child.CompList.GetByID(c.Bind.Split('.')[0]) != null)
-          c.Value = child.GetComponentProperty((object) c.Bind);
+          ShowBound(c, child.GetComponentProperty((object) c.Bind));
       }
+    }
+
+    /// <summary>
+    /// A bound control shows its component's value again, but a box the user emptied stays empty, as
+    /// the browser shows it, while the component holds what an empty box posts (0 for a number).
+    /// </summary>
+    static void ShowBound(ValueControl c, object value)
+    {
+      var box = c as Controls.TextBox;
+      if (box == null || !box.IsBlank || value == null || !Equals(value, Converter.ConvertToType("", value.GetType())))
+        c.Value = value;
     }
 
     static IEnumerable<System.Web.UI.Control> Walk(System.Web.UI.Control c)
@@ -550,7 +561,8 @@ namespace Welririx.UI.Web
     public static string Describe(ValueControl c)
     {
       var g = c as Controls.Grid;
-      if (g == null) return c.ID + " = " + Format(c.Value);
+      var box = c as Controls.TextBox;
+      if (g == null) return c.ID + " = " + (box != null && box.IsBlank ? "" : Format(c.Value));
       var rows = g.State.Rows.Select((r, i) => "  [" + i + "]" + (g.State.SelectedRows.Contains(r) ? "*" : "")
         + (r.Key == null ? "" : " key=" + Format(r.Key)) + string.Concat(r.Cells.Select(x => " " + x.ColumnID + "=" + Format(x.Value))));
       return c.ID + " = " + g.State.Rows.Count + " row(s)" + string.Concat(rows.Select(r => System.Environment.NewLine + r));

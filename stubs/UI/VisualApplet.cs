@@ -406,7 +406,8 @@ namespace Welririx.UI.Web
       if (Page == null) return true;
       foreach (ValueControl c in Page.ValueControls())
       {
-        if (c.Required && (string.IsNullOrEmpty(Converter.CastToString(c.Value)) || Equals(c.Value, NullDefault.DateTimeDefault)))
+        if (c.Required && (string.IsNullOrEmpty(Converter.CastToString(c.Value)) || Equals(c.Value, NullDefault.DateTimeDefault)
+          || (c is Controls.TextBox && ((Controls.TextBox) c).IsBlank)))
         {
           string text = null;
           LoadLocalString(ref text, "RequiredField");

@@ -5,3 +5,6 @@
 <wx:Label id="lbWO" runat="server" />
 <wx:Label id="lbValuations" runat="server" />
 <wx:Button id="btnOnExpireConfirmOK" Command="OnExpireConfirmOK" runat="server" />
+<wx:NavigationBar id="NavigationBar1" runat="server">
+  <wx:Button id="btnOnExpireConfirmCancel" Command="OnExpireConfirmCancel" runat="server" />
+</wx:NavigationBar>

@@ -32,7 +32,7 @@ namespace Welririx.AssetManagement
 
     public IAssetTypeCollection CreateAssetTypeList()
     {
-      var types = new AssetTypeCollection();
+      var types = Welririx.UI.Web.Controls.ServerApplication.NewComponent<AssetTypeCollection>();
       types.Load();
       if (ListId != AllAssets)
       {

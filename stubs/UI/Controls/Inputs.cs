@@ -34,6 +34,9 @@ namespace Welririx.UI.Web.Controls
         m_Value = s != null && MaxLength > 0 && s.Length > MaxLength ? s.Substring(0, MaxLength) : value;
       }
     }
+
+    /// <summary>True when the box was emptied, whatever value its format gives for it (a number box 0).</summary>
+    internal bool IsBlank { get { return "".Equals(m_Value); } }
   }
 
   public partial class EditBox : TextBox
