@@ -48,13 +48,12 @@ namespace Welririx.UI.Web
       VisualApplet handler = string.IsNullOrEmpty(rule) ? owner : Handler(window, rule, gridId);
       handler.VContext.SourceID = gridId;
       // A change rule that takes the row's key opens the row's editor: the grid's cells stay as they are.
-      object key = added ? null : grid.State.Rows[rowIndex].Key;
-      if (!added && !string.IsNullOrEmpty(rule) && !handler.GetType().GetMethods().Any(m => m.Name == rule && m.GetParameters().Length == 0))
-        return Event(handler, () => { Result posted = Post(handler); return posted.IsSuccess ? posted + Invoke(handler, rule, new[] { key }) : posted; });
+      bool byKey = !added && !string.IsNullOrEmpty(rule) && !handler.GetType().GetMethods().Any(m => m.Name == rule && m.GetParameters().Length == 0);
       return Event(handler, () =>
       {
         Result result = Post(handler);
         if (!result.IsSuccess) return result;
+        if (byKey) return result + Invoke(handler, rule, new[] { grid.State.Rows[rowIndex].Key });
         GridState state = grid.State;
         // Rows added before that a refresh has taken out of the grid are no longer pending.
         state.AddedRows.RemoveAll(r => !state.Rows.Contains(r));
