@@ -570,11 +570,11 @@ namespace Welririx.AssetManagement
 									if (HasAssetChangedSinceLastLoaded(thisAsset))	
 									{
 										// When the control binds the Asset component itself, the
-										// local reference is replaced instead of setting a
+										// found asset is copied into it instead of setting a
 										// property.
 										if (compListID == COMPNAME)
 										{
-											component = thisAsset;										
+											result += component.CopyFrom(thisAsset);
 										}
 										else
 										{
