@@ -108,8 +108,8 @@ namespace Welririx.AssetManagement
             {
                 if (eb.ClientID.ToLower().Contains("ebid"))
                 {
-                    // This value has no "px" unit, unlike the other left offsets in these applets.
-                    eb.Style["left"] = (AssetControlRenderWidth - AssetControl.DropDownListWidth).ToString();
+                    // This value carries a "px" unit, like the other left offsets in these applets.
+                    eb.Style["left"] = (AssetControlRenderWidth - AssetControl.DropDownListWidth).ToString() + "px";
                     eb.LabelOffset = Unit.Pixel(0);
                     eb.Width = Unit.Pixel(AssetControl.DropDownListWidth);
                 }
