@@ -224,7 +224,7 @@ namespace Welririx.AssetManagement
 				default:
 					break;
 			}
-			l_dOpCollection.Add(new IDOperativeByCommonID("AssetManagement", "Asset.AssetType.AssetType", ComparisonOperator.NotEquals, l_nAssetType));
+			l_dOpCollection.Add(new IDOperativeByCommonID("AssetManagement", "Asset.AssetType.AssetType", ComparisonOperator.Equals, l_nAssetType));
 
 			// The collection built here is passed with substitute false.
 			l_result+= base.PerformSearch(l_dOpCollection, false);

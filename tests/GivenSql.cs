@@ -33,13 +33,34 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value informationContainer_ebAssetCost = 125.5", output);
     }
 
+    // Two installed meters of the water meter type (42) that the search filters on.
+    const string Meters42 = @"table AssetType
+AssetType|Description|Moniker|Class
+42|Water Meter|Welririx.AssetManagement.Water.WaterMeter|System
+
+table Asset
+AssetKey|ID|UnitDesc|AssetType|Address|AddedDateTime
+9898|WMTR-9898|Meter at the yard|42|1|2016-10-24
+9899|WMTR-9899|Meter out for a flow test|42|1|2016-10-24
+
+table WaterMeter
+AssetKey|UnitType|Address|Position|OutForActivity
+9898|R58|1|1|N
+9899|R58|1|1|Y
+";
+
     [Fact]
     public void InstalledMeterSearchLeavesOutMetersOutForAnActivity()
     {
-      string output = HostRun.Script(
-        "open Welririx.AssetManagement.AssetControl_GenericApplet WMTR-9% INSTALLED 42");
-      Assert.Contains("grdSearch = 1 row(s)\n  [0] key=98 gcAssetKey=98 gcAssetID=WMTR-98", output.Replace("\r", ""));
-      Assert.DoesNotContain("WMTR-99", output);
+      string seed = System.IO.Path.GetTempFileName();
+      System.IO.File.WriteAllText(seed, Meters42);
+      var output = new System.IO.StringWriter();
+      new Welririx.AssetManagement.Host.Program(HostRun.Root, new[] { seed }, output)
+        .Execute("open Welririx.AssetManagement.AssetControl_GenericApplet WMTR-9% INSTALLED 42");
+      System.IO.File.Delete(seed);
+      // Only the searched type: the type 15 meters WMTR-98/99 of data/seed.txt are left out.
+      Assert.Contains("grdSearch = 1 row(s)\n  [0] key=9898 gcAssetKey=9898 gcAssetID=WMTR-9898", output.ToString().Replace("\r", ""));
+      Assert.DoesNotContain("WMTR-99", output.ToString());
     }
   }
 }
