@@ -1815,8 +1815,8 @@ namespace Welririx.AssetManagement
                     insptype = (string)GetControlValue("EBInspectionType");
                 }
 
-                // Throws when no row is selected and the edit box value is null.
-                if (insptype.Length == 0)
+                // No selected row and an empty or null edit box value shows the select message.
+                if (String.IsNullOrEmpty(insptype))
                 {
                     string strMsg = "Select Before Processing";
                     res = LoadLocalString(ref strMsg, "SelectBeforeProcessing");
