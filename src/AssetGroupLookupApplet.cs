@@ -373,8 +373,8 @@ namespace Welririx.AssetManagement
                 {
                    int AssetType= 1;
                    ArrayList AssetKeys = new ArrayList();
-                   // AssetType starts at 1 and is filled in by the first asset with a type other
-                   // than 1.
+                   // AssetType starts at 1 and is filled in with the type of the first asset
+                   // found.
                    result = CheckAssetTypes(g, out AssetType, out AssetKeys);
                    if(result.IsSuccess)
                      result = CallChildApplet("Welririx.AssetManagement.CreateGroupInspectionApplet", null, AssetType, AssetKeys);
@@ -398,9 +398,9 @@ namespace Welririx.AssetManagement
         private Result CheckAssetTypes(GridState gridstate, out int AssetType, out ArrayList AssetKeys)
         {
             Result result = Result.Success;
-            // A value of 1 means no type has been taken yet. If an asset's type really is 1, the
-            // next asset's type is taken in its place.
+            // AssetType stays 1 until the first asset's type is taken.
             AssetType = 1;
+            bool typeTaken = false;
             AssetKeys = new ArrayList();
             int iGroup = 1;
            
@@ -417,21 +417,22 @@ namespace Welririx.AssetManagement
                  //Find the assets in the gridstate and check if the asset type is the same
                 collAssetGroupItem = base.NewComponent<AssetGroupItemCollection>();
                 collAssetGroupItem.AssetGroup = iGroup;
-                // The load result is overwritten for each group, so only the last group's outcome,
-                // or the mixed-type error, is returned.
-                result = collAssetGroupItem.Load();
+                // Each load result is added to the result, so an earlier failure or mixed-type
+                // error is kept.
+                result = result + collAssetGroupItem.Load();
                 foreach (AssetGroupItem CurItem in collAssetGroupItem)
                 {
-                    if (AssetType == 1)
+                    if (!typeTaken)
                     {
                         AssetType = CurItem.Asset.AssetType.AssetType;
+                        typeTaken = true;
                     }
                     if (AssetType != CurItem.Asset.AssetType.AssetType)
                     {
                         result = new Result(1, ResultSeverity.Error, this.LoadLocalString("NotAllSameType"));
                         // This break only leaves the loop over the current group's items. The
-                        // outer loop moves on to the next group, and a later load can overwrite
-                        // this error.
+                        // outer loop moves on to the next group, and later loads are added to
+                        // this error, so it is kept.
                         break;
                     }
                     // Keeps AssetKeys distinct even when one asset belongs to several selected
@@ -500,12 +501,13 @@ namespace Welririx.AssetManagement
                                     result = result + newAssetGroup.Delete();
                                 }
                                 // Result code 6012 from the delete is shown to the user as the
-                                // ConstraintViolation message. The result is replaced by the
-                                // message box's result, which decides whether to commit or roll
-                                // back.
+                                // ConstraintViolation message; the refused delete is rolled back and
+                                // the message box's result lets the next selected group go on.
                                 if (!result.IsSuccess && result.Code == 6012L)
                                 {
+                                    newAssetGroup.RollBackTransaction();
                                     result = DisplayMessage("ConstraintViolation");
+                                    break;
                                 }
                                 if (result.IsSuccess)
                                 {
