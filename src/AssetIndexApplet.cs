@@ -511,15 +511,21 @@ namespace Welririx.AssetManagement {
       DateTime StartCompDate = NullDefault.DateTimeDefault;
 
       if (startDate.CompareTo("") != 0) {
-        // DateTime.Parse uses the current culture and throws on text it cannot parse.
-        StartCompDate = DateTime.Parse(startDate);
+        // DateTime.TryParse uses the current culture; text it cannot parse is reported to the user.
+        if (!DateTime.TryParse(startDate, out StartCompDate)) {
+          OpenMessageBox("Invalid start date");
+          return result;
+        }
       }
 
       startDate = ((System.Web.UI.WebControls.TextBox)range.Items[1]).Text;
       DateTime EndCompDate = NullDefault.DateTimeDefault;
 
       if (startDate.CompareTo("") != 0) {
-        EndCompDate = DateTime.Parse(startDate);
+        if (!DateTime.TryParse(startDate, out EndCompDate)) {
+          OpenMessageBox("Invalid end date");
+          return result;
+        }
       }
 
       // Base Moniker
