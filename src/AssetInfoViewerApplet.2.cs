@@ -569,20 +569,23 @@ namespace Welririx.AssetManagement
                         if (comp != null)
                         {
                             comp.SetProperty(m_COMPKEY, asset.AssetKey);
-                            // This load's result is discarded, and the update goes ahead
-                            // regardless.
-                            comp.LoadByKey();
-                            comp.SetProperty(m_AssetType + ".AssetKey", 1);
-                            // update
-                            result = comp.BeginTransaction();
-                            result = comp.Update();
-                            if (result.IsSuccess)
+                            // The link is reset and updated only when this component loads with
+                            // data.
+                            result = comp.LoadByKey();
+                            if (result.IsSuccess && !result.IsNoDataFound)
                             {
-                                result = comp.CommitTransaction();
-                            }
-                            else
-                            {
-                                result = comp.RollBackTransaction();
+                                comp.SetProperty(m_AssetType + ".AssetKey", 1);
+                                // update
+                                result = comp.BeginTransaction();
+                                result = comp.Update();
+                                if (result.IsSuccess)
+                                {
+                                    result = comp.CommitTransaction();
+                                }
+                                else
+                                {
+                                    result = comp.RollBackTransaction();
+                                }
                             }
                         }
                     }
