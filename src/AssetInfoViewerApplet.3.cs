@@ -626,7 +626,7 @@ namespace Welririx.AssetManagement
 
 								// A Parcel object with key 0 means no parcel, so it is cleared
 								// before the update rather than saved as a reference to key 0.
-								if (((IBaseAsset)viewerComp).Asset.Parcel != null && ((IBaseAsset)viewerComp).Asset.Parcel.ParcelKey == 0)
+								if (viewerComp is IBaseAsset && ((IBaseAsset)viewerComp).Asset.Parcel != null && ((IBaseAsset)viewerComp).Asset.Parcel.ParcelKey == 0)
 								{
 									((IBaseAsset)viewerComp).Asset.Parcel = null;
 								}
