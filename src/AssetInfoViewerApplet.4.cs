@@ -307,7 +307,7 @@ namespace Welririx.AssetManagement
                                         // 2 of the saved string parses as true. Boolean.Parse
                                         // throws if part 2 is not "True" or "False" (case is
                                         // ignored).
-                                        if (bIndexAllowed && (sAssetIndexes == "" || Boolean.Parse(arrloadAssetIndexes[2])))
+                                        if (bIndexAllowed && (sAssetIndexes == "" || arrloadAssetIndexes.Length <= 2 || Boolean.Parse(arrloadAssetIndexes[2])))
                                         {
                                             //store the indexes of type AssetIndexHistory
                                             IAssetIndexHistory[] tmpAIHIndexes = new IAssetIndexHistory[0];
