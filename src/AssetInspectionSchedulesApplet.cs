@@ -179,10 +179,10 @@ namespace Welririx.AssetManagement {
                         string tableName = BaseClassUtil.GetAssetInspectionTypeTableMoniker(assetType, "S");
                         IComponent inspTypeCollection = (IComponent)NewComponent(tableName, CurrentUser);
                         inspTypeCollection.SetProperty("InspectionTypeKey", inspType);
-                        res += inspTypeCollection.LoadByKey();
+                        Result typeRes = inspTypeCollection.LoadByKey();
                         // A schedule whose type lookup fails or finds nothing is left out of the
                         // grid.
-                        if (res.IsSuccess && !res.IsNoDataFound) {
+                        if (typeRes.IsSuccess && !typeRes.IsNoDataFound) {
                             //Extract the Data
                             string inspTypeName = inspTypeCollection.GetProperty("InspectionType").ToString();
                             data.Rows.Add(new object[] { insRule.InspectionScheduleKey, 
@@ -248,8 +248,8 @@ namespace Welririx.AssetManagement {
                                 string tableName = BaseClassUtil.GetAssetInspectionTypeTableMoniker(assetType, "S");
                                 IComponent inspTypeCollection = (IComponent)NewComponent(tableName, CurrentUser);
                                 inspTypeCollection.SetProperty("InspectionTypeKey", inspType);
-                                res += inspTypeCollection.LoadByKey();
-                                if (res.IsSuccess && !res.IsNoDataFound) {
+                                Result typeRes = inspTypeCollection.LoadByKey();
+                                if (typeRes.IsSuccess && !typeRes.IsNoDataFound) {
                                     //Extract the Data
                                     string inspTypeName = inspTypeCollection.GetProperty("InspectionType").ToString();
                                     // Positional values that must line up with the nine columns
