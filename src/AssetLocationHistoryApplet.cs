@@ -167,6 +167,7 @@ namespace Welririx.AssetManagement
 			Result res = Result.Success;
 
 			m_AddOrUpdate = "ADD";
+			m_LocationHistoryKey = NullDefault.IntDefault;
 			string title = "AddLocHistTitle";
 			LoadLocalString(ref title, "AddLocHistTitle");
 
@@ -221,6 +222,8 @@ namespace Welririx.AssetManagement
 						else
 							res = res + l.RollBackTransaction ();
 					}
+					else
+						res = res + l.RollBackTransaction ();
 					
 				}
 			}
