@@ -390,13 +390,15 @@ namespace Welririx.AssetManagement
             if (lrReturn.IsSuccess)
             {
                 lrReturn += LogEntry.Update();
+                if (lrReturn.IsSuccess)
+                {
+                    lrReturn += LogEntry.GetProvider().Commit("UpdateLog");
+                }
             }
             
             // close if the add succeeded
             if (lrReturn.IsSuccess)
             {
-                lrReturn += LogEntry.GetProvider().Commit("UpdateLog");
-                
                 // The modal closes only after a successful commit.
                 lrReturn += CloseModalView(true);
             }
@@ -428,7 +430,11 @@ namespace Welririx.AssetManagement
             if (ValidatePageControls())
             {
 
-                LogEntry.AssetLogKey = (Int32)GetStateValue("AssetLogKey");
+                object loLogKey = GetStateValue("AssetLogKey");
+                if (loLogKey != null)
+                {
+                    LogEntry.AssetLogKey = (Int32)loLogKey;
+                }
                 LogEntry.AddedBy = CurrentUser.UserName;
                 LogEntry.AddedDateTime = ServerApplication.GetDateNow();
                 
@@ -437,12 +443,15 @@ namespace Welririx.AssetManagement
                 if (lrReturn.IsSuccess)
                 {
                     lrReturn += LogEntry.Add();
+                    if (lrReturn.IsSuccess)
+                    {
+                        lrReturn += LogEntry.GetProvider().Commit("AddLog");
+                    }
                 }
                 
                 // close if the add succeeded
                 if (lrReturn.IsSuccess)
                 {
-                    lrReturn += LogEntry.GetProvider().Commit("AddLog");
                     // Closing passes a placeholder argument, unlike the update path, which closes
                     // with no arguments.
                     lrReturn += CloseModalView(true, new object[] { "nothing" });
