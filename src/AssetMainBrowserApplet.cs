@@ -1157,7 +1157,7 @@ namespace Welririx.AssetManagement
                                             // A roadway child outside the searched linear range is
                                             // kept as type "1". Type "1" fails the "> 1" test
                                             // below, so that child gets no node.
-                                            if (FeetToParam > 0 && (FeetFrom < FeetFromParam && FeetFrom < FeetToParam || FeetTo > FeetFromParam && FeetTo > FeetToParam))
+                                            if (FeetToParam > 0 && (FeetFrom > FeetToParam || FeetTo < FeetFromParam))
                                             {
                                                 SubAssetType = AppNumberConstants.Assets.ToString(); //"1";
                                             }
