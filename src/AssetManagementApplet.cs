@@ -927,11 +927,13 @@ namespace Welririx.AssetManagement
                 // Remove the deleted values
                 // If the grid is fully deleted, then we need to reset the array list to nothing (new instance).
                 ArrayList colDel = ((GridState)param).DeletedKeys;
-                // Removes only the first deleted key; later keys in DeletedKeys are left in the
-                // list.
-                if (colDel.Count > 0 && m_AssocAssetList.Contains(colDel[0]))
+                // Removes every deleted key in DeletedKeys from the list.
+                foreach (object oDelKey in colDel)
                 {
-						m_AssocAssetList.Remove( colDel[0]);
+                    if (m_AssocAssetList.Contains(oDelKey))
+                    {
+						m_AssocAssetList.Remove(oDelKey);
+                    }
                 }
                     // Note - we do not want to update the Assoc Assets in the Audit here.
                     // We do it when the Asset Pages are all completed. See OnAddingCompleted(),
