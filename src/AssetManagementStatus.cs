@@ -169,10 +169,9 @@ namespace Welririx.AssetManagement
                 string sBeginMessage = (string) GetStateValue("BeginMessage");
                 string sZoomMessage = (string) GetStateValue("ZoomMessage");
                 string sZoomMoniker = (string) GetStateValue("ZoomMoniker");
-                // The unboxing casts assume InitView saved both keys; an unset key unboxes a null
-                // and throws.
-                int nKey = (int) GetStateValue("TheKey");
-                int nZoom = (int) GetStateValue("ZoomKey");
+                // A key InitView did not save (no asset or no zoom target given) is read as 0.
+                int nKey = GetStateValue("TheKey") is int ? (int) GetStateValue("TheKey") : 0;
+                int nZoom = GetStateValue("ZoomKey") is int ? (int) GetStateValue("ZoomKey") : 0;
 
                 // If exists, display the label
                 TextTemplate ttLabels = (TextTemplate) FindControl("ttMessage");
