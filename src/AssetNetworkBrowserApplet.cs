@@ -550,7 +550,7 @@ namespace Welririx.AssetManagement
 				LoadLocalString(ref l_sTitle, l_sTitle);
 				OpenModalWindow(this.PagePath + @"/CreateGroupInspectionPrompt.aspx", 400, 336, l_sTitle);
 			}
-			else
+			else if (m_MainTypes.Count > 0)
 			{
 				// Now open the Group Inspection Creator applet
 				System.Collections.IDictionaryEnumerator l_Enum = m_VisibleMains.GetEnumerator();
@@ -583,7 +583,7 @@ namespace Welririx.AssetManagement
                 LoadLocalString(ref l_sTitle, l_sTitle);
                 OpenModalWindow(this.PagePath + @"/CreateGroupInspectionPrompt.aspx", 400, 336, l_sTitle);
             }
-            else
+            else if (m_MainTypes.Count > 0)
             {
             // Now open the Group Inspection Creator applet
             System.Collections.IDictionaryEnumerator l_Enum = m_VisibleMains.GetEnumerator();
@@ -615,7 +615,7 @@ namespace Welririx.AssetManagement
                 LoadLocalString(ref l_sTitle, l_sTitle);
                 OpenModalWindow(this.PagePath + @"/CreateGroupInspectionPrompt.aspx", 400, 336, l_sTitle);
             }
-            else
+            else if (m_MainTypes.Count > 0)
             {
 				// Now open the Group Inspection Creator applet
 				System.Collections.IDictionaryEnumerator l_Enum = m_VisibleMains.GetEnumerator();
