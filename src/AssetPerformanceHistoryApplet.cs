@@ -387,6 +387,7 @@ namespace Welririx.AssetManagement
 							result = gState.SetCellData(aRowKey, "gcPerfKey", aHPerfIndicator.PerformanceKey.PerformanceKey);
 							result = gState.SetCellData(aRowKey, "gcReadDate", aHPerfIndicator.ReadingDate);
 							result = gState.SetCellData(aRowKey, "gcValue", aHPerfIndicator.Value);
+							result = gState.SetCellData(aRowKey, "gcPerfHistKey", aHPerfIndicator.PerformanceHistoryKey);
               				result = gState.SetCellData(aRowKey, "gcWorkOrder", aHPerfIndicator.WorkOrder.WorkOrderNumber);
 
 							if (aHPerfIndicator.Value > aAPerfIndicator.HighestValue || 
