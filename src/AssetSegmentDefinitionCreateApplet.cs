@@ -102,6 +102,7 @@ namespace Welririx.AssetManagement
 					// The loaded length is kept in feet; InitialLoad shows it against the saved
 					// unit multiplier.
 					SaveStateValue("Length", oSegDefn.MaximumLengthInFeet);
+					SaveStateValue("UnitOfMeasure", fUOM);
 
 					string page = PagePath + _PAGE_CREATE;
 					rslt = this.SetViewPage(page);
@@ -255,7 +256,7 @@ namespace Welririx.AssetManagement
 				{
 					strUOM = "Feet";
 				}
-				SaveStateValue("CurrentFromUnitOfMeasure", fCurrntUOM);
+				SaveStateValue("CurrentFromUnitOfMeasure", Converter.CastToDouble(GetStateValue("UnitOfMeasure")));
 
                 // MostRecentFromValue starts as the stored length so the first conversion has a
                 // base value.
@@ -468,10 +469,13 @@ namespace Welririx.AssetManagement
 						if (newCriteria != null)
 						{
 							rslt = newCriteria.CopyFrom(criteria);
-                            // The key is the list count plus one, so the new criterion gets a key
+                            // The key is the largest key in the list plus one, so the new criterion gets a key
                             // IsDuplicateAssetType and RemoveByKey can tell apart from the others
                             // in the list.
-                            newCriteria.AssetSegmentDefinitionCriteriaKey = oSegdefn.Criterias.Count + 1;
+                            int nMaxKey = 0;
+                            foreach (IAssetSegmentDefinitionCriteria oExisting in oSegdefn.Criterias)
+                                nMaxKey = Math.Max(nMaxKey, oExisting.AssetSegmentDefinitionCriteriaKey);
+                            newCriteria.AssetSegmentDefinitionCriteriaKey = nMaxKey + 1;
 							rslt += oSegdefn.Criterias.Add(newCriteria);
 							if (rslt.IsSuccess == true)
 							{
