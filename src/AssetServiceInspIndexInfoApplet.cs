@@ -180,9 +180,9 @@ namespace Welririx.AssetManagement {
                     int indexKey = (int)indexRow.Cells.GetByInternalColumnID("InspectionIndexKey").Value;
                     collIndex.SetProperty("Index", indexKey);
                     collIndex.SetProperty("InspectionType", inspTypeKey);
-                    result = collIndex.Load();
+                    Result loadResult = collIndex.Load();
                     // Only add the Index if it doesnt already exist for the Service
-                    if (result.IsSuccess && result.IsNoDataFound )
+                    if (loadResult.IsSuccess && loadResult.IsNoDataFound )
                     {
                         IComponent newInd = NewComponent(m_MON_SERVINSPNDX, CurrentUser);
                         newInd.SetProperty("InspectionType.InspectionTypeKey", inspTypeKey);
