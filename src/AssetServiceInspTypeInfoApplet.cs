@@ -303,10 +303,10 @@ namespace Welririx.AssetManagement
 					ddbIndexSummary.SelectedItem = sKM;
 					if (sKM == "FixedInterval")
 					{
-						// Multiplies by the first listed unit's factor, while the dropdown is
+						// Divides by the first listed unit's factor, while the dropdown is
 						// forced to index 0, so the shown number matches the shown unit only if
 						// index 0 is that unit. Example: 10560 ft with a factor of 5280 shows 2.
-						ebFixedInterval.Text = Converter.CastToString((idrSIT.FixedIntervalLengthFeet * dKM));
+						ebFixedInterval.Text = Converter.CastToString((dKM != 0 ? idrSIT.FixedIntervalLengthFeet / dKM : 0));
 						ebFixedInterval.Visible = true;
 						ddbUOM.IsVisible = true;
 					}
