@@ -165,9 +165,9 @@ namespace Welririx.AssetManagement
                     _myResult = _myinspTypeObsCol.Load();
                 }
 
-                // A load that succeeds with no rows still falls back to key 1, so an inspection
-                // type without observations is shown under key 1.
-                if (_myResult.IsSuccess && !_myResult.IsNoDataFound)
+                // A load that finds no rows still keeps this inspection type's key, so an
+                // inspection type without observations shows an empty grid.
+                if (_myResult.IsSuccess || _myResult.IsNoDataFound)
                 {
                     this.PrimaryKey = m_InspTypeKey;
                 }
@@ -340,7 +340,7 @@ namespace Welririx.AssetManagement
 
         /// <summary>
         /// Called after the modal closes with "RefreshGrid". It reloads using PrimaryKey, which
-        /// InitViewEx may have set to 1 when the type had no rows.
+        /// InitViewEx may have set to 1 when the load failed.
         /// </summary>
         public void RefreshGrid()
         {
