@@ -107,9 +107,9 @@ namespace Welririx.AssetManagement
                         comps.SetProperty("ObservationDefinitionKey", degreeKey);
                     res = comps.Load();
                 }
-                // If no rows are found, PrimaryKey falls back to 1, and later adds will be
-                // attached to definition key 1.
-                if (res.IsSuccess && !res.IsNoDataFound)
+                // If no rows are found, PrimaryKey still holds the given key, so later adds are
+                // attached to it.
+                if (res.IsSuccess)
                     PrimaryKey = degreeKey;
                 else
                     PrimaryKey = 1;
