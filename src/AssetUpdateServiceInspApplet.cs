@@ -1983,11 +1983,11 @@ namespace Welririx.AssetManagement
 
               if (multiplier > 0)
               {
-                // Grid values are divided by the multiplier of the new unit's own Units before
+                // Grid values are multiplied by the multiplier of the new unit's own Units before
                 // being stored in the feet fields. When the multiplier is not positive, all sizes
                 // are stored as 0.
-                Length = Converter.CastToDouble(row.Cells["gcLength"].Value) / multiplier;
-                Width = Converter.CastToDouble(row.Cells["gcWidth"].Value) / multiplier;
+                Length = Converter.CastToDouble(row.Cells["gcLength"].Value) * multiplier;
+                Width = Converter.CastToDouble(row.Cells["gcWidth"].Value) * multiplier;
                 Area = Length * Width;
               }
 
@@ -2083,8 +2083,8 @@ namespace Welririx.AssetManagement
 
               if (multiplier > 0)
               {
-                Length = Converter.CastToDouble(row.Cells["gcLength"].Value) / multiplier;
-                Width = Converter.CastToDouble(row.Cells["gcWidth"].Value) / multiplier;
+                Length = Converter.CastToDouble(row.Cells["gcLength"].Value) * multiplier;
+                Width = Converter.CastToDouble(row.Cells["gcWidth"].Value) * multiplier;
                 Area = Length * Width;
               }
 
