@@ -363,7 +363,7 @@ namespace Welririx.AssetManagement {
 			EditBox ebFormulaName = FindControl (m_formula) as EditBox;
 			EditBox ebCommit = FindControl (m_commit) as EditBox;
 			if (ddAssetType != null && ebUnitType != null && ebFormulaName != null && ebCommit != null) {
-				IEnumerable<IAssetType> assetTypes = null;
+				IEnumerable<IAssetType> assetTypes = new List<IAssetType> ();
 				IAssetTypeCollection iatc = ServerApplication.NewComponent<IAssetTypeCollection> ();
 				r += iatc.Load();
 				if (r.IsSuccess) {
