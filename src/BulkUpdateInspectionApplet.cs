@@ -397,17 +397,17 @@ namespace Welririx.AssetManagement
                                 }
                                 else if (oGroupSch.GroupInspectionScheduleKey > 1)
                                 {
-                                    res += oGroupSch.LoadByKey();
+                                    Result resGrp = oGroupSch.LoadByKey();
                                     // Group schedules are only moved for cycle reschedule with a
                                     // non-zero interval.
-                                    if (res.IsSuccess && oGroupSch.RescheduleMethod == RescheduleBy.Cycle && oGroupSch.TimeInterval != 0)
+                                    if (resGrp.IsSuccess && oGroupSch.RescheduleMethod == RescheduleBy.Cycle && oGroupSch.TimeInterval != 0)
                                     {
                                         IComponentCollection oCol = oGroupSch.GetGroupInspectionCollection();
                                         if (oCol != null)
                                         {
-                                            res += oCol.SetProperty("GroupInspectionSchedule", oGroupSch.GroupInspectionScheduleKey);
-                                            res += oCol.Load();
-                                            if (res.IsSuccess)
+                                            resGrp += oCol.SetProperty("GroupInspectionSchedule", oGroupSch.GroupInspectionScheduleKey);
+                                            resGrp += oCol.Load();
+                                            if (resGrp.IsSuccess)
                                             {
                                                 bool boolIsEverythingComplete = true;
                                                 // The next group date is counted from the latest
