@@ -155,11 +155,10 @@ namespace Welririx.AssetManagement
 					Page.AddCommand(wkDaysMsg);
 				}
 		
-				// int.Parse throws on an empty or non-numeric value, and that happens before any
-				// rollback is reached. A negative value passes this test, since only zero is
-				// rejected.
-				int interval = int.Parse(GetControlValue("ebInterval").ToString());
-				if(interval == 0)
+				// An empty or non-numeric value is rejected like zero. A negative value passes
+				// this test, since only zero is rejected.
+				int interval;
+				if(!int.TryParse(GetControlValue("ebInterval").ToString(), out interval) || interval == 0)
 				{
 					save = false;
 					CmdSetValidationMsg intMsg = new CmdSetValidationMsg("ebInterval", "A value greater than 0 is required for Time Interval.");
@@ -208,9 +207,10 @@ namespace Welririx.AssetManagement
 					}
 					catch
 					{
-						// Any exception during Add or Update is swallowed after rollback, and
-						// result may still report success.
+						// Any exception during Add or Update is passed on to the caller after
+						// rollback.
 						result += maintSched.RollBackTransaction("SaveMS");
+						throw;
 					}
 				}
 				else
