@@ -435,6 +435,7 @@ namespace Welririx.AssetManagement
                         catch
                         {
                             result += oSchedule.RollBackTransaction("SaveMS");
+                            throw;
                         }
                     }
                     else
@@ -539,10 +540,9 @@ namespace Welririx.AssetManagement
 
             IUnitMaintenanceSchedule oSchedule = (IUnitMaintenanceSchedule)CompList.GetByID(m_MaintSched);
 
-            GridState Grid = (GridState)obj[0];
-
             if (obj.Length > 0 && obj[0] is GridState)
             {
+                GridState Grid = (GridState)obj[0];
                 string ActCode = Grid.SelectedRows[0].Cells["ActivityCode"].Value.ToString();
                 ActivityDefinitionKey = Grid.SelectedRows[0].Cells["ActivityDefinitionKey"].Value.ToString();
                 // Only keys above 1 are loaded. Otherwise the schedule activity and planned
