@@ -716,6 +716,10 @@ namespace Welririx.AssetManagement
 									fleetEquipmentCost.EquipmentUnit.ID = asset.ID;
 									fleetEquipmentCost.EquipmentType.Code = asset.UnitType.Code;
 								}
+								else
+								{
+									return ret;
+								}
 							}
 						}
 
