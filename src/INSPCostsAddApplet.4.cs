@@ -532,7 +532,7 @@ namespace Welririx.AssetManagement
                                     {
                                         // save the record to the database
                                         result += AddNewContractedServicesUsage(contract.ContractKey,
-                                            contractorContact.ContractorId, lineItem, rateKey, contractorUsage.ContractLineItem.IsVariableRate,
+                                            contractorUsage.ContractorContact.ContractorId, lineItem, rateKey, contractorUsage.ContractLineItem.IsVariableRate,
                                             contractorUsage.Usage, contractorUsage.Comments);
 
                                     }
