@@ -594,10 +594,10 @@ namespace Welririx.AssetManagement
                 }
             }
 
-            if (result.IsSuccess)
+            if (result.IsSuccess && ddb.Items.Count > 0)
             {
                 // The first item's page is shown. If the config is missing or grants no items,
-                // Items[0] throws.
+                // no page is shown.
                 result = this.SwapDetailsPage(ddb.Items[0].Value);
             }
 
