@@ -170,12 +170,13 @@ namespace Welririx.AssetManagement
       IAssetInspectionLaborCost costTimes = (IAssetInspectionLaborCost)CompList.GetByID("persist2");
 
       retVal = this.CheckChargeFields(true);
+      string dateChargeTo = GetStateValue("DateChargeTo").ToString();
 
       if(retVal.IsSuccess)
       {
         // CheckChargeFields runs here and again inside the overload it calls; the second run sees
-        // the end date already filled in and keeps the flags at "Yes", which the overload's reset
-        // relies on.
+        // the end date already filled in and keeps DateChargeTo at "Yes", so the flag from the first
+        // run is kept here and used for the reset below.
         retVal = AddNewVehicleUsage(vehicleID,
                              vehicleType,
                              operatorID,
@@ -187,6 +188,9 @@ namespace Welririx.AssetManagement
                              costTimes.ChargeDateTime,
                              costTimes.ChargeDateTimeEnd);
       }
+
+      if (dateChargeTo == "No")
+        costDates.ChargeDateTimeEnd = DateTime.MinValue;
 
       return retVal;
     }
