@@ -71,14 +71,18 @@ namespace Welririx.AssetManagement
                     {
                         if (res.IsSuccess && !res.IsNoDataFound)
                         {
-                            // The rate cell is parsed with decimal.Parse, so an empty or
-                            // non-numeric rate throws here and does not become a validation
-                            // message.
-                            decimal rate = (decimal.Parse(gs.UpdatedRows[0].Cells["gcRate"].Value.ToString()));
+                            // An empty or non-numeric rate gets a validation message on the rate
+                            // cell and the row is not updated.
+                            decimal rate;
+                            bool rateParsed = decimal.TryParse(Convert.ToString(gs.UpdatedRows[0].Cells["gcRate"].Value), out rate);
                             // An unchanged rate is always accepted. A changed rate is accepted
                             // only when the contract line item is variable-rate. Otherwise the row
                             // is not updated, and the message is attached to the rate cell.
-                            if (rate != aicc.Rate)
+                            if (!rateParsed)
+                            {
+                                res += base.SetValidationMessage(gs.ID + "!gcRate", LoadLocalString("Required"));
+                            }
+                            else if (rate != aicc.Rate)
                             {
                                 if (aicc.ContractRate.ContractLineItem.IsVariableRate)
                                 {
