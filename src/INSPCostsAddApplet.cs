@@ -218,8 +218,8 @@ namespace Welririx.AssetManagement
 
 				CompList.Add(extraItemCostCollection, "ExtraItemInspectionCostCollection");
 				
-				// open the window
-				result = this.OpenWindow(PagePath + PAGEURL, 800, 636);
+				// open the window; a failed load stays in the result, a load that found no rows does not
+				result = (result.IsSuccess ? Result.Success : result) + this.OpenWindow(PagePath + PAGEURL, 800, 636);
 
 				// A separate inspection is loaded only to obtain its common inspection key. The
 				// source is fixed to asset inspection whatever source was passed in.
