@@ -250,11 +250,12 @@ namespace Welririx.AssetManagement
 				DateTime expireDate = NullDefault.DateTimeDefault;
 
 				// A string of one character or less counts as no date; a longer string that is not
-				// a valid date makes DateTime.Parse throw.
-				if (expireDateStr.Length>1) expireDate = DateTime.Parse(expireDateStr) ;
-				// An empty date is left at the null default and allowed; only a real date before
-				// today is rejected.
-				if (expireDate <  ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault)
+				// a valid date is rejected.
+				bool invalidDate = false;
+				if (expireDateStr.Length>1 && !DateTime.TryParse(expireDateStr, out expireDate)) invalidDate = true;
+				// An empty date is left at the null default and allowed; only unreadable text or a
+				// real date before today is rejected.
+				if (invalidDate || (expireDate <  ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault))
 				{
 					res = Result.NoDataFound;
 					// The asset component is passed only so that the localized message can be
