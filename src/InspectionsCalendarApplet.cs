@@ -114,7 +114,7 @@ namespace Welririx.AssetManagement
 				IAssetInspection comp = (IAssetInspection)ServerApplication.NewComponent("Welririx.AssetManagement.AssetInspection", base.CurrentUser);
 				comp.InspectionNumber = item.Inspection;
 				comp.AssetType.AssetType = item.AssetType.AssetType;
-				comp.Source = AssetInspectionSource.MobileResources;
+				comp.Source = item.Source;
 
 				result = comp.Load();
 				if(!result.IsSuccess)
