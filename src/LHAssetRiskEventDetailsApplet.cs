@@ -157,7 +157,7 @@ namespace Welririx.AssetManagement
 			}
 
 			// Expand the error group if errors occured
-			if(comp.ErrorMessage.Length > 0)
+			if(comp != null && comp.ErrorMessage.Length > 0)
 			{
 				GroupBox gb = (GroupBox)FindControl("gbError");
 				if(gb != null)
