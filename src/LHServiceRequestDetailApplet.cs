@@ -124,13 +124,20 @@ namespace Welririx.AssetManagement
 
 			// Items[0] is the start box and Items[1] the end box of the range; an empty box stays
 			// at NullDefault.DateTimeDefault, which later means "no bound". Text that is not a
-			// date makes DateTime.Parse throw.
+			// date shows a validation message and leaves that bound open.
 			string calledDateStart = ((TextBox) calledDateRange.Items[0]).Text;
 			DateTime calledDateStartVal = NullDefault.DateTimeDefault;
 
 			if(calledDateStart.CompareTo("") != 0 ) 
 			{
-				calledDateStartVal = DateTime.Parse(calledDateStart);
+				try
+				{
+					calledDateStartVal = DateTime.Parse(calledDateStart);
+				}
+				catch (FormatException)
+				{
+					SetInvalidDateMessage("srCalledDateRange");
+				}
 			}
 
 			string calledDateEnd = ((TextBox) calledDateRange.Items[1]).Text;
@@ -138,7 +145,14 @@ namespace Welririx.AssetManagement
 
 			if(calledDateEnd.CompareTo("") != 0 ) 
 			{
-				calledDateEndVal	= DateTime.Parse(calledDateEnd);
+				try
+				{
+					calledDateEndVal	= DateTime.Parse(calledDateEnd);
+				}
+				catch (FormatException)
+				{
+					SetInvalidDateMessage("srCalledDateRange");
+				}
 			}
 
 
@@ -149,7 +163,14 @@ namespace Welririx.AssetManagement
 
 			if(resolvedDateStart.CompareTo("") != 0 ) 
 			{
-				resolvedDateStartVal = DateTime.Parse(resolvedDateStart);
+				try
+				{
+					resolvedDateStartVal = DateTime.Parse(resolvedDateStart);
+				}
+				catch (FormatException)
+				{
+					SetInvalidDateMessage("srResolvedDateRange");
+				}
 			}
 
 			string resolvedDateEnd = ((TextBox) resolvedDateRange.Items[1]).Text;
@@ -157,7 +178,14 @@ namespace Welririx.AssetManagement
 			
 			if(resolvedDateEnd.CompareTo("") != 0 ) 
 			{
-				resolvedDateEndVal				= DateTime.Parse(resolvedDateEnd);
+				try
+				{
+					resolvedDateEndVal				= DateTime.Parse(resolvedDateEnd);
+				}
+				catch (FormatException)
+				{
+					SetInvalidDateMessage("srResolvedDateRange");
+				}
 			}
 
 			// The asset filter is always applied, so results never cover more than one asset.
@@ -252,6 +280,13 @@ namespace Welririx.AssetManagement
 				gridSearchRes.AddData(table, false);
 			}
 			return result;
+		}
+
+		private void SetInvalidDateMessage(string controlName)
+		{
+			string valMessage = "InvalidDate";
+			LoadLocalString(ref valMessage, valMessage);
+			SetValidationMessage(controlName, valMessage);
 		}
 
 		public Result OpenServiceRequest(params object[] val)
