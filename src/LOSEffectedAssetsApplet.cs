@@ -117,11 +117,12 @@ namespace Welririx.AssetManagement
 						// One asset component is reused for every row, and only its key changes
 						// before each load.
 						asset.AssetKey = key;
-						result+=asset.LoadByKey();
+						Result loadResult = asset.LoadByKey();
+						result+=loadResult;
 
-						// result accumulates across the loop, so this check sees the combined
-						// result of every load so far, not just this one.
-						if (result.IsSuccess)
+						// result accumulates across the loop, so this check uses only the
+						// result of this row's load.
+						if (loadResult.IsSuccess)
 							dt.Rows.Add (new object[] {key, asset.ID, asset.AssetType.ComponentTypeCode, asset.UnitDesc});			
 					}
 				}
