@@ -205,9 +205,9 @@ namespace Welririx.AssetManagement
 				barCount = (int)maxLOS;
 			if (barCount > 0)
 			{
-				// This is the bar width, rounded to a whole number and never below 1. For example,
+				// This is the bar width, rounded up to a whole number and never below 1. For example,
 				// min 0 and max 50 give a width of 5, and min 0 and max 3 give 3 bars of width 1.
-				double barRes = Math.Round ((maxLOS - minLOS)/barCount, 0);
+				double barRes = Math.Ceiling ((maxLOS - minLOS)/barCount);
 				if (barRes < 1)
 					barRes = 1;
 				// So as the format string won't have something like "0.00" 
