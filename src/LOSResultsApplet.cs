@@ -143,18 +143,19 @@ namespace Welririx.AssetManagement
                 for (int i = 0; i < m_alResultData.Count; i++)
                 {
                     ArrayList alRecordSub = (ArrayList)m_alResultData[i];
-                    // If no component is made, the row is still built from the last result; a null
+                    // If no component is made, the row is still built; a null
                     // loda then fails inside the row helpers.
                     ILOSAsset loda = (ILOSAsset)NewComponent("Welririx.Planning.LOSAsset");
+                    Result loadResult = Result.Success;
                     if (loda != null)
                     {
                         loda.LOSAssetKey = Converter.CastToInt(alRecordSub[0]);
-                        result += loda.LoadByKey();
+                        loadResult += loda.LoadByKey();
                     }
 
-                    // result keeps adding up across iterations, so one failed load also stops
-                    // every row after it.
-                    if (result.IsSuccess && !result.IsNoDataFound)
+                    // Each record's load is checked on its own, so one failed load skips only
+                    // its own row.
+                    if (loadResult.IsSuccess && !loadResult.IsNoDataFound)
                     {
                         // Slot 2 minus slot 1, as a share of the condition asset count, gives the
                         // percentage shown in the last column.
