@@ -260,7 +260,7 @@ namespace Welririx.AssetManagement
                 // OnSelectAsset, and is used here as the schema that qualifies the asset table.
                 // Each branch below closes the subquery's parenthesis.
                 string query = " AND SMUNIT.COMPKEY IN (Select " + objAsset.TableName + ".COMPKEY from " + assetFamily + "." + objAsset.TableName;
-                if (assetFamily.IndexOf("Roadway") >= 0)
+                if (assetFamily.IndexOf("Roadway", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     // The asset table is aliased COMPRW so the join to RWDEFN can match its unit
                     // type to a roadway key.
