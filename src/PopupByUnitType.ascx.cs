@@ -238,11 +238,11 @@ namespace Welririx.AssetManagement
 			}
 
 
-			// If the asset type component is null, result stays Success and the Format call throws
-			// on the null reference.
+			// If the asset type component is null, result stays Success and an empty description is
+			// used in its place.
 			if (result.IsSuccess)
 			{
-				m_strDescription = string.Format(strTmp, assetType.Description, strUnitType);
+				m_strDescription = string.Format(strTmp, assetType == null ? "" : assetType.Description, strUnitType);
 
 				//打开页面
 				result = InitView (true, true, PageUrl);
