@@ -289,10 +289,7 @@ namespace Welririx.AssetManagement
 
                         // When the method is and was already completion date and a date is set,
                         // the scheduled date is moved on by one interval before saving.
-                        if (uSched.RescheduleMethod == RescheduleBy.CompletionDate && uSched.GetOriginalDataValue("RescheduleMethod").ToString() == "C" && uSched.ScheduledDateTime != NullDefault.DateTimeDefault)
-                        {
-                            uSched.ScheduledDateTime = uSched.DetermineNextWorkOrderDateOffsetByInterval(uSched, uSched.UserInfo, uSched.ScheduledDateTime);
-                        }
+                        bool bAdvanceScheduledDate = uSched.RescheduleMethod == RescheduleBy.CompletionDate && uSched.GetOriginalDataValue("RescheduleMethod").ToString() == "C" && uSched.ScheduledDateTime != NullDefault.DateTimeDefault;
 
 						if (uSched.CycleToMonthDay ==   uSched.CycleFromMonthDay &&  uSched.CycleFromMonthDay !=NullDefault.DateTimeDefault)
 						{
@@ -312,6 +309,10 @@ namespace Welririx.AssetManagement
                         {
                             if (bIsValidatePass)
                             {
+                                if (bAdvanceScheduledDate)
+                                {
+                                    uSched.ScheduledDateTime = uSched.DetermineNextWorkOrderDateOffsetByInterval(uSched, uSched.UserInfo, uSched.ScheduledDateTime);
+                                }
                                 result  += base.DefaultUpdateRule();
                             }
                         }                        
