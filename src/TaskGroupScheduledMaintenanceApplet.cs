@@ -238,7 +238,7 @@ namespace Welririx.AssetManagement
 				waComp.Project.Code = m_TaskConfig.Project;
 
 				// Days in advance lives in a plain page control, not in the component.
-				SetControlValue("ebDaysInAdvance", m_TaskConfig.DaysInAdvance);
+				SetControlValue(GetDecoratedName("ebDaysInAdvance"), m_TaskConfig.DaysInAdvance);
 			}	
 			return lResult;
 
