@@ -259,6 +259,11 @@ namespace Welririx.AssetManagement
                 {
                     result += condIndex.CurveFormular.LoadByID();
                 }
+
+                if (!result.IsSuccess || result.IsNoDataFound)
+                {
+                    return result;
+                }
                 
                 // When page validation fails, the page shows its own messages and nothing is
                 // saved.
