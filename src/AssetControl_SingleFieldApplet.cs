@@ -108,7 +108,7 @@ namespace Welririx.AssetManagement
             {
                 // For example, a render width of 300 with a drop-down width of 100 puts the box at
                 // left 200 with a width of 100.
-                eb.Style["left"] = (AssetControlRenderWidth - AssetControl.DropDownListWidth).ToString();
+                eb.Style["left"] = (AssetControlRenderWidth - AssetControl.DropDownListWidth).ToString() + "px";
                 eb.LabelOffset = 0;
                 eb.Width = AssetControl.DropDownListWidth;
             }
