@@ -253,17 +253,19 @@ namespace Welririx.AssetManagement
 			string strInspectionDate1 = ((System.Web.UI.WebControls.TextBox)fromDateRange.Items[0]).Text;
 			DateTime fromInspectionDate = NullDefault.DateTimeDefault;
 			// An empty box leaves the date at NullDefault.DateTimeDefault, which later means no
-			// bound on that side; non-empty text that is not a date makes DateTime.Parse throw.
-			if (strInspectionDate1.CompareTo("") != 0)
+			// bound on that side; non-empty text that is not a date is reported to the user.
+			if (strInspectionDate1.CompareTo("") != 0 && !DateTime.TryParse(strInspectionDate1, out fromInspectionDate))
 			{
-				fromInspectionDate = DateTime.Parse(strInspectionDate1);
+				OpenMessageBox("Invalid start date");
+				return result;
 			}
 			
 			string strInspectionDate2 = ((System.Web.UI.WebControls.TextBox)fromDateRange.Items[1]).Text;
 			DateTime toInspectionDate = NullDefault.DateTimeDefault;
-			if (strInspectionDate2.CompareTo("") != 0)
+			if (strInspectionDate2.CompareTo("") != 0 && !DateTime.TryParse(strInspectionDate2, out toInspectionDate))
 			{
-				toInspectionDate = DateTime.Parse(strInspectionDate2);
+				OpenMessageBox("Invalid end date");
+				return result;
 			}
 
 			// Get InspectionType
