@@ -217,5 +217,17 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gdSearch = 0 row(s)", after);
       Assert.DoesNotContain("FLUSH-2026", after);
     }
+
+    [Fact]
+    public void AssetGroupLookupRefusesAGroupInspectionOfMixedTypes()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetGroupLookupApplet",
+        "call PerformSearch",
+        "select gdSearch 0 2",
+        "call CreateGroupInspectionRule");
+      Assert.Contains("result: Error 1: The assets are not all of the same asset type.", output);
+      Assert.DoesNotContain("CreateGroupInspection.aspx", output);
+    }
   }
 }
