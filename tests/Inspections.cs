@@ -113,6 +113,17 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void IndexHistorySearchReportsADateThatIsNoDate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetIndexApplet 300 10 true",
+        "set srInspectionCompletedDate_From 2026-14-40",
+        "call OnSearch");
+      Assert.Contains("message box: Invalid start date", output);
+      Assert.DoesNotContain("error box", output);
+    }
+
+    [Fact]
     public void AssignedCalendarCountsAndListsTheEmployeesInspections()
     {
       string output = HostRun.Script(
