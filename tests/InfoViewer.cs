@@ -152,5 +152,26 @@ namespace Welririx.AssetManagement.Tests
       string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
       Assert.Contains("value gAssocAssets = 1 row(s)\n  [0] key=95 gcAssetType=Level Gauge gcFromType= gcFromID=LG-95 ", back);
     }
+
+    [Fact]
+    public void WizardDropsEveryAssociatedAssetRemovedAtOnce()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetCreateApplet 60",
+        "set ebID RES-9",
+        "call OnAssocAssetsAdd",
+        "set ddbAssetStatus All",
+        "set ebDescription %gauge%",
+        "call PerformSearch",
+        "select gAssetPopup 0 1",
+        "call Rule_SelectInGrid",
+        "delete gAssocAssets 0",
+        "delete gAssocAssets 0",
+        "call OnAssocAssetsDel@gAssocAssets",
+        "call OnNextFromAddPage",
+        "call OnPrevFromStructural");
+      string back = output.Replace("\r", "").Substring(output.Replace("\r", "").LastIndexOf("> call OnPrevFromStructural"));
+      Assert.Contains("value gAssocAssets = 0 row(s)", back);
+    }
   }
 }
