@@ -129,5 +129,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=2 Address=600 Position=2 Installed=2020-01-01 Removed=2022-01-01", output);
       Assert.EndsWith("[1] key=3 Address=600 Position=1 Installed=2022-01-01 Removed=", output.Trim());
     }
+
+    [Fact]
+    public void AnAddAfterACancelledUpdateStillChecksTheEntryThatWasOpened()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLocationHistoryApplet 600 17 Welririx.AssetManagement.Asset",
+        "call OnAddLocationHistory",
+        "set AddressControl1 600",
+        "set EBPosition 2",
+        "set EBInstalled 2020-01-01",
+        "call OnLocationHistoryClosed",
+        "call OnUpdateLocationHistory 2",
+        "call OnLocationHistoryCancel",
+        "call OnAddLocationHistory",
+        "set AddressControl1 600",
+        "set EBPosition 1",
+        "set EBInstalled 2019-01-01",
+        "set EBRemoved 2021-01-01",
+        "call OnLocationHistoryClosed");
+      Assert.EndsWith("validation EBRemoved: The dates overlap another stay of the asset.", output.Trim());
+    }
   }
 }
