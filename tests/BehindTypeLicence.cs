@@ -224,6 +224,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("window /WorkManagement/GroupProjectCreator.aspx\nvalue ebActivity = \nvalue gAssets = 1 row(s)\n  [0] key=548 AssetKey=548 ID=TS-548", behind.Trim());
     }
 
+    /// <summary>Before a node shows its mains the browser knows no main type: a group inspection asked for creates nothing.</summary>
+    [Fact]
+    public void NetworkBrowserWithNoMainShownOpensNoGroupInspection()
+    {
+      var run = new HostSteps(
+        "open Welririx.AssetManagement.AssetNetworkBrowserApplet 546",
+        "close");
+      run.Open<AssetNetworkBrowserApplet>("MH-546's browser with the types in its type table", new object[] { 546 }, TypeTable);
+      run.Run("call RuleInspForDS");
+      Assert.EndsWith("> call RuleInspForDS\nresult: Information", run.Behind.Replace("\r", "").Trim());
+    }
+
     /// <summary>Hydrant FH-112 associated with reservoir RES-93: the hydrant's asset takes the reservoir as its parent.</summary>
     [Fact]
     public void HydrantIsAssociatedWithAReservoir()
