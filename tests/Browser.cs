@@ -54,6 +54,22 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal("host", row["AddedBy"]);
     }
 
+    /// <summary>A log entry window opened without keys stores its entry too.</summary>
+    [Fact]
+    public void AddLogEntryOpenedWithoutKeys()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLogEntryApplet",
+        "call ebLogTypeCode_OnPopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set ebFromDate 2026-02-01",
+        "set HTMLComments1 \"Gate checked\"",
+        "call LogSaveRule");
+      Assert.Contains("closed /AssetManagementApplet/CreateLogEntry.aspx", output);
+      Assert.Single(Welririx.Core.Data.DataStore.Table("AssetLog").Where(r => (string) r["Comments"] == "Gate checked"));
+    }
+
     /// <summary>A log entry needs its type: the window stays open with the message.</summary>
     [Fact]
     public void LogEntryWithoutType()
