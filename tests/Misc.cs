@@ -25,6 +25,14 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void SegmentDefinitionOpensInTheCreateWindowByItsKey()
+    {
+      string output = HostRun.Script("open Welririx.AssetManagement.AssetSegmentDefinitionCreateApplet 500");
+      Assert.DoesNotContain("error box", output);
+      Assert.Contains("value EBLength = 1000", output);
+    }
+
+    [Fact]
     public void SegmentDefinitionRefusesTheSameCriterionTwiceAndTheViewerSavesInFeet()
     {
       string output = HostRun.Script(
