@@ -239,6 +239,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301));
     }
 
+    /// <summary>A sample unit in meters is stored in feet (times the unit's feet per unit) and shown back in meters.</summary>
+    [Fact]
+    public void ASampleUnitInMetersKeepsItsLengthThroughTheUpdateWindow()
+    {
+      string output = HostRun.Script(SegmentInspection.Take(SegmentInspection.Length - 1).Concat(new[] {
+        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=M gcLength=10 gcWidth=2",
+        "call Next1Button",
+        "call OnFinishButton",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
+        "call SwapRule_SampleUnits@tpInspViewer ctl02",
+        "change gdSampleUnit 0 gcLength=20" }).ToArray());
+      Assert.Contains("gcCode=SU1 gcDescription=First gcLength=10 gcWidth=2 gcUnits=M", output);
+      Assert.Contains("gcCode=SU1 gcDescription=First gcLength=20 gcWidth=2 gcUnits=M", output);
+      StoreRow unit = DataStore.Table("ServiceInspectionSampleUnit").Single(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301);
+      Assert.Equal(65.6168, Converter.CastToDouble(DataStore.Get(unit, "LengthFeet")), 4);
+    }
+
     [Fact]
     public void CostingNewSchedulesListsTheInspectionsSchedules()
     {
