@@ -54,7 +54,7 @@ namespace Welririx.AssetManagement{
 		protected override Result InitialLoad(){
 			Result r = Result.Success;
 			string assetList = "";
-			IEnumerable<IAssetType> assetTypes = null;
+			IEnumerable<IAssetType> assetTypes = new List<IAssetType>();
 			// With a parent type, only its children that are purchased and have edit access are
 			// allowed; without one, every purchased asset type is allowed.
 			string TypeCode = (string)GetStateValue("PARENTTYPECODE");
@@ -73,7 +73,7 @@ namespace Welririx.AssetManagement{
 					assetTypes = _assetTypes.PurchasedAssetTypes;
 				}
 			}
-			// If a load failed, null is cached here and assetTypes.Count() below throws on null.
+			// If a load failed, an empty list is cached here and no type is offered below.
 			SaveStateValue("ASSETLIST",assetTypes);
 
 			//get the asset types with editAccess, which returns asset types and subtypes with edit access
