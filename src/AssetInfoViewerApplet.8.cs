@@ -264,14 +264,15 @@ namespace Welririx.AssetManagement
 				string strExpireDate = Converter.CastToString(grid.AddedRows[0].Cells[expireColumn].Value);
 				
 				DateTime dtExpireDate = NullDefault.DateTimeDefault;
+				bool invalidDate = false;
 				if (strExpireDate.Length > 1)
 				{
-					dtExpireDate = System.DateTime.Parse(strExpireDate);
+					invalidDate = !System.DateTime.TryParse(strExpireDate, out dtExpireDate);
 				}
 				
 				// The default value stands for a blank expiry date. It is excluded so that a
-				// message without an expiry date is accepted.
-				if (dtExpireDate < ServerApplication.GetDateToday() && dtExpireDate != NullDefault.DateTimeDefault)
+				// message without an expiry date is accepted; text that is no date is refused.
+				if (invalidDate || (dtExpireDate < ServerApplication.GetDateToday() && dtExpireDate != NullDefault.DateTimeDefault))
 				{
 					// NoDataFound here tells AddGridRows to skip the add, so a row with a past
 					// expiry date is never saved.
