@@ -116,6 +116,10 @@ namespace Welririx.AssetManagement
 								plantEquipmentUsage.EquipmentUnit.ID = plant.ID;
 								plantEquipmentUsage.EquipmentType.Code = plant.UnitType.Code;
 							}
+							else
+							{
+								return result;
+							}
 						}
 					}
 
@@ -292,6 +296,10 @@ namespace Welririx.AssetManagement
 							{
 								vehicletUsage.Vehicle.ID = veh.ID;
 								vehicletUsage.VehicleType.Code = veh.UnitType.Code;
+							}
+							else
+							{
+								return result;
 							}
 						}
 					}
