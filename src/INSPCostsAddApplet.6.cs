@@ -167,6 +167,8 @@ namespace Welririx.AssetManagement
 
             //Default the end date-time to the same as the start
             result = CheckChargeFields(true);
+            // The overload's second check sees the end filled in and keeps DateChargeTo at "Yes".
+            string dateChargeTo = (string)GetStateValue("DateChargeTo");
 
             if (result.IsSuccess)
             {
@@ -175,6 +177,10 @@ namespace Welririx.AssetManagement
                 result = AddNewPlantEquipmentUsage(plantUnitID, equipmentType, operatorID, usage, totalUsage, comments,
                    inspectionLaborDateCost.ChargeDateTime, inspectionLaborDateCost.ChargeDateTimeEnd, inspectionLaborTimeCost.ChargeDateTime, inspectionLaborTimeCost.ChargeDateTimeEnd);
 
+            }
+            if (dateChargeTo == "No")
+            {
+                inspectionLaborDateCost.ChargeDateTimeEnd = DateTime.MinValue;
             }
             return result;
         }
@@ -396,12 +402,18 @@ namespace Welririx.AssetManagement
 
             //Default the end date-time to the same as the start
             result = CheckChargeFields(true);
+            // The overload's second check sees the end filled in and keeps DateChargeTo at "Yes".
+            string dateChargeTo = (string)GetStateValue("DateChargeTo");
 
             if (result.IsSuccess)
             {
                 result = AddNewLaborUsage(employeeID, jobClassification, hoursWorked, comments,
                    inspectionLaborDateCost.ChargeDateTime, inspectionLaborDateCost.ChargeDateTimeEnd, inspectionLaborTimeCost.ChargeDateTime, inspectionLaborTimeCost.ChargeDateTimeEnd);
 
+            }
+            if (dateChargeTo == "No")
+            {
+                inspectionLaborDateCost.ChargeDateTimeEnd = DateTime.MinValue;
             }
             return result;
         }

@@ -318,7 +318,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void AfterACostTheWindowShowsTheEndItWasChargedTo()
+    public void AfterACostTheWindowClearsTheEndItDefaulted()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
@@ -331,9 +331,10 @@ namespace Welririx.AssetManagement.Tests
         "set UserControlContainer1_editboxJobClassification TECH",
         "set UserControlContainer1_editboxChargeFrom 2026-06-03",
         "call RuleAddResource");
-      // The end defaulted to the start stays in the window, so a later start needs a later end.
-      Assert.Contains("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
-      Assert.Contains("result: Error 3: The charge end is before the charge start.", output.Substring(output.LastIndexOf("> call RuleAddResource")));
+      // The end defaulted to the start is cleared again, so a later start is charged to its own day.
+      Assert.DoesNotContain("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
+      Assert.Contains("gcJobClass=TECH", output);
+      Assert.Contains("gcChargeFrom=2026-06-03 gcChargeTo=2026-06-03", output);
     }
 
     [Fact]
