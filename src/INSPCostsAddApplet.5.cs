@@ -859,6 +859,8 @@ namespace Welririx.AssetManagement
 
             // The fields are checked here and again in the overload; both checks must pass.
             result = this.CheckChargeFields(true);
+            // The overload's second check sees the end filled in and keeps DateChargeTo at "Yes".
+            string dateChargeTo = (string)this.GetStateValue("DateChargeTo");
 
             if (result.IsSuccess)
             {
@@ -875,6 +877,11 @@ namespace Welririx.AssetManagement
                    laborCost.ChargeDateTimeEnd,
                    equipmentCost.ChargeDateTime,
                    equipmentCost.ChargeDateTimeEnd);
+            }
+
+            if (dateChargeTo == "No")
+            {
+                laborCost.ChargeDateTimeEnd = DateTime.MinValue;
             }
 
             return result;
