@@ -359,6 +359,22 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void AVehicleChargedWithoutAnEndIsChargedAgainOnALaterDay()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Vehicle",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID TRK-1",
+        "set UserControlContainer1_editBoxQuantityUsed 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-03",
+        "call RuleAddResource");
+      Assert.Contains("[1] key=3 gcUnit=TRK-1 gcType=PICKUP gcQuantityUsed=3 gcChargeFrom=2026-03-03", output);
+    }
+
+    [Fact]
     public void AProfessionalServiceIsChargedToAKnownContractorOnly()
     {
       string output = HostRun.Script(
