@@ -375,6 +375,33 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void AnUnknownUnitIdIsNotChargedToTheUnitChargedBefore()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Vehicle",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID TRK-1",
+        "set UserControlContainer1_editBoxQuantityUsed 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID NOPE-9",
+        "call RuleAddResource",
+        "set DropDownBoxCostType FleetEquipment",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_FEQ_SearchEdit_ebID GEN-1",
+        "set UserControlContainer1_editBoxQuantityUsed 2",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_AssetControl_FEQ_SearchEdit_ebID NOPE-9",
+        "call RuleAddResource");
+      Assert.Contains("gridVehicleUsage = 1 row(s)", output);
+      Assert.DoesNotContain("gridVehicleUsage = 2 row(s)", output);
+      Assert.Contains("gridFleetEqUsage = 1 row(s)", output);
+      Assert.DoesNotContain("gridFleetEqUsage = 2 row(s)", output);
+    }
+
+    [Fact]
     public void AProfessionalServiceIsChargedToAKnownContractorOnly()
     {
       string output = HostRun.Script(
