@@ -153,5 +153,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Single(output.Split('\n').Where(l => l.StartsWith("calendar 2026")));
       Assert.EndsWith("item S_10_300 2026-07-15 host \"Scheduled inspection\" \"CCTV inspection of a Water Main\"", output.Trim());
     }
+
+    /// <summary>J11: an inspection completed in its update window leaves the resource calendar.</summary>
+    [Fact]
+    public void ResourceCalendarLeavesOutACompletedInspection()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 300",
+        "set uccServiceViewer_ebCompleted 2026-07-16",
+        "call UpdateInspInfo",
+        "close",
+        "calendar Welririx.AssetManagement.InspectionsCalendarApplet 2026-07-01 2026-07-31 host");
+      Assert.DoesNotContain("calendar 2026-07-15", output.Substring(output.LastIndexOf("> calendar")));
+    }
   }
 }
