@@ -138,6 +138,24 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0 - 1: 0; 1 - 2: 0; 2 - 3: 1; 3 - 4: 0;", output);
     }
 
+    /// <summary>J14: the graph's bars reach the index's high range, so an asset brought up to it is counted.</summary>
+    [Fact]
+    public void GraphCountsAnAssetAtTheHighRange()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetConditionIndexSetupApplet 17",
+        "call UpdateCondIndex@condIndexGrid 500",
+        "set highRangeEditBox 14",
+        "call SaveIndexButton",
+        "close",
+        "open Welririx.AssetManagement.LOSCalculatorApplet 503",
+        "call CalculateLOSGoalAll",
+        "select gdResults 1",
+        "call GraphLOS");
+      Assert.Contains("value cProjected = Level of service after the work [0 - 2: 0;", output);
+      Assert.Contains("14 - 16: 1;", output);
+    }
+
     [Fact]
     public void LOSProjectFoundInTheLookupOpensInTheCalculatorWithItsRecordsGroup()
     {
