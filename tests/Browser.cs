@@ -117,5 +117,18 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
       Assert.DoesNotContain("gcServiceRequestNumber=202", output);
     }
+
+    /// <summary>A called date that is not a date is answered with a validation message.</summary>
+    [Fact]
+    public void ServiceRequestSearchAnswersATextThatIsNoDate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LHServiceRequestDetailApplet 2",
+        "set srCalledDateRange \"2026-02-01|soon\"",
+        "call OnSearch");
+      Assert.Contains("validation srCalledDateRange: Enter a valid date.", output);
+      Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
+      Assert.DoesNotContain("error box", output);
+    }
   }
 }
