@@ -231,7 +231,7 @@ namespace Welririx.AssetManagement
 				waComp.Source.Code = m_TaskConfig.Source;
 				waComp.Project.Code = m_TaskConfig.Project;
 
-				SetControlValue("ebDaysInAdvance", m_TaskConfig.DaysInAdvance);
+				SetControlValue(GetDecoratedName("ebDaysInAdvance"), m_TaskConfig.DaysInAdvance);
 			}	
 			return lResult;
 
