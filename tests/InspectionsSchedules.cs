@@ -180,5 +180,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ddbResched: A schedule with a usage interval is rescheduled by its completion date.", output);
       Assert.EndsWith("ebReschedByUsageValue = 6000", output.Trim());
     }
+
+    [Fact]
+    public void ScheduleSavedAfterARefusedSaveMovesOnByOneInterval()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "set CheckBox2 true",
+        "set ebCycleFrom 2026-03-01",
+        "set ebCycleTo 2026-03-01",
+        "call DefaultUpdateRule",
+        "set ebCycleTo 2026-04-01",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "show ebNextSched");
+      Assert.Contains("validation ebCycleFrom: The cycle cannot start and end on the same day.", output);
+      Assert.EndsWith("ebNextSched = 2027-05-03", output.Trim());
+    }
   }
 }
