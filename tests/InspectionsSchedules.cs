@@ -198,5 +198,26 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ebCycleFrom: The cycle cannot start and end on the same day.", output);
       Assert.EndsWith("ebNextSched = 2027-05-03", output.Trim());
     }
+
+    [Fact]
+    public void TasksShowTheirSavedDaysInAdvance()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskGroupScheduledMaintenanceApplet",
+        "set ebTaskName Group",
+        "set uccTask_ebDaysInAdvance 45",
+        "call OnSaveTask",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskUnitScheduleMaintenanceApplet",
+        "set ebTaskName Unit",
+        "set uccTask_ebDaysInAdvance 30",
+        "call OnSaveTask",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskGroupScheduledMaintenanceApplet 2",
+        "show uccTask_ebDaysInAdvance",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskUnitScheduleMaintenanceApplet 3",
+        "show uccTask_ebDaysInAdvance");
+      Assert.Contains("message box: Task 3 was saved.", output);
+      Assert.Contains("> show uccTask_ebDaysInAdvance\nuccTask_ebDaysInAdvance = 45", output.Replace("\r", ""));
+      Assert.EndsWith("uccTask_ebDaysInAdvance = 30", output.Trim());
+    }
   }
 }
