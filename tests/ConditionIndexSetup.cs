@@ -29,6 +29,20 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
+    public void IndexWithAnEventNameOfNoHandlerIsNotSaved()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetConditionIndexSetupApplet 17",
+        "call UpdateCondIndex@condIndexGrid 500",
+        "set eventNameEditBox \"Structural scor\"",
+        "set highRangeEditBox 9",
+        "call SaveIndexButton",
+        "close",
+        "show");
+      Assert.EndsWith("[0] key=500 gcIndex=COND gcLow=0 gcHigh=10 gcCalcOrder=1 gridEventHandler=", output.Trim());
+    }
+
+    [Fact]
     public void RecalculationRunsTheDatesValuesAtOnceAndQueuesManyOnTheDefaultServer()
     {
       string output = HostRun.Script(
