@@ -545,8 +545,8 @@ namespace Welririx.AssetManagement
         }
 
         /// <summary>
-        /// Unlinks rather than deletes: only the first deleted key is handled, and its link
-        /// property is reset to 1, the "no asset" key.
+        /// Unlinks rather than deletes: each deleted key's link property is reset to 1, the
+        /// "no asset" key.
         /// </summary>
         public Result OnAssocAssetsDel()
         {
@@ -556,9 +556,9 @@ namespace Welririx.AssetManagement
             if (gridVal is GridState)
             {
                 ArrayList arrDelKeys = ((GridState)gridVal).DeletedKeys;
-                if (arrDelKeys.Count > 0)
+                foreach (object oDelKey in arrDelKeys)
                 {
-                    int key = (int)arrDelKeys[0];
+                    int key = (int)oDelKey;
                     IAsset asset = (IAsset)NewComponent("Welririx.AssetManagement.Asset");
                     asset.AssetKey = key;
                     result = asset.LoadByKey();
