@@ -1587,13 +1587,14 @@ namespace Welririx.AssetManagement
             {
                 string strDate = Converter.CastToString(grid.AddedRows[0].Cells[expireColumn].Value);
                 DateTime expireDate = NullDefault.DateTimeDefault;
-                // A one-character or empty value counts as no date. Other text must parse as a
-                // date, or DateTime.Parse throws.
+                // A one-character or empty value counts as no date. Other text that is not a
+                // date is rejected.
+                bool invalidDate = false;
                 if (strDate.Length > 1)
                 {
-                    expireDate = DateTime.Parse(strDate);
+                    invalidDate = !DateTime.TryParse(strDate, out expireDate);
                 }
-                if (expireDate < ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault)
+                if (invalidDate || (expireDate < ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault))
                 {
 
                     result = Result.NoDataFound;
