@@ -413,15 +413,17 @@ namespace Welririx.AssetManagement
 
             //Assign search range variabes
             SearchRange calcDate = (SearchRange)GetControlValueContaining("SRNextSchedDate");
-            // Items[0] holds the low date and Items[1] the high date. Non-empty text that
-            // DateTime.Parse cannot read throws FormatException here.
-            if (((EditBox)calcDate.Items[0]).Text.Length > 0)
+            // Items[0] holds the low date and Items[1] the high date. Non-empty text that is not
+            // a date is reported to the user.
+            if (((EditBox)calcDate.Items[0]).Text.Length > 0 && !DateTime.TryParse(((EditBox)calcDate.Items[0]).Text, out dLowDate))
             {
-                dLowDate = DateTime.Parse(((EditBox)calcDate.Items[0]).Text);
+                OpenMessageBox("Invalid start date");
+                return res;
             }
-            if (((EditBox)calcDate.Items[1]).Text.Length > 0)
+            if (((EditBox)calcDate.Items[1]).Text.Length > 0 && !DateTime.TryParse(((EditBox)calcDate.Items[1]).Text, out dHighDate))
             {
-                dHighDate = DateTime.Parse(((EditBox)calcDate.Items[1]).Text);
+                OpenMessageBox("Invalid end date");
+                return res;
             }
 
 
