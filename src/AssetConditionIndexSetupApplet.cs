@@ -280,18 +280,20 @@ namespace Welririx.AssetManagement
                 {
                     if (eb.ID == "ebStartDate")
                     {
-                        if (!string.IsNullOrWhiteSpace(eb.Text))
+                        // DateTime.TryParse uses the server culture; text it cannot read is
+                        // reported to the user.
+                        if (!string.IsNullOrWhiteSpace(eb.Text) && !DateTime.TryParse(eb.Text, out startDate))
                         {
-                            // DateTime.Parse uses the server culture and throws on text it cannot
-                            // read.
-                            startDate = DateTime.Parse(eb.Text);
+                            OpenMessageBox("Invalid start date");
+                            return result;
                         }
                     }
                     else if (eb.ID == "ebEndDate")
                     {
-                        if (!string.IsNullOrWhiteSpace(eb.Text))
+                        if (!string.IsNullOrWhiteSpace(eb.Text) && !DateTime.TryParse(eb.Text, out endDate))
                         {
-                            endDate = DateTime.Parse(eb.Text);
+                            OpenMessageBox("Invalid end date");
+                            return result;
                         }
                     }
                 }
