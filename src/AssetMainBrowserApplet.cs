@@ -2224,21 +2224,21 @@ namespace Welririx.AssetManagement
 						else
 						{
 							// Apply Completed Date Range if user provided input
-							if (WOCompDateFrom.Length > 0 && WOCompDateFrom != "")
+							DateTime dtCompDate;
+							if (WOCompDateFrom.Length > 0 && DateTime.TryParse(WOCompDateFrom, out dtCompDate))
 							{
-								// DateTime.Parse throws on text it cannot read. The range boxes
-								// are expected to contain valid dates.
+								// Text that is not a date leaves that bound of the range open.
 								closedWOCollection.Add(new IDOperativeByCommonID(
 									"WorkManagement",
 									"WorkOrder.CompletedDateTime", ComparisonOperator.GreaterOrEquals,
-									DateTime.Parse(WOCompDateFrom)));
+									dtCompDate));
 							}
-							if (WOCompDateTo.Length > 0 && WOCompDateTo != "")
+							if (WOCompDateTo.Length > 0 && DateTime.TryParse(WOCompDateTo, out dtCompDate))
 							{
 								closedWOCollection.Add(new IDOperativeByCommonID(
 									"WorkManagement",
 									"WorkOrder.CompletedDateTime", ComparisonOperator.LessOrEquals,
-									DateTime.Parse(WOCompDateTo)));
+									dtCompDate));
 							}
 							closedWOCollection.Add(new IDOperativeByCommonID("WorkManagement", "WorkOrder.IsCompleted", ComparisonOperator.Equals, "Y"));
 						}
@@ -3412,15 +3412,14 @@ namespace Welririx.AssetManagement
 			DateTime CostFrom = NullDefault.DateTimeDefault;
 			DateTime CostTo = NullDefault.DateTimeDefault;
 
+			// Text that is not a date leaves that bound of the range open.
 			if (WOCostDateFrom != "")
 			{
-				enteredCostFrom = true;
-				CostFrom = DateTime.Parse(WOCostDateFrom);
+				enteredCostFrom = DateTime.TryParse(WOCostDateFrom, out CostFrom);
 			}
 			if (WOCostDateTo != "")
 			{
-				enteredCostTo = true;
-				CostTo = DateTime.Parse(WOCostDateTo);
+				enteredCostTo = DateTime.TryParse(WOCostDateTo, out CostTo);
 			}
 
 			if (!m_htIndCosts.Contains(Key) && Key.IndexOf("F") < 0 && Key.IndexOf("R") < 0)
