@@ -545,8 +545,8 @@ namespace Welririx.AssetManagement
         }
 
         /// <summary>
-        /// Unlinks rather than deletes: only the first deleted key is handled, and its link
-        /// property is reset to 1, the "no asset" key.
+        /// Unlinks rather than deletes: each deleted key's link property is reset to 1, the
+        /// "no asset" key.
         /// </summary>
         public Result OnAssocAssetsDel()
         {
@@ -556,9 +556,9 @@ namespace Welririx.AssetManagement
             if (gridVal is GridState)
             {
                 ArrayList arrDelKeys = ((GridState)gridVal).DeletedKeys;
-                if (arrDelKeys.Count > 0)
+                foreach (object oDelKey in arrDelKeys)
                 {
-                    int key = (int)arrDelKeys[0];
+                    int key = (int)oDelKey;
                     IAsset asset = (IAsset)NewComponent("Welririx.AssetManagement.Asset");
                     asset.AssetKey = key;
                     result = asset.LoadByKey();
@@ -569,20 +569,23 @@ namespace Welririx.AssetManagement
                         if (comp != null)
                         {
                             comp.SetProperty(m_COMPKEY, asset.AssetKey);
-                            // This load's result is discarded, and the update goes ahead
-                            // regardless.
-                            comp.LoadByKey();
-                            comp.SetProperty(m_AssetType + ".AssetKey", 1);
-                            // update
-                            result = comp.BeginTransaction();
-                            result = comp.Update();
-                            if (result.IsSuccess)
+                            // The link is reset and updated only when this component loads with
+                            // data.
+                            result = comp.LoadByKey();
+                            if (result.IsSuccess && !result.IsNoDataFound)
                             {
-                                result = comp.CommitTransaction();
-                            }
-                            else
-                            {
-                                result = comp.RollBackTransaction();
+                                comp.SetProperty(m_AssetType + ".AssetKey", 1);
+                                // update
+                                result = comp.BeginTransaction();
+                                result = comp.Update();
+                                if (result.IsSuccess)
+                                {
+                                    result = comp.CommitTransaction();
+                                }
+                                else
+                                {
+                                    result = comp.RollBackTransaction();
+                                }
                             }
                         }
                     }

@@ -927,11 +927,13 @@ namespace Welririx.AssetManagement
                 // Remove the deleted values
                 // If the grid is fully deleted, then we need to reset the array list to nothing (new instance).
                 ArrayList colDel = ((GridState)param).DeletedKeys;
-                // Removes only the first deleted key; later keys in DeletedKeys are left in the
-                // list.
-                if (colDel.Count > 0 && m_AssocAssetList.Contains(colDel[0]))
+                // Removes every deleted key in DeletedKeys from the list.
+                foreach (object oDelKey in colDel)
                 {
-						m_AssocAssetList.Remove( colDel[0]);
+                    if (m_AssocAssetList.Contains(oDelKey))
+                    {
+						m_AssocAssetList.Remove(oDelKey);
+                    }
                 }
                     // Note - we do not want to update the Assoc Assets in the Audit here.
                     // We do it when the Asset Pages are all completed. See OnAddingCompleted(),
@@ -1585,13 +1587,14 @@ namespace Welririx.AssetManagement
             {
                 string strDate = Converter.CastToString(grid.AddedRows[0].Cells[expireColumn].Value);
                 DateTime expireDate = NullDefault.DateTimeDefault;
-                // A one-character or empty value counts as no date. Other text must parse as a
-                // date, or DateTime.Parse throws.
+                // A one-character or empty value counts as no date. Other text that is not a
+                // date is rejected.
+                bool invalidDate = false;
                 if (strDate.Length > 1)
                 {
-                    expireDate = DateTime.Parse(strDate);
+                    invalidDate = !DateTime.TryParse(strDate, out expireDate);
                 }
-                if (expireDate < ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault)
+                if (invalidDate || (expireDate < ServerApplication.GetDateToday() && expireDate != NullDefault.DateTimeDefault))
                 {
 
                     result = Result.NoDataFound;

@@ -116,6 +116,10 @@ namespace Welririx.AssetManagement
 								plantEquipmentUsage.EquipmentUnit.ID = plant.ID;
 								plantEquipmentUsage.EquipmentType.Code = plant.UnitType.Code;
 							}
+							else
+							{
+								return result;
+							}
 						}
 					}
 
@@ -292,6 +296,10 @@ namespace Welririx.AssetManagement
 							{
 								vehicletUsage.Vehicle.ID = veh.ID;
 								vehicletUsage.VehicleType.Code = veh.UnitType.Code;
+							}
+							else
+							{
+								return result;
 							}
 						}
 					}
@@ -532,7 +540,7 @@ namespace Welririx.AssetManagement
                                     {
                                         // save the record to the database
                                         result += AddNewContractedServicesUsage(contract.ContractKey,
-                                            contractorContact.ContractorId, lineItem, rateKey, contractorUsage.ContractLineItem.IsVariableRate,
+                                            contractorUsage.ContractorContact.ContractorId, lineItem, rateKey, contractorUsage.ContractLineItem.IsVariableRate,
                                             contractorUsage.Usage, contractorUsage.Comments);
 
                                     }

@@ -594,10 +594,10 @@ namespace Welririx.AssetManagement
                 }
             }
 
-            if (result.IsSuccess)
+            if (result.IsSuccess && ddb.Items.Count > 0)
             {
                 // The first item's page is shown. If the config is missing or grants no items,
-                // Items[0] throws.
+                // no page is shown.
                 result = this.SwapDetailsPage(ddb.Items[0].Value);
             }
 
@@ -859,6 +859,8 @@ namespace Welririx.AssetManagement
 
             // The fields are checked here and again in the overload; both checks must pass.
             result = this.CheckChargeFields(true);
+            // The overload's second check sees the end filled in and keeps DateChargeTo at "Yes".
+            string dateChargeTo = (string)this.GetStateValue("DateChargeTo");
 
             if (result.IsSuccess)
             {
@@ -875,6 +877,11 @@ namespace Welririx.AssetManagement
                    laborCost.ChargeDateTimeEnd,
                    equipmentCost.ChargeDateTime,
                    equipmentCost.ChargeDateTimeEnd);
+            }
+
+            if (dateChargeTo == "No")
+            {
+                laborCost.ChargeDateTimeEnd = DateTime.MinValue;
             }
 
             return result;

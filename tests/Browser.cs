@@ -54,6 +54,22 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal("host", row["AddedBy"]);
     }
 
+    /// <summary>A log entry window opened without keys stores its entry too.</summary>
+    [Fact]
+    public void AddLogEntryOpenedWithoutKeys()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.AssetLogEntryApplet",
+        "call ebLogTypeCode_OnPopup",
+        "select sGrid 1",
+        "call SelectRecord",
+        "set ebFromDate 2026-02-01",
+        "set HTMLComments1 \"Gate checked\"",
+        "call LogSaveRule");
+      Assert.Contains("closed /AssetManagementApplet/CreateLogEntry.aspx", output);
+      Assert.Single(Welririx.Core.Data.DataStore.Table("AssetLog").Where(r => (string) r["Comments"] == "Gate checked"));
+    }
+
     /// <summary>A log entry needs its type: the window stays open with the message.</summary>
     [Fact]
     public void LogEntryWithoutType()
@@ -100,6 +116,19 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ebRequestType: No service request type has this code.", output);
       Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
       Assert.DoesNotContain("gcServiceRequestNumber=202", output);
+    }
+
+    /// <summary>A called date that is not a date is answered with a validation message.</summary>
+    [Fact]
+    public void ServiceRequestSearchAnswersATextThatIsNoDate()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.LHServiceRequestDetailApplet 2",
+        "set srCalledDateRange \"2026-02-01|soon\"",
+        "call OnSearch");
+      Assert.Contains("validation srCalledDateRange: Enter a valid date.", output);
+      Assert.Contains("[0] key=201 gcServiceRequestNumber=201 gcServiceRequestType=PRESS", output);
+      Assert.DoesNotContain("error box", output);
     }
   }
 }

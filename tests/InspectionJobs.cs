@@ -239,6 +239,23 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(2, DataStore.Table("ServiceInspectionSampleUnit").Count(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301));
     }
 
+    /// <summary>A sample unit in meters is stored in feet (times the unit's feet per unit) and shown back in meters.</summary>
+    [Fact]
+    public void ASampleUnitInMetersKeepsItsLengthThroughTheUpdateWindow()
+    {
+      string output = HostRun.Script(SegmentInspection.Take(SegmentInspection.Length - 1).Concat(new[] {
+        "add gdSampleUnit gcSampleUnitNumber=SU1 gcSampleDescription=First gcUnits=M gcLength=10 gcWidth=2",
+        "call Next1Button",
+        "call OnFinishButton",
+        "open Welririx.AssetManagement.Water.WaterMainUpdateServiceInspApplet 301",
+        "call SwapRule_SampleUnits@tpInspViewer ctl02",
+        "change gdSampleUnit 0 gcLength=20" }).ToArray());
+      Assert.Contains("gcCode=SU1 gcDescription=First gcLength=10 gcWidth=2 gcUnits=M", output);
+      Assert.Contains("gcCode=SU1 gcDescription=First gcLength=20 gcWidth=2 gcUnits=M", output);
+      StoreRow unit = DataStore.Table("ServiceInspectionSampleUnit").Single(r => Converter.CastToInt(DataStore.Get(r, "InspectionKey")) == 301);
+      Assert.Equal(65.6168, Converter.CastToDouble(DataStore.Get(unit, "LengthFeet")), 4);
+    }
+
     [Fact]
     public void CostingNewSchedulesListsTheInspectionsSchedules()
     {
@@ -301,7 +318,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     [Fact]
-    public void AfterACostTheWindowShowsTheEndItWasChargedTo()
+    public void AfterACostTheWindowClearsTheEndItDefaulted()
     {
       string output = HostRun.Script(
         "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
@@ -314,9 +331,10 @@ namespace Welririx.AssetManagement.Tests
         "set UserControlContainer1_editboxJobClassification TECH",
         "set UserControlContainer1_editboxChargeFrom 2026-06-03",
         "call RuleAddResource");
-      // The end defaulted to the start stays in the window, so a later start needs a later end.
-      Assert.Contains("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
-      Assert.Contains("result: Error 3: The charge end is before the charge start.", output.Substring(output.LastIndexOf("> call RuleAddResource")));
+      // The end defaulted to the start is cleared again, so a later start is charged to its own day.
+      Assert.DoesNotContain("value UserControlContainer1_editboxChargeTo = 2026-06-02", output);
+      Assert.Contains("gcJobClass=TECH", output);
+      Assert.Contains("gcChargeFrom=2026-06-03 gcChargeTo=2026-06-03", output);
     }
 
     [Fact]
@@ -338,6 +356,49 @@ namespace Welririx.AssetManagement.Tests
         "call RuleAddResource");
       Assert.Contains("[0] key=2 gcUnit=TRK-1 gcType=PICKUP gcQuantityUsed=3", output);
       Assert.Contains("[0] key=2 gcUnit=GEN-1 gcType=GENSET gcQuantityUsed=2", output);
+    }
+
+    [Fact]
+    public void AVehicleChargedWithoutAnEndIsChargedAgainOnALaterDay()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Vehicle",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID TRK-1",
+        "set UserControlContainer1_editBoxQuantityUsed 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-03",
+        "call RuleAddResource");
+      Assert.Contains("[1] key=3 gcUnit=TRK-1 gcType=PICKUP gcQuantityUsed=3 gcChargeFrom=2026-03-03", output);
+    }
+
+    [Fact]
+    public void AnUnknownUnitIdIsNotChargedToTheUnitChargedBefore()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.INSPCostsAddApplet S 10 2 60 2",
+        "set DropDownBoxCostType Vehicle",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID TRK-1",
+        "set UserControlContainer1_editBoxQuantityUsed 3",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_AssetControl_VEH_SearchEdit_ebID NOPE-9",
+        "call RuleAddResource",
+        "set DropDownBoxCostType FleetEquipment",
+        "call RuleDropdownSelect",
+        "set UserControlContainer1_AssetControl_FEQ_SearchEdit_ebID GEN-1",
+        "set UserControlContainer1_editBoxQuantityUsed 2",
+        "set UserControlContainer1_editboxChargeFrom 2026-03-02",
+        "call RuleAddResource",
+        "set UserControlContainer1_AssetControl_FEQ_SearchEdit_ebID NOPE-9",
+        "call RuleAddResource");
+      Assert.Contains("gridVehicleUsage = 1 row(s)", output);
+      Assert.DoesNotContain("gridVehicleUsage = 2 row(s)", output);
+      Assert.Contains("gridFleetEqUsage = 1 row(s)", output);
+      Assert.DoesNotContain("gridFleetEqUsage = 2 row(s)", output);
     }
 
     [Fact]

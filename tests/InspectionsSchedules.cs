@@ -180,5 +180,44 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("validation ddbResched: A schedule with a usage interval is rescheduled by its completion date.", output);
       Assert.EndsWith("ebReschedByUsageValue = 6000", output.Trim());
     }
+
+    [Fact]
+    public void ScheduleSavedAfterARefusedSaveMovesOnByOneInterval()
+    {
+      string output = HostRun.Script(
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "set CheckBox2 true",
+        "set ebCycleFrom 2026-03-01",
+        "set ebCycleTo 2026-03-01",
+        "call DefaultUpdateRule",
+        "set ebCycleTo 2026-04-01",
+        "call DefaultUpdateRule",
+        "close",
+        "open Welririx.AssetManagement.ScheduledMaintenanceInfoViewerApplet 401",
+        "show ebNextSched");
+      Assert.Contains("validation ebCycleFrom: The cycle cannot start and end on the same day.", output);
+      Assert.EndsWith("ebNextSched = 2027-05-03", output.Trim());
+    }
+
+    [Fact]
+    public void TasksShowTheirSavedDaysInAdvance()
+    {
+      string output = HostRun.Script(
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskGroupScheduledMaintenanceApplet",
+        "set ebTaskName Group",
+        "set uccTask_ebDaysInAdvance 45",
+        "call OnSaveTask",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskUnitScheduleMaintenanceApplet",
+        "set ebTaskName Unit",
+        "set uccTask_ebDaysInAdvance 30",
+        "call OnSaveTask",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskGroupScheduledMaintenanceApplet 2",
+        "show uccTask_ebDaysInAdvance",
+        "open Welririx.Core.BatchProcessing.TaskEditorApplet Welririx.AssetManagement.TaskUnitScheduleMaintenanceApplet 3",
+        "show uccTask_ebDaysInAdvance");
+      Assert.Contains("message box: Task 3 was saved.", output);
+      Assert.Contains("> show uccTask_ebDaysInAdvance\nuccTask_ebDaysInAdvance = 45", output.Replace("\r", ""));
+      Assert.EndsWith("uccTask_ebDaysInAdvance = 30", output.Trim());
+    }
   }
 }
