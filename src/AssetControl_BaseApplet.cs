@@ -2740,7 +2740,6 @@ namespace Welririx.AssetManagement
 			string[] editBoxes = EBNames.Split( new char[] {','} );
 			string buildingId = (string)GetControlValue(this.ControlDecorator + this.m_UccId + "_" + editBoxes[0]);
 
-		// Fix for Issue 102-861577
 			if (buildingId.Length > 0 && key.Length > 0)
 			{
 				IBuilding building = (IBuilding)this.NewComponent("Welririx.AssetManagement.Building.Building");

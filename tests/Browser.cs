@@ -5,7 +5,7 @@ namespace Welririx.AssetManagement.Tests
 {
   public class Browser
   {
-    /// <summary>J6: search the asset tree, show a pump's detail pane, run its menu action.</summary>
+    /// <summary>Search the asset tree, show a pump's detail pane, run its menu action.</summary>
     [Fact]
     public void SearchShowDetailAndRunMenu()
     {
@@ -35,7 +35,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("view informationContainer /AssetManagementApplet/AssetBrowser/AssetNoInfo.ascx", output.Trim());
     }
 
-    /// <summary>J7: a log entry for an asset, its type picked from the generic search of log types, is stored.</summary>
+    /// <summary>A log entry for an asset, its type picked from the generic search of log types, is stored.</summary>
     [Fact]
     public void AddLogEntry()
     {
@@ -82,7 +82,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("closed", output);
     }
 
-    /// <summary>J7 life history: an asset joins a group once only and leaves it again; its service requests filter by type and date.</summary>
+    /// <summary>Life history: an asset joins a group once only and leaves it again; its service requests filter by type and date.</summary>
     [Fact]
     public void LifeHistoryGroupsAndServiceRequests()
     {

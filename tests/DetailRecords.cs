@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>An asset's detail records (J2), through the host.</summary>
+  /// <summary>An asset's detail records, through the host.</summary>
   public class DetailRecords
   {
     [Fact]

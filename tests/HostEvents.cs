@@ -4,7 +4,7 @@ using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>The browser's and the platform's events that the host feeds the pages (issue 5).</summary>
+  /// <summary>The browser's and the platform's events that the host feeds the pages.</summary>
   public class HostEvents
   {
     /// <summary>A row added to a window's grid reaches the applet's protected handler with its date cell typed; the open area entry is closed.</summary>

@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
   public class HostGridRows
   {
     /// <summary>
-    /// J14: the asset type typed into the new row (gdAssets!gcAssetType) reaches the unit type and
+    /// The asset type typed into the new row (gdAssets!gcAssetType) reaches the unit type and
     /// index popups, whose choices fill the new record, in the create window and in the calculator;
     /// a new-row cell of a hidden column is refused.
     /// </summary>
@@ -46,7 +46,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     /// <summary>
-    /// J2, J3: a row deleted from a grid binding its collection directly (usage areas) is deleted
+    /// A row deleted from a grid binding its collection directly (usage areas) is deleted
     /// when the window next posts; each request posts only the keys deleted since the last one, so
     /// two deletes in one window delete both condition indexes.
     /// </summary>

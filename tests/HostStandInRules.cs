@@ -5,7 +5,7 @@ namespace Welririx.AssetManagement.Tests
   /// <summary>The host's and the stand-in's rules that the jobs run into: read-only grids, required attributes set by code, grid edits read by the applet, the calendar's child windows.</summary>
   public class HostStandInRules
   {
-    /// <summary>J2: a window opened without edit rights turns its grid's add, edit and delete off; the host refuses the row events and stores nothing.</summary>
+    /// <summary>A window opened without edit rights turns its grid's add, edit and delete off; the host refuses the row events and stores nothing.</summary>
     [Fact]
     public void ReadOnlyGridRefusesRowEventsAndStoresNothing()
     {
@@ -27,7 +27,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("value gAssocPrt = 1 row(s)\n  [0] key=2 gcAssetKey=8 gcPrtNo=HYD-NZ-45 gcPrtDesc=Cap", output.Trim().Replace("\r", ""));
     }
 
-    /// <summary>J11: the row rules a read-only grid names (OnRowAddRuleId, OnRowDeleteRuleId) are not offered as commands either.</summary>
+    /// <summary>The row rules a read-only grid names (OnRowAddRuleId, OnRowDeleteRuleId) are not offered as commands either.</summary>
     [Fact]
     public void RowRulesOfAReadOnlyGridAreNotOffered()
     {
@@ -45,7 +45,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("message box: Date is required", output.Trim());
     }
 
-    /// <summary>J3: with work orders always created the indicator window marks the activity required (SetControlAttribute); a save without one is refused.</summary>
+    /// <summary>With work orders always created the indicator window marks the activity required (SetControlAttribute); a save without one is refused.</summary>
     [Fact]
     public void ActivityMarkedRequiredByTheWindowRefusesTheSave()
     {
@@ -59,7 +59,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("validation ebActivity: A value is required.", output.Trim());
     }
 
-    /// <summary>J2: a usage reading above the asset's total usage raises it; the applet reads the added row after the base handler stored it.</summary>
+    /// <summary>A usage reading above the asset's total usage raises it; the applet reads the added row after the base handler stored it.</summary>
     [Fact]
     public void UsageReadingAboveTheTotalRaisesTheAssetsTotalUsage()
     {
@@ -75,7 +75,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("value ebTotalUsg = 1500", output);
     }
 
-    /// <summary>J11: a window opened from a calendar item closes back to the calendar page, which shows its items again.</summary>
+    /// <summary>A window opened from a calendar item closes back to the calendar page, which shows its items again.</summary>
     [Fact]
     public void WindowOpenedFromTheCalendarClosesBackToIt()
     {
@@ -89,7 +89,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("calendar 2026-07-15: 1 inspection(s)", closed.Trim());
     }
 
-    /// <summary>J2: a usage area entry naming no usage area is refused with the module's message, and nothing is stored.</summary>
+    /// <summary>A usage area entry naming no usage area is refused with the module's message, and nothing is stored.</summary>
     [Fact]
     public void UsageAreaEntryOfNoUsageAreaIsRefusedWithItsMessage()
     {

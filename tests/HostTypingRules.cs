@@ -9,7 +9,7 @@ namespace Welririx.AssetManagement.Tests
   public class HostTypingRules
   {
     /// <summary>
-    /// J15, J14: the criteria window hides its unit type box by code (SetControlAttribute), so the box takes no
+    /// The criteria window hides its unit type box by code (SetControlAttribute), so the box takes no
     /// typing and its popup is not offered; its type drop-down takes only an item it lists. The LOS project's
     /// activity column is hidden without the Work Management licence, and its index column is read-only once a
     /// row is added: their cells are refused.
@@ -36,9 +36,9 @@ namespace Welririx.AssetManagement.Tests
     }
 
     /// <summary>
-    /// J10: a required number box the user emptied stays empty and answers "A value is required.", and no labour
-    /// row is stored. J1: a grid change whose rule takes the row's key opens that row's editor and leaves the
-    /// cells as they were. J6: a node's menu command is offered only while that node is selected.
+    /// A required number box the user emptied stays empty and answers "A value is required.", and no labour
+    /// row is stored. A grid change whose rule takes the row's key opens that row's editor and leaves the
+    /// cells as they were. A node's menu command is offered only while that node is selected.
     /// </summary>
     [Fact]
     public void EmptiedNumberBoxesRowKeyRulesAndNodeMenus()

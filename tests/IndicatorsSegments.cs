@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>Performance indicators and condition indexes (J3), segment definitions and event names (J15), through the host.</summary>
+  /// <summary>Performance indicators and condition indexes, segment definitions and event names, through the host.</summary>
   public class IndicatorsSegments
   {
     [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>The asset info viewer (J7): its tabs, the life history summary, log entries.</summary>
+  /// <summary>The asset info viewer: its tabs, the life history summary, log entries.</summary>
   public class InfoViewer
   {
     [Fact]

@@ -38,7 +38,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("has no method", output);
       Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("modal window") && l.Contains("AssetAddServiceInspTypeObs.aspx")));
     }
-    /// <summary>J10: a log entry opened from the log grid's row is changed and saved over itself.</summary>
+    /// <summary>A log entry opened from the log grid's row is changed and saved over itself.</summary>
     [Fact]
     public void ALogEntryIsEditedFromTheUpdateWindow()
     {

@@ -13,7 +13,7 @@ namespace Welririx.AssetManagement.Tests
       return output.Substring(output.LastIndexOf("> " + line));
     }
 
-    /// <summary>J9: the severity search lists the chosen code's severities only; an observation edited
+    /// <summary>The severity search lists the chosen code's severities only; an observation edited
     /// to a severity code its definition lacks, on creation or in the update window, keeps none.</summary>
     [Fact]
     public void SeveritiesAreThoseOfTheCodeAndAnUnknownOneEditedInIsStoredBlank()
@@ -41,7 +41,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.All(DataStore.Table("ServiceInspectionObservation"), o => Assert.True(Converter.CastToInt(DataStore.Get(o, "ObservationSeverity")) <= 1));
     }
 
-    /// <summary>J10: a contract line item typed by hand is found by the change rule of its boxes.</summary>
+    /// <summary>A contract line item typed by hand is found by the change rule of its boxes.</summary>
     [Fact]
     public void AContractLineItemTypedByHandIsCharged()
     {
@@ -62,7 +62,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("message box", output);
     }
 
-    /// <summary>J11: an inspection completed in its update window leaves the open list and the calendar;
+    /// <summary>An inspection completed in its update window leaves the open list and the calendar;
     /// its completion date cleared, it is open again.</summary>
     [Fact]
     public void ACompletedInspectionLeavesTheOpenListAndCalendarUntilReopened()
@@ -86,7 +86,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("calendar 2026-07-15: 1 inspection(s)", output.Trim());
     }
 
-    /// <summary>J12: the assignee typed on a schedule is kept: it shows on reopening, and a task matches by it.</summary>
+    /// <summary>The assignee typed on a schedule is kept: it shows on reopening, and a task matches by it.</summary>
     [Fact]
     public void AScheduleKeepsItsAssigneeAndIsMatchedByIt()
     {

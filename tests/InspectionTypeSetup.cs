@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
 {
   public class InspectionTypeSetup
   {
-    /// <summary>J9: an asset type's inspection types in the setup tree; a type added with an observation code, the lists reloaded, all through the setup tree and its panes.</summary>
+    /// <summary>An asset type's inspection types in the setup tree; a type added with an observation code, the lists reloaded, all through the setup tree and its panes.</summary>
     [Fact]
     public void AddInspectionTypeWithAnObservation()
     {
@@ -53,7 +53,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Equal(4, Welririx.Core.Data.DataStore.Table("InspectionType").Count());
     }
 
-    /// <summary>J9: a condition index of the asset type attached to an inspection type from the picker of its index pane; the tree lists it and opens its detail.</summary>
+    /// <summary>A condition index of the asset type attached to an inspection type from the picker of its index pane; the tree lists it and opens its detail.</summary>
     [Fact]
     public void AttachConditionIndexToInspectionType()
     {

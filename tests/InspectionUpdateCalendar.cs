@@ -6,7 +6,7 @@ namespace Welririx.AssetManagement.Tests
 {
   public class InspectionUpdateCalendar
   {
-    /// <summary>J10: saving an inspection reloads its index history through the indexes shown on inspections.</summary>
+    /// <summary>Saving an inspection reloads its index history through the indexes shown on inspections.</summary>
     [Fact]
     public void SavingAnInspectionReloadsItsShownIndexHistory()
     {
@@ -19,7 +19,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("result: Information", saved.Split('\n').Select(l => l.Trim()));
     }
 
-    /// <summary>J11: an inspection moved on the assigned inspections calendar shows on its new day, for its new assignee.</summary>
+    /// <summary>An inspection moved on the assigned inspections calendar shows on its new day, for its new assignee.</summary>
     [Fact]
     public void ARescheduledInspectionShowsOnItsNewDay()
     {

@@ -154,7 +154,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("item S_10_300 2026-07-15 host \"Scheduled inspection\" \"CCTV inspection of a Water Main\"", output.Trim());
     }
 
-    /// <summary>J11: an inspection completed in its update window leaves the resource calendar.</summary>
+    /// <summary>An inspection completed in its update window leaves the resource calendar.</summary>
     [Fact]
     public void ResourceCalendarLeavesOutACompletedInspection()
     {

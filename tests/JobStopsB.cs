@@ -5,7 +5,7 @@ using Welririx.Core.Data;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>What stopped the life history, wizard tires, indicator, network browser and group jobs (J2, J3, J6, J7, J8).</summary>
+  /// <summary>What stopped the life history, wizard tires, indicator, network browser and group jobs.</summary>
   public class JobStopsB
   {
     static int YearsSince(int year, int month, int day)

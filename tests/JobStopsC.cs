@@ -17,7 +17,7 @@ namespace Welririx.AssetManagement.Tests
       return output.Substring(output.LastIndexOf("> " + line));
     }
 
-    /// <summary>J9: an observation is added and edited on the creation step, and the inspection is finished.</summary>
+    /// <summary>An observation is added and edited on the creation step, and the inspection is finished.</summary>
     [Fact]
     public void ObservationIsEditedBeforeTheInspectionIsFinished()
     {
@@ -34,7 +34,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("view /AssetManagementApplet/../AssetManagementApplet/Inspections/AssetCreateServiceIndex.aspx", After(output.ToString(), "call OnFinishButton"));
     }
 
-    /// <summary>J9: a severity code the observation's definition lacks finds none; the inspection's save still succeeds.</summary>
+    /// <summary>A severity code the observation's definition lacks finds none; the inspection's save still succeeds.</summary>
     [Fact]
     public void SeverityCodeTheDefinitionLacksDoesNotFailTheSave()
     {
@@ -45,7 +45,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.StartsWith("> call OnFinishButton\nresult: Information\n", After(output, "call OnFinishButton").Replace("\r", ""));
     }
 
-    /// <summary>J10: a usage group is chosen from its list, its members listed, and Add All charges them.</summary>
+    /// <summary>A usage group is chosen from its list, its members listed, and Add All charges them.</summary>
     [Fact]
     public void UsageGroupChosenAndAllItsMembersCharged()
     {
@@ -65,7 +65,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("gcSummaryUsageType=Labor gcSummaryItemType=TECH gcSummaryItem=E100", added);
     }
 
-    /// <summary>J11: the open list holds the host's open inspection, the supervisor list the one moved to the host's crew member.</summary>
+    /// <summary>The open list holds the host's open inspection, the supervisor list the one moved to the host's crew member.</summary>
     [Fact]
     public void OpenAndSupervisorListsFindTheirInspections()
     {
@@ -80,7 +80,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("AssetInspection.AssignedTo.EmployeeID=E2510", supervised);
     }
 
-    /// <summary>J11: an inspection moved on the assigned calendar (to its new day's midnight) is in that day's view.</summary>
+    /// <summary>An inspection moved on the assigned calendar (to its new day's midnight) is in that day's view.</summary>
     [Fact]
     public void RescheduledInspectionIsInItsNewDaysView()
     {
@@ -91,7 +91,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("item S_10_3 2026-05-20 host", After(output, "day 2026-05-20"));
     }
 
-    /// <summary>J12: the standard work order typed on a schedule is kept, and shows on reopening.</summary>
+    /// <summary>The standard work order typed on a schedule is kept, and shows on reopening.</summary>
     [Fact]
     public void ScheduleKeepsItsStandardWorkOrder()
     {

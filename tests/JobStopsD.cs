@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  /// <summary>What stopped the meter readings (J13) and level of service (J14) jobs, through the host.</summary>
+  /// <summary>What stopped the meter readings and level of service jobs, through the host.</summary>
   public class JobStopsD
   {
     /// <summary>Meter 52's unit type has configuration 28: both readings lists show it on their compound pages.</summary>

@@ -16,7 +16,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     /// <summary>
-    /// J7: the newest completed inspection first, a group schedule's inspection type by its name, an
+    /// The newest completed inspection first, a group schedule's inspection type by its name, an
     /// index's value by its curve formula, a hydrant's years from its record, a seed asset's type.
     /// </summary>
     [Fact]
@@ -48,7 +48,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=4 gcAssetType=Street Light gcFromType= gcFromID=SL-300", output);
     }
 
-    /// <summary>J5: the picker popup lists an asset expiring today as active, not as expired.</summary>
+    /// <summary>The picker popup lists an asset expiring today as active, not as expired.</summary>
     [Fact]
     public void PickerPopupCountsAnAssetExpiringTodayAsActive()
     {
@@ -66,7 +66,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("HY-600", expired);
     }
 
-    /// <summary>J8: removing a group's expired assets keeps an asset expiring today.</summary>
+    /// <summary>Removing a group's expired assets keeps an asset expiring today.</summary>
     [Fact]
     public void GroupKeepsAnAssetExpiringTodayWhenExpiredAssetsAreRemoved()
     {

@@ -35,7 +35,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.DoesNotContain("closed ", output);
     }
 
-    /// <summary>J5: the asset lookup searches all assets by description (its type list holds no type behind the licence check) and hands the choice back.</summary>
+    /// <summary>The asset lookup searches all assets by description (its type list holds no type behind the licence check) and hands the choice back.</summary>
     [Fact]
     public void AssetLookupSearchesAndSelects()
     {
@@ -53,7 +53,7 @@ namespace Welririx.AssetManagement.Tests
     }
 
     /// <summary>
-    /// J5: the lookup expires and activates an asset as the chosen type's component; behind the
+    /// The lookup expires and activates an asset as the chosen type's component; behind the
     /// licence check no type can be chosen, so the dialogs close and the assets stay as they were.
     /// </summary>
     [Fact]
@@ -100,7 +100,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Null(Welririx.Core.Data.DataStore.Find("Asset", "AssetKey", 110)["ExpireDate"]);
     }
 
-    /// <summary>J2 (associated parts): the part popup searches from the typed number and hands the chosen part back.</summary>
+    /// <summary>Associated parts: the part popup searches from the typed number and hands the chosen part back.</summary>
     [Fact]
     public void AssociatedPartPickedFromThePartPopup()
     {

@@ -138,7 +138,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0 - 1: 0; 1 - 2: 0; 2 - 3: 1; 3 - 4: 0;", output);
     }
 
-    /// <summary>J14: the graph's bars reach the index's high range, so an asset brought up to it is counted.</summary>
+    /// <summary>The graph's bars reach the index's high range, so an asset brought up to it is counted.</summary>
     [Fact]
     public void GraphCountsAnAssetAtTheHighRange()
     {

@@ -134,7 +134,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("validation ebExpiredBy: No employee has the ID E777.", output.Trim());
     }
 
-    /// <summary>J2 usage: a reading added in the readings view swapped into the window is the asset's.</summary>
+    /// <summary>Usage: a reading added in the readings view swapped into the window is the asset's.</summary>
     [Fact]
     public void UsageReadingAddedInTheSwappedViewIsStoredForItsAsset()
     {
@@ -148,7 +148,7 @@ namespace Welririx.AssetManagement.Tests
       Assert.Contains("[0] key=402 gcDate=2026-11-05 gcValue=1400 gcWorkOrder=0 gcInsp=0 gcGroupProject=0 gcServiceRequest=0 gcReadKey=402 gridColumn1=402", reopened);
     }
 
-    /// <summary>J2 associated parts: the part the popup writes into the grid's editor row is the row the grid adds.</summary>
+    /// <summary>Associated parts: the part the popup writes into the grid's editor row is the row the grid adds.</summary>
     [Fact]
     public void PartChosenInThePopupIsTheAddedRow()
     {

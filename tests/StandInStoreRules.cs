@@ -42,7 +42,7 @@ FloorDetailKey|Building|FloorID
       return output.ToString().Replace("\r", "");
     }
 
-    /// <summary>J4: the schedule's picker is of the type the page binds (not the first type of its component), and a floor whose ID is all digits comes back from the floor popup.</summary>
+    /// <summary>The schedule's picker is of the type the page binds (not the first type of its component), and a floor whose ID is all digits comes back from the floor popup.</summary>
     [Fact]
     public void SchedulePickerTakesItsBoundTypeAndANumericFloor()
     {
@@ -67,7 +67,7 @@ FloorDetailKey|Building|FloorID
       Assert.EndsWith("value " + Picker + "ebFloor = 3", output.Trim());
     }
 
-    /// <summary>J12: the matching schedules of a task's code criteria (unit priority, group maintenance type) compare the code the schedule holds.</summary>
+    /// <summary>The matching schedules of a task's code criteria (unit priority, group maintenance type) compare the code the schedule holds.</summary>
     [Fact]
     public void MatchingSchedulesCompareTheCodesTheyHold()
     {
