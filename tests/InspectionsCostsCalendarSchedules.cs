@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  public class JobStopsC
+  public class InspectionsCostsCalendarSchedules
   {
     /// <summary>A walk-over inspection of main 5 up to its first observation's code.</summary>
     static readonly string[] WalkObservation =

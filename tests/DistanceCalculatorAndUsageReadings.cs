@@ -3,7 +3,7 @@ using Xunit;
 namespace Welririx.AssetManagement.Tests
 {
   /// <summary>The roadway picker's distance calculator and the usage readings' stored choice.</summary>
-  public class ModuleWindowsNext
+  public class DistanceCalculatorAndUsageReadings
   {
     const string Picker = "AssetControl1_UCC_AssetControl1_SearchEdit_";
 

@@ -3,7 +3,7 @@ using Xunit;
 namespace Welririx.AssetManagement.Tests
 {
   /// <summary>What stopped the meter readings and level of service jobs, through the host.</summary>
-  public class JobStopsD
+  public class MeterReadingsAndLevelOfServiceProjects
   {
     /// <summary>Meter 52's unit type has configuration 28: both readings lists show it on their compound pages.</summary>
     [Fact]

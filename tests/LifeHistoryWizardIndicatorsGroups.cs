@@ -6,7 +6,7 @@ using Welririx.Core.Data;
 namespace Welririx.AssetManagement.Tests
 {
   /// <summary>What stopped the life history, wizard tires, indicator, network browser and group jobs.</summary>
-  public class JobStopsB
+  public class LifeHistoryWizardIndicatorsGroups
   {
     static int YearsSince(int year, int month, int day)
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.AssetManagement.Tests
 {
-  public class InspectionFixesB
+  public class InspectionPopupsAndLogEntries
   {
     /// <summary>Cancel on the add-type popup closes it without checking the required code.</summary>
     [Fact]
