@@ -804,7 +804,7 @@ namespace Welririx.AssetManagement
 			string sType = (string)GetControlValue("ddbAssetType");
 			// Attribute and asset popups get a single true parameter, while the element, lane and
 			// marking popups below are called with two.
-			object[] vals = { (bool)true};
+			object[] vals = { true};
 
 			// if asset type is roadway
 			if (sType == 100.ToString())
