@@ -378,7 +378,6 @@ namespace Welririx.AssetManagement
                 if (result.IsSuccess && result.Severity == ResultSeverity.Information)
                 {
                     IServiceContract contract = ServerApplication.NewComponent("Welririx.Contract.ServiceContract", this.CurrentUser) as IServiceContract;
-                    var contractorContact = NewComponent<IContactIdentity>();
                     IServiceContractRateCollection serviceContractRates = ServerApplication.NewComponent("Welririx.Contract.ServiceContractRateCollection", this.CurrentUser) as IServiceContractRateCollection;
                     // rateKey stays 0 unless a row passes the quantity, date, rate and cost
                     // checks.
