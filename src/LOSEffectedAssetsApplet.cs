@@ -120,8 +120,8 @@ namespace Welririx.AssetManagement
 						Result loadResult = asset.LoadByKey();
 						result+=loadResult;
 
-						// result accumulates across the loop, so this check uses only the
-						// result of this row's load.
+						// result accumulates across the loop; this check uses only this
+						// row's load.
 						if (loadResult.IsSuccess)
 							dt.Rows.Add (new object[] {key, asset.ID, asset.AssetType.ComponentTypeCode, asset.UnitDesc});			
 					}

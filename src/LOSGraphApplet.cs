@@ -206,7 +206,7 @@ namespace Welririx.AssetManagement
 			if (barCount > 0)
 			{
 				// This is the bar width, rounded up to a whole number and never below 1. For example,
-				// min 0 and max 50 give a width of 5, and min 0 and max 3 give 3 bars of width 1.
+				// min 0 and max 50 give a width of 5, and min 0 and max 3 give a width of 1.
 				double barRes = Math.Ceiling ((maxLOS - minLOS)/barCount);
 				if (barRes < 1)
 					barRes = 1;
