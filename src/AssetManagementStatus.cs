@@ -170,8 +170,8 @@ namespace Welririx.AssetManagement
                 string sZoomMessage = (string) GetStateValue("ZoomMessage");
                 string sZoomMoniker = (string) GetStateValue("ZoomMoniker");
                 // A key InitView did not save (no asset or no zoom target given) is read as 0.
-                int nKey = GetStateValue("TheKey") is int ? (int) GetStateValue("TheKey") : 0;
-                int nZoom = GetStateValue("ZoomKey") is int ? (int) GetStateValue("ZoomKey") : 0;
+                int nKey = Converter.CastToInt(GetStateValue("TheKey"));
+                int nZoom = Converter.CastToInt(GetStateValue("ZoomKey"));
 
                 // If exists, display the label
                 TextTemplate ttLabels = (TextTemplate) FindControl("ttMessage");

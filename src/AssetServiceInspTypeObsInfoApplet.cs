@@ -167,7 +167,7 @@ namespace Welririx.AssetManagement
 
                 // A load that finds no rows still keeps this inspection type's key, so an
                 // inspection type without observations shows an empty grid.
-                if (_myResult.IsSuccess || _myResult.IsNoDataFound)
+                if (_myResult.IsSuccess)
                 {
                     this.PrimaryKey = m_InspTypeKey;
                 }

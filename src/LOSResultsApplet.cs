@@ -150,7 +150,8 @@ namespace Welririx.AssetManagement
                     if (loda != null)
                     {
                         loda.LOSAssetKey = Converter.CastToInt(alRecordSub[0]);
-                        loadResult += loda.LoadByKey();
+                        loadResult = loda.LoadByKey();
+                        result += loadResult;
                     }
 
                     // Each record's load is checked on its own, so one failed load skips only
