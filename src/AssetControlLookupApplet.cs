@@ -363,9 +363,8 @@ namespace Welririx.AssetManagement
                 if (gs != null)
                 {
                     string selectedValue = "";
-                    // Throws if SelectedKey is null, since ToString is called on it before the
-                    // null check below.
-                    selectedValue = gs.SelectedKey.ToString();
+                    // With no selected row the value stays null and the control is left as it is.
+                    selectedValue = gs.SelectedKey != null ? gs.SelectedKey.ToString() : null;
                     if (selectedValue != null)
                     {
                         string destControl = (string)VContext.Session[SessionPopupSource];

@@ -245,13 +245,12 @@ namespace Welririx.AssetManagement
             {
                 ArrayList keyArray = ((GridState)oGridState).DeletedKeys;
                 posCmpt.SetProperty("Code", (string)keyArray[0]);
-            }
-            // Load runs even when no grid state was found, and Delete runs only if the load found
-            // the record.
-            result = posCmpt.Load();
-            if (posCmpt.IsLoaded)
-            {
-                result += posCmpt.Delete();
+                // Delete runs only if the load found the record.
+                result = posCmpt.Load();
+                if (posCmpt.IsLoaded)
+                {
+                    result += posCmpt.Delete();
+                }
             }
             return result;
         }

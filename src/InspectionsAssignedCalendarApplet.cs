@@ -46,9 +46,9 @@ namespace Welririx.AssetManagement
 
                 IAssetInspectionCollection coll = (IAssetInspectionCollection)NewComponent("Welririx.AssetManagement.AssetInspectionCollection");
                 DBOperativeCollection ops = new DBOperativeCollection();
-                // Bounds are strict: the lower one is midnight of BeginRange, so an inspection
-                // scheduled exactly at 00:00:00 on the first day is not loaded.
-                ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.GreaterThan,new DateTime(oItems.BeginRange.Year,oItems.BeginRange.Month,oItems.BeginRange.Day,0,0,0)));
+                // The lower bound is midnight of BeginRange, so an inspection scheduled exactly at
+                // 00:00:00 on the first day is loaded.
+                ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.GreaterThanEqual,new DateTime(oItems.BeginRange.Year,oItems.BeginRange.Month,oItems.BeginRange.Day,0,0,0)));
                 // The upper bound is 23:59:59 on EndRange with LessThan, so a time at or after
                 // that second on the last day is excluded.
                 ops.Add(new IDOperativeByCommonID("AssetManagement","AssetInspection.ScheduledDateTime", ComparisonOperator.LessThan,new DateTime(oItems.EndRange.Year,oItems.EndRange.Month,oItems.EndRange.Day,23,59,59)));
@@ -60,10 +60,9 @@ namespace Welririx.AssetManagement
                 // A failed load leaves the calendar empty and returns the failure in oResult.
                 if (oResult.IsSuccess && coll.Count>0)
                 {
-                    // The loop stops before EndRange, so the last day is never counted even though
-                    // the query loaded it; with BeginRange 1st and EndRange 31st, days 1 to 30 get
-                    // counts.
-                    for (DateTime day = oItems.BeginRange ;day<oItems.EndRange;day=day.AddDays(1))
+                    // The loop runs through EndRange, so with BeginRange 1st and EndRange 31st, days
+                    // 1 to 31 get counts.
+                    for (DateTime day = oItems.BeginRange ;day<=oItems.EndRange;day=day.AddDays(1))
                     {
                         int count=0;
                         // Each day rescans the whole collection, so the cost is days times

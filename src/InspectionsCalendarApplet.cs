@@ -72,7 +72,7 @@ namespace Welririx.AssetManagement
 				{
 						//add the calendar item for each unit of time
 						
-						for(DateTime month = oItems.BeginRange; month < oItems.EndRange ; month = month.AddDays(1))
+						for(DateTime month = oItems.BeginRange; month <= oItems.EndRange ; month = month.AddDays(1))
 						{
 							int iCount = 0;
 							// only create the summary calendar item for a day that has events

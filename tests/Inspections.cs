@@ -134,6 +134,20 @@ namespace Welririx.AssetManagement.Tests
       Assert.EndsWith("item S_10_300 2026-07-15 host \"Inspection\" \"CCTV inspection of a Water Main\" (can move)", output.Trim());
     }
 
+    /// <summary>An inspection moved to a day (stored at its midnight) counts as the last and as the first day of a range.</summary>
+    [Fact]
+    public void CalendarsCountTheFirstAndLastDayOfTheirRange()
+    {
+      string output = HostRun.Script(
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-01 2026-07-31 host",
+        "reschedule S_10_300 host 2026-07-31",
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-01 2026-07-31 host",
+        "calendar Welririx.AssetManagement.InspectionsAssignedCalendarApplet 2026-07-31 2026-08-31 host",
+        "calendar Welririx.AssetManagement.InspectionsCalendarApplet 2026-07-01 2026-07-15 host");
+      Assert.Equal(2, output.Split('\n').Count(l => l.Trim() == "calendar 2026-07-31: 1 inspection(s)"));
+      Assert.Contains("calendar 2026-07-15: 1 scheduled inspection(s)", output);
+    }
+
     [Fact]
     public void AssignedCalendarShowsNothingForOtherOrNoEmployees()
     {
